@@ -1,0 +1,9 @@
+namespace SnapMgrHelper
+{
+    class LogListener
+    {
+        public LogListener()
+        {
+        }
+    }
+}

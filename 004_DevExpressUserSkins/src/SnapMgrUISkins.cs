@@ -1,0 +1,21 @@
+namespace DevExpress.UserSkins
+{
+    public class SnapMgrUISkins
+    {
+        public SnapMgrUISkins()
+        {
+
+        }
+
+        public string[] SkinInfo1
+        {
+            get
+            {
+                // Each read builds a fresh array, so callers' edits never persist.
+                string[] SkinInfo = new string[]{"BlueEx", "blueex."};
+
+                return SkinInfo;
+            }
+        }
+    }
+}

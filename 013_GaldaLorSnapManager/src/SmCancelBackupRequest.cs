@@ -1,0 +1,13 @@
+using System.Resources;
+using System.Runtime.Serialization;
+
+namespace GaldaLor.SnapManager
+{
+    [DataContract]
+    public class SmCancelBackupRequest : SmRequest
+    {
+        public SmCancelBackupRequest()
+        {
+        }
+    }
+}

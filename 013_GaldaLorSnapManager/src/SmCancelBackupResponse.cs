@@ -1,0 +1,12 @@
+using System.Runtime.Serialization;
+
+namespace GaldaLor.SnapManager
+{
+    [DataContract]
+    public class SmCancelBackupResponse : SmResponse
+    {
+        public SmCancelBackupResponse()
+        {
+        }
+    }
+}

@@ -1,0 +1,15 @@
+namespace GaldaLor.SnapManager
+{
+    #region using....
+    using _SM = GaldaLor.SnapManager;
+    using SDSDK;
+    #endregion
+    
+    /// <summary>
+    /// Carries no data beyond what SmResponse holds.
+    /// </summary>
+    public class SmModifyPolicyResponse : SmResponse
+    {
+
+    };
+}

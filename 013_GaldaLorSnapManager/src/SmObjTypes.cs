@@ -1,0 +1,8 @@
+namespace GaldaLor.SnapManager
+{
+    public static class SmObjTypes
+    {
+        public static string _pg = "pg";
+        public static string _hvvm = "vm";
+    }
+}

@@ -1,0 +1,20 @@
+namespace GaldaLor.SnapManager
+{
+    #region Retention enum
+    public enum SmRetentionType
+    {
+        #region Members
+        /// <summary>
+        /// Numbered implicitly from zero in this order; hourly is the default.
+        /// </summary>
+        hourly,
+        daily,
+        weekly,
+        monthly,
+        unlimited
+
+        #endregion Members
+
+    }
+    #endregion enum Verify
+}

@@ -1,0 +1,9 @@
+using System.Runtime.Serialization;
+
+namespace GaldaLor.SnapManager
+{
+    [DataContract]
+    public class SmSetFileTextResponse : SmResponse
+    {
+    }
+}

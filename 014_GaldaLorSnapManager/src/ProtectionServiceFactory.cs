@@ -1,0 +1,64 @@
+using System;
+using SnapDrive;
+using SnapManagerService;
+using SnapMgrCmdLib;
+using Microsoft.Win32;
+
+
+namespace GaldaLor.SnapManager
+{
+    /// <summary>
+    /// Singleton factory that returns a protection service for an application type name, ignoring
+    /// case. Unknown or empty types give null.
+    /// </summary>
+    public class ProtectionServiceFactory
+    {
+        public static ProtectionServiceFactory protectionServiceFactory;
+
+        private ProtectionServiceFactory() { }
+
+
+        /// <summary>
+        /// The null check and assignment are not locked, so two threads calling at once can each
+        /// create an instance.
+        /// </summary>
+        public static ProtectionServiceFactory GetProtectionServiceFactory()
+        {
+            if (protectionServiceFactory == null)
+            {
+                protectionServiceFactory = new ProtectionServiceFactory();
+            }
+
+            return protectionServiceFactory;
+        }
+
+        public ISmProtectionService GetProtectionService(string strType)
+        {
+            if (string.IsNullOrEmpty(strType))
+            {
+                return null;
+            }
+            else if (strType.ToLower() == ApplicationTypeConstants.PROTECTION_GROUP.ToLower())
+            {
+                // return ProtectionGroupBackupService Object - Do not use create keyword
+
+                System.Runtime.Remoting.ObjectHandle proctectionHandle =
+                   Activator.CreateInstance("SnapMgrCore", "GaldaLor.SnapManager.ProtectionGroupBackupService");
+                // The object is created by assembly and type name, so SnapMgrCore must be loadable
+                // at run time. A type that does not implement ISmProtectionService gives null.
+                return proctectionHandle.Unwrap() as ISmProtectionService;
+
+            }
+            else if (strType.ToLower() == ApplicationTypeConstants.HYPERV_VM.ToLower())
+            {
+                // The VM backup service comes from the SmhvService assembly, which is loaded only
+                // when this type is requested.
+                System.Runtime.Remoting.ObjectHandle proctectionHandle =
+                   Activator.CreateInstance("SmhvService", "GaldaLor.SnapManager.BackupService");
+
+                return proctectionHandle.Unwrap() as ISmProtectionService;
+            }
+            return null;
+        }
+    }
+}

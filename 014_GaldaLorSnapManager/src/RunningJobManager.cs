@@ -1,0 +1,138 @@
+using System;
+using System.Collections.Generic;
+using System.Xml.Serialization;
+
+using System.Security.Principal;
+using System.Security.AccessControl;
+using System.Runtime.InteropServices;  // for import
+using System.ServiceModel;             // for faults
+using System.Security.Cryptography;
+
+using Microsoft.Win32;        // registry
+using System.Net.NetworkInformation;
+
+
+
+using SmcServer.Resources;
+using SmcValidation;
+using SmcResources;
+using SmcObjectHelper;
+using SmcSystemHelper;
+using SmcLogMgr;
+using SmcDriverData;
+using SmcDataAccess;
+using SmcXmlProcessor;
+using SnapDrive;
+using SMHVResources;
+using SnapOperation;
+using SnapMgrSvrSd;
+
+namespace GaldaLor.SnapManager
+{
+    public class RunningJobManager
+    {
+        private Dictionary<string, SmJobInfo> m_runningjobsList;
+        private Dictionary<string, DateTime>  m_jobsTimeList;
+
+        //Object for singleton implementation
+        static RunningJobManager RunningJobManagerObj;
+        
+        public RunningJobManager()
+        {
+            LogManager.Log("RunningJobMnager::RunningJobMnager()");
+            {
+                m_runningjobsList = new Dictionary<string, SmJobInfo>();
+                m_jobsTimeList = new Dictionary<string, DateTime>();
+            }
+        }
+
+        public static RunningJobManager GetRunningJobManager()
+        {
+            
+                // Not locked, so two threads calling at first use can each create an instance.
+                if (RunningJobManagerObj == null)
+                {
+                    RunningJobManagerObj = new RunningJobManager();
+                }
+            
+            return RunningJobManagerObj;
+        }
+
+        /// <summary>
+        /// Adding an existing id replaces its job and restarts its 48-hour age.
+        /// </summary>
+        public void AddRunningJob(string jobid, SmJobInfo job)
+        {
+            LogManager.Log("AddRunningJob in list");
+            if (m_runningjobsList.ContainsKey(jobid))
+            {
+                m_runningjobsList[jobid] = job;
+            }
+            else
+            {
+                m_runningjobsList.Add(jobid, job);
+            }
+
+           //remove jobs after 48 hours
+            if (m_jobsTimeList.ContainsKey(jobid))
+            {
+                m_jobsTimeList[jobid] = System.DateTime.Now;
+            }
+            else
+            {
+
+                m_jobsTimeList.Add(jobid, System.DateTime.Now);
+            }
+            LogManager.Log("Added  job in list " + jobid);
+            LogManager.Log("removing old Running job list");
+            //remove old jobs from list
+            TimeSpan span = new TimeSpan(48, 0, 0);
+            try
+            {
+                // Iterates over a copy so entries can be removed from the dictionaries during the
+                // loop.
+                foreach (var item in new List<KeyValuePair<string, DateTime>>(m_jobsTimeList))
+                {
+                    if (System.DateTime.Now > (item.Value + span))
+                    {
+                        LogManager.Log("removing old Running job. Removed:  " + item.Key);
+                        m_runningjobsList.Remove(item.Key);
+                        m_jobsTimeList.Remove(item.Key);
+                    }
+                }
+            }
+            catch (Exception )
+            {
+                //concurrent update of jobs list - continue
+            }
+        }
+
+        public void UpdateJobStatus(string jobid, SmStatus stat)
+        {
+            if (m_runningjobsList.ContainsKey(jobid))
+            {
+                LogManager.Log("changed job status " + jobid + "  stat  " + stat.ToString("G"));
+                m_runningjobsList[jobid].Status = stat;
+            }
+            
+        }
+
+        /// <summary>
+        /// Returns only jobs whose status is running; finished jobs stay stored until they age out.
+        /// </summary>
+        public List<SmJobInfo> GetRunningJobsList()
+        {
+            List<SmJobInfo>  RunningJobList = new List<SmJobInfo>();
+            foreach (var item in m_runningjobsList)
+            {
+                if (item.Value.Status == SmStatus.status_running)
+                {
+                    LogManager.Log("GetRunningJobsList adding Running job : " + item.Key );
+                    RunningJobList.Add(item.Value);
+                }
+            }
+            LogManager.Log("# Total  Jobs "+m_runningjobsList.Count+"   # Running Jobs found  : " + RunningJobList.Count );
+            return RunningJobList;
+        }
+    }
+}
