@@ -33,7 +33,7 @@ namespace GaldaLor.SnapManager
         private SMResult CreateDomainChannel()
         {
             SMResult result = new SMResult();
-            LogUtility.WriteLog(eLogLevel.Debug, "CreateDomainChannel for BackupRepository Service called now");
+            LogUtility.WriteLog(eLogLevel.Verbose, "CreateDomainChannel for BackupRepository Service called now");
             try
             {
                 // Construct InstanceContext to handle messages on callback interface
@@ -137,7 +137,7 @@ namespace GaldaLor.SnapManager
             }
             finally
             {
-                LogUtility.WriteLog(eLogLevel.Debug, "CreateDomainChannel for BackupRepository Service returned");
+                LogUtility.WriteLog(eLogLevel.Verbose, "CreateDomainChannel for BackupRepository Service returned");
             }
 
             return result;
@@ -150,7 +150,7 @@ namespace GaldaLor.SnapManager
         public override SMResult OpenServiceChannel()
         {
             SMResult retVal = new SMResult();
-            LogUtility.WriteLog(eLogLevel.Debug, "OpenServiceChannel for BackupRepository Service is now called");
+            LogUtility.WriteLog(eLogLevel.Verbose, "OpenServiceChannel for BackupRepository Service is now called");
             try
             {
                 SMResult.CheckSMResult(CreateDomainChannel());
@@ -163,7 +163,7 @@ namespace GaldaLor.SnapManager
              }
             finally
             {
-                LogUtility.WriteLog(eLogLevel.Debug, "OpenServiceChannel for BackupRepository Service returned");
+                LogUtility.WriteLog(eLogLevel.Verbose, "OpenServiceChannel for BackupRepository Service returned");
             }
 
             return retVal;
@@ -176,7 +176,7 @@ namespace GaldaLor.SnapManager
         public override SMResult CloseServiceChannel()
         {
             SMResult result = new SMResult();
-            LogUtility.WriteLog(eLogLevel.Debug, "CloseServiceChannel for BackupRepository Service is now called");
+            LogUtility.WriteLog(eLogLevel.Verbose, "CloseServiceChannel for BackupRepository Service is now called");
             try
             {
                 // channel is null when CreateDomainChannel failed before CreateChannel, and the
@@ -193,7 +193,7 @@ namespace GaldaLor.SnapManager
             }
             finally
             {
-                LogUtility.WriteLog(eLogLevel.Debug, "CloseServiceChannel for BackupRepository Service returned");
+                LogUtility.WriteLog(eLogLevel.Verbose, "CloseServiceChannel for BackupRepository Service returned");
             }
 
             return result;

@@ -41,7 +41,7 @@ namespace GaldaLor.SnapManager
         {
             try
             {
-                LogUtility.WriteLog(eLogLevel.Debug, "BackupRepositoryClient CreateClient called");
+                LogUtility.WriteLog(eLogLevel.Verbose, "BackupRepositoryClient CreateClient called");
                 BackupRepositoryClient clientPres = null;
                 BackupRepositoryClient clientLocal = null;
                 // When a client is already cached, no new channel is opened and the cached one is
@@ -111,11 +111,11 @@ namespace GaldaLor.SnapManager
                 client = ContainsKey(svr.ServerName);
                 if (client == null)
                 {
-                    LogUtility.WriteLog(eLogLevel.Debug, "BackupRepository client channel creation first time");
+                    LogUtility.WriteLog(eLogLevel.Verbose, "BackupRepository client channel creation first time");
                     client = CreateClient(svr);
                 }
 
-                LogUtility.WriteLog(eLogLevel.Debug, String.Format("the BackupRepository client state = {0}",client.channel.State));
+                LogUtility.WriteLog(eLogLevel.Verbose, String.Format("the BackupRepository client state = {0}",client.channel.State));
            
                 bool bServerPingable = true;
                 // see whether the server is alive or not?
@@ -137,11 +137,11 @@ namespace GaldaLor.SnapManager
                     || client.channel.State == System.ServiceModel.CommunicationState.Closed
                     || client.channel.State == System.ServiceModel.CommunicationState.Closing)))
                 {
-                    LogUtility.WriteLog(eLogLevel.Debug, "BackupRepository client channel is not stable, recreating the channel now");
+                    LogUtility.WriteLog(eLogLevel.Verbose, "BackupRepository client channel is not stable, recreating the channel now");
                     // The old entry is removed before CreateClient so that its cache check misses
                     // and a new channel is opened. The old channel is not closed here.
                     RemoveClient(svr.ServerName);
-                    LogUtility.WriteLog(eLogLevel.Debug, "BackupRepository client channel creation another time after a fault");
+                    LogUtility.WriteLog(eLogLevel.Verbose, "BackupRepository client channel creation another time after a fault");
                     // The rebuilt client is returned without another ping.
                     client = CreateClient(svr);
                 }

@@ -34,7 +34,7 @@ namespace GaldaLor.SnapManager
         private SMResult CreateDomainChannel()
         {
             SMResult result = new SMResult();
-            LogUtility.WriteLog(eLogLevel.Debug, "CreateDomainChannel for ConfigurationManagement Service called now");
+            LogUtility.WriteLog(eLogLevel.Verbose, "CreateDomainChannel for ConfigurationManagement Service called now");
             try
             {
                 // Construct InstanceContext to handle messages on callback interface
@@ -131,7 +131,7 @@ namespace GaldaLor.SnapManager
             }
             finally
             {
-                LogUtility.WriteLog(eLogLevel.Debug, "CreateDomainChannel for ConfigurationManagement Service returned");
+                LogUtility.WriteLog(eLogLevel.Verbose, "CreateDomainChannel for ConfigurationManagement Service returned");
             }
 
             return result;
@@ -144,7 +144,7 @@ namespace GaldaLor.SnapManager
         public override SMResult OpenServiceChannel()
         {
             SMResult retVal = new SMResult();
-            LogUtility.WriteLog(eLogLevel.Debug, "OpenServiceChannel for ConfigurationManagement Service is now called");
+            LogUtility.WriteLog(eLogLevel.Verbose, "OpenServiceChannel for ConfigurationManagement Service is now called");
             try
             {
                 SMResult.CheckSMResult(CreateDomainChannel());
@@ -157,7 +157,7 @@ namespace GaldaLor.SnapManager
              }
             finally
             {
-                LogUtility.WriteLog(eLogLevel.Debug, "OpenServiceChannel for ConfigurationManagement Service returned");
+                LogUtility.WriteLog(eLogLevel.Verbose, "OpenServiceChannel for ConfigurationManagement Service returned");
             }
 
             return retVal;
@@ -170,7 +170,7 @@ namespace GaldaLor.SnapManager
         public override SMResult CloseServiceChannel()
         {
             SMResult result = new SMResult();
-            LogUtility.WriteLog(eLogLevel.Debug, "CloseServiceChannel for ConfigurationManagement Service is now called");
+            LogUtility.WriteLog(eLogLevel.Verbose, "CloseServiceChannel for ConfigurationManagement Service is now called");
             try
             {
                 if (channel.State == System.ServiceModel.CommunicationState.Opened)
@@ -185,7 +185,7 @@ namespace GaldaLor.SnapManager
             }
             finally
             {
-                LogUtility.WriteLog(eLogLevel.Debug, "CloseServiceChannel for ConfigurationManagement Service returned");
+                LogUtility.WriteLog(eLogLevel.Verbose, "CloseServiceChannel for ConfigurationManagement Service returned");
             }
 
             return result;

@@ -36,7 +36,7 @@ namespace GaldaLor.SnapManager
         {
             try
             {
-                LogUtility.WriteLog(eLogLevel.Debug, "ConfigMgmtServiceClient  CreateClient called");
+                LogUtility.WriteLog(eLogLevel.Verbose, "ConfigMgmtServiceClient  CreateClient called");
                 ConfigMgmtServiceClient clientPres = null;
                 ConfigMgmtServiceClient clientLocal = null;
                 clientPres = ContainsKey(svr.ServerName);
@@ -100,11 +100,11 @@ namespace GaldaLor.SnapManager
                 client = ContainsKey(svr.ServerName);
                 if (client == null)
                 {
-                    LogUtility.WriteLog(eLogLevel.Debug, "ConfigurationManagement client channel creation first time");
+                    LogUtility.WriteLog(eLogLevel.Verbose, "ConfigurationManagement client channel creation first time");
                     client = CreateClient(svr);
                 }
 
-                LogUtility.WriteLog(eLogLevel.Debug, "the ConfigurationManagement client state = " + client.channel.State.ToString());
+                LogUtility.WriteLog(eLogLevel.Verbose, "the ConfigurationManagement client state = " + client.channel.State.ToString());
 
                 bool bServerPingable = true;
                 // see whether the server is alive or not?
@@ -126,11 +126,11 @@ namespace GaldaLor.SnapManager
                      || client.channel.State == System.ServiceModel.CommunicationState.Closed
                      || client.channel.State == System.ServiceModel.CommunicationState.Closing)))
                 {
-                    LogUtility.WriteLog(eLogLevel.Debug, "ConfigurationManagement client channel is not stable, recreating the channel now");
+                    LogUtility.WriteLog(eLogLevel.Verbose, "ConfigurationManagement client channel is not stable, recreating the channel now");
                     // Dropping the entry first makes CreateClient open a new channel. The dead
                     // channel is not closed.
                     RemoveClient(svr.ServerName);
-                    LogUtility.WriteLog(eLogLevel.Debug, "ConfigManagement client channel creation another time after a fault");
+                    LogUtility.WriteLog(eLogLevel.Verbose, "ConfigManagement client channel creation another time after a fault");
                     client = CreateClient(svr);
                 }
             }

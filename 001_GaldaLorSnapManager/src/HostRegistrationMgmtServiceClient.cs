@@ -44,7 +44,7 @@ namespace GaldaLor.SnapManager
         private SMResult CreateDomainChannel()
         {
             SMResult smRet = new SMResult();
-            LogUtility.WriteLog(eLogLevel.Fine, "CreateDomainChannel for HostRegistrationManagement Service called now");
+            LogUtility.WriteLog(eLogLevel.Verbose, "CreateDomainChannel for HostRegistrationManagement Service called now");
 
             try
             {
@@ -129,7 +129,7 @@ namespace GaldaLor.SnapManager
             }
             finally
             {
-                LogUtility.WriteLog(eLogLevel.Fine, "CreateDomainChannel for HostRegistrationManagement Service returned");
+                LogUtility.WriteLog(eLogLevel.Verbose, "CreateDomainChannel for HostRegistrationManagement Service returned");
             }
             return smRet;
         }
@@ -141,7 +141,7 @@ namespace GaldaLor.SnapManager
         public override SMResult OpenServiceChannel()
         {
             SMResult smRet = new SMResult();
-            LogUtility.WriteLog(eLogLevel.Fine, "OpenServiceChannel for HostRegistrationManagement Service is now called");
+            LogUtility.WriteLog(eLogLevel.Verbose, "OpenServiceChannel for HostRegistrationManagement Service is now called");
             try
             {
                 SMResult.CheckSMResult(CreateDomainChannel());
@@ -156,7 +156,7 @@ namespace GaldaLor.SnapManager
 
             finally
             {
-                LogUtility.WriteLog(eLogLevel.Fine, "OpenServiceChannel for HostRegistrationManagement Service returned");
+                LogUtility.WriteLog(eLogLevel.Verbose, "OpenServiceChannel for HostRegistrationManagement Service returned");
             }
             return smRet;
         }
@@ -168,7 +168,7 @@ namespace GaldaLor.SnapManager
         public override SMResult CloseServiceChannel()
         {
             SMResult smRet = new SMResult();
-            LogUtility.WriteLog(eLogLevel.Fine, "CloseServiceChannel for HostRegistrationManagement Service is now called");
+            LogUtility.WriteLog(eLogLevel.Verbose, "CloseServiceChannel for HostRegistrationManagement Service is now called");
             try
             {
                 if (channel.State ==  CommunicationState.Opened)
@@ -183,7 +183,7 @@ namespace GaldaLor.SnapManager
             }
             finally
             {
-                LogUtility.WriteLog(eLogLevel.Fine, "CloseServiceChannel for HostRegistrationManagement Service returned");
+                LogUtility.WriteLog(eLogLevel.Verbose, "CloseServiceChannel for HostRegistrationManagement Service returned");
             }
             return smRet;
         }

@@ -36,7 +36,7 @@ namespace GaldaLor.SnapManager
         {
             try
             {
-                LogUtility.WriteLog(eLogLevel.Debug, "HostRegistrationMgmtServiceClient  CreateClient called");
+                LogUtility.WriteLog(eLogLevel.Verbose, "HostRegistrationMgmtServiceClient  CreateClient called");
                 HostRegistrationMgmtServiceClient clientPres = null;
                 HostRegistrationMgmtServiceClient clientLocal = null;
                 clientPres = ContainsKey(svr.ServerName);
@@ -100,19 +100,19 @@ namespace GaldaLor.SnapManager
                 client = ContainsKey(svr.ServerName);
                 if (client == null)
                 {
-                    LogUtility.WriteLog(eLogLevel.Debug, "HostRegistrationManagement client channel creation first time");
+                    LogUtility.WriteLog(eLogLevel.Verbose, "HostRegistrationManagement client channel creation first time");
                     client = CreateClient(svr, false);
                 }
 
-                LogUtility.WriteLog(eLogLevel.Debug, "the HostRegistrationManagement client state = " + client.channel.State.ToString());
+                LogUtility.WriteLog(eLogLevel.Verbose, "the HostRegistrationManagement client state = " + client.channel.State.ToString());
                 if (client != null && 
                     (client.channel.State == System.ServiceModel.CommunicationState.Faulted 
                      || client.channel.State == System.ServiceModel.CommunicationState.Closed 
                      || client.channel.State == System.ServiceModel.CommunicationState.Closing))
                 {
-                    LogUtility.WriteLog(eLogLevel.Debug, "HostRegistrationManagement client channel is not stable, recreating the channel now");
+                    LogUtility.WriteLog(eLogLevel.Verbose, "HostRegistrationManagement client channel is not stable, recreating the channel now");
                     RemoveClient(svr.ServerName);
-                    LogUtility.WriteLog(eLogLevel.Debug, "HostRegistrationManagement client channel creation another time after a fault");
+                    LogUtility.WriteLog(eLogLevel.Verbose, "HostRegistrationManagement client channel creation another time after a fault");
                     // The rebuild always passes false for bIgnoreCache.
                     client = CreateClient(svr, false);
                 }
@@ -137,11 +137,11 @@ namespace GaldaLor.SnapManager
                 client = ContainsKey(svr.ServerName);
                 if (client == null)
                 {
-                    LogUtility.WriteLog(eLogLevel.Debug, "HostRegistrationManagement client channel creation first time");
+                    LogUtility.WriteLog(eLogLevel.Verbose, "HostRegistrationManagement client channel creation first time");
                     client = CreateClient(svr, bIgnoreCache);
                 }
 
-                LogUtility.WriteLog(eLogLevel.Debug, "the HostRegistrationManagement client state = " + client.channel.State.ToString());
+                LogUtility.WriteLog(eLogLevel.Verbose, "the HostRegistrationManagement client state = " + client.channel.State.ToString());
                 bool bServerPingable = true;
                 // see whether the server is alive or not?
                 try
@@ -161,11 +161,11 @@ namespace GaldaLor.SnapManager
                      || client.channel.State == System.ServiceModel.CommunicationState.Closed
                      || client.channel.State == System.ServiceModel.CommunicationState.Closing)))
                 {
-                    LogUtility.WriteLog(eLogLevel.Debug, "HostRegistrationManagement client channel is not stable, recreating the channel now");
+                    LogUtility.WriteLog(eLogLevel.Verbose, "HostRegistrationManagement client channel is not stable, recreating the channel now");
                     // The old entry is dropped so that CreateClient opens a new channel. The old
                     // channel is not closed.
                     RemoveClient(svr.ServerName);
-                    LogUtility.WriteLog(eLogLevel.Debug, "HostRegistrationManagement client channel creation another time after a fault");
+                    LogUtility.WriteLog(eLogLevel.Verbose, "HostRegistrationManagement client channel creation another time after a fault");
                     client = CreateClient(svr, bIgnoreCache);
                 }
             }

@@ -443,7 +443,7 @@ namespace GaldaLor.SnapManager
             {
                 return bRet;
             }
-            LogUtility.WriteLog(eLogLevel.Fine, "CheckSMHVAvailable called with host name = " + hostName);
+            LogUtility.WriteLog(eLogLevel.Verbose, "CheckSMHVAvailable called with host name = " + hostName);
             try
             {
                 SmGetHostStatusRequest smRequest = new  SmGetHostStatusRequest();
@@ -467,7 +467,7 @@ namespace GaldaLor.SnapManager
             }
             finally
             {
-                LogUtility.WriteLog(eLogLevel.Fine, "CheckSMHVAvailable returned the value = " + bRet + " for host = " + hostName);
+                LogUtility.WriteLog(eLogLevel.Verbose, "CheckSMHVAvailable returned the value = " + bRet + " for host = " + hostName);
             }
             return bRet;
         

@@ -40,7 +40,7 @@ namespace GaldaLor.SnapManager
         {
             SMResult smRet = new SMResult();
             
-            LogUtility.WriteLog(eLogLevel.Fine, "CreateDomainChannel for JobsManagement Service called now");
+            LogUtility.WriteLog(eLogLevel.Verbose, "CreateDomainChannel for JobsManagement Service called now");
 
             try
             {
@@ -119,7 +119,7 @@ namespace GaldaLor.SnapManager
             }
             finally
             {
-                LogUtility.WriteLog(eLogLevel.Fine, "CreateDomainChannel for JobsManagement Service returned");
+                LogUtility.WriteLog(eLogLevel.Verbose, "CreateDomainChannel for JobsManagement Service returned");
             }
             return smRet;
         }
@@ -131,7 +131,7 @@ namespace GaldaLor.SnapManager
         public override SMResult OpenServiceChannel()
         {
             SMResult smRet = new SMResult();
-            LogUtility.WriteLog(eLogLevel.Fine, "OpenServiceChannel for JobsManagement Service is now called");
+            LogUtility.WriteLog(eLogLevel.Verbose, "OpenServiceChannel for JobsManagement Service is now called");
             try
             {
                 SMResult.CheckSMResult(CreateDomainChannel());
@@ -146,7 +146,7 @@ namespace GaldaLor.SnapManager
 
             finally
             {
-                LogUtility.WriteLog(eLogLevel.Fine, "OpenServiceChannel for JobsManagement Service returned");
+                LogUtility.WriteLog(eLogLevel.Verbose, "OpenServiceChannel for JobsManagement Service returned");
             }
             return smRet;
         }
@@ -157,7 +157,7 @@ namespace GaldaLor.SnapManager
         public override SMResult CloseServiceChannel()
         {
             SMResult smRet = new SMResult();
-            LogUtility.WriteLog(eLogLevel.Fine, "CloseServiceChannel for JobsManagement Service is now called");
+            LogUtility.WriteLog(eLogLevel.Verbose, "CloseServiceChannel for JobsManagement Service is now called");
             try
             {
                 if (channel.State ==  CommunicationState.Opened)
@@ -172,7 +172,7 @@ namespace GaldaLor.SnapManager
             }
             finally
             {
-                LogUtility.WriteLog(eLogLevel.Fine, "CloseServiceChannel for JobsManagement Service returned");
+                LogUtility.WriteLog(eLogLevel.Verbose, "CloseServiceChannel for JobsManagement Service returned");
             }
             return smRet;
         }

@@ -34,7 +34,7 @@ namespace GaldaLor.SnapManager
         {
             try
             {
-                LogUtility.WriteLog(eLogLevel.Fine, "JobsManagementClient  CreateClient called");
+                LogUtility.WriteLog(eLogLevel.Verbose, "JobsManagementClient  CreateClient called");
                 JobsManagementClient client = null;
                 JobsManagementClient newClient = null;
                 client = ContainsKey(svr.ServerName);
@@ -98,11 +98,11 @@ namespace GaldaLor.SnapManager
                 client = ContainsKey(svr.ServerName);
                 if (client == null)
                 {
-                    LogUtility.WriteLog(eLogLevel.Fine, "JobsManagement client channel creation first time");
+                    LogUtility.WriteLog(eLogLevel.Verbose, "JobsManagement client channel creation first time");
                     client = CreateClient(svr);
                 }
 
-                LogUtility.WriteLog(eLogLevel.Fine, String.Format("the JobsManagement client state = {0}",client.channel.State));
+                LogUtility.WriteLog(eLogLevel.Verbose, String.Format("the JobsManagement client state = {0}",client.channel.State));
                 bool bRet = true;
                 try
                 {
@@ -117,9 +117,9 @@ namespace GaldaLor.SnapManager
                 }
                 if (bRet == false || (client != null && (client.channel.State ==  CommunicationState.Faulted || client.channel.State == CommunicationState.Closed || client.channel.State == CommunicationState.Closing)))
                 {
-                    LogUtility.WriteLog(eLogLevel.Fine, "JobsManagement client channel is not stable, recreating the channel now");
+                    LogUtility.WriteLog(eLogLevel.Verbose, "JobsManagement client channel is not stable, recreating the channel now");
                     RemoveClient(svr.ServerName);
-                    LogUtility.WriteLog(eLogLevel.Fine, "JobsManagement client channel creation another time after a fault");
+                    LogUtility.WriteLog(eLogLevel.Verbose, "JobsManagement client channel creation another time after a fault");
                     client = CreateClient(svr);
                 }
             }

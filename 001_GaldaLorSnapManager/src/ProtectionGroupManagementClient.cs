@@ -34,7 +34,7 @@ namespace GaldaLor.SnapManager
         private SMResult CreateDomainChannel()
         {
             SMResult result = new SMResult();
-            LogUtility.WriteLog(eLogLevel.DEBUG, "CreateDomainChannel for ProtectionGroupManagement Service called now");
+            LogUtility.WriteLog(eLogLevel.Verbose, "CreateDomainChannel for ProtectionGroupManagement Service called now");
             try
             {
                 // The instance context wraps this object so that service callbacks such as
@@ -122,7 +122,7 @@ namespace GaldaLor.SnapManager
             }
             finally
             {
-                LogUtility.WriteLog(eLogLevel.DEBUG, "CreateDomainChannel for ProtectionGroupManagement Service returned");
+                LogUtility.WriteLog(eLogLevel.Verbose, "CreateDomainChannel for ProtectionGroupManagement Service returned");
             }
             return result;
         }
@@ -134,7 +134,7 @@ namespace GaldaLor.SnapManager
         public override SMResult OpenServiceChannel()
         {
             SMResult result = new SMResult();
-            LogUtility.WriteLog(eLogLevel.DEBUG, "OpenServiceChannel for ProtectionGroupManagement Service is now called");
+            LogUtility.WriteLog(eLogLevel.Verbose, "OpenServiceChannel for ProtectionGroupManagement Service is now called");
             try
             {
                 SMResult domainResult = CreateDomainChannel();
@@ -151,7 +151,7 @@ namespace GaldaLor.SnapManager
             }
             finally
             {
-                LogUtility.WriteLog(eLogLevel.DEBUG, "OpenServiceChannel for ProtectionGroupManagement Service returned");
+                LogUtility.WriteLog(eLogLevel.Verbose, "OpenServiceChannel for ProtectionGroupManagement Service returned");
             }
             return result;
         }
@@ -163,7 +163,7 @@ namespace GaldaLor.SnapManager
         public override SMResult CloseServiceChannel()
         {
             SMResult result = new SMResult();
-            LogUtility.WriteLog(eLogLevel.DEBUG, "CloseServiceChannel for ProtectionGroupManagement Service is now called");
+            LogUtility.WriteLog(eLogLevel.Verbose, "CloseServiceChannel for ProtectionGroupManagement Service is now called");
             try
             {
                 // Close the channel
@@ -182,7 +182,7 @@ namespace GaldaLor.SnapManager
             }
             finally
             {
-                LogUtility.WriteLog(eLogLevel.DEBUG, "CloseServiceChannel for ProtectionGroupManagement Service returned");
+                LogUtility.WriteLog(eLogLevel.Verbose, "CloseServiceChannel for ProtectionGroupManagement Service returned");
             }
             return result;
         }

@@ -57,7 +57,7 @@ namespace GaldaLor.SnapManager
 
             try
             {
-                LogUtility.WriteLog(eLogLevel.DEBUG, "ProtectionGroupManagementClient CreateClient called");
+                LogUtility.WriteLog(eLogLevel.Verbose, "ProtectionGroupManagementClient CreateClient called");
 
                 cClient = null;
                 clientSvrChn = null;
@@ -136,11 +136,11 @@ namespace GaldaLor.SnapManager
 
                 if (cClient == null)
                 {
-                    LogUtility.WriteLog(eLogLevel.DEBUG, "ProtectionGroupManagement client channel creation first time");
+                    LogUtility.WriteLog(eLogLevel.Verbose, "ProtectionGroupManagement client channel creation first time");
                     cClient = CreateClient(svr);
                 }
 
-                LogUtility.WriteLog(eLogLevel.DEBUG, string.Format("the ProtectionGroupManagement client state = {0}", cClient.channel.State));
+                LogUtility.WriteLog(eLogLevel.Verbose, string.Format("the ProtectionGroupManagement client state = {0}", cClient.channel.State));
 
                 // We got a client instance, now check the state to see if it is valid and opened.
                 bool bPingOk = true;
@@ -162,14 +162,14 @@ namespace GaldaLor.SnapManager
                 if (!bPingOk || (cClient != null) && ((cClient.channel.State == System.ServiceModel.CommunicationState.Faulted) || (cClient.channel.State == System.ServiceModel.CommunicationState.Closed) || (cClient.channel.State == System.ServiceModel.CommunicationState.Closing)))
                 {
                     // The channel is in a invalid state. Delete the instance and create it again.
-                    LogUtility.WriteLog(eLogLevel.DEBUG, "ProtectionGroupManagement client channel is not stable, recreating the channel now");
+                    LogUtility.WriteLog(eLogLevel.Verbose, "ProtectionGroupManagement client channel is not stable, recreating the channel now");
                     // The stale entry must leave the cache first; otherwise CreateClient would
                     // find it and return it again. The old channel is dropped without an explicit
                     // close.
                     RemoveClient(svr.ServerName);
 
                     // Create a new client
-                    LogUtility.WriteLog(eLogLevel.DEBUG, "ProtectionGroupManagement client channel creation another time after a fault");
+                    LogUtility.WriteLog(eLogLevel.Verbose, "ProtectionGroupManagement client channel creation another time after a fault");
                     // If this rebuild also fails, the exception goes to the caller and the host is
                     // left with no cached entry.
                     cClient = CreateClient(svr);

@@ -34,7 +34,7 @@ namespace GaldaLor.SnapManager
         private SMResult CreateDomainChannel()
         {
             SMResult result = new SMResult();
-            LogUtility.WriteLog(eLogLevel.DEBUG, "CreateDomainChannel for Protection Service called now");
+            LogUtility.WriteLog(eLogLevel.Verbose, "CreateDomainChannel for Protection Service called now");
             try
             {
                 // Service callbacks arrive through this context on this object.
@@ -115,7 +115,7 @@ namespace GaldaLor.SnapManager
             }
             finally
             {
-                LogUtility.WriteLog(eLogLevel.DEBUG, "CreateDomainChannel for Protection Service returned");
+                LogUtility.WriteLog(eLogLevel.Verbose, "CreateDomainChannel for Protection Service returned");
             }
             return result;
         }
@@ -127,7 +127,7 @@ namespace GaldaLor.SnapManager
         public override SMResult OpenServiceChannel()
         {
             SMResult result = new SMResult();
-            LogUtility.WriteLog(eLogLevel.DEBUG, "OpenServiceChannel for Protection Service is now called");
+            LogUtility.WriteLog(eLogLevel.Verbose, "OpenServiceChannel for Protection Service is now called");
             try
             {
                 SMResult domainResult = CreateDomainChannel();
@@ -142,7 +142,7 @@ namespace GaldaLor.SnapManager
             }
             finally
             {
-                LogUtility.WriteLog(eLogLevel.DEBUG, "OpenServiceChannel for Protection Service returned");
+                LogUtility.WriteLog(eLogLevel.Verbose, "OpenServiceChannel for Protection Service returned");
             }
             return result;
         }
@@ -154,7 +154,7 @@ namespace GaldaLor.SnapManager
         public override SMResult CloseServiceChannel()
         {
             SMResult result = new SMResult();
-            LogUtility.WriteLog(eLogLevel.DEBUG, "CloseServiceChannel for Protection Service is now called");
+            LogUtility.WriteLog(eLogLevel.Verbose, "CloseServiceChannel for Protection Service is now called");
             try
             {
                 // Close the channel
@@ -178,7 +178,7 @@ namespace GaldaLor.SnapManager
             }
             finally
             {
-                LogUtility.WriteLog(eLogLevel.DEBUG, "CloseServiceChannel for Protection Service returned");
+                LogUtility.WriteLog(eLogLevel.Verbose, "CloseServiceChannel for Protection Service returned");
             }
             return result;
         }

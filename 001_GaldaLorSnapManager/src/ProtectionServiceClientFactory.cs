@@ -54,7 +54,7 @@ namespace GaldaLor.SnapManager
 
             try
             {
-                LogUtility.WriteLog(eLogLevel.DEBUG, "ProtectionServiceClient  CreateClient called");
+                LogUtility.WriteLog(eLogLevel.Verbose, "ProtectionServiceClient  CreateClient called");
 
                 cClient = null;
                 clientSvrChn = null;
@@ -128,11 +128,11 @@ namespace GaldaLor.SnapManager
 
                 if (cClient == null)
                 {
-                    LogUtility.WriteLog(eLogLevel.DEBUG, "ProtectionService client channel creation first time");
+                    LogUtility.WriteLog(eLogLevel.Verbose, "ProtectionService client channel creation first time");
                     cClient = CreateClient(svr);
                 }
 
-                LogUtility.WriteLog(eLogLevel.DEBUG, string.Format("the ProtectionService client state = {0}", cClient.channel.State));
+                LogUtility.WriteLog(eLogLevel.Verbose, string.Format("the ProtectionService client state = {0}", cClient.channel.State));
 
                 // We got a client instance, now check the state to see if it is valid and opened.
                 bool bPingOk = true;
@@ -153,13 +153,13 @@ namespace GaldaLor.SnapManager
                 if (!bPingOk || (cClient != null) && ((cClient.channel.State == System.ServiceModel.CommunicationState.Faulted) || (cClient.channel.State == System.ServiceModel.CommunicationState.Closed) || (cClient.channel.State == System.ServiceModel.CommunicationState.Closing)))
                 {
                     // The channel is in a invalid state. Delete the instance and create it again.
-                    LogUtility.WriteLog(eLogLevel.DEBUG, "ProtectionService client channel is not stable, recreating the channel now");
+                    LogUtility.WriteLog(eLogLevel.Verbose, "ProtectionService client channel is not stable, recreating the channel now");
                     // The stale entry must be removed first, or CreateClient would return it
                     // again. It is not closed here.
                     RemoveClient(svr.ServerName);
 
                     // Create a new client
-                    LogUtility.WriteLog(eLogLevel.DEBUG, "ProtectionService client channel creation another time after a fault");
+                    LogUtility.WriteLog(eLogLevel.Verbose, "ProtectionService client channel creation another time after a fault");
                     // If this rebuild throws, the host is left with no cached entry.
                     cClient = CreateClient(svr);
                 }
@@ -185,9 +185,9 @@ namespace GaldaLor.SnapManager
 
             try
             {
-                LogUtility.WriteLog(eLogLevel.DEBUG, "Creating a new ProtectionService client channel...");
+                LogUtility.WriteLog(eLogLevel.Verbose, "Creating a new ProtectionService client channel...");
                 cClient = new ProtectionServiceClient(svr);
-                LogUtility.WriteLog(eLogLevel.DEBUG, string.Format("the ProtectionService client state = {0}", cClient.channel.State));
+                LogUtility.WriteLog(eLogLevel.Verbose, string.Format("the ProtectionService client state = {0}", cClient.channel.State));
             }
             catch (System.Exception e)
             {

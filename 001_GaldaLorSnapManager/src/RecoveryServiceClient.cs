@@ -53,7 +53,7 @@ namespace GaldaLor.SnapManager
             RecoveryServiceClient recoverySvrClient = null;
             try
             {
-                LogUtility.WriteLog(eLogLevel.Debug,"RecoveryServiceClient CreateClient called");
+                LogUtility.WriteLog(eLogLevel.Verbose,"RecoveryServiceClient CreateClient called");
                 client = null;
                 recoverySvrClient = null;
 
@@ -127,13 +127,13 @@ namespace GaldaLor.SnapManager
                 client = RecoveryServiceClientFactory.ContainsKey(svr.ServerName);
                 if (client == null)
                 {
-                    LogUtility.WriteLog(eLogLevel.Debug,"RecoveryService client channel creation first time");
+                    LogUtility.WriteLog(eLogLevel.Verbose,"RecoveryService client channel creation first time");
                     client = RecoveryServiceClientFactory.CreateClient(svr);
                 }
 
                 // client.channel can be null if a pooled client was stored without a channel, in
                 // which case this line throws.
-                LogUtility.WriteLog(eLogLevel.Debug,string.Format("the RecoveryService client state = {0}", client.channel.State));
+                LogUtility.WriteLog(eLogLevel.Verbose,string.Format("the RecoveryService client state = {0}", client.channel.State));
 
                 bool success = true;
 
@@ -158,11 +158,11 @@ namespace GaldaLor.SnapManager
                     client.channel.State == CommunicationState.Closed ||
                     client.channel.State == CommunicationState.Closing)))
                 {
-                    LogUtility.WriteLog(eLogLevel.Debug,"RecoveryService client channel is not stable, recreating the channel now");
+                    LogUtility.WriteLog(eLogLevel.Verbose,"RecoveryService client channel is not stable, recreating the channel now");
                     // The old entry must be removed first, or CreateClient would find it and
                     // return the broken client again. The old channel itself is not closed here.
                     RecoveryServiceClientFactory.RemoveClient(svr.ServerName);
-                    LogUtility.WriteLog(eLogLevel.Debug,"RecoveryService client channel creation another time after a fault");
+                    LogUtility.WriteLog(eLogLevel.Verbose,"RecoveryService client channel creation another time after a fault");
                     client = RecoveryServiceClientFactory.CreateClient(svr);
                 }
             }
@@ -258,7 +258,7 @@ namespace GaldaLor.SnapManager
 		private SMResult CreateDomainChannel()
 		{
 			SMResult retCode = new SMResult();
-			LogUtility.WriteLog(eLogLevel.Debug,"CreateDomainChannel for RecoveryService Service called now");
+			LogUtility.WriteLog(eLogLevel.Verbose,"CreateDomainChannel for RecoveryService Service called now");
 			try
 			{
 				context = new InstanceContext(this);
@@ -333,7 +333,7 @@ namespace GaldaLor.SnapManager
 			}
 			finally
 			{
-				LogUtility.WriteLog(eLogLevel.Debug,"CreateDomainChannel for RecoveryService Service returned");
+				LogUtility.WriteLog(eLogLevel.Verbose,"CreateDomainChannel for RecoveryService Service returned");
 			}
             
 			return retCode;
@@ -346,7 +346,7 @@ namespace GaldaLor.SnapManager
 		public override SMResult OpenServiceChannel()
 		{
 			SMResult retCode = new SMResult();
-			LogUtility.WriteLog(eLogLevel.Debug,"OpenServiceChannel for RecoveryService Service is now called");
+			LogUtility.WriteLog(eLogLevel.Verbose,"OpenServiceChannel for RecoveryService Service is now called");
 			try
             {
                 SMResult.CheckSMResult(this.CreateDomainChannel());
@@ -359,7 +359,7 @@ namespace GaldaLor.SnapManager
             }
 			finally
 			{
-				LogUtility.WriteLog(eLogLevel.Debug,"OpenServiceChannel for RecoveryService Service returned");
+				LogUtility.WriteLog(eLogLevel.Verbose,"OpenServiceChannel for RecoveryService Service returned");
 			}
 			return retCode;
 		}
@@ -372,7 +372,7 @@ namespace GaldaLor.SnapManager
 		{
 			SMResult retCode = new SMResult();
 
-			LogUtility.WriteLog(eLogLevel.Debug,"CloseServiceChannel for RecoveryService Service is now called");
+			LogUtility.WriteLog(eLogLevel.Verbose,"CloseServiceChannel for RecoveryService Service is now called");
 			try
 			{
 				// Close is attempted only from Opened, so calling this on a faulted or already
@@ -387,7 +387,7 @@ namespace GaldaLor.SnapManager
 			}
 			finally
 			{
-				LogUtility.WriteLog(eLogLevel.Debug,"CloseServiceChannel for RecoveryService Service returned");
+				LogUtility.WriteLog(eLogLevel.Verbose,"CloseServiceChannel for RecoveryService Service returned");
 			}
 			
 			return retCode;

@@ -51,7 +51,7 @@ namespace GaldaLor.SnapManager
             ReportManagementServiceClient svrClient = null;
             try
             {
-                LogUtility.WriteLog(eLogLevel.Debug,"ReportManagementServiceClient  CreateClient called");
+                LogUtility.WriteLog(eLogLevel.Verbose,"ReportManagementServiceClient  CreateClient called");
                 client = null;
                 svrClient = null;
 
@@ -122,11 +122,11 @@ namespace GaldaLor.SnapManager
                 client = ReportManagementServiceClientFactory.ContainsKey(svr.ServerName);
                 if (client == null)
                 {
-                    LogUtility.WriteLog(eLogLevel.Debug,"ReportManagementService client channel creation first time");
+                    LogUtility.WriteLog(eLogLevel.Verbose,"ReportManagementService client channel creation first time");
                     client = ReportManagementServiceClientFactory.CreateClient(svr);
                 }
 
-                LogUtility.WriteLog(eLogLevel.Debug,string.Format("the ReportManagementService client state = {0}", client.channel.State));
+                LogUtility.WriteLog(eLogLevel.Verbose,string.Format("the ReportManagementService client state = {0}", client.channel.State));
 
                 bool success = true;
 
@@ -150,11 +150,11 @@ namespace GaldaLor.SnapManager
                     client.channel.State == CommunicationState.Closed ||
                     client.channel.State == CommunicationState.Closing)))
                 {
-                    LogUtility.WriteLog(eLogLevel.Debug,"ReportManagementService client channel is not stable, recreating the channel now");
+                    LogUtility.WriteLog(eLogLevel.Verbose,"ReportManagementService client channel is not stable, recreating the channel now");
                     // Must run before CreateClient, which would otherwise return the same broken
                     // client.
                     ReportManagementServiceClientFactory.RemoveClient(svr.ServerName);
-                    LogUtility.WriteLog(eLogLevel.Debug,"ReportManagementService client channel creation another time after a fault");
+                    LogUtility.WriteLog(eLogLevel.Verbose,"ReportManagementService client channel creation another time after a fault");
                     client = ReportManagementServiceClientFactory.CreateClient(svr);
                 }
             }
@@ -247,7 +247,7 @@ namespace GaldaLor.SnapManager
         private SMResult CreateDomainChannel()
         {
             SMResult retCode = new SMResult();
-            LogUtility.WriteLog(eLogLevel.Debug,"CreateDomainChannel for ReportManagementService Service called now");
+            LogUtility.WriteLog(eLogLevel.Verbose,"CreateDomainChannel for ReportManagementService Service called now");
             try
             {
                 // This object receives duplex callbacks through the instance context.
@@ -326,7 +326,7 @@ namespace GaldaLor.SnapManager
             }
             finally
             {
-                LogUtility.WriteLog(eLogLevel.Debug,"CreateDomainChannel for ReportManagementService Service returned");
+                LogUtility.WriteLog(eLogLevel.Verbose,"CreateDomainChannel for ReportManagementService Service returned");
             }
 
             return retCode;
@@ -339,7 +339,7 @@ namespace GaldaLor.SnapManager
         public override SMResult OpenServiceChannel()
         {
             SMResult retCode = new SMResult();
-            LogUtility.WriteLog(eLogLevel.Debug,"OpenServiceChannel for ReportManagementService Service is now called");
+            LogUtility.WriteLog(eLogLevel.Verbose,"OpenServiceChannel for ReportManagementService Service is now called");
             try
             {
                 // CheckSMResult rethrows the captured error; it is caught here and turned into a
@@ -355,7 +355,7 @@ namespace GaldaLor.SnapManager
             }
             finally
             {
-                LogUtility.WriteLog(eLogLevel.Debug,"OpenServiceChannel for ReportManagementService Service returned");
+                LogUtility.WriteLog(eLogLevel.Verbose,"OpenServiceChannel for ReportManagementService Service returned");
             }
             return retCode;
         }
@@ -367,7 +367,7 @@ namespace GaldaLor.SnapManager
         public override SMResult CloseServiceChannel()
         {
             SMResult retCode = new SMResult();
-            LogUtility.WriteLog(eLogLevel.Debug,"CloseServiceChannel for ReportManagementService Service is now called");
+            LogUtility.WriteLog(eLogLevel.Verbose,"CloseServiceChannel for ReportManagementService Service is now called");
             try
             {
                 // Close runs only from Opened; any other state is skipped without error.
@@ -381,7 +381,7 @@ namespace GaldaLor.SnapManager
             }
             finally
             {
-                LogUtility.WriteLog(eLogLevel.Debug,"CloseServiceChannel for ReportManagementService Service returned");
+                LogUtility.WriteLog(eLogLevel.Verbose,"CloseServiceChannel for ReportManagementService Service returned");
             }
 
             return retCode;

@@ -103,11 +103,11 @@ namespace GaldaLor.SnapManager
                 client = ContainsKey(svr.ServerName);
                 if (client == null)
                 {
-                    LogUtility.WriteLog(eLogLevel.DEBUG, "WindowsClusterManagement client channel creation first time");
+                    LogUtility.WriteLog(eLogLevel.Verbose, "WindowsClusterManagement client channel creation first time");
                     client = CreateClient(svr);
                 }
 
-                LogUtility.WriteLog(eLogLevel.DEBUG,
+                LogUtility.WriteLog(eLogLevel.Verbose,
                     String.Format("the WindowsClusterManagement client state = {0}", client.channel.State));
 
                 bool channelUp = true;
@@ -133,11 +133,11 @@ namespace GaldaLor.SnapManager
                     client.channel.State == CommunicationState.Closed ||
                     client.channel.State == CommunicationState.Closing)))
                 {
-                    LogUtility.WriteLog(eLogLevel.DEBUG, "WindowsClusterManagement client channel is not stable, recreating the channel now");
+                    LogUtility.WriteLog(eLogLevel.Verbose, "WindowsClusterManagement client channel is not stable, recreating the channel now");
                     // The broken client is only removed from the cache and its channel is not
                     // closed here.
                     RemoveClient(svr.ServerName);
-                    LogUtility.WriteLog(eLogLevel.DEBUG, "WindowsClusterManagement client channel creation another time after a fault");
+                    LogUtility.WriteLog(eLogLevel.Verbose, "WindowsClusterManagement client channel creation another time after a fault");
                     client = CreateClient(svr);
                 }
             }

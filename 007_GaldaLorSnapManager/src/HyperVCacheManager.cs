@@ -307,7 +307,7 @@ namespace GaldaLor.SnapManager
         {
             bHVChange = false;
             bool bResult = true;
-            LogUtility.WriteLog(eLogLevel.INFO, "GetVMDetails called for vmname = {0}, New VM flag = {1}", szVMGUID, bNewVM);
+            LogUtility.WriteLog(eLogLevel.Info, "GetVMDetails called for vmname = {0}, New VM flag = {1}", szVMGUID, bNewVM);
 
             VMHVState stateprevious = VMHVState.VM_Dedicated;
             try
@@ -636,7 +636,7 @@ namespace GaldaLor.SnapManager
                                 if (vm.szGUID.ToLower().Equals(vmguid.ToLower()))
                                 {
                                     bStillRunning = true;
-                                    LogManager.Log(eLogLevel.WARN, string.Format("Got a delete event from VM {0}, but it is still running on other node.", vmguid));
+                                    LogManager.Log(eLogLevel.Warning, string.Format("Got a delete event from VM {0}, but it is still running on other node.", vmguid));
                                     break;
                                 }
                             }

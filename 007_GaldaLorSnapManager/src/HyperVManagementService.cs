@@ -158,7 +158,7 @@ namespace GaldaLor.SnapManager
                 SMResult result = vss.GetComponentMetadata(vssComponentsToRequest, ref vssComponents);
                 if (result.Failed())
                 {
-                    LogManager.Log(eLogLevel.ERROR, "Vss Requestor - GetComponentMetadata failed with error {0}", result._errorCode);
+                    LogManager.Log(eLogLevel.Error, "Vss Requestor - GetComponentMetadata failed with error {0}", result._errorCode);
                     response.Result = result;
                     if (vssComponents == null || vssComponents.Count <= 0)
                     {

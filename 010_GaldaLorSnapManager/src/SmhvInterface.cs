@@ -171,7 +171,7 @@ namespace GaldaLor.SnapManager
             }
             else
             {
-                LogUtility.WriteLog(eLogLevel.LogLevel_ERROR,
+                LogUtility.WriteLog(eLogLevel.Error,
                     "VirtualDiskAttributes is null in VirtualDisk.");
             }
             // bCSVDisk is true only when CSV attributes are present; the three CSV strings stay
@@ -185,7 +185,7 @@ namespace GaldaLor.SnapManager
             }
             else
             {
-                LogUtility.WriteLog(eLogLevel.LogLevel_ERROR,
+                LogUtility.WriteLog(eLogLevel.Error,
                     "CSVAttributes is null in VirtualDisk.");
             }
             // VHD_VD_INFO stays null when there is no storage footprint, and Equals then treats
@@ -196,7 +196,7 @@ namespace GaldaLor.SnapManager
             }
             else
             {
-                LogUtility.WriteLog(eLogLevel.LogLevel_ERROR,
+                LogUtility.WriteLog(eLogLevel.Error,
                     "StorageFootPrint is null in VirtualDisk.");
             }
             this.bHypervBootDisk = vhd.BootDisk;
@@ -344,9 +344,9 @@ namespace GaldaLor.SnapManager
             {
                 return;
             }
-            LogUtility.WriteLog(eLogLevel.LogLevel_INFO,
+            LogUtility.WriteLog(eLogLevel.Info,
                 "Converting snap drive VM enumeration data to SMHV type");
-            LogUtility.WriteLog(eLogLevel.LogLevel_INFO,
+            LogUtility.WriteLog(eLogLevel.Info,
                 String.Format("Name: {0}, Guid: {1}, Owner: {2}, IsClustered: {3}",
                     ((SDVirtualResource)vm).Name, vm.Guid, vm.Owner, vm.HighlyAvailable));
 
@@ -370,7 +370,7 @@ namespace GaldaLor.SnapManager
             }
             if (vm.SnapShotAttributes != null)
             {
-                LogUtility.WriteLog(eLogLevel.LogLevel_INFO,
+                LogUtility.WriteLog(eLogLevel.Info,
                     String.Format("VM Snapshot file location: {0}", vm.SnapShotAttributes.Location));
                 this.szVMSnapshotFileLocation = vm.SnapShotAttributes.Location;
                 // The snapshot VDInfo is set to null first, so a missing footprint leaves it null
@@ -378,13 +378,13 @@ namespace GaldaLor.SnapManager
                 this.VDInfoOfVMSnapshotFile = null;
                 if (vm.SnapShotAttributes.StorageFootPrint != null)
                 {
-                    LogUtility.WriteLog(eLogLevel.LogLevel_INFO,
+                    LogUtility.WriteLog(eLogLevel.Info,
                         "Converting VM snapshot's storage footprint to the VDInfo");
                     this.VDInfoOfVMSnapshotFile = new VDInfo(vm.SnapShotAttributes.StorageFootPrint);
                 }
                 else
                 {
-                    LogUtility.WriteLog(eLogLevel.LogLevel_ERROR,
+                    LogUtility.WriteLog(eLogLevel.Error,
                         "VDInfo is null for VM snapshot location.");
                 }
             }
@@ -394,13 +394,13 @@ namespace GaldaLor.SnapManager
                 this.VDInfoOfVMConfigurationResource = null;
                 if (vm.ConfigurationAttributes.StorageFootPrint != null)
                 {
-                    LogUtility.WriteLog(eLogLevel.LogLevel_INFO,
+                    LogUtility.WriteLog(eLogLevel.Info,
                         "Converting VM configuration's storage footprint to the VDInfo");
                     this.VDInfoOfVMConfigurationResource = new VDInfo(vm.ConfigurationAttributes.StorageFootPrint);
                 }
                 else
                 {
-                    LogUtility.WriteLog(eLogLevel.LogLevel_ERROR,
+                    LogUtility.WriteLog(eLogLevel.Error,
                         "VDInfo is null for VM configuration location.");
                 }
             }
@@ -409,7 +409,7 @@ namespace GaldaLor.SnapManager
             if (vm.VirtualDisks != null && vm.VirtualDisks.Count > 0)
             {
                 this.vmDiskArray = new List<HyperVVMDisk>();
-                LogUtility.WriteLog(eLogLevel.LogLevel_INFO,
+                LogUtility.WriteLog(eLogLevel.Info,
                     "Converting VM's virtual disks to HyperVVMDisk");
                 vm.VirtualDisks.ForEach((vhd) =>
                 {
@@ -421,7 +421,7 @@ namespace GaldaLor.SnapManager
             }
             else
             {
-                LogUtility.WriteLog(eLogLevel.LogLevel_ERROR,
+                LogUtility.WriteLog(eLogLevel.Error,
                     "VirtualDisks array is null or empty.");
             }
         }

@@ -160,7 +160,7 @@ namespace GaldaLor.SnapManager
            }
            else
            {
-               LogManager.Log(eLogLevel.DEBUG, "VM disk array is null or empty."); 
+               LogManager.Log(eLogLevel.Verbose, "VM disk array is null or empty."); 
            }
 
            if (vmName.vminfoDetail.VDInfoOfVMConfigurationResource != null && !string.IsNullOrEmpty(vmName.vminfoDetail.VDInfoOfVMConfigurationResource.szFilerName))

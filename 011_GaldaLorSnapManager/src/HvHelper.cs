@@ -77,7 +77,7 @@ namespace GaldaLor.SnapManager
                     LogManager.Log("Error: VM information is null.");
                     return volumes;
                 }
-				LogManager.Log(eLogLevel.debug, "Getting volumes for VM {0} [{1}]", vmInfo.szName, vmInfo.szGUID);
+				LogManager.Log(eLogLevel.Verbose, "Getting volumes for VM {0} [{1}]", vmInfo.szName, vmInfo.szGUID);
                 Dictionary<string, SmVolume> hshVolumes = new Dictionary<string, SmVolume>();
                 SmVolume vol;
 				if (vmInfo.VDInfoOfVMSnapshotFile != null)
@@ -105,11 +105,11 @@ namespace GaldaLor.SnapManager
 					}
 					vol.bShared = vmInfo.VDInfoOfVMSnapshotFile.bShared;
 					hshVolumes[vol.Volume] = vol;
-					LogUtility.WriteLog(eLogLevel.debug, "Snapshot file LUN = {0}, snapshot file volume guid = {1}, mount point = {2}", vmInfo.VDInfoOfVMSnapshotFile.szFilerDiskPath, vmInfo.VDInfoOfVMSnapshotFile.szVolumeName, vol.MountPoint);
+					LogUtility.WriteLog(eLogLevel.Verbose, "Snapshot file LUN = {0}, snapshot file volume guid = {1}, mount point = {2}", vmInfo.VDInfoOfVMSnapshotFile.szFilerDiskPath, vmInfo.VDInfoOfVMSnapshotFile.szVolumeName, vol.MountPoint);
 				}
 				else
 				{
-					LogManager.Log(eLogLevel.warn, "VD Info is null for VM snapshot file location.");
+					LogManager.Log(eLogLevel.Warning, "VD Info is null for VM snapshot file location.");
 				}
 				if (vmInfo.VDInfoOfVMConfigurationResource != null)
 				{
@@ -132,11 +132,11 @@ namespace GaldaLor.SnapManager
 					}
 					vol.bShared = vmInfo.VDInfoOfVMConfigurationResource.bShared;
 					hshVolumes[vol.Volume] = vol;
-					LogUtility.WriteLog(eLogLevel.debug, "Config file LUN = {0}, config file volume guid = {1}, mount point = {2}", vmInfo.VDInfoOfVMConfigurationResource.szFilerDiskPath, vmInfo.VDInfoOfVMConfigurationResource.szVolumeName, vol.MountPoint);
+					LogUtility.WriteLog(eLogLevel.Verbose, "Config file LUN = {0}, config file volume guid = {1}, mount point = {2}", vmInfo.VDInfoOfVMConfigurationResource.szFilerDiskPath, vmInfo.VDInfoOfVMConfigurationResource.szVolumeName, vol.MountPoint);
 				}
 				else
 				{
-					LogManager.Log(eLogLevel.warn, "VD Info is null for VM configuration file.");
+					LogManager.Log(eLogLevel.Warning, "VD Info is null for VM configuration file.");
 				}
 				if (vmInfo.vmDiskArray != null && vmInfo.vmDiskArray.Count > 0)
 				{
@@ -144,20 +144,20 @@ namespace GaldaLor.SnapManager
 					{
 						if (vmDisk.VHD_VD_INFO == null)
 						{
-							LogManager.Log(eLogLevel.warn, "Skipping VHD {0}, disk ID {1} as VDInfo is NULL.", vmDisk.szVHDFullPath, vmDisk.diskID);
+							LogManager.Log(eLogLevel.Warning, "Skipping VHD {0}, disk ID {1} as VDInfo is NULL.", vmDisk.szVHDFullPath, vmDisk.diskID);
 							continue;
 						}
 						// Pass-through disks are excluded from the volume set.
 						if (vmDisk.VHD_VD_INFO.bHyperVPassthrough)
 						{
-							LogManager.Log(eLogLevel.info, "Skipping VHD {0}, disk ID {1} as it is pass through.", vmDisk.szVHDFullPath, vmDisk.diskID);
+							LogManager.Log(eLogLevel.Info, "Skipping VHD {0}, disk ID {1} as it is pass through.", vmDisk.szVHDFullPath, vmDisk.diskID);
 							continue;
 						}
 						// Shared disks are also excluded. This check uses the disk's own bShared
 						// flag, not the flag in VHD_VD_INFO.
 						if (vmDisk.bShared)
 						{
-							LogManager.Log(eLogLevel.info, "Skipping VHD {0}, disk ID {1} as it is shared", vmDisk.szVHDFullPath, vmDisk.diskID);
+							LogManager.Log(eLogLevel.Info, "Skipping VHD {0}, disk ID {1} as it is shared", vmDisk.szVHDFullPath, vmDisk.diskID);
 							continue;
 						}
 
@@ -180,12 +180,12 @@ namespace GaldaLor.SnapManager
 						}
 						vol.bShared = vmDisk.VHD_VD_INFO.bShared;
 						hshVolumes[vol.Volume] = vol;
-						LogUtility.WriteLog(eLogLevel.debug, "Adding volume for VHD {0}, LUN = {1}, VHD volume guid = {2}, storage system = {3}, mount point = {4}", vmDisk.szVHDFullPath, vmDisk.VHD_VD_INFO.szFilerDiskPath, vmDisk.VHD_VD_INFO.szVolumeName, vmDisk.VHD_VD_INFO.szFilerName, vol.MountPoint);
+						LogUtility.WriteLog(eLogLevel.Verbose, "Adding volume for VHD {0}, LUN = {1}, VHD volume guid = {2}, storage system = {3}, mount point = {4}", vmDisk.szVHDFullPath, vmDisk.VHD_VD_INFO.szFilerDiskPath, vmDisk.VHD_VD_INFO.szVolumeName, vmDisk.VHD_VD_INFO.szFilerName, vol.MountPoint);
 					}
 				}
 				else
 				{
-					LogManager.Log(eLogLevel.warn, "VM disk array is null or empty.");
+					LogManager.Log(eLogLevel.Warning, "VM disk array is null or empty.");
 				}
 
 

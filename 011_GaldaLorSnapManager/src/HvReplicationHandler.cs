@@ -144,7 +144,7 @@ namespace GaldaLor.SnapManager
 
                 if (!bCluster) // dedicated (head) host into consideration
                 {
-                    LogManager.Log(eLogLevel.DEBUG,"Processing SnapMirror update for dedicated host...");
+                    LogManager.Log(eLogLevel.Verbose,"Processing SnapMirror update for dedicated host...");
 
                     SmVolumes volInfo = null;
                     // Application-consistent backups take every volume of the VMs;
@@ -182,7 +182,7 @@ namespace GaldaLor.SnapManager
                     // skipped as well.
                     if (volInfo == null || volInfo.volumes == null || volInfo.volumes.Count <= 0)
                     {
-                        LogManager.Log(eLogLevel.DEBUG, "No volumes found for SnapMirror updates!");
+                        LogManager.Log(eLogLevel.Verbose, "No volumes found for SnapMirror updates!");
                         return requests;
                     }
 
@@ -193,12 +193,12 @@ namespace GaldaLor.SnapManager
                         // Add to request
                         request.VolumeGuids.Add(vol.VolumeGuid);
                         // Log it
-                        LogManager.Log(eLogLevel.DEBUG, "SnapMirror update will be done for volume {0}", vol.VolumeGuid);
+                        LogManager.Log(eLogLevel.Verbose, "SnapMirror update will be done for volume {0}", vol.VolumeGuid);
                     }
 
                     if (bSnapInfoUpdate)
                     {
-                        LogManager.Log(eLogLevel.DEBUG, "Processing SnapMirror update for snapinfo volume for dedicated...");
+                        LogManager.Log(eLogLevel.Verbose, "Processing SnapMirror update for snapinfo volume for dedicated...");
                         
                         // Get snapinfo volume guid
                         string snapInfoVolume = GetSnapInfoVolumeGUID();
@@ -207,12 +207,12 @@ namespace GaldaLor.SnapManager
                         if (!string.IsNullOrEmpty(snapInfoVolume) &&
                             !request.VolumeGuids.Exists(x => x.ToLower() == snapInfoVolume.ToLower()))
                         {
-                            LogManager.Log(eLogLevel.DEBUG, "Adding SnapMirror update for snapinfo volume = " + snapInfoVolume);
+                            LogManager.Log(eLogLevel.Verbose, "Adding SnapMirror update for snapinfo volume = " + snapInfoVolume);
                             request.VolumeGuids.Add(snapInfoVolume);
                         }
                         else
                         {
-                            LogManager.Log(eLogLevel.DEBUG, "Skipping SnapMirror update for snapinfo volume = " + snapInfoVolume + " as it is already present");
+                            LogManager.Log(eLogLevel.Verbose, "Skipping SnapMirror update for snapinfo volume = " + snapInfoVolume + " as it is already present");
                         }
                     }
 
@@ -223,15 +223,15 @@ namespace GaldaLor.SnapManager
                 {
                     if (bSnapInfoUpdate)
                     {
-                        LogManager.Log(eLogLevel.DEBUG, "Processing SnapMirror update for snapinfo volume for cluster...");
+                        LogManager.Log(eLogLevel.Verbose, "Processing SnapMirror update for snapinfo volume for cluster...");
 
-                        LogManager.Log(eLogLevel.DEBUG, "Snapinfo disk owner is " + snapInfoOwner);
+                        LogManager.Log(eLogLevel.Verbose, "Snapinfo disk owner is " + snapInfoOwner);
 
                         // The snapinfo volume is updated through the node that owns the snapinfo
                         // disk, kept as a separate request from the VM volumes.
                         SmUpdateMirrorRequest request = new SmUpdateMirrorRequest { Host = snapInfoOwner };
                         string snapInfoVolume = GetSnapInfoVolumeGUID();
-                        LogManager.Log(eLogLevel.DEBUG, "Adding SnapMirror update for snapinfo volume = " + snapInfoVolume);
+                        LogManager.Log(eLogLevel.Verbose, "Adding SnapMirror update for snapinfo volume = " + snapInfoVolume);
                         // Unlike the dedicated path, an empty GUID is added here unchecked.
                         request.VolumeGuids.Add(snapInfoVolume);
                         // Add snapinfo only update request to nested list
@@ -247,7 +247,7 @@ namespace GaldaLor.SnapManager
                         }
                     }
 
-                    LogManager.Log(eLogLevel.DEBUG,"Processing SnapMirror update for cluster...");
+                    LogManager.Log(eLogLevel.Verbose,"Processing SnapMirror update for cluster...");
 
                     Dictionary<string, SmUpdateMirrorRequest> hashRequest = new Dictionary<string, SmUpdateMirrorRequest>();
 
@@ -276,7 +276,7 @@ namespace GaldaLor.SnapManager
                             SmVolumes volInfo = HvHelper.GetVolumeInfo(vm.vminfoDetail);
                             if (volInfo == null || volInfo.volumes == null || volInfo.volumes.Count <= 0)
                             {
-                                LogManager.Log(eLogLevel.DEBUG, "No volumes found for SnapMirror updates for VM {0}[{1}]!", vm.Name, vm.Id);
+                                LogManager.Log(eLogLevel.Verbose, "No volumes found for SnapMirror updates for VM {0}[{1}]!", vm.Name, vm.Id);
                                 continue;
                             }
 
@@ -335,7 +335,7 @@ namespace GaldaLor.SnapManager
                 foreach (SmVolume vol in vols)
                 {
                     request.VolumeGuids.Add(vol.VolumeGuid);
-                    LogManager.Log(eLogLevel.DEBUG, "Request already exists. SnapMirror update will be done for volume {0}", vol.VolumeGuid);
+                    LogManager.Log(eLogLevel.Verbose, "Request already exists. SnapMirror update will be done for volume {0}", vol.VolumeGuid);
                 }
                 // Duplicates are removed only when adding to an existing request; a new request
                 // built from repeated volumes keeps them.
@@ -344,11 +344,11 @@ namespace GaldaLor.SnapManager
             else
             {
                 request = new SmUpdateMirrorRequest();
-                LogManager.Log(eLogLevel.DEBUG, "Creating snapmirror request for host {0}", strHost);
+                LogManager.Log(eLogLevel.Verbose, "Creating snapmirror request for host {0}", strHost);
                 foreach (SmVolume vol in vols)
                 {
                     request.VolumeGuids.Add(vol.VolumeGuid);
-                    LogManager.Log(eLogLevel.DEBUG, "Creating new request. SnapMirror update will be done for volume {0}", vol.VolumeGuid);
+                    LogManager.Log(eLogLevel.Verbose, "Creating new request. SnapMirror update will be done for volume {0}", vol.VolumeGuid);
                 }
 
                 

@@ -165,7 +165,7 @@ namespace GaldaLor.SnapManager
                 // Dedicated host: every request targets the local machine by its lowercased name.
                 if (bCluster == false)
                 {
-                    LogManager.Log(eLogLevel.info, "Processing SnapVault update for dedicated host...");
+                    LogManager.Log(eLogLevel.Info, "Processing SnapVault update for dedicated host...");
                     SmVolumes volumes = new SmVolumes();
                     List<string> volumeGUIDs = new List<string>();
 
@@ -212,7 +212,7 @@ namespace GaldaLor.SnapManager
 
                             lstSMSnapshotSetAttributesReq.Add(smSnapshotSetAttributesREq);
                             
-                            LogManager.Log(eLogLevel.info, "SnapVault update will be done for Snapshot {0} on volume {1}",ssl.SnapshotName, ssl.volumeGUID);
+                            LogManager.Log(eLogLevel.Info, "SnapVault update will be done for Snapshot {0} on volume {1}",ssl.SnapshotName, ssl.volumeGUID);
                         }
                         LogUtility.WriteLog("Done reading ssLocObjects");
 
@@ -253,7 +253,7 @@ namespace GaldaLor.SnapManager
 
                                 lstSMSnapshotSetAttributesReq.Add(smSnapshotSetAttributesREq);
 
-                                LogManager.Log(eLogLevel.info, "SnapVault update will be done for Snapshot {0} on volume {1}", ssl.SnapshotName, smClStSnap.VolumeGuid);
+                                LogManager.Log(eLogLevel.Info, "SnapVault update will be done for Snapshot {0} on volume {1}", ssl.SnapshotName, smClStSnap.VolumeGuid);
                             }
                                 
                         }
@@ -281,19 +281,19 @@ namespace GaldaLor.SnapManager
                         smSnapshotSetAttributesREq.Label = snapInfoSnapshotlabel;
                         
                         LogUtility.WriteLog("SnapInfo Snapshot Label = " + snapInfoSnapshotlabel);
-                        LogManager.Log(eLogLevel.info, "Processing SnapVault  update for snapinfo volume for dedicated...");
-                        LogUtility.WriteLog(eLogLevel.info, "Processing SnapVault  update for snapinfo volume for dedicated...");
+                        LogManager.Log(eLogLevel.Info, "Processing SnapVault  update for snapinfo volume for dedicated...");
+                        LogUtility.WriteLog(eLogLevel.Info, "Processing SnapVault  update for snapinfo volume for dedicated...");
                         // An empty GUID leaves VolumeGuids empty, but the request is still added
                         // to the list below with the snapinfo locators.
                         if (!string.IsNullOrEmpty(VolumeGUID))
                         {
-                            LogManager.Log(eLogLevel.info, "Adding SnapVault update for snapinfo volume = " + VolumeGUID);
-                            LogUtility.WriteLog(eLogLevel.info, "Adding SnapVault update for snapinfo volume = " + VolumeGUID);
+                            LogManager.Log(eLogLevel.Info, "Adding SnapVault update for snapinfo volume = " + VolumeGUID);
+                            LogUtility.WriteLog(eLogLevel.Info, "Adding SnapVault update for snapinfo volume = " + VolumeGUID);
                             smSnapshotSetAttributesREq.VolumeGuids.Add(VolumeGUID);
                         }
                         else 
                         {
-                            LogManager.Log(eLogLevel.info, "Skipping SnapVault update for snapinfo volume = " + VolumeGUID + " as it is already present");
+                            LogManager.Log(eLogLevel.Info, "Skipping SnapVault update for snapinfo volume = " + VolumeGUID + " as it is already present");
                             LogUtility.WriteLog("Skipping SnapVault update for snapinfo volume = " + VolumeGUID + " as it is already present");
                         }
                          LogUtility.WriteLog("After SnapInfo Volume check");
@@ -302,8 +302,8 @@ namespace GaldaLor.SnapManager
                         smSnapshotSetAttributesREq.SnapshotLocatorList.AddRange(ssLocObjectsForSnapInfo);
                         LogUtility.WriteLog("After Adding SLO for SnapInfo");
                         lstSMSnapshotSetAttributesReq.Add(smSnapshotSetAttributesREq);
-                        LogManager.Log(eLogLevel.info, "SnapInfo SnapVault update will be done for Snapshot {0} on volume {1}", ssLocObjectsForSnapInfo[0].SnapshotName, VolumeGUID);
-                        LogUtility.WriteLog(eLogLevel.info, "SnapInfo SnapVault update will be done for Snapshot {0} on volume {1}", ssLocObjectsForSnapInfo[0].SnapshotName, VolumeGUID);
+                        LogManager.Log(eLogLevel.Info, "SnapInfo SnapVault update will be done for Snapshot {0} on volume {1}", ssLocObjectsForSnapInfo[0].SnapshotName, VolumeGUID);
+                        LogUtility.WriteLog(eLogLevel.Info, "SnapInfo SnapVault update will be done for Snapshot {0} on volume {1}", ssLocObjectsForSnapInfo[0].SnapshotName, VolumeGUID);
                         
                     }
                     LogUtility.WriteLog("Returning Request");
@@ -315,12 +315,12 @@ namespace GaldaLor.SnapManager
                 // per-snapshot requests.
                 if (bSnapInfoUpdate == true)
                 {
-                    LogManager.Log(eLogLevel.info, "Processing SnapVault update for snapinfo volume for cluster...");
-                    LogManager.Log(eLogLevel.info, "Snapinfo disk owner is " + snapInfoOwner);
+                    LogManager.Log(eLogLevel.Info, "Processing SnapVault update for snapinfo volume for cluster...");
+                    LogManager.Log(eLogLevel.Info, "Snapinfo disk owner is " + snapInfoOwner);
 
                     string VolumeGUID = GetSnapInfoVolumeGUID();
 
-                    LogManager.Log(eLogLevel.info, "Adding SnapVault update for snapinfo volume = " + VolumeGUID);
+                    LogManager.Log(eLogLevel.Info, "Adding SnapVault update for snapinfo volume = " + VolumeGUID);
 
                     SmSnapshotSetAttributesRequest smSnapshotSetAttributesREq = new SmSnapshotSetAttributesRequest();
                     smSnapshotSetAttributesREq.Host = snapInfoOwner;
@@ -334,7 +334,7 @@ namespace GaldaLor.SnapManager
                     smSnapshotSetAttributesREq.SnapshotLocatorList.AddRange(ssLocObjectsForSnapInfo);
                     smSnapshotSetAttributesREq.VolumeGuids.Add(VolumeGUID);
                     lstSMSnapshotSetAttributesReq.Add(smSnapshotSetAttributesREq);
-                    LogManager.Log(eLogLevel.info, "Cluster - SnapInfo SnapVault update will be done for Snapshot {0} on volume {1}", ssLocObjectsForSnapInfo[0].SnapshotName, VolumeGUID);
+                    LogManager.Log(eLogLevel.Info, "Cluster - SnapInfo SnapVault update will be done for Snapshot {0} on volume {1}", ssLocObjectsForSnapInfo[0].SnapshotName, VolumeGUID);
 
                     // bCluster is always true here. An application-consistent cluster backup with
                     // snapinfo update therefore returns only the snapinfo request and skips the
@@ -345,7 +345,7 @@ namespace GaldaLor.SnapManager
                         return lstSMSnapshotSetAttributesReq;
                     }
                 }
-                LogManager.Log(eLogLevel.info, "Processing SnapVault update for cluster...");
+                LogManager.Log(eLogLevel.Info, "Processing SnapVault update for cluster...");
 
                 // The per-snapshot requests below are all added to the returned list.
                 Dictionary<string, SmSnapshotSetAttributesRequest> dictSMSnapshotSetAttributesReq = new Dictionary<string, SmSnapshotSetAttributesRequest>();
@@ -375,7 +375,7 @@ namespace GaldaLor.SnapManager
                             // the target host of each request. This yields one request per
                             // snapshot in every list.
                             smSnapshotSetAttributesREq = AddToSnapVaultUpdateRequest(kvpSnaps.Key, ssl, smClStSnap.VolumeGuid);
-                            LogManager.Log(eLogLevel.info, "Cluster - SnapVault update will be done for Crash Consistent Snapshot {0} on volume {1}", ssl.SnapshotName, smClStSnap.VolumeGuid);
+                            LogManager.Log(eLogLevel.Info, "Cluster - SnapVault update will be done for Crash Consistent Snapshot {0} on volume {1}", ssl.SnapshotName, smClStSnap.VolumeGuid);
 
                             lstSMSnapshotSetAttributesReq.Add(smSnapshotSetAttributesREq);
 
@@ -397,7 +397,7 @@ namespace GaldaLor.SnapManager
                         // still processed.
                         if (volumes == null || volumes.volumes == null || volumes.volumes.Count <= 0)
                         {
-                            LogManager.Log(eLogLevel.info, "No snapshots found for SnapVault updates for VM {0}[{1}]!", vm.Name, vm.Id);
+                            LogManager.Log(eLogLevel.Info, "No snapshots found for SnapVault updates for VM {0}[{1}]!", vm.Name, vm.Id);
                             continue;
                         }
 
@@ -414,7 +414,7 @@ namespace GaldaLor.SnapManager
                             smSnapshotSetAttributesREq = AddToSnapVaultUpdateRequest(vm.vminfoDetail.szClusterOwner, ssl, ssl.volumeGUID);
 
                             lstSMSnapshotSetAttributesReq.Add(smSnapshotSetAttributesREq);
-                            LogManager.Log(eLogLevel.info, "Cluster - SnapVault update will be done for Application Consistent Snapshot {0} on volume {1}", ssl.SnapshotName, ssl.volumeGUID);
+                            LogManager.Log(eLogLevel.Info, "Cluster - SnapVault update will be done for Application Consistent Snapshot {0} on volume {1}", ssl.SnapshotName, ssl.volumeGUID);
 
                         }
                     }

@@ -677,16 +677,16 @@ namespace GaldaLor.SnapManager
                         if (bCluster)
                         {
                             //Log the VSSRequester metadata before update for Hyper-V VMs
-                            LogManager.Log(eLogLevel.WARN, "Original VSSRequesterMatadata Start");
+                            LogManager.Log(eLogLevel.Warning, "Original VSSRequesterMatadata Start");
                             LogManager.Log(vssMetadata.sReqMetadata);
-                            LogManager.Log(eLogLevel.WARN, "Original VSSRequesterMatadata End");
+                            LogManager.Log(eLogLevel.Warning, "Original VSSRequesterMatadata End");
                             // The cluster copy of the requester metadata has its CSV component
                             // names rewritten, to match the Hyper-V relabelling done above.
                             setfileRequest.Text = HyperVVssHelper.UpdateCSVComponentName(vssMetadata.sReqMetadata);
                             //Log the VSSRequester metadata after update for Hyper-V VMs
-                            LogManager.Log(eLogLevel.WARN, "Updated VSSRequesterMatadata Start");
+                            LogManager.Log(eLogLevel.Warning, "Updated VSSRequesterMatadata Start");
                             LogManager.Log(setfileRequest.Text);
-                            LogManager.Log(eLogLevel.WARN, "Updated VSSRequesterMatadata End");
+                            LogManager.Log(eLogLevel.Warning, "Updated VSSRequesterMatadata End");
                             client.channel.SetFileText(setfileRequest);
                         }
                         else
@@ -747,19 +747,19 @@ namespace GaldaLor.SnapManager
                            }
 
                             //Log the original HyperVWriter metadata for Hyper-V VMs
-                           LogManager.Log(eLogLevel.WARN, "HyperVWriterMatadata Start");
+                           LogManager.Log(eLogLevel.Warning, "HyperVWriterMatadata Start");
                            LogManager.Log(sArchiveWriterMetaString);
-                           LogManager.Log(eLogLevel.WARN, "HyperVWriterMatadata End");
+                           LogManager.Log(eLogLevel.Warning, "HyperVWriterMatadata End");
                            //Log the original CSV metadata for Hyper-V VMs
-                           LogManager.Log(eLogLevel.WARN, "CSVWriterMatadata Start");
+                           LogManager.Log(eLogLevel.Warning, "CSVWriterMatadata Start");
                            LogManager.Log(sWiterMetaString);
-                           LogManager.Log(eLogLevel.WARN, "CSVVWriterMatadata End");
+                           LogManager.Log(eLogLevel.Warning, "CSVVWriterMatadata End");
  
                             setWritermetafileRequest.Text = HyperVVssHelper.MergeCSVHyperVMetadata(sWiterMetaString, sArchiveWriterMetaString);
                             //Log the Modified HyperVWriter metadata for Hyper-V VMs
-                            LogManager.Log(eLogLevel.WARN, "Merged HyperVWriterMatadata Start");
+                            LogManager.Log(eLogLevel.Warning, "Merged HyperVWriterMatadata Start");
                             LogManager.Log(setWritermetafileRequest.Text);
-                            LogManager.Log(eLogLevel.WARN, "Merged HyperVWriterMatadata End");
+                            LogManager.Log(eLogLevel.Warning, "Merged HyperVWriterMatadata End");
                             client.channel.SetFileText(setWritermetafileRequest);
                         }
                         else

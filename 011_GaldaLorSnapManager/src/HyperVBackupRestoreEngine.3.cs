@@ -570,7 +570,7 @@ namespace GaldaLor.SnapManager
 
                         if (!IsThereAVMWithSuccessfulBackup(otherVMsSharingSnap))
                         {
-                            LogManager.Log(eLogLevel.DEBUG, "Marking snapshot [{0}] for deletion", vmSnap.GetDescription());
+                            LogManager.Log(eLogLevel.Verbose, "Marking snapshot [{0}] for deletion", vmSnap.GetDescription());
                             // Snapshots to delete are grouped by their lower-cased volume owner,
                             // because CleanupSnapshots opens one service per host key.
                             SnapsToBeCleaned.AddToDictionaryValueList(VolumeOwnerMap[vmSnap.VolumeGuid.ToLower()].ToLower(), vmSnap);
@@ -711,7 +711,7 @@ namespace GaldaLor.SnapManager
                     continue;
                 }
 
-                LogManager.Log(eLogLevel.INFO, "Adding VM {0} for license check...", vmObject.Id);
+                LogManager.Log(eLogLevel.Info, "Adding VM {0} for license check...", vmObject.Id);
 
                 // VM is a valid backup candidate
                 licenseCheckObjs.Add(vmObject);

@@ -245,7 +245,7 @@ namespace GaldaLor.SnapManager
                     // Check if backup has failed for the VM
                     if (vmBackupStatus[lstVms[countVm].Id.ToLower()].Equals(VMResults._failed))
                     {
-                        LogManager.Log(eLogLevel.diag, "Removing VM {0} from the list as backup has failed for this VM.", lstVms[countVm].Id.ToString());
+                        LogManager.Log(eLogLevel.Verbose, "Removing VM {0} from the list as backup has failed for this VM.", lstVms[countVm].Id.ToString());
                     }
                     else
                     {
@@ -325,7 +325,7 @@ namespace GaldaLor.SnapManager
                     //Do not serialize metadata and create SnapInfo for failed VM
                     if (vmBackupStatus[backupInfo1.smObject.Id.ToLower()].Equals(VMResults._failed))
                     {
-                        LogManager.Log(eLogLevel.diag, "Skipping saving SnapInfo metadata and backup regsitration for VM {0} as backup failed for this VM.",
+                        LogManager.Log(eLogLevel.Verbose, "Skipping saving SnapInfo metadata and backup regsitration for VM {0} as backup failed for this VM.",
                             backupInfo1.smObject.Id);
                         continue;
                     }

@@ -29,7 +29,7 @@ namespace GaldaLor.SnapManager
 
         public SmRecoveryResponse RecoverAppObject(SmRecoveryRequest request)
         {           
-            LogManager.Log(eLogLevel.FUNCTIONEXIT, "Enter HyperVRestoreEngine::RecoverAppObject");
+            LogManager.Log(eLogLevel.Verbose, "Enter HyperVRestoreEngine::RecoverAppObject");
             // request.Context is read here and on the next line before the null check on request,
             // so a null request throws NullReferenceException at this point rather than reaching
             // the validation below.
@@ -94,7 +94,7 @@ namespace GaldaLor.SnapManager
                 // the restore before any host state is changed.
                 if (!bVmFound)
                 {
-                    LogManager.Log(eLogLevel.ERROR, string.Format("VM {0} is not present in backup {1}.", obj.Id, backup.BackupName));
+                    LogManager.Log(eLogLevel.Error, string.Format("VM {0} is not present in backup {1}.", obj.Id, backup.BackupName));
                     SmExceptionHandler.ProcessSmError("Fatal Error: The virtual machine specified for restore is not present in the backup.",request.Context);
                 }
 
@@ -384,20 +384,20 @@ namespace GaldaLor.SnapManager
                         if (smVMClusterResource.state == SMClusterResourceState.Failed ||
                             smVMClusterResource.state == SMClusterResourceState.Offline)
                         {
-                            LogManager.Log(eLogLevel.WARN, "Cluster resource {0} for VM {1} is already in offline / failed state {2}.",
+                            LogManager.Log(eLogLevel.Warning, "Cluster resource {0} for VM {1} is already in offline / failed state {2}.",
                                 smVMClusterResource.strName, obj.Id, smVMClusterResource.state);
                         }
                         else
                         {
                             LogManager.LogReport(string.Format("Taking VM cluster resource {0} offline...", smVMClusterResource.strName), request.Context);
                             clResourceWrapper.OfflineResource(smVMClusterResource.strName, smVMClusterResource.strType);
-                            LogManager.Log(eLogLevel.INFO, "Cluster resource {0} for VM {1} was taken offline successfully.",
+                            LogManager.Log(eLogLevel.Info, "Cluster resource {0} for VM {1} was taken offline successfully.",
                                 smVMClusterResource.strName, obj.Id);
                         }
                     }
                     else
                    {
-                        LogManager.Log(eLogLevel.INFO, "No cluster resource found for VM {0}", obj.Id);
+                        LogManager.Log(eLogLevel.Info, "No cluster resource found for VM {0}", obj.Id);
                    }
 
                     // The configuration resource is searched for within the VM resource's group.
@@ -413,20 +413,20 @@ namespace GaldaLor.SnapManager
                         if (smVMConfigClusterResource.state == SMClusterResourceState.Failed ||
                             smVMConfigClusterResource.state == SMClusterResourceState.Offline)
                         {
-                            LogManager.Log(eLogLevel.WARN, "Cluster resource {0} for VM configuration {1} is already in offline / failed state {2}.",
+                            LogManager.Log(eLogLevel.Warning, "Cluster resource {0} for VM configuration {1} is already in offline / failed state {2}.",
                                 smVMConfigClusterResource.strName, obj.Id, smVMConfigClusterResource.state);
                         }
                         else
                         {
                             LogManager.LogReport(string.Format("Taking VM Configuration cluster resource {0} offline...", smVMConfigClusterResource.strName), request.Context);
                             clResourceWrapper.OfflineResource(smVMConfigClusterResource.strName, smVMConfigClusterResource.strType);
-                            LogManager.Log(eLogLevel.INFO, "Cluster resource {0} for VM configuration {1} was taken offline successfully.",
+                            LogManager.Log(eLogLevel.Info, "Cluster resource {0} for VM configuration {1} was taken offline successfully.",
                                 smVMConfigClusterResource.strName, obj.Id);
                         }
                     }
                     else
                    {
-                        LogManager.Log(eLogLevel.INFO, "No cluster resource found for configuration of VM {0}", obj.Id);
+                        LogManager.Log(eLogLevel.Info, "No cluster resource found for configuration of VM {0}", obj.Id);
                    }
                 }
 
@@ -488,7 +488,7 @@ namespace GaldaLor.SnapManager
                     }
                     else if (iVMIndex >= 0 &&  !vmInfo[iVMIndex].bClustered && SnapMgrHelper.OSInfo.IsWindows2012R2OrLater())
                     {
-                        LogManager.Log(eLogLevel.INFO, "VM is being restored form crash consistent NAS backup in WS 2012 R2 and beyond. Deleting the VM first, since shared write access is not allowed. ");
+                        LogManager.Log(eLogLevel.Info, "VM is being restored form crash consistent NAS backup in WS 2012 R2 and beyond. Deleting the VM first, since shared write access is not allowed. ");
                         HyperVWMIHelper.DestroyVirtualSystemEx(storedMetadata.szGUID, Environment.MachineName);
                         iVMIndex = -1;
                     }
@@ -525,7 +525,7 @@ namespace GaldaLor.SnapManager
                         // clResourceWrapper is not null here because smVMConfigClusterResource is
                         // only set inside the block that creates the wrapper.
                         clResourceWrapper.OnlineResource(smVMConfigClusterResource.strName, smVMConfigClusterResource.strType);
-                        LogManager.Log(eLogLevel.INFO, "Cluster resource {0} for VM configuration {1} was brought online successfully.",
+                        LogManager.Log(eLogLevel.Info, "Cluster resource {0} for VM configuration {1} was brought online successfully.",
                             smVMConfigClusterResource.strName, obj.Id);
                     }
 
@@ -638,7 +638,7 @@ namespace GaldaLor.SnapManager
             }
             finally
             {
-                LogManager.Log(eLogLevel.FUNCTIONEXIT, "Exit HyperVRestoreEngine::RecoverAppObject");
+                LogManager.Log(eLogLevel.Verbose, "Exit HyperVRestoreEngine::RecoverAppObject");
             }
         }
 
@@ -716,12 +716,12 @@ namespace GaldaLor.SnapManager
         /// </summary>
         private void RegisterVM(List<AlternatePath> AlternatePaths, HyperVVMInfoDetail backedUpVMInfo)
         {
-            LogManager.Log(eLogLevel.FUNCTIONEXIT, "Enter RegisterVM with AlternatePaths");
+            LogManager.Log(eLogLevel.Verbose, "Enter RegisterVM with AlternatePaths");
             // Missing input makes this method return without registering anything and without
             // raising an error.
             if ((AlternatePaths == null) || (AlternatePaths.Count == 0) || (backedUpVMInfo == null))
             {
-                LogManager.Log(eLogLevel.FUNCTIONEXIT, "Input parameters is null or empty, cannot continue the VM Path fixing");
+                LogManager.Log(eLogLevel.Verbose, "Input parameters is null or empty, cannot continue the VM Path fixing");
                 return;
             }
 
@@ -740,7 +740,7 @@ namespace GaldaLor.SnapManager
                 (vmConfigPaths[0].SourcePath == null))
             {
                 string message = "VM Configuration path is null or empty, cannot continue";
-                LogManager.Log(eLogLevel.FUNCTIONEXIT, message);
+                LogManager.Log(eLogLevel.Verbose, message);
                 SmExceptionHandler.ProcessSmError(string.Format("Registering VM {0} on host {1} failed, Reason = {2}",
                                                 backedUpVMInfo.szName,
                                                 Environment.MachineName,
@@ -759,7 +759,7 @@ namespace GaldaLor.SnapManager
                 (vmSnapshotConfigPaths[0].SourcePath == null))
             {
                 string message = "VM Snapshot path is null or empty, cannot continue, Assigning it to the VM config path since it's empty";
-                LogManager.Log(eLogLevel.FUNCTIONEXIT, message);
+                LogManager.Log(eLogLevel.Verbose, message);
 
                 // VM snaphot is not available so we will assign the VM config location
                 bValidate = false;
@@ -769,7 +769,7 @@ namespace GaldaLor.SnapManager
                 System.Linq.Enumerable.Count(alternatePathsAppType) == 0)
             {
                 string message = "VM Disk path is null or empty, cannot continue";
-                LogManager.Log(eLogLevel.FUNCTIONEXIT, message);
+                LogManager.Log(eLogLevel.Verbose, message);
                 SmExceptionHandler.ProcessSmError(string.Format("Registering VM {0} on host {1} failed, Reason = {2}",
                                                 backedUpVMInfo.szName,
                                                 Environment.MachineName,
@@ -787,7 +787,7 @@ namespace GaldaLor.SnapManager
                     (String.IsNullOrEmpty(alternatePath.SourcePath.Path)))
                 {
                     string message = "VM virtual hard disk path is null or empty, cannot continue";
-                    LogManager.Log(eLogLevel.FUNCTIONEXIT, message);
+                    LogManager.Log(eLogLevel.Verbose, message);
                     SmExceptionHandler.ProcessSmError(string.Format("Registering VM {0} on host {1} failed, Reason = {2}",
                                                     backedUpVMInfo.szName,
                                                     Environment.MachineName,
@@ -800,7 +800,7 @@ namespace GaldaLor.SnapManager
             if (string.IsNullOrEmpty((vmConfigPaths[0]).DestinationPath.Path))
             {
                 string message = "VM Configuration path is null or empty, cannot continue";
-                LogManager.Log(eLogLevel.FUNCTIONEXIT, message);
+                LogManager.Log(eLogLevel.Verbose, message);
                 SmExceptionHandler.ProcessSmError(string.Format("Registering VM {0} on host {1} failed, Reason = {2}",
                                                 backedUpVMInfo.szName,
                                                 Environment.MachineName,
@@ -812,7 +812,7 @@ namespace GaldaLor.SnapManager
             if (bValidate && string.IsNullOrEmpty((vmSnapshotConfigPaths[0]).DestinationPath.Path))
             {
                 string message = "VM Snapshot configuration path is null or empty, cannot continue";
-                LogManager.Log(eLogLevel.FUNCTIONEXIT, message);
+                LogManager.Log(eLogLevel.Verbose, message);
                 SmExceptionHandler.ProcessSmError(string.Format("Registering VM {0} on host {1} failed, Reason = {2}",
                                                 backedUpVMInfo.szName,
                                                 Environment.MachineName,
@@ -830,7 +830,7 @@ namespace GaldaLor.SnapManager
             if (string.IsNullOrEmpty(vmConfigRootPath))
             {
                 string message = "VM Configuration root path is null or empty, cannot continue";
-                LogManager.Log(eLogLevel.FUNCTIONEXIT, message);
+                LogManager.Log(eLogLevel.Verbose, message);
                 SmExceptionHandler.ProcessSmError(string.Format("Registering VM {0} on host {1} failed, Reason = {2}",
                                                 backedUpVMInfo.szName,
                                                 Environment.MachineName,
@@ -849,7 +849,7 @@ namespace GaldaLor.SnapManager
                 if (string.IsNullOrEmpty(restoreHostVMSnapshotPath) || string.IsNullOrEmpty(vmSnapshotConfigRootPath))
                 {
                     string message = "VM Snapshot configuration root path is null or empty, cannot continue";
-                    LogManager.Log(eLogLevel.FUNCTIONEXIT, message);
+                    LogManager.Log(eLogLevel.Verbose, message);
                     SmExceptionHandler.ProcessSmError(string.Format("Registering VM {0} on host {1} failed, Reason = {2}",
                                                     backedUpVMInfo.szName,
                                                     Environment.MachineName,

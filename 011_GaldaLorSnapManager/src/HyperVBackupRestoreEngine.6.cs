@@ -373,7 +373,7 @@ namespace GaldaLor.SnapManager
                     // A disk without VD info is skipped, and its metadata is left as it was.
                     if (item.VHD_VD_INFO == null)
                     {
-                        LogManager.Log(eLogLevel.E, "VD_INFO is NULL for VM {0}!", vminfoDetail.szGUID);
+                        LogManager.Log(eLogLevel.Error, "VD_INFO is NULL for VM {0}!", vminfoDetail.szGUID);
                         continue;
                     }
 
@@ -403,7 +403,7 @@ namespace GaldaLor.SnapManager
                     }
                     else
                     {
-                        LogManager.Log(eLogLevel.E, "Filer name is NULL for VM {0}!", vminfoDetail.szGUID);
+                        LogManager.Log(eLogLevel.Error, "Filer name is NULL for VM {0}!", vminfoDetail.szGUID);
                         // A disk with VD info but no filer or volume name fails the whole update.
                         // Disks already processed keep their new values.
                         throw new Exception("Failed to get the VM details. Storage System name is NULL for VM " + vminfoDetail.szGUID);
@@ -413,7 +413,7 @@ namespace GaldaLor.SnapManager
             }
             else
             {
-                LogManager.Log(eLogLevel.E, "VM disk array is null or empty.");
+                LogManager.Log(eLogLevel.Error, "VM disk array is null or empty.");
             }
 
             //handle vmconfig too
@@ -441,7 +441,7 @@ namespace GaldaLor.SnapManager
             }
             else
             {
-                LogManager.Log(eLogLevel.E, "VM config is NULL for VM {0}!", vminfoDetail.szGUID);
+                LogManager.Log(eLogLevel.Error, "VM config is NULL for VM {0}!", vminfoDetail.szGUID);
                 throw new Exception("Failed to get the VM details. VM config is NULL for VM  " + vminfoDetail.szGUID);
             }
 
@@ -470,7 +470,7 @@ namespace GaldaLor.SnapManager
             }
             else
             {
-                LogManager.Log(eLogLevel.E, "VM snapshot is NULL for VM {0}!", vminfoDetail.szGUID);
+                LogManager.Log(eLogLevel.Error, "VM snapshot is NULL for VM {0}!", vminfoDetail.szGUID);
             }
         }
         /// <summary>
@@ -540,7 +540,7 @@ namespace GaldaLor.SnapManager
             string snapshotName, bool bAlternateHostRestore)
         {
 
-            LogManager.Log(eLogLevel.V, "Enter HyperVRestoreEngine::DoVSSRestore");
+            LogManager.Log(eLogLevel.Verbose, "Enter HyperVRestoreEngine::DoVSSRestore");
 
 
             // define writer properties
@@ -727,10 +727,10 @@ namespace GaldaLor.SnapManager
             if (this.IsVMRestoreFromExistingDataEnabled())
             {
                 generateNewSignature = false;
-                LogManager.Log(eLogLevel.E, "Restore operation will restore VM from existing volume data.");
+                LogManager.Log(eLogLevel.Error, "Restore operation will restore VM from existing volume data.");
             }
 
-            LogManager.Log(eLogLevel.D, String.Format("Restoring {0} [{1}] from backup {2}...",
+            LogManager.Log(eLogLevel.Verbose, String.Format("Restoring {0} [{1}] from backup {2}...",
                 component.Name, component.Id, backup.BackupName));
             LogManager.NotifyEvent(request.Id.Id, "Executing VSS restore...", request.Context);
 
@@ -753,7 +753,7 @@ namespace GaldaLor.SnapManager
 
             LogManager.LogReport("VSS restore completed successfully.", request.Context);
 
-            LogManager.Log(eLogLevel.V, "Exit HyperVRestoreEngine::DoVSSRestore");
+            LogManager.Log(eLogLevel.Verbose, "Exit HyperVRestoreEngine::DoVSSRestore");
 
 
         }
@@ -783,7 +783,7 @@ namespace GaldaLor.SnapManager
         private void DoSDWRestore(SmRecoveryRequest request,
             KeyValuePair<string, HyperVVMFileData> vmFileDataMap, string snapshotName)
         {
-            LogManager.Log(eLogLevel.V, "Enter HyperVRestoreEngine::DoSDWRestore");
+            LogManager.Log(eLogLevel.Verbose, "Enter HyperVRestoreEngine::DoSDWRestore");
 
 
             SmObject component = request.AppObject;
@@ -812,7 +812,7 @@ namespace GaldaLor.SnapManager
             if (smResult.Failed())
             {
 
-                LogManager.Log(eLogLevel.E, "SDW file level restore returned error {0}. Message: {1}",
+                LogManager.Log(eLogLevel.Error, "SDW file level restore returned error {0}. Message: {1}",
                          smResult._errorCode, smResult._message);
 
 
@@ -829,7 +829,7 @@ namespace GaldaLor.SnapManager
             }
 
 
-            LogManager.Log(eLogLevel.V, "Exit HyperVRestoreEngine::DoSDWRestore");
+            LogManager.Log(eLogLevel.Verbose, "Exit HyperVRestoreEngine::DoSDWRestore");
 
 
         }

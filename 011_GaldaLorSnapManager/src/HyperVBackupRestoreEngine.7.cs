@@ -34,7 +34,7 @@ namespace GaldaLor.SnapManager
         /// </summary>
         public SmSimulateRecoveryResponse SimulateRecovery(SmSimulateRecoveryRequest request)
         {
-            LogManager.Log(eLogLevel.DEBUG, "Enter HyperVRestoreEngine::SimulateRecovery");
+            LogManager.Log(eLogLevel.Verbose, "Enter HyperVRestoreEngine::SimulateRecovery");
             SmSimulateRecoveryResponse response = new SmSimulateRecoveryResponse();
             ResourceStorageType resourceStorageType = ResourceStorageType.HyperV_LUN;
             try
@@ -102,12 +102,12 @@ namespace GaldaLor.SnapManager
                 {
                     if (string.IsNullOrEmpty(request.Context[SmKeys._restore_host, Types._str]))
                     {
-                        LogManager.Log(eLogLevel.INFO, "Finding the host for simulate recovery operation...");
+                        LogManager.Log(eLogLevel.Info, "Finding the host for simulate recovery operation...");
                         //The VM is clustered. It may or may not exist on the host on which the
                         //task has been scheduled. Select host accordingly.
                         string strSelectedRestoreHost
                             = GetRestoreHost(vm, request, affectedVolumesList, bRestoreFromCrashConsistentBackup, resourceStorageType);
-                        LogManager.Log(eLogLevel.INFO, "Restore host is {0}", strSelectedRestoreHost);
+                        LogManager.Log(eLogLevel.Info, "Restore host is {0}", strSelectedRestoreHost);
 
                         // The chosen host is written into the context before forwarding. The
                         // receiving node therefore finds _restore_host already set, takes the
@@ -123,18 +123,18 @@ namespace GaldaLor.SnapManager
                             && !strSelectedRestoreHost.ToLower().Equals(System.Environment.MachineName.ToLower()))
                         {
                             //Need to reroute the request to another host for graceful completion of the operation.
-                            LogManager.Log(eLogLevel.INFO, "Routing simulate recovery request to host {0}", strSelectedRestoreHost);
+                            LogManager.Log(eLogLevel.Info, "Routing simulate recovery request to host {0}", strSelectedRestoreHost);
                             SnapManagerServer server = new SnapManagerServer(strSelectedRestoreHost, PortHelper.GetPortHelper().GetPort(strSelectedRestoreHost));
                             RecoveryServiceClient cli = RecoveryServiceClientFactory.CreateInstance(server);
                             return ((ISmRecoveryService)cli.channel).SimulateRecovery(request);
                         }
                         {
-                            LogManager.Log(eLogLevel.INFO, "Will continue simulate recovery operation on local host {0}", strSelectedRestoreHost);
+                            LogManager.Log(eLogLevel.Info, "Will continue simulate recovery operation on local host {0}", strSelectedRestoreHost);
                         }
                     }
                     else
                     {
-                        LogManager.Log(eLogLevel.INFO, "The simulate recovery request has been directed to local host");
+                        LogManager.Log(eLogLevel.Info, "The simulate recovery request has been directed to local host");
                     }
                 }
 
@@ -160,7 +160,7 @@ namespace GaldaLor.SnapManager
                     bool verifyVMConfig = Convert.ToBoolean(request.Data[OperationDataConstants.VERIFY_VM_CONFIG].Value);
                     if (verifyVMConfig)
                     {
-                        LogManager.Log(eLogLevel.INFO, "Verifying VM configuration...");
+                        LogManager.Log(eLogLevel.Info, "Verifying VM configuration...");
                         response.ConfigVerificationMsg = VerifyVMConfigurationForRestore(vm, vmConfigInfo, bRestoreFromCrashConsistentBackup);
                         return response;
                     }
@@ -192,7 +192,7 @@ namespace GaldaLor.SnapManager
                 {
                     response.RestoreHost = request.Context[SmKeys._restore_host, Types._str];
                 }
-                LogManager.Log(eLogLevel.DEBUG, "Exit HyperVRestoreEngine::SimulateRecovery");
+                LogManager.Log(eLogLevel.Verbose, "Exit HyperVRestoreEngine::SimulateRecovery");
             }
         }
 
@@ -214,7 +214,7 @@ namespace GaldaLor.SnapManager
             }
             catch (Exception ex)
             {
-                LogManager.Log(eLogLevel.ERROR, "Failed to read the registry key to restore VM from existing data. Error {0}.", ex.Message);
+                LogManager.Log(eLogLevel.Error, "Failed to read the registry key to restore VM from existing data. Error {0}.", ex.Message);
             }
             return false;
         }
@@ -231,7 +231,7 @@ namespace GaldaLor.SnapManager
             }
             catch (Exception ex)
             {
-                LogManager.Log(eLogLevel.ERROR, "Error occurred while subscribing to the VSS requster offline backup event.");
+                LogManager.Log(eLogLevel.Error, "Error occurred while subscribing to the VSS requster offline backup event.");
                 SmExceptionHandler.ProcessSmError("Failed to subscribe to requester offline backup event.", ex);
             }
         }
@@ -247,7 +247,7 @@ namespace GaldaLor.SnapManager
             }
             catch (Exception ex)
             {
-                LogManager.Log(eLogLevel.ERROR, "Error occurred while subscribing to the VSS requster progress event.");
+                LogManager.Log(eLogLevel.Error, "Error occurred while subscribing to the VSS requster progress event.");
                 SmExceptionHandler.ProcessSmError("Failed to subscribe to requester progress event.", ex);
             }
         }
@@ -267,14 +267,14 @@ namespace GaldaLor.SnapManager
         {
             int iCompIndex;
 
-            LogManager.Log(eLogLevel.INFO, "Got the event to process offline backup for component {0}...", componentPath);
+            LogManager.Log(eLogLevel.Info, "Got the event to process offline backup for component {0}...", componentPath);
 
             String strVmGuid = HyperVVssHelper.GetVMGuidFromVSSComponentName(componentPath);
 
             iCompIndex = GetVMIndex(vmInfo, strVmGuid);
             if (iCompIndex < 0 || vmInfo[iCompIndex].bClustered == false)
             {
-                LogManager.Log(eLogLevel.WARN, "VM {0} does not exist or is not clustered.", strVmGuid);
+                LogManager.Log(eLogLevel.Warning, "VM {0} does not exist or is not clustered.", strVmGuid);
                 return;
             }
 
@@ -285,14 +285,14 @@ namespace GaldaLor.SnapManager
 
                 if (foundVM.vminfoDetail.dwShutDownActionState == HyperVClusterHelper._vm_shutdown_action_offline)
                 {
-                    LogManager.Log(eLogLevel.WARN, "Skipping offline of VM resource {0} as the VM ShutdownAction is set to 0.", foundVM.Id);
+                    LogManager.Log(eLogLevel.Warning, "Skipping offline of VM resource {0} as the VM ShutdownAction is set to 0.", foundVM.Id);
                     return;
                 }
 
                 if (foundVM.vminfoDetail.eCluster_Resource_state == SMClusterResourceState.cluster_resource_offline
                     || foundVM.vminfoDetail.eCluster_Resource_state == SMClusterResourceState.cluster_resource_failed)
                 {
-                    LogManager.Log(eLogLevel.WARN, "Cluster resource {0} for VM {1} is already in offline / failed state {2}.",
+                    LogManager.Log(eLogLevel.Warning, "Cluster resource {0} for VM {1} is already in offline / failed state {2}.",
                         foundVM.Id, strVmGuid, foundVM.vminfoDetail.eCluster_Resource_state);
                     return;
                 }
@@ -323,7 +323,7 @@ namespace GaldaLor.SnapManager
             }
             catch (Exception ex)
             {
-                LogManager.Log(eLogLevel.ERROR, "Error occurred while unsubscribing from the VSS requster offline backup event.");
+                LogManager.Log(eLogLevel.Error, "Error occurred while unsubscribing from the VSS requster offline backup event.");
                 SmExceptionHandler.ProcessSmError("Failed to unsubscribe from requester offline backup event.", ex);
             }
         }
@@ -339,7 +339,7 @@ namespace GaldaLor.SnapManager
             }
             catch (Exception ex)
             {
-                LogManager.Log(eLogLevel.ERROR, "Error occurred while unsubscribing from the VSS requster progress event.");
+                LogManager.Log(eLogLevel.Error, "Error occurred while unsubscribing from the VSS requster progress event.");
                 SmExceptionHandler.ProcessSmError("Failed to unsubscribe from requester progress event.", ex);
             }
         }
@@ -450,7 +450,7 @@ namespace GaldaLor.SnapManager
                     ManagementScope msForVolumes = WMIHelper.ConnectToNamespace(strNode, "\\root\\cimv2");
                     foreach (string vol in vmVolumes)
                     {
-                        LogManager.Log(eLogLevel.INFO, "Looking for volume {0} on host {1}.", vol, strNode);
+                        LogManager.Log(eLogLevel.Info, "Looking for volume {0} on host {1}.", vol, strNode);
                         // Backslashes are doubled because WQL string literals treat a backslash as
                         // an escape. For example, "C:\" becomes "C:\\" inside the query.
                         string strVol = vol.Replace("\\", "\\\\");
@@ -463,13 +463,13 @@ namespace GaldaLor.SnapManager
                         // node.
                         try
                         {
-                            LogManager.Log(eLogLevel.DEBUG, "Executing query: {0}", strQuery);
+                            LogManager.Log(eLogLevel.Verbose, "Executing query: {0}", strQuery);
                             volume = WMIHelper.GetObject(msForVolumes, strQuery);
                         }
                         catch (Exception e2)
                         {
                             LogManager.LogEx(e2);
-                            LogManager.Log(eLogLevel.ERROR, "Volume {0} NOT found on host {1}.", vol, strNode);
+                            LogManager.Log(eLogLevel.Error, "Volume {0} NOT found on host {1}.", vol, strNode);
                             bFound = false;
                             break;
                         }
@@ -529,7 +529,7 @@ namespace GaldaLor.SnapManager
                 //all VHDs present in the backup are still associated with the VM.
                 if (vmInfo[iWhich].vmDiskArray.Count != backedUpVMInfo.vmDiskArray.Count)
                 {
-                    LogManager.Log(eLogLevel.ERROR, string.Format("Number of disks currently associated to the VM ({0}) does not match the number " +
+                    LogManager.Log(eLogLevel.Error, string.Format("Number of disks currently associated to the VM ({0}) does not match the number " +
                         "of disks at the time of backup ({1}).", vmInfo[iWhich].vmDiskArray.Count, backedUpVMInfo.vmDiskArray.Count));
 
                     StringBuilder builder = new StringBuilder();

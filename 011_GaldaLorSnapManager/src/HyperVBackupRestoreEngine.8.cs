@@ -183,7 +183,7 @@ namespace GaldaLor.SnapManager
                 // added as failed, which changes the response the caller holds.
                 if (response.VMReportStatus.VMReportStatus.Count == 0)
                 {
-                    LogManager.Log(eLogLevel.error, "VM Report status list is empty. Marking failure for all VMs..");
+                    LogManager.Log(eLogLevel.Error, "VM Report status list is empty. Marking failure for all VMs..");
 
                     SmVMReportStatus vmReportStatus;
                     foreach (SmObject vm in request.AppObjects)
@@ -255,7 +255,7 @@ namespace GaldaLor.SnapManager
                 else
                 {
                     isCsv = false;
-                    LogManager.Log(eLogLevel.error, "VD Info is null for VM configuration file.");
+                    LogManager.Log(eLogLevel.Error, "VD Info is null for VM configuration file.");
                 }
 
                 if (null != hypervVM.vminfoDetail.VDInfoOfVMSnapshotFile)
@@ -271,7 +271,7 @@ namespace GaldaLor.SnapManager
                 else
                 {
                     isCsv = false;
-                    LogManager.Log(eLogLevel.error, "VD Info is null for VM snapshot file location.");
+                    LogManager.Log(eLogLevel.Error, "VD Info is null for VM snapshot file location.");
                 }
 
                 // Disks with no volume info are skipped, not counted against CSV, so a VM whose
@@ -281,7 +281,7 @@ namespace GaldaLor.SnapManager
                 {
                     if (null == vmDisk.VHD_VD_INFO)
                     {
-                        LogManager.Log(eLogLevel.error, "Skipping VHD {0}, disk ID {1} as VDInfo is NULL.", vmDisk.szVHDFullPath, vmDisk.diskID);
+                        LogManager.Log(eLogLevel.Error, "Skipping VHD {0}, disk ID {1} as VDInfo is NULL.", vmDisk.szVHDFullPath, vmDisk.diskID);
                         continue;
                     }
                     if (vmDisk.VHD_VD_INFO.bCSVDisk)
@@ -801,7 +801,7 @@ namespace GaldaLor.SnapManager
                 if ((resources == null) || (resources.Count <= 0))
                 {
                     string szMessage = string.Format("Error: Resource for Hyper-V VM [Id: {0}, Host: {1}] does not exist", strId, strHost);
-                    LogManager.Log(eLogLevel.error, szMessage);
+                    LogManager.Log(eLogLevel.Error, szMessage);
                     return;
                 }
                 LogManager.Log("ClusterResourceWrapper::GetResourceData successful");
@@ -815,7 +815,7 @@ namespace GaldaLor.SnapManager
             }
             catch
             {
-                LogManager.Log(eLogLevel.error, @"An unknown error occured while retrieving Hyper-V virtual machine information.");
+                LogManager.Log(eLogLevel.Error, @"An unknown error occured while retrieving Hyper-V virtual machine information.");
             }
             finally
             {
@@ -855,7 +855,7 @@ namespace GaldaLor.SnapManager
                 if ((resources == null) || (resources.Count <= 0))
                 {
                     string szMessage = string.Format("Error: Resource for Hyper-V VM Configuration [Id: {0}, Host: {1}] does not exist", strId, strHost);
-                    LogManager.Log(eLogLevel.error, szMessage);
+                    LogManager.Log(eLogLevel.Error, szMessage);
                     return;
                 }
                 LogManager.Log("ClusterResourceWrapper::GetResourceData successful");
@@ -868,7 +868,7 @@ namespace GaldaLor.SnapManager
             }
             catch
             {
-                LogManager.Log(eLogLevel.error, @"An error occured while retrieving Hyper-V virtual machine configuration information");
+                LogManager.Log(eLogLevel.Error, @"An error occured while retrieving Hyper-V virtual machine configuration information");
             }
             finally
             {
@@ -891,7 +891,7 @@ namespace GaldaLor.SnapManager
                 }
                 catch (Exception)
                 {
-                    LogManager.Log(eLogLevel.error, "Failed to get ShutdownAction property of resource {0}.", vmRes.strName);
+                    LogManager.Log(eLogLevel.Error, "Failed to get ShutdownAction property of resource {0}.", vmRes.strName);
                 }
             }
             return action;

@@ -375,7 +375,7 @@ namespace GaldaLor.SnapManager
                     HyperVVMInfoDetail info = vm.vminfoDetail;
                     if (info.StorageType != storageType || info.StorageType == ResourceStorageType.Invalid || info.StorageType == ResourceStorageType.Both)
                     {
-                        LogUtility.WriteLog(eLogLevel.Warn, string.Format("Invalid storage type: {0} for VM: {1}", info.StorageType, info.szName));
+                        LogUtility.WriteLog(eLogLevel.Warning, string.Format("Invalid storage type: {0} for VM: {1}", info.StorageType, info.szName));
                         return false;
                     }
                 }

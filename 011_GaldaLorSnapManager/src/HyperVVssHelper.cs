@@ -222,7 +222,7 @@ namespace GaldaLor.SnapManager
                 // must check for null.
                 if (!vmFileData.TryGetValue(strVMGuid.ToLower(), out vmData) || vmData == null)
                 {
-                    LogManager.Log(eLogLevel.nolog, "VM {0} is not present in the backup metadata.", strVMGuid);
+                    LogManager.Log(eLogLevel.Verbose, "VM {0} is not present in the backup metadata.", strVMGuid);
                 }
 
                 return vmData;

@@ -377,7 +377,7 @@ namespace GaldaLor.SnapManager
 
                 var query = String.Format(WmiQueries._wql_csv_name, csvRootPath);
 
-                LogUtility.WriteLog(eLogLevel.Debug, "Executing query: {0}", query);
+                LogUtility.WriteLog(eLogLevel.Verbose, "Executing query: {0}", query);
                 ManagementObject vm = GetObject(scope, query);
                 uniqueVolName = (string)vm.GetPropertyValue("VolumeName") ?? "";
                 // The result always ends with a backslash when found. On failure or empty input it
@@ -443,7 +443,7 @@ namespace GaldaLor.SnapManager
                 HyperVClusterHelper.GetHyperVVMResourceInfo(hostName, VMGUID, out objClusterResource);
                 if (null == objClusterResource)
                 {
-                    LogManager.Log(eLogLevel.Warn, "No cluster resource found for VM {0}.", VMGUID);
+                    LogManager.Log(eLogLevel.Warning, "No cluster resource found for VM {0}.", VMGUID);
                 }
                 else
                 {
@@ -457,7 +457,7 @@ namespace GaldaLor.SnapManager
                 HyperVClusterHelper.GetHyperVVMConfigResourceInfo(hostName, VMGUID, string.Empty, out objClusterConfigResource);
                 if (null == objClusterConfigResource)
                 {
-                    LogManager.Log(eLogLevel.Warn, "No cluster resource found for configuration of VM {0}.", VMGUID);
+                    LogManager.Log(eLogLevel.Warning, "No cluster resource found for configuration of VM {0}.", VMGUID);
                 }
                 else
                 {

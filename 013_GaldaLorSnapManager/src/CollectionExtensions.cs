@@ -118,5 +118,10 @@ namespace GaldaLor.SnapManager
             }
             return -1;
         }
+
+        public static string AsDelimitedString(this IEnumerable<string> collection, string separator)
+        {
+            return string.Join(separator, collection);
+        }
     }       
 }

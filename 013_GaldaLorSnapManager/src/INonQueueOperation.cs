@@ -2,7 +2,6 @@ using System;
 
 namespace GaldaLor.SnapManager
 {
-    using DataContractLogger;
     /// <summary>
     /// Two CallbackMessage overloads: one takes machine and text, the other a ready event message.
     /// </summary>

@@ -2,7 +2,6 @@ using System.ServiceModel;
 
 namespace GaldaLor.SnapManager
 {
-    using DataContractLogger;
     /// <summary>
     /// Every operation is one-way, so a failing subscriber cannot block or fault the sender.
     /// </summary>

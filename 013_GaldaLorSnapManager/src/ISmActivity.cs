@@ -3,7 +3,6 @@ using System.Collections.Generic;
 
 namespace GaldaLor.SnapManager
 {
-    using DataContractLogger;
     /// <summary>
     /// Activities form a tree: each one holds its children and names its parent by id.
     /// </summary>

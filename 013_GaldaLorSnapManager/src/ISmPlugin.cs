@@ -1,5 +1,4 @@
 using System.ServiceModel;
-using DataContractLogger;
 
 namespace GaldaLor.SnapManager
 {

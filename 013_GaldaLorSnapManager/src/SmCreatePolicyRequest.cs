@@ -2,8 +2,6 @@ namespace GaldaLor.SnapManager
 {
     #region using....
     using _SM = GaldaLor.SnapManager;
-    using GaldaLor.SnapDrive;
-    using SDSDK;
     #endregion
     
     /// <summary>

@@ -3,7 +3,6 @@ namespace GaldaLor.SnapManager
     #region using....
     using System.Collections.Generic;
     using _SM = GaldaLor.SnapManager;
-    using SDSDK;
     #endregion
     /// <summary>
     /// Request to delete one or more policies by id. The list starts empty.

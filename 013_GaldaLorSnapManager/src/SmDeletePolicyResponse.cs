@@ -2,7 +2,6 @@ namespace GaldaLor.SnapManager
 {
     #region using....
     using _SM = GaldaLor.SnapManager;
-    using SDSDK;
     #endregion
     /// <summary>
     /// Carries no data beyond what SmResponse holds.

@@ -1,9 +1,6 @@
 namespace GaldaLor.SnapManager
 {
 	using System;
-	using GaldaLor.SnapDrive.WmiProvider.Contracts;
-	using SnapDrive.WmiProvider;
-	using GaldaLor.SnapDrive.Interfaces;
 	using System.ServiceModel;
 	using System.Diagnostics;
 	using System.Runtime.Serialization;

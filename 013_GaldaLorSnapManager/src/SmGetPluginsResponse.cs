@@ -4,7 +4,6 @@ namespace GaldaLor.SnapManager
     using System.Collections.Generic;
     using System.Runtime.Serialization;
     using _SM = GaldaLor.SnapManager;
-    using SDSDK;
     #endregion
 
     /// <summary>

@@ -3,9 +3,7 @@ namespace GaldaLor.SnapManager
 	using System;
 	using System.Collections.Generic;
 	using System.Xml.Serialization;
-	using GaldaLor.SnapDrive.WmiProvider.Contracts;
 	using System.Runtime.Serialization;
-	using SnapDrive.WmiProvider;
 	
 	/// <summary>
 	/// SmCluster derives from this class, so it must be listed here for both serializers.

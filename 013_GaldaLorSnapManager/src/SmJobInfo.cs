@@ -3,7 +3,6 @@ using System.Runtime.Serialization;
 namespace GaldaLor.SnapManager
 {
 	using TaskScheduler;
-	using DataContractLogger;
 	/// <summary>
 	/// Every type that can travel inside a job must be listed as a known type, or the data contract
 	/// serializer rejects it when it meets it.

@@ -1,6 +1,5 @@
 namespace GaldaLor.SnapManager
 {
-	using GaldaLor.SnapDrive.WmiProvider.Contracts;
 	using System.Runtime.Serialization;
 	
 	/// <summary>

@@ -3,7 +3,6 @@ namespace GaldaLor.SnapManager
     #region using....
     using System.Runtime.Serialization;
     using _SM = GaldaLor.SnapManager;
-    using SDSDK;
     #endregion
 
     /// <summary>

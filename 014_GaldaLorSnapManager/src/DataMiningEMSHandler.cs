@@ -516,7 +516,7 @@ namespace GaldaLor.SnapManager
             }
             else
             {
-                LogManager.Log(eLogLevel.Warn, "VM disk array is null or empty.");
+                LogManager.Log(eLogLevel.Warning, "VM disk array is null or empty.");
             }
 
             if(vmName.vminfoDetail.VDInfoOfVMConfigurationResource != null && (!string.IsNullOrEmpty(vmName.vminfoDetail.VDInfoOfVMConfigurationResource.szFilerName)) && (!storagesystemlist.Contains(vmName.vminfoDetail.VDInfoOfVMConfigurationResource.szFilerName.ToLower())))
@@ -531,7 +531,7 @@ namespace GaldaLor.SnapManager
                 LogManager.Log(String.Format("Adding storage system name {0}", vmName.vminfoDetail.VDInfoOfVMSnapshotFile.szFilerName));
             }
 
-            LogManager.Log(eLogLevel.Debug, String.Format("GetVMStorageSystemNameList Finished, storage system count = {0}", storagesystemlist.Count));
+            LogManager.Log(eLogLevel.Verbose, String.Format("GetVMStorageSystemNameList Finished, storage system count = {0}", storagesystemlist.Count));
         }
     }
 }

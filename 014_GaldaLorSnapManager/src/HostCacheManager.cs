@@ -353,7 +353,7 @@ namespace GaldaLor.SnapManager
         /// </summary>
         private void PollHostStatusInternal()
         {
-            LogUtility.WriteLog(eLogLevel.Debug, "PollHostStatusInternal called");
+            LogUtility.WriteLog(eLogLevel.Verbose, "PollHostStatusInternal called");
 
             //
             // Get the host list
@@ -505,7 +505,7 @@ namespace GaldaLor.SnapManager
             }
             finally
             {
-                LogUtility.WriteLog(eLogLevel.Debug, "PollHostStatusInternal finished");
+                LogUtility.WriteLog(eLogLevel.Verbose, "PollHostStatusInternal finished");
             }
         }
 
@@ -782,7 +782,7 @@ namespace GaldaLor.SnapManager
                 return;
             }
 
-            LogUtility.WriteLog(eLogLevel.Debug, "UpdateCache called");
+            LogUtility.WriteLog(eLogLevel.Verbose, "UpdateCache called");
             try
             {
                 lock (objMutex)
@@ -798,7 +798,7 @@ namespace GaldaLor.SnapManager
             }
             finally
             {
-                LogUtility.WriteLog(eLogLevel.Debug, "UpdateCache returned");
+                LogUtility.WriteLog(eLogLevel.Verbose, "UpdateCache returned");
             }
         }
 
@@ -823,7 +823,7 @@ namespace GaldaLor.SnapManager
                         if (!string.IsNullOrEmpty(host.Name) && hostname.ToLower() == host.Name.ToLower())
                         {
                             status = host.HostStatus;
-                            LogUtility.WriteLog(eLogLevel.Debug, "GetHostStatus status = " + status.ToString());
+                            LogUtility.WriteLog(eLogLevel.Verbose, "GetHostStatus status = " + status.ToString());
                             break;
                         }
                     }
@@ -1148,7 +1148,7 @@ namespace GaldaLor.SnapManager
                 return status;
             }
 
-            LogUtility.WriteLog(eLogLevel.Debug, String.Format("GetHostStatus called for hostname = {0}", hostname));
+            LogUtility.WriteLog(eLogLevel.Verbose, String.Format("GetHostStatus called for hostname = {0}", hostname));
             bool lockTaken = false;
             try
             {

@@ -114,7 +114,7 @@ namespace GaldaLor.SnapManager
             // cluster.
             if (!blNameMatched || strName.ToLower() != strHost.ToLower())
             {
-                LogManager.Log(eLogLevel._info, "Either the system {0} is not clustered or it is not same as the cluster name {1}.", strHost, strName);
+                LogManager.Log(eLogLevel.Info, "Either the system {0} is not clustered or it is not same as the cluster name {1}.", strHost, strName);
                 lstHosts.Add(strHost);
             }
             else//the host is a cluster

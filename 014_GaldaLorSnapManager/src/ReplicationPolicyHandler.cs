@@ -60,12 +60,12 @@ namespace GaldaLor.SnapManager
                 // The flag is stored as text and parsed. A missing key or a non-boolean value
                 // throws and is reported through the catch.
                 bSnapInfoUpdate = bool.Parse(policyInfo[SmKeys._SnapInfo_update_for_snapmirror].ToString());
-                LogManager.Log(eLogLevel.FINE, "bSnapInfoUpdate is " + bSnapInfoUpdate.ToString());
+                LogManager.Log(eLogLevel.Verbose, "bSnapInfoUpdate is " + bSnapInfoUpdate.ToString());
 
                 // Unlike the snap-info flag, this value must already be a boxed bool, or the cast
                 // throws.
                 bCrashConsistentBackup = (bool)policyInfo[SmKeys.crash_consistent_backup];
-                LogManager.Log(eLogLevel.FINE, "bCrashConsistentBackup is " + bCrashConsistentBackup.ToString());
+                LogManager.Log(eLogLevel.Verbose, "bCrashConsistentBackup is " + bCrashConsistentBackup.ToString());
 
                 LogManager.LogReport("Initialization of replication policy execution handler completed successfully.", context);
             }

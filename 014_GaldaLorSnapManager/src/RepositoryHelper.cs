@@ -894,7 +894,7 @@ namespace GaldaLor.SnapManager
 
             bool bExists = false;
 
-            LogManager.Log(eLogLevel.Debug,"Considering object {0} from host {1} for addition to the list", backup.AppObject.Id, backup.AppInstance.Name.ToLower());
+            LogManager.Log(eLogLevel.Verbose,"Considering object {0} from host {1} for addition to the list", backup.AppObject.Id, backup.AppInstance.Name.ToLower());
 
             // check if an object is available it does not add it to the list
             foreach (SmObject smObj in list)

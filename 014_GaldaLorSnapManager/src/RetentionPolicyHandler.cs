@@ -339,7 +339,7 @@ namespace GaldaLor.SnapManager
                         LogManager.Log("Vol Group for VM " + infoRequest.AppObject.Name);
                         foreach(SmVolumeGroupInfo vinf in volGroupInfo)
                         {
-                            LogManager.Log(eLogLevel.debug, "volGroup :"+ vinf);
+                            LogManager.Log(eLogLevel.Verbose, "volGroup :"+ vinf);
                         }
                         dictBakupVolGroupList.Add(strBackupKey, volGroupInfo);
                     }
@@ -366,7 +366,7 @@ namespace GaldaLor.SnapManager
                         LogManager.Log("Processing Volume Group : " + ivolGrp);
                         if (LogManager.IsLogLevelVerbose() == true)
                         {
-                            LogManager.Log(eLogLevel.debug, "Volume Group Details : " + volGroupInfo[ivolGrp].ToString());
+                            LogManager.Log(eLogLevel.Verbose, "Volume Group Details : " + volGroupInfo[ivolGrp].ToString());
                             RepositoryHelper.LogVolGroupInfo(volGroupInfo[ivolGrp]);
                         }
                         LogManager.LogReport(string.Format("Retrieving backup deletion information.."), context);
@@ -524,13 +524,13 @@ namespace GaldaLor.SnapManager
                 {
                     try
                     {
-                        LogManager.Log(eLogLevel.info, "Volume {0} is shared. Will find the owner node..", snap.VolumeGuid);
+                        LogManager.Log(eLogLevel.Info, "Volume {0} is shared. Will find the owner node..", snap.VolumeGuid);
                         // The cache is filled only after a lookup, so each shared volume GUID
                         // costs at most one WMI or disk API query per call.
                         if (volOwnerNameCache.ContainsKey(snap.VolumeGuid) == true)
                         {
                             strSnapOwner = volOwnerNameCache[snap.VolumeGuid];
-                            LogManager.Log(eLogLevel.info, "owner found in the cache as {0}", strSnapOwner);
+                            LogManager.Log(eLogLevel.Info, "owner found in the cache as {0}", strSnapOwner);
                         }
                         else
                         {
@@ -541,7 +541,7 @@ namespace GaldaLor.SnapManager
                     }
                     catch (Exception ex)
                     {
-                        LogManager.Log(eLogLevel.normal, "Failed to find the physical disk resource owner for volume {0} using WMI.", snap.VolumeGuid);
+                        LogManager.Log(eLogLevel.Info, "Failed to find the physical disk resource owner for volume {0} using WMI.", snap.VolumeGuid);
                         LogManager.LogEx(ex);
                     }
 
@@ -554,12 +554,12 @@ namespace GaldaLor.SnapManager
                         {
                             if (string.IsNullOrEmpty(snap.MountPoint) == false)
                             {
-                                LogManager.Log(eLogLevel.info, "Will use SDAPI with volume mount point to find the disk owner");
+                                LogManager.Log(eLogLevel.Info, "Will use SDAPI with volume mount point to find the disk owner");
                                 fqdn = snap.MountPoint;
                             }
                             else
                             {
-                                LogManager.Log(eLogLevel.info, "Will use SDAPI with volume GUID to find the disk owner");
+                                LogManager.Log(eLogLevel.Info, "Will use SDAPI with volume GUID to find the disk owner");
                                 fqdn = snap.VolumeGuid;
                             }
 
@@ -579,7 +579,7 @@ namespace GaldaLor.SnapManager
                         }
                         catch (Exception ex)
                         {
-                            LogManager.Log(eLogLevel.normal, "Failed to find owner for volume {0} using SDAPI.", fqdn);
+                            LogManager.Log(eLogLevel.Info, "Failed to find owner for volume {0} using SDAPI.", fqdn);
                             LogManager.LogEx(ex);
                             LogManager.LogReport(string.Format("Failed to delete snapshot {0} for volume {1} [Storage system = {2}, Storage system volume = {3}].", snap.strSnap, fqdn, snap.StorageSystem, snap.Volume), context);
                             // Skips this snapshot only; it is left out of every owner's list and
@@ -600,12 +600,12 @@ namespace GaldaLor.SnapManager
                 // add the snap to the list that is relevant for the owner
                 if (ownerSnapsList.ContainsKey(strSnapOwner) == true)
                 {
-                    LogManager.Log(eLogLevel.info, " Snapshot " + snap.strSnap + ", Owner " + strSnapOwner);
+                    LogManager.Log(eLogLevel.Info, " Snapshot " + snap.strSnap + ", Owner " + strSnapOwner);
                     ownerSnapsList[strSnapOwner].AddSnap(snap);
                 }
                 else
                 {
-                    LogManager.Log(eLogLevel.info, "snapshot " + snap.strSnap + ", Owner " + strSnapOwner);
+                    LogManager.Log(eLogLevel.Info, "snapshot " + snap.strSnap + ", Owner " + strSnapOwner);
                     SmSnapList lst = new SmSnapList();
                     lst.AddSnap(snap);
                     ownerSnapsList[strSnapOwner] = lst;
@@ -857,7 +857,7 @@ namespace GaldaLor.SnapManager
                 foreach (KeyValuePair<string, SmObjBackupRetentionInfo> hashRetInfo in smBackupRetentionInfo.hashRetentionInfo)
                 {
                     LogManager.Log(string.Format("Application object id : {0}", hashRetInfo.Key));
-                    LogManager.Log(eLogLevel.debug, "SmObjBackupRetentionInfo:");
+                    LogManager.Log(eLogLevel.Verbose, "SmObjBackupRetentionInfo:");
                     RepositoryHelper.LogSmObjBackupRetentionInfo(hashRetInfo.Value);
                     delRequest.Context = this.context;
                     
@@ -874,27 +874,27 @@ namespace GaldaLor.SnapManager
                         // are only collapsed when their ids match.
                         if (string.IsNullOrEmpty(backupVssSnapshotSetId) == true)
                         {
-                            LogManager.Log(eLogLevel.normal, "VSS snapshot set id is not set in the backup. Will use backup id {0} as the key!", backup.BackupId);
+                            LogManager.Log(eLogLevel.Info, "VSS snapshot set id is not set in the backup. Will use backup id {0} as the key!", backup.BackupId);
                             backupKey = backup.BackupId;
                         }
                         else
                         {
-                            LogManager.Log(eLogLevel.normal, "VSS snapshot set id is set in the backup. Will use VSS snapshot set id {0} as the key!", backupVssSnapshotSetId);
+                            LogManager.Log(eLogLevel.Info, "VSS snapshot set id is set in the backup. Will use VSS snapshot set id {0} as the key!", backupVssSnapshotSetId);
                             backupKey = backupVssSnapshotSetId;
                         }
 
                         SmBackup tempBackup = null;
                         bool bExists;
 
-                        LogManager.Log(eLogLevel.debug, "Checked if already transversed..");
+                        LogManager.Log(eLogLevel.Verbose, "Checked if already transversed..");
                         bExists = amlteredBackupLIst.TryGetValue(backupKey, out tempBackup);
                         if (bExists == true)
                         {
                             // already transversed
-                            LogManager.Log(eLogLevel.debug, "It is already transversed..continuing..");
+                            LogManager.Log(eLogLevel.Verbose, "It is already transversed..continuing..");
                             continue;
                         }
-                        LogManager.Log(eLogLevel.debug, "Not already transversed..adding to transversed list");
+                        LogManager.Log(eLogLevel.Verbose, "Not already transversed..adding to transversed list");
                         amlteredBackupLIst[backupKey] = backup;
                         
                         // get the filterd list for volume group

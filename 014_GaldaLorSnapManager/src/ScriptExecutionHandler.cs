@@ -199,12 +199,12 @@ namespace GaldaLor.SnapManager
             string strVMSnapshot;
             if (null == this.context[SmKeys._VMSnapshot_var_value])
             {
-                LogManager.Log(eLogLevel.logWARN, "VMSnapshot variable value is not available.");
+                LogManager.Log(eLogLevel.Warning, "VMSnapshot variable value is not available.");
             }
             else
             {
                 strVMSnapshot = this.context[SmKeys._VMSnapshot_var_value].Value;
-                LogManager.Log(eLogLevel.logDEBUG, "$VMSnapshot = {0}", strVMSnapshot);
+                LogManager.Log(eLogLevel.Verbose, "$VMSnapshot = {0}", strVMSnapshot);
                 if (!String.IsNullOrEmpty(strVMSnapshot))
                 {
                     strExpandedScriptArgs = strExpandedScriptArgs.Replace(strVMSnapshotEnv, strVMSnapshot);
@@ -215,12 +215,12 @@ namespace GaldaLor.SnapManager
             string strSnapInfoName;
             if (null == this.context[SmKeys._SnapInfoName_var_value])
             {
-                LogManager.Log(eLogLevel.logWARN, "SnapInfoName variable value is not available.");
+                LogManager.Log(eLogLevel.Warning, "SnapInfoName variable value is not available.");
             }
             else
             {
                 strSnapInfoName = this.context[SmKeys._SnapInfoName_var_value].Value;
-                LogManager.Log(eLogLevel.logDEBUG,
+                LogManager.Log(eLogLevel.Verbose,
                     "$SnapInfoName = {0}", strSnapInfoName);
                 if (!String.IsNullOrEmpty(strSnapInfoName))
                 {
@@ -232,12 +232,12 @@ namespace GaldaLor.SnapManager
             string strSnapInfoSS;
             if (null == this.context[SmKeys._SnapInfoSnapshot_var_value])
             {
-                LogManager.Log(eLogLevel.logWARN, "SnapInfoSnapshot variable value is not available.");
+                LogManager.Log(eLogLevel.Warning, "SnapInfoSnapshot variable value is not available.");
             }
             else
             {
                 strSnapInfoSS = this.context[SmKeys._SnapInfoSnapshot_var_value].Value;
-                LogManager.Log(eLogLevel.logDEBUG,
+                LogManager.Log(eLogLevel.Verbose,
                     "$SnapInfoSnapshot = {0}", strSnapInfoSS);
                 if (!String.IsNullOrEmpty(strSnapInfoSS))
                 {

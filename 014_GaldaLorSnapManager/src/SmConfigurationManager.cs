@@ -1439,7 +1439,7 @@ namespace GaldaLor.SnapManager
             {
                 SnapManagerServer client = new SnapManagerServer(hostName, portNo);
                 HostRegistrationMgmtServiceMgr mgr2 = HostRegistrationMgmtServiceClientFactory.CreateInstance(client, true);
-                IHostRegistrationMgmtServiceChannel channel = mgr2.channel;
+                IHostRegistrationManagementServiceChannel channel = mgr2.channel;
 				CommunicationState state =  ((ICommunicationObject)(channel)).State;
                 if (state == CommunicationState.Opened)
                     bSMCoreInstalled = true;

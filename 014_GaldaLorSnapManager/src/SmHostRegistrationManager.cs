@@ -379,7 +379,7 @@ namespace GaldaLor.SnapManager
                 return bResult;
             }
 
-            LogUtility.WriteLog(eLogLevel.HIVE, "CheckSMHVAvailable called with host name = " + hostName);
+            LogUtility.WriteLog(eLogLevel.Verbose, "CheckSMHVAvailable called with host name = " + hostName);
             try
             {
                 SmGetHostStatusRequest getHostStatusRequest = new SmGetHostStatusRequest();
@@ -404,7 +404,7 @@ namespace GaldaLor.SnapManager
             }
             finally
             {
-                LogUtility.WriteLog(eLogLevel.HIVE, "CheckSMHVAvailable returned the value = " + bResult);
+                LogUtility.WriteLog(eLogLevel.Verbose, "CheckSMHVAvailable returned the value = " + bResult);
             }
             return bResult;
         }
@@ -737,12 +737,12 @@ namespace GaldaLor.SnapManager
                 foreach (SmHost host in existingHosts.Hosts){
                     if (!CheckIfHostExists(newHosts, host))
                     {
-                        LogManager.Log(eLogLevel.INFO, "Adding existing host {0} to new host list", host.Name);
+                        LogManager.Log(eLogLevel.Info, "Adding existing host {0} to new host list", host.Name);
                         mergedHostInfo.Hosts.Add(host);
                     }
                     else
                     {
-                        LogManager.Log(eLogLevel.INFO, "Existing host {0} will be overwritten with imported host.", host.Name);
+                        LogManager.Log(eLogLevel.Info, "Existing host {0} will be overwritten with imported host.", host.Name);
                     }
                 }
                 return mergedHostInfo;
@@ -986,13 +986,13 @@ namespace GaldaLor.SnapManager
                 String fileToOpen = HostRegistrationData._host_reg_info;
                 fileName = Path.Combine(fileName, fileToOpen);
 
-                LogUtility.WriteLog(eLogLevel.HIVE, "Checking if the host registration file exists ...");
+                LogUtility.WriteLog(eLogLevel.Verbose, "Checking if the host registration file exists ...");
                 if (!File.Exists(fileName))
                 {
                     SnapMgrHelper.SmExceptionHandler.ProcessSmError("Error: The host registration information xml does not exist.");
                 }
 
-                LogUtility.WriteLog(eLogLevel.HIVE, "DeSerializing the host registration information ");
+                LogUtility.WriteLog(eLogLevel.Verbose, "DeSerializing the host registration information ");
                 response.HostInfo = SnapMgrHelper.SmSerializer.DeSerialize<SmHostInfo>(fileName) as SmHostInfo;
 
                 // Configuration results are written back to the file, so later internal reads see
@@ -1008,7 +1008,7 @@ namespace GaldaLor.SnapManager
                          bool bLocal = true;
                          if (host is SmCluster)
                          {
-                             LogUtility.WriteLog(eLogLevel.HIVE, string.Format("IsSMcoreConfigured called for host  = {0} since its a cluster", host.Name));
+                             LogUtility.WriteLog(eLogLevel.Verbose, string.Format("IsSMcoreConfigured called for host  = {0} since its a cluster", host.Name));
                              List<SmHost> clusterHosts = null;
                              SMWMIClusterWrapper smWMIClusterWrapper = new SMWMIClusterWrapper(host.Name);
                              smWMIClusterWrapper.GetClusterMembers(out clusterHosts);
@@ -1021,7 +1021,7 @@ namespace GaldaLor.SnapManager
                              {
                                  List<string> lstlString = new List<string>();
 
-                                 LogUtility.WriteLog(eLogLevel.HIVE, string.Format("Before calling IsSMcoreConfigured on host  = {0}", clusterMember));
+                                 LogUtility.WriteLog(eLogLevel.Verbose, string.Format("Before calling IsSMcoreConfigured on host  = {0}", clusterMember));
                                  SmHost clusterMemberHost = GetHostFromList(clusterHosts, clusterMember);
 
                                  if (manager.GetHostStatus(clusterMember) == SmHostStatus.OFFLINE)
@@ -1042,7 +1042,7 @@ namespace GaldaLor.SnapManager
                                    {
                                        SMcoreConfigured = SMcoreConfigured && SMcoreConfigured1;
                                    }
-                                   LogUtility.WriteLog(eLogLevel.HIVE, string.Format("After calling IsSMcoreConfigured on host  = {0} and result = {1}", clusterMember, SMcoreConfigured));
+                                   LogUtility.WriteLog(eLogLevel.Verbose, string.Format("After calling IsSMcoreConfigured on host  = {0} and result = {1}", clusterMember, SMcoreConfigured));
                                    lstString.AddRange(lstlString);
                                }
 
@@ -1074,7 +1074,7 @@ namespace GaldaLor.SnapManager
                          hostInfoModified.Hosts.AddRange(response.HostInfo.Hosts);
                          SnapMgrHelper.SmSerializer.Serialize<SmHostInfo>(hostInfoModified, fileName);
                      }
-                     LogUtility.WriteLog(eLogLevel.HIVE, "DeSerialization of host registration information completed");
+                     LogUtility.WriteLog(eLogLevel.Verbose, "DeSerialization of host registration information completed");
                 }
 
                 // Status is refreshed for every external request, including after the
@@ -1110,7 +1110,7 @@ namespace GaldaLor.SnapManager
                     return;
                 }
 
-                LogUtility.WriteLog(eLogLevel.HIVE, "GetHostStatus called");
+                LogUtility.WriteLog(eLogLevel.Verbose, "GetHostStatus called");
                 SmGetHostStatusRequest hostStatusRequest = new SmGetHostStatusRequest();
                 hostStatusRequest.Host = host.Name;
                 SmGetHostStatusResponse hostStatusResponse = GetHostStatus(hostStatusRequest);
@@ -1127,7 +1127,7 @@ namespace GaldaLor.SnapManager
             }
             finally
             {
-                LogUtility.WriteLog(eLogLevel.HIVE, "GetHostStatus returned");
+                LogUtility.WriteLog(eLogLevel.Verbose, "GetHostStatus returned");
             }
         }
 
@@ -1236,7 +1236,7 @@ namespace GaldaLor.SnapManager
             SmGetHostStatusResponse resp = new SmGetHostStatusResponse();
             try
             {
-                LogUtility.WriteLog(eLogLevel.HIVE, "Enter GetHostStatus webservice method");
+                LogUtility.WriteLog(eLogLevel.Verbose, "Enter GetHostStatus webservice method");
 
                 if (request == null || string.IsNullOrEmpty(request.Host))
                 {
@@ -1269,7 +1269,7 @@ namespace GaldaLor.SnapManager
             }
             finally
             {
-                LogUtility.WriteLog(eLogLevel.HIVE, "Finish GetHostStatus webservice method");
+                LogUtility.WriteLog(eLogLevel.Verbose, "Finish GetHostStatus webservice method");
             }
             return resp;
         }

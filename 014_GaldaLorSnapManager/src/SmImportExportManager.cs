@@ -122,13 +122,13 @@ namespace GaldaLor.SnapManager
                 {
                     //if there were hosts already registered then merge the host Registered information
                     SmHostInfo hInfo1 = SmSerializer.DeSerialize<SmHostInfo>(hostInfofilePath);
-                    LogManager.Log(eLogLevel._debug, "Merging imported hosts with existing host information...");
+                    LogManager.Log(eLogLevel.Verbose, "Merging imported hosts with existing host information...");
                     hInfo = SmHostRegistrationManager.MergeHostInfo(hInfo1,hDataset.DsHostInfo);
                 }
                 else
                 {
                     //there were no hosts earlier hence the import is directly done
-                    LogManager.Log(eLogLevel._debug, "Host information file does not exist. Import does not need merge.");
+                    LogManager.Log(eLogLevel.Verbose, "Host information file does not exist. Import does not need merge.");
                     hInfo = hDataset.DsHostInfo;
                 }
                 // serialize merged host registration to file

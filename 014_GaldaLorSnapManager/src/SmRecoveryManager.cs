@@ -34,7 +34,7 @@ namespace GaldaLor.SnapManager
 
         public SmRecoveryResponse RecoverAppObject(SmRecoveryRequest request)
         {
-            LogManager.Log(eLogLevel.INFO, "Entering SmRecoveryManager::RecoverAppObject");
+            LogManager.Log(eLogLevel.Info, "Entering SmRecoveryManager::RecoverAppObject");
             // Progress events are keyed by request.Id.Id and read request.Id and request.Context
             // before validation runs, so a null request or Id fails here instead of producing the
             // validation message.
@@ -85,7 +85,7 @@ namespace GaldaLor.SnapManager
         /// </summary>
         public SmSimulateRecoveryResponse SimulateRecovery(SmSimulateRecoveryRequest request)
         {
-            LogManager.Log(eLogLevel.INFO, "Entering SmRecoveryManager::SimulateRecovery");
+            LogManager.Log(eLogLevel.Info, "Entering SmRecoveryManager::SimulateRecovery");
             ValidateSimulateRecoveryRequest(request);
 
             RecoveryServiceFactory svcFactory = RecoveryServiceFactory.GetRecoveryServiceFactory();

@@ -823,7 +823,7 @@ namespace GaldaLor.SnapManager
                         // Reusing it keeps the same identifier when the job is rewritten, which
                         // ties the job to its dataset.
                         previousScheduleTaskScid = jobParameter.Substring(previousScidIndex + keyString.Length);
-                        LogManager.Log(eLogLevel.debug, string.Format("The task already exists on host {0}. The origianl scid is: {1}.", hostname, previousScheduleTaskScid));
+                        LogManager.Log(eLogLevel.Verbose, string.Format("The task already exists on host {0}. The origianl scid is: {1}.", hostname, previousScheduleTaskScid));
                     }                
                 }               
 

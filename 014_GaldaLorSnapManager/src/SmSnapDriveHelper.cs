@@ -91,7 +91,7 @@ namespace GaldaLor.SnapManager
                     }
                     else // Just a warning
                     {
-                        LogManager.Log(eLogLevel.warn, "File system discovery was partially successful. Error: " + error);
+                        LogManager.Log(eLogLevel.Warning, "File system discovery was partially successful. Error: " + error);
                     }
                 }
 

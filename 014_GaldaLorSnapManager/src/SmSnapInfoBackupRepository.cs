@@ -56,7 +56,7 @@ namespace GaldaLor.SnapManager
                 // name.
                 if (!strSnapInfoCoreHostName.ToLower().Equals(Environment.MachineName.ToLower()))
                 {
-                    LogUtility.WriteLog(eLogLevel.DEBUG, "Local host {0} is not SnapInfo owner. Redirecting request to snapinfo owner {1}", Environment.MachineName, strSnapInfoCoreHostName);
+                    LogUtility.WriteLog(eLogLevel.Verbose, "Local host {0} is not SnapInfo owner. Redirecting request to snapinfo owner {1}", Environment.MachineName, strSnapInfoCoreHostName);
 
                     // Create new repository instance out of snapinfo owner host
                     BackupRepositoryClient repClient;
@@ -70,7 +70,7 @@ namespace GaldaLor.SnapManager
                 }
                 else
                 {
-                    LogUtility.WriteLog(eLogLevel.DEBUG, "Local host {0} is the SnapInfo owner. Will process the request locally..", Environment.MachineName);
+                    LogUtility.WriteLog(eLogLevel.Verbose, "Local host {0} is the SnapInfo owner. Will process the request locally..", Environment.MachineName);
                 }
 
                 // This machine is SnapInfo owner
@@ -380,7 +380,7 @@ namespace GaldaLor.SnapManager
                 // no backup lists.
                 if (snapinfo == null)
                 {
-                    LogManager.Log(eLogLevel.ERR, "SnapInfo path for app instance is null / empty.");
+                    LogManager.Log(eLogLevel.Error, "SnapInfo path for app instance is null / empty.");
 
                     return response;
                 }
@@ -466,7 +466,7 @@ namespace GaldaLor.SnapManager
 
                 if (snapinfo == null)
                 {
-                    LogManager.Log(eLogLevel.ERR, "SnapInfo path for app instance is null / empty.");
+                    LogManager.Log(eLogLevel.Error, "SnapInfo path for app instance is null / empty.");
 
                     return response;
                 }
@@ -707,7 +707,7 @@ namespace GaldaLor.SnapManager
 
             try
             {
-                LogManager.Log(eLogLevel.INFO, "SmSnapInfoBackupRepository::DeleteBackups-Enter");
+                LogManager.Log(eLogLevel.Info, "SmSnapInfoBackupRepository::DeleteBackups-Enter");
 
                 response = new SmDeleteBackupsResponse();
 
@@ -784,7 +784,7 @@ namespace GaldaLor.SnapManager
             }
             finally
             {
-                LogManager.Log(eLogLevel.INFO, "SmSnapInfoBackupRepository::DeleteBackups-Exit");
+                LogManager.Log(eLogLevel.Info, "SmSnapInfoBackupRepository::DeleteBackups-Exit");
             }
         }     
 
@@ -804,7 +804,7 @@ namespace GaldaLor.SnapManager
             }
             finally
             {
-                LogManager.Log(eLogLevel.INFO, "SmSnapInfoBackupRepository::DeleteBackups-Exit");
+                LogManager.Log(eLogLevel.Info, "SmSnapInfoBackupRepository::DeleteBackups-Exit");
             }
         }
 
@@ -935,7 +935,7 @@ namespace GaldaLor.SnapManager
                     }
                     else
                     {
-                        LogManager.Log(eLogLevel.INFO, "Backup {0} exists for object {1}.", backup.BackupId, appObject.GetDescription());
+                        LogManager.Log(eLogLevel.Info, "Backup {0} exists for object {1}.", backup.BackupId, appObject.GetDescription());
                         appObjects.Add(appObject);
                     }
                 }
@@ -984,7 +984,7 @@ namespace GaldaLor.SnapManager
             SMWMIClusterWrapper cluster_wrapper = new SMWMIClusterWrapper(strHost);
             List<string> smVolumes = null;
             
-            LogManager.Log(eLogLevel.DEBUG, "Checking if {0} is a cluster system...", strHost);
+            LogManager.Log(eLogLevel.Verbose, "Checking if {0} is a cluster system...", strHost);
             
             bool bCluster = cluster_wrapper.IsClusterSystem(out strNodeName, out smVolumes);
 

@@ -95,14 +95,14 @@ namespace GaldaLor.SnapManager
                     sSnapVaultLabel = keyVal.Value;
                 }
 
-                LogManager.Log(eLogLevel.DEBUG, "bSnapVaultEnabled is " + bSnapVaultEnabled.ToString());
-                LogManager.Log(eLogLevel.DEBUG, "sSnapVaultLabel is " + sSnapVaultLabel);
+                LogManager.Log(eLogLevel.Verbose, "bSnapVaultEnabled is " + bSnapVaultEnabled.ToString());
+                LogManager.Log(eLogLevel.Verbose, "sSnapVaultLabel is " + sSnapVaultLabel);
 
                 // The unboxing cast throws if the key holds null or a non-bool, which also aborts
                 // initialization through the catch.
                 bCrashConsistentBackup = (bool)policyInfo[SmKeys.crash_consistent_backup];
 
-                LogManager.Log(eLogLevel.DEBUG, "bCrashConsistentBackup is " + bCrashConsistentBackup.ToString());
+                LogManager.Log(eLogLevel.Verbose, "bCrashConsistentBackup is " + bCrashConsistentBackup.ToString());
 
                 LogManager.LogReport("Initialization of SnapVault policy execution handler completed successfully.", context);
             }

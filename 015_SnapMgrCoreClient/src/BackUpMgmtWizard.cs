@@ -181,7 +181,7 @@ namespace SnapMgrCoreClient
             }
             catch (Exception ex)
             {
-                LogUtility.WriteLog(eLogLevel.DEBUG, "PopulateStorageType failed reason = " + ex.Message);
+                LogUtility.WriteLog(eLogLevel.Verbose, "PopulateStorageType failed reason = " + ex.Message);
             }
         }
         private void SetBackupType(string btype)

@@ -1014,7 +1014,7 @@ namespace SnapMgrCoreClient
             }
             catch (Exception exc)
             {
-                LogUtility.WriteLog(eLogLevel.warning, "PopulateStorageType failed reason = " + exc.Message);
+                LogUtility.WriteLog(eLogLevel.Warning, "PopulateStorageType failed reason = " + exc.Message);
             }
         }
 

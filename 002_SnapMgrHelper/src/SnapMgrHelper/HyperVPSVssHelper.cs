@@ -72,7 +72,7 @@ namespace SnapMgrHelper
                 if ((false == vmFileData.TryGetValue(strVMGuid.ToLower(), out vmFileDataRetVal)) ||
                     (null == vmFileDataRetVal))
                 {
-                    LogManager.Log(eLogLevel.ERROR, "VM {0} is not present in the backup metadata.", strVMGuid);
+                    LogManager.Log(eLogLevel.Error, "VM {0} is not present in the backup metadata.", strVMGuid);
                 }
                 return vmFileDataRetVal;
             }

@@ -416,7 +416,7 @@ namespace GaldaLor.SnapManager.HyperV
                     || hyperVVMInfoFromCache.vmDiskArray == null 
                     || hyperVVMInfoFromCache.vmDiskArray.Count != hyperVVMInfoFromHyperVMgmtServices.vmDiskArray.Count)
                 {
-                    LogManager.Log(eLogLevel.info, "Not have enough inforamtion to compare the cached and current VM details");
+                    LogManager.Log(eLogLevel.Info, "Not have enough inforamtion to compare the cached and current VM details");
                     return true;
                 }
 
@@ -431,7 +431,7 @@ namespace GaldaLor.SnapManager.HyperV
                     ((string.Compare(hyperVVMInfoFromCache.szVMConfigurationResourceName, hyperVVMInfoFromHyperVMgmtServices.szVMConfigurationResourceName,
                     StringComparison.CurrentCultureIgnoreCase)) != 0))
                 {
-                    LogManager.Log(eLogLevel.warn, "Change in cluster information detected for VM {0}", vmGuid);
+                    LogManager.Log(eLogLevel.Warning, "Change in cluster information detected for VM {0}", vmGuid);
                     return true;
                 }
 
@@ -442,7 +442,7 @@ namespace GaldaLor.SnapManager.HyperV
                     if (null == hyperVVMInfoFromHyperVMgmtServices.vmDiskArray[idx].VHD_VD_INFO ||
                         null == hyperVVMInfoFromCache.vmDiskArray[idx].VHD_VD_INFO)
                     {
-                        LogManager.Log(eLogLevel.info,
+                        LogManager.Log(eLogLevel.Info,
                             "Could not find the VHD VD Info for VM: "
                             + (hyperVVMInfoFromHyperVMgmtServices.vmDiskArray[idx].VHD_VD_INFO == null ?
                                 hyperVVMInfoFromHyperVMgmtServices.szName : hyperVVMInfoFromCache.szName));

@@ -210,7 +210,7 @@ namespace GaldaLor.SnapManager
             lstNodes = new List<string>();
             if (!HostSubscribeTracker.CheckSMHVAvailable(m_strMachine))
             {
-                LogManager.Log(eLogLevel.error, @"IsClusterSystem: Cluster information cannot be retrieved as machine {0} is not reachable.", m_strMachine);
+                LogManager.Log(eLogLevel.Error, @"IsClusterSystem: Cluster information cannot be retrieved as machine {0} is not reachable.", m_strMachine);
                 return false;
             }
             return IsClusterSystemUsingClusAPI(out strClusterName, out lstNodes, false);
@@ -225,7 +225,7 @@ namespace GaldaLor.SnapManager
             lstNodes = new List<string>();
             if (!HostSubscribeTracker.CheckSMHVAvailable(m_strMachine))
             {
-                LogManager.Log(eLogLevel.error, @"IsClusterSystem: Cluster information cannot be retrieved as machine {0} is not reachable.", m_strMachine);
+                LogManager.Log(eLogLevel.Error, @"IsClusterSystem: Cluster information cannot be retrieved as machine {0} is not reachable.", m_strMachine);
                 return false;
             }
             return IsClusterSystemUsingClusAPI(out strClusterName, out lstNodes, bListActiveNodes);
@@ -240,16 +240,16 @@ namespace GaldaLor.SnapManager
             strClusterName = string.Empty;
             lstNodes = new List<string>();
 
-            LogManager.Log(eLogLevel.info, @"IsClusterSystemUsingClusAPI - Begin");
+            LogManager.Log(eLogLevel.Info, @"IsClusterSystemUsingClusAPI - Begin");
             try
             {
                 SmGetWindowsClusterInfoRequest request = new SmGetWindowsClusterInfoRequest();
                 request.GetOnlyActiveNodeInfo = bListActiveNodes;
                 SmGetWindowsClusterInfoResponse response = new SmGetWindowsClusterInfoResponse();
                 SnapManagerServer smServerMachineInfo = new SnapManagerServer(m_strMachine, PortHelper.GetPortHelper().GetPort(m_strMachine));
-                LogManager.Log(eLogLevel.info, "Invoking SmWindowsClusterMgmtService::GetWindowsClusterInfo.. ");
+                LogManager.Log(eLogLevel.Info, "Invoking SmWindowsClusterMgmtService::GetWindowsClusterInfo.. ");
                 response = ((ISmWindowsClusterManagementService)WindowsClusterMgmtServiceClientFactory.CreateInstance(smServerMachineInfo).channel).GetWindowsClusterInfo(request);
-                LogManager.Log(eLogLevel.info, "Invocation of SmWindowsClusterMgmtService::GetWindowsClusterInfo completed.");
+                LogManager.Log(eLogLevel.Info, "Invocation of SmWindowsClusterMgmtService::GetWindowsClusterInfo completed.");
                 // This relies on ProcessSmError throwing; otherwise the next line would
                 // dereference a null response.
                 if (response == null || response.Result == null)
@@ -266,7 +266,7 @@ namespace GaldaLor.SnapManager
                 lstNodes = response.Nodes;
                 if (response.IsCluster)
                 {
-                    LogManager.Log(eLogLevel.warning, "{0} cluster nodes found. {1}", lstNodes.Count, lstNodes.AsDelimitedString(", "));
+                    LogManager.Log(eLogLevel.Warning, "{0} cluster nodes found. {1}", lstNodes.Count, lstNodes.AsDelimitedString(", "));
                 }
                 return response.IsCluster;
             }
@@ -277,7 +277,7 @@ namespace GaldaLor.SnapManager
             }
             finally
             {
-                LogManager.Log(eLogLevel.info, @"IsClusterSystemUsingClusAPI - End");
+                LogManager.Log(eLogLevel.Info, @"IsClusterSystemUsingClusAPI - End");
             }
         }
 
@@ -496,7 +496,7 @@ namespace GaldaLor.SnapManager
                 request.ClusterName = strClusterName;
                 SmGetClusterNameOwnerResponse response = new SmGetClusterNameOwnerResponse();
                 SnapManagerServer smServerMachineInfo = new SnapManagerServer(strClusterName, PortHelper.GetPortHelper().GetPort(strClusterName));
-                LogManager.Log(eLogLevel.warning, "Invoking SmWindowsClusterMgmtService::GetClusterNameOwner for cluster name {0}... ", strClusterName);
+                LogManager.Log(eLogLevel.Warning, "Invoking SmWindowsClusterMgmtService::GetClusterNameOwner for cluster name {0}... ", strClusterName);
                 response = ((ISmWindowsClusterManagementService)WindowsClusterMgmtServiceClientFactory.CreateInstance(smServerMachineInfo).channel).GetClusterNameOwner(request);
                 LogManager.Log("Invocation of SmWindowsClusterMgmtService::GetClusterNameOwner completed.");
                 if (response == null || response.Result == null)
@@ -596,7 +596,7 @@ namespace GaldaLor.SnapManager
                 request.UniqueVolumeName = SMConfigData.GetUniqueVolumeNameFromVolumeGuid(strVolumeGuid);
                 SmGetPhysicalDiskOwnerResponse response = new SmGetPhysicalDiskOwnerResponse();
                 SnapManagerServer smServerMachineInfo = new SnapManagerServer(strHost, PortHelper.GetPortHelper().GetPort(strHost));
-                LogManager.Log(eLogLevel.warning, "Invoking SmWindowsClusterMgmtService::GetPhysicalDiskOwner for volume {0}", request.UniqueVolumeName);
+                LogManager.Log(eLogLevel.Warning, "Invoking SmWindowsClusterMgmtService::GetPhysicalDiskOwner for volume {0}", request.UniqueVolumeName);
                 response = ((ISmWindowsClusterManagementService)WindowsClusterMgmtServiceClientFactory.CreateInstance(smServerMachineInfo).channel).GetPhysicalDiskOwner(request);
                 LogManager.Log("Invocation of SmWindowsClusterMgmtService::GetPhysicalDiskOwner completed.");
                 if (response == null || response.Result == null)
@@ -635,7 +635,7 @@ namespace GaldaLor.SnapManager
                     SmExceptionHandler.ProcessSmError("Error: Invalid input specified for retrieving physical disk resource information.");
                 }
 
-                LogManager.Log(eLogLevel.warning, "Input volume GUID: {0}", strVolumeGuid);
+                LogManager.Log(eLogLevel.Warning, "Input volume GUID: {0}", strVolumeGuid);
                 ClusterResourceWrapper res = new ClusterResourceWrapper(strHost);
                 List<SMClusterResource> resources = null;
                 LogManager.Log("calling ClusterResourceWrapper::GetResourceData");
@@ -653,7 +653,7 @@ namespace GaldaLor.SnapManager
                     // Throws if the property is null; that error falls to the catch block below.
                     if (arrDiskVolumeInfo.Count() <= 0)
                     {
-                        LogManager.Log(eLogLevel.error, "Skipping physical disk resource {0} as the DiskVolumeInfo property is empty.",
+                        LogManager.Log(eLogLevel.Error, "Skipping physical disk resource {0} as the DiskVolumeInfo property is empty.",
                             physicalDiskResource.strName);
                         continue;
                     }
@@ -702,7 +702,7 @@ namespace GaldaLor.SnapManager
 
             if (!HostSubscribeTracker.CheckSMHVAvailable(m_strMachine))
             {
-                LogManager.Log(eLogLevel.error, @"IsClusterSystem: Cluster information cannot be retrieved as machine {0} is not reachable.", m_strMachine);
+                LogManager.Log(eLogLevel.Error, @"IsClusterSystem: Cluster information cannot be retrieved as machine {0} is not reachable.", m_strMachine);
                
             }
             else
@@ -714,7 +714,7 @@ namespace GaldaLor.SnapManager
                     request.ClusterName = m_strMachine;
                     SmGetClusterNodesStateResponse response = new SmGetClusterNodesStateResponse();
                     SnapManagerServer smServerMachineInfo = new SnapManagerServer(m_strMachine, PortHelper.GetPortHelper().GetPort(m_strMachine));
-                    LogManager.Log(eLogLevel.warning, "Invoking SmWindowsClusterMgmtService::GetClusterNodesState for cluster name {0}...", m_strMachine);
+                    LogManager.Log(eLogLevel.Warning, "Invoking SmWindowsClusterMgmtService::GetClusterNodesState for cluster name {0}...", m_strMachine);
                     response = ((ISmWindowsClusterManagementService)WindowsClusterMgmtServiceClientFactory.CreateInstance(smServerMachineInfo).channel).GetClusterNodesState(request);
                     LogManager.Log("Invocation of SmWindowsClusterMgmtService::GetClusterNodesState completed.");
                     if (response == null || response.Result == null)
