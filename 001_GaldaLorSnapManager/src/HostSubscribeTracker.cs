@@ -455,7 +455,7 @@ namespace GaldaLor.SnapManager
                 if (smResponse != null)
                 {
                     SmHostStatus hostStatus = smResponse.HostStatus;
-                    if (hostStatus == SmHostStatus.Running)
+                    if (hostStatus == SmHostStatus.eHostUp)
                     {
                         bRet = true; // server is running
                     }

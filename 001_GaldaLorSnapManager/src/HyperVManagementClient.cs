@@ -292,7 +292,7 @@ namespace GaldaLor.SnapManager
                 // and never to the target host itself.
                 SnapManagerServer httpsvr = new SnapManagerServer(PortConstants.LOCALHOST, PortHelper.GetPortHelper().GetPort(PortConstants.LOCALHOST));
                 response = HostRegistrationMgmtServiceClientFactory.CreateInstance(httpsvr).channel.GetHostStatus(request);
-                if (null != response && response.HostStatus == SmHostStatus.Up)
+                if (null != response && response.HostStatus == SmHostStatus.eHostUp)
                 {
                     bSuccess = true;
                 }

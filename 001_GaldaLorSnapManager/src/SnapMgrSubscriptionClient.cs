@@ -113,13 +113,13 @@ namespace GaldaLor.SnapManager
                 return;
             }
 
-            if (host.HostStatus == SmHostStatus.HostDown)
+            if (host.HostStatus == SmHostStatus.eHostDown)
             {
                 LogUtility.WriteLog("Host status is host down reached the GUI");
                 return;
             }
 
-            if (host.HostStatus == SmHostStatus.HostUnknown)
+            if (host.HostStatus == SmHostStatus.eHostStatusUnknown)
             {
                 LogUtility.WriteLog("Host status is host unknown reached the GUI");
                 return;

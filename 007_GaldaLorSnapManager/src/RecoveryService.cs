@@ -36,7 +36,7 @@ namespace GaldaLor.SnapManager
                 job = new RestoreJobInfo();
                 job.request = request;
 
-                job.Status = SmStatus.Running;
+                job.Status = SmStatus.eExecutionOn;
 
                 // The job Id and the registration key both come from job_id. Both notify paths
                 // later update the status by that same key, so the three reads must agree.
@@ -86,7 +86,7 @@ namespace GaldaLor.SnapManager
 
             //Update the running Jobs with the status information in the cache
 
-            rManager.UpdateJobStatus(request.Data[SmBackupMetadata.job_id].Value, SmStatus.Success);
+            rManager.UpdateJobStatus(request.Data[SmBackupMetadata.job_id].Value, SmStatus.eSuccess);
 
             LogManager.LogReport("The operation completed successfully.", request.Context);
 
@@ -95,7 +95,7 @@ namespace GaldaLor.SnapManager
             //Notify the completing of the transaction
             handler.EndExecute();
 
-            LogManager.NotifyEvent(request.Id.Id, "Restore task: completed successfully", request.Context, SmStatus.Success);
+            LogManager.NotifyEvent(request.Id.Id, "Restore task: completed successfully", request.Context, SmStatus.eSuccess);
         }
 
         /// <summary>
@@ -107,7 +107,7 @@ namespace GaldaLor.SnapManager
             RunningJobManager rManager = RunningJobManager.GetRunningJobManager();
 
             //Update the running Jobs with the status information in the cache
-            rManager.UpdateJobStatus(request.Data[SmBackupMetadata.job_id].Value, SmStatus.RecoveryFailed);
+            rManager.UpdateJobStatus(request.Data[SmBackupMetadata.job_id].Value, SmStatus.eError);
 
             LogManager.LogReport("Restore task: failed to complete", request.Context);
 
@@ -116,7 +116,7 @@ namespace GaldaLor.SnapManager
             //Notify the completing of the transaction
             handler.EndExecute(e);
             LogManager.NotifyEvent(request.Id.Id, "An error occured while performing the VM restore.", request.Context,
-               SmStatus.SMErrOpFailed);
+               SmStatus.eError);
         }
 
         /// <summary>

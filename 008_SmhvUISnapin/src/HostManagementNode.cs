@@ -134,7 +134,7 @@ namespace SmhvUISnapin
                 // configured. A host that is down gets no prompt.
                 if (frmRemoteHostMgmt.m_host != null && 
                     !frmRemoteHostMgmt.m_host.SMCoreConfigured &&
-                     frmRemoteHostMgmt.m_host.HostStatus == SmHostStatus.Up)
+                     frmRemoteHostMgmt.m_host.HostStatus == SmHostStatus.eHostUp)
                 {
                     string message = string.Format("The specified host '{0}' is not configured to use with SnapManager for Hyper-V, do you want to run the configuration wizard?", frmRemoteHostMgmt.m_host.Name);
                     DialogResult result = TaskDialog.MessageBox(SnapMgrResourceAccessor.GetString(MessageConstants.IDS_SNAPMANAGER_FOR_HYPERV), message, "", "", eTaskDialogButtons.YesNo, eSysIcons.Question);

@@ -615,7 +615,7 @@ namespace SmhvUISnapin
             {
                 foreach (SmJobInfo smJobInfo in allJobsList.Jobs)
                 {
-                    if (smJobInfo.Status == SmStatus.SmStatusRunning)
+                    if (smJobInfo.Status == SmStatus.eExecutionOn)
                     {
                         allSmJobList.Add(smJobInfo);
                     }
@@ -942,7 +942,7 @@ namespace SmhvUISnapin
                                 SplitReportPathObject(smpg2.Report);
                             bool b = SMReportUtility.SplitReportPath(smpg2.Report, out reportPart1, out reportPart2, out reportPart3);
                             dtable.Rows.Add(new object[] { spp.dtTime.ToString(),
-                                    smpg2.Report, ((smpg2.Status == SmStatus.SmStatusGood)?"OK":"Failed") });
+                                    smpg2.Report, ((smpg2.Status == SmStatus.eSuccess)?"OK":"Failed") });
 
 
                         }

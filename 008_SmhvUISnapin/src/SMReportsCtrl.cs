@@ -1516,11 +1516,11 @@ namespace SmhvUISnapin
                 // Failed and in-progress statuses map to their own text; every other status shows
                 // as "OK".
                 string status = "OK";
-                if (configReport.Status == SmStatus.SmStatFailed)
+                if (configReport.Status == SmStatus.eError)
                 {
                     status = "Failed";
                 }
-                else if (configReport.Status == SmStatus.SmStatInProgress)
+                else if (configReport.Status == SmStatus.eExecutionOn)
                 {
                     status = "Running";
                 }

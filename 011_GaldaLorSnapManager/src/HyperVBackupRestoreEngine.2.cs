@@ -453,7 +453,7 @@ namespace GaldaLor.SnapManager
                     out vssbkupinfo, out vssMetadata, out vssBackupShareMap, out strOfflineBackupFailedResources);
                 if ((result._errorCode == VssReqErrorCodes.RETRYABLE_ERROR))
                 {
-                    LogManager.NotifyEvent(request.Id.Id, "Backup failed with VSS Retryable error. Retrying the backup...", context, SmStatus.Warning);
+                    LogManager.NotifyEvent(request.Id.Id, "Backup failed with VSS Retryable error. Retrying the backup...", context, SmStatus.eWarning);
                     // The configured sleep is in seconds and is turned into milliseconds. For
                     // example, a value of 5 gives 5000 ms between attempts.
                     int retryCount = SnapMgrHelper.SMConfigData.VssRetryCount;

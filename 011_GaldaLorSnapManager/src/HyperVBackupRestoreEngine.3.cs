@@ -213,7 +213,7 @@ namespace GaldaLor.SnapManager
                     LogManager.LogReport(string.Format("Waiting for task: {0} to complete", task.GetDescription()), context);
                     task.Wait();                    
                     // Aggregate the results
-                    if (task.status == SmStatus.SM_OK)
+                    if (task.status == SmStatus.eSuccess)
                     {
                         LogManager.Log("Task completed successfully.");
                     }

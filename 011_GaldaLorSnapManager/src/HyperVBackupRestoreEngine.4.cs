@@ -681,7 +681,7 @@ namespace GaldaLor.SnapManager
                     BackupJobInfo jobInfo = new BackupJobInfo();
 
                     jobInfo.request = request;
-                    jobInfo.Status = SmStatus.Progress;
+                    jobInfo.Status = SmStatus.eExecutionOn;
                     jobInfo.Id = request.Data[SmBackupMetadata.job_id].Value;
 
                     rjm.AddRunningJob(request.Data[SmBackupMetadata.job_id].Value, jobInfo);
@@ -745,7 +745,7 @@ namespace GaldaLor.SnapManager
 
             // Complete the operation by marking it done
             RunningJobManager rjm = RunningJobManager.GetRunningJobManager();
-            rjm.UpdateJobStatus(request.Data[SmBackupMetadata.job_id].Value, SmStatus.OK);
+            rjm.UpdateJobStatus(request.Data[SmBackupMetadata.job_id].Value, SmStatus.eSuccess);
 
             string redirectedToOwner = request.Context[SmKeys._redirected_to_owner, Types._str];
 
@@ -760,7 +760,7 @@ namespace GaldaLor.SnapManager
             }
 
             LogManager.NotifyEvent(request.Id.Id, "Backup task: completed successfully",
-                request.Context, SmStatus.OK);
+                request.Context, SmStatus.eSuccess);
         }
 
         /// <summary>
@@ -774,7 +774,7 @@ namespace GaldaLor.SnapManager
 
             // Complete the operation by marking it done
             RunningJobManager rjm = RunningJobManager.GetRunningJobManager();
-            rjm.UpdateJobStatus(request.Data[SmBackupMetadata.job_id].Value, SmStatus.Failed);
+            rjm.UpdateJobStatus(request.Data[SmBackupMetadata.job_id].Value, SmStatus.eError);
 
             string redirectedToOwner = request.Context[SmKeys._redirected_to_owner, Types._str];
 
@@ -793,7 +793,7 @@ namespace GaldaLor.SnapManager
             }
 
             LogManager.NotifyEvent(request.Id.Id, "An error occured while creating the hyper-V backup.",
-                request.Context, SmStatus.Error);
+                request.Context, SmStatus.eError);
         }
 
         /// <summary>

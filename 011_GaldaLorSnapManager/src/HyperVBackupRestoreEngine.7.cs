@@ -802,14 +802,14 @@ namespace GaldaLor.SnapManager
             {
                 LogManager.LogReport("An error occured while processing policy settings.", ex, request.Context);
                 status.ex = new SmException(ex);
-                status.status = SmStatus.SM_E_FATAL;
+                status.status = SmStatus.eError;
                 return status;
             }
             catch
             {
                 LogManager.LogReport("An unknown error occured while processing policy settings.", request.Context);
                 status.ex = new SmException("An unknown error occured while processing policy settings.");
-                status.status = SmStatus.SM_E_FATAL;
+                status.status = SmStatus.eError;
                 return status;
             }
             finally
@@ -864,14 +864,14 @@ namespace GaldaLor.SnapManager
             {
                 LogManager.LogReport("An error occured while processing ProcessSnapInfoMirrorAndVaulUpdateForCluster settings.", ex, request.Context);
                 status.ex = new SmException(ex);
-                status.status = SmStatus.SM_E_FATAL;
+                status.status = SmStatus.eError;
                 return status;
             }
             catch
             {
                 LogManager.LogReport("An unknown error occured while processing ProcessSnapInfoMirrorAndVaulUpdateForCluster settings.", request.Context);
                 status.ex = new SmException("An unknown error occured while processing SnapInfo Mirror update for cluster settings.");
-                status.status = SmStatus.SM_E_FATAL;
+                status.status = SmStatus.eError;
                 return status;
             }
             finally

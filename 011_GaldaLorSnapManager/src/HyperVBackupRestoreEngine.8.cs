@@ -101,7 +101,7 @@ namespace GaldaLor.SnapManager
                 LogManager.LogReport(@"An error occured while processing policy settings.", exception, request.Context);
 
                 status.ex = new SmException(exception);
-                status.status = SmStatus.SM_OPERATION_FAILED;
+                status.status = SmStatus.eError;
                 return status;
             }
             catch
@@ -109,7 +109,7 @@ namespace GaldaLor.SnapManager
                 LogManager.LogReport(@"An unknown error occured while processing policy settings.", request.Context);
 
                 status.ex = new SmException("An unknown error occured while processing policy settings.");
-                status.status = SmStatus.SM_OPERATION_FAILED;
+                status.status = SmStatus.eError;
                 return status;
             }
             finally
@@ -611,7 +611,7 @@ namespace GaldaLor.SnapManager
     /// </summary>
     public class HyperVBackupTask
     {
-        public SmStatus status = SmStatus.SM_OPERATION_QUEUED;
+        public SmStatus status = SmStatus.eIdle;
         public SmBackupRequest request = null;
         public SmBackupResponse response = null;
         public SmException smException = null;
@@ -690,7 +690,7 @@ namespace GaldaLor.SnapManager
                 LogManager.Log("HyperVBackupTask::Run-Enter");
 
 
-                status = SmStatus.SM_OPERATION_RUNNING;
+                status = SmStatus.eExecutionOn;
 
                 LogManager.LogReport("Creating Protection service client.. ", context);
 
@@ -707,12 +707,12 @@ namespace GaldaLor.SnapManager
 
                     LogManager.LogReport("Invocation of ProtectionService::CreateBackup completed.", context);
                     // Success is set only after CreateBackup returns without throwing.
-                    status = SmStatus.SM_OPERATION_COMPLETED_SUCCESS;
+                    status = SmStatus.eSuccess;
                 }
             }
             catch (Exception ex)
             {
-                status = SmStatus.SM_OPERATION_FAILED;
+                status = SmStatus.eError;
 
                 string szMessage = string.Format("An error occurred in the backup process.[Host: {0}]", strHost);
                 smException = new SmException(ex, szMessage);
@@ -720,7 +720,7 @@ namespace GaldaLor.SnapManager
             }
             catch
             {
-                status = SmStatus.SM_OPERATION_FAILED;
+                status = SmStatus.eError;
 
                 string szMessage = string.Format("An unknown error occurred in the backup process.[Host: {0}]", strHost);
                 smException = new SmException(szMessage);

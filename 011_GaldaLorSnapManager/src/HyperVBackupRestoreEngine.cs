@@ -111,7 +111,7 @@ namespace GaldaLor.SnapManager
 
                     // A failed task only sets the flag; the remaining tasks still run, and the
                     // overall report is marked failed after all have finished.
-                    if (task.status != SmStatus.ok)
+                    if (task.status != SmStatus.eSuccess)
                         // At least one task failed, continue with other task execution
                         bError = true;
                 }

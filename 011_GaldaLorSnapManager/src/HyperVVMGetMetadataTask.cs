@@ -14,7 +14,7 @@ namespace GaldaLor.SnapManager
         /// Fields are written by the worker thread in Run. Read status, response and smException
         /// only after Wait returns.
         /// </summary>
-        public SmStatus status = SmStatus.NOT_RUN;
+        public SmStatus status = SmStatus.eIdle;
         public SmGetHyperVVMFilesRequest request = null;
         public SmGetHyperVVMFilesResponse response = null;
         public SmException smException = null;
@@ -97,7 +97,7 @@ namespace GaldaLor.SnapManager
             try
             {
                 LogManager.Log("HyperVVMGetMetadataTask::Run-Enter");
-                status = SmStatus.RUNNING;
+                status = SmStatus.eExecutionOn;
                 // The port is resolved for the target host, so the request goes to that host's
                 // management service.
                 SnapManagerServer managerServer = new SnapManagerServer(strHost, PortHelper.GetPortHelper().GetPort(strHost));
@@ -112,19 +112,19 @@ namespace GaldaLor.SnapManager
                 if (response == null || response.Result == null ||
                     response.Result.Failed() || response.VMFileData == null || response.VMFileData.Count <= 0)
                 {
-                    status = SmStatus.ERROR;
+                    status = SmStatus.eError;
                     String strErrMessage = String.Format("Failed to get files for one or more VMs. [Host {0}]", strHost);
                     LogManager.LogReport(strErrMessage, context);
                     smException = new SmException(strErrMessage);
                 }
                 else
                 {
-                    status = SmStatus.SUCCESS;
+                    status = SmStatus.eSuccess;
                 }
             }
             catch (Exception exc)
             {
-                status = SmStatus.ERROR;
+                status = SmStatus.eError;
                 
                 String strErrMessage = String.Format("Failed to get files for one or more VMs. [Host {0}].", strHost);
                 LogManager.LogReport(strErrMessage, context);

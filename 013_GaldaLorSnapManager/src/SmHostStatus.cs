@@ -17,6 +17,8 @@ namespace GaldaLor.SnapManager
             [EnumMember]
             eHostDown,
             [EnumMember]
-            eHostUp         
+            eHostUp,
+            [EnumMember]
+            HostRebooted
     }
 }

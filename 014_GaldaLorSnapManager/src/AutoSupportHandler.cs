@@ -21,7 +21,7 @@ namespace GaldaLor.SnapManager
         protected string category = string.Empty;
         protected uint eventid;
         protected bool bFail = false;
-        protected SmStatus smStatus = SmStatus.SM_OPERATION_UNKNOWN;
+        protected SmStatus smStatus = SmStatus.eUnknown;
         protected SmContext context = new SmContext();
         protected List<SmObject> lstofObjects = new List<SmObject>();
 

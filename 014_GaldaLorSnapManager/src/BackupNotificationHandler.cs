@@ -216,13 +216,13 @@ namespace GaldaLor.SnapManager
             LogManager.Log("BackupNotificationHandler::SendAutoSupport called");
             try
             {
-                SmStatus status = SmStatus.SM_SUCCESS;
+                SmStatus status = SmStatus.eSuccess;
                 // Event ids match the event-log entries: 105 for success, 106 for failure.
                 uint event_id = 105u;
                 if (bFailed)
                 {
                     event_id = 106u;
-                    status = SmStatus.SM_FAILURE;
+                    status = SmStatus.eError;
                 }
 
                 string autoSupportMessage = FormatFinalMessage(Errormessage, bFailed);

@@ -810,7 +810,7 @@ namespace GaldaLor.SnapManager
         /// <returns>host status</returns>
         private SmHostStatus GetHostStatusInternal(string hostname)
         {
-            SmHostStatus status = SmHostStatus.eHostUnknown;
+            SmHostStatus status = SmHostStatus.eHostStatusUnknown;
 
             try
             {
@@ -1141,7 +1141,7 @@ namespace GaldaLor.SnapManager
         /// <returns></returns>
         public SmHostStatus GetHostStatus(string hostname)
         {
-            SmHostStatus status = SmHostStatus.eHostUnknown;
+            SmHostStatus status = SmHostStatus.eHostStatusUnknown;
 
             if (string.IsNullOrEmpty(hostname))
             {

@@ -203,7 +203,7 @@ namespace GaldaLor.SnapManager
                     LogManager.NotifyEvent(taskId, string.Format("Waiting for backup task: {0} to complete", task.GetDescription()), context);
                     task.Wait();
 
-                    if (task.status != SmStatus.SmSuccess)
+                    if (task.status != SmStatus.eSuccess)
                     {
                         result = true;
                         // A failed task with no smException still marks the backup as failed, but

@@ -87,7 +87,7 @@ namespace GaldaLor.SnapManager
                     foreach (var info in jobs)
                     {
                         // Only jobs in the SmPending state count as running.
-                        if (info.Value.Status == SmStatus.SmPending)
+                        if (info.Value.Status == SmStatus.eExecutionOn)
                         {
                             // add to pool  of jobs
                             SmJobInfo jobInfo = info.Value;
@@ -180,7 +180,7 @@ namespace GaldaLor.SnapManager
 
                     jobTasks.Wait();
 
-                    if (jobTasks.status == SmStatus.SmSuccess)
+                    if (jobTasks.status == SmStatus.eSuccess)
                     {
                         if (jobTasks.lstJobs != null && jobTasks.lstJobs.Count() > 0)
                         {

@@ -145,7 +145,7 @@ namespace GaldaLor.SnapManager
         public string m_VMID = string.Empty;
         private bool m_bBackup = false;
         public string m_strId = String.Empty;
-        public SmStatus m_smStatus = SmStatus.smNone;
+        public SmStatus m_smStatus = SmStatus.eUnknown;
         public SmReportPath()
         { }
 
@@ -171,7 +171,7 @@ namespace GaldaLor.SnapManager
             LogUtility.WriteLog(" Processing  report "+ m_Report);
             // smInfo is the status a report keeps unless its parsed status starts with "OK" or
             // "Failed".
-            m_smStatus = SmStatus.smInfo;
+            m_smStatus = SmStatus.eInformation;
             SplitReportPathObject splitPath = new SplitReportPathObject(m_Report);
 
             if (splitPath.eType == ReportEnum.BACKUPREPORT)
@@ -182,9 +182,9 @@ namespace GaldaLor.SnapManager
                 // The match is a case-sensitive prefix test, so "OK" and "Failed" must lead the
                 // status part of the file name.
                 if(splitPath.strStatus.StartsWith("OK"))
-                    m_smStatus = SmStatus.smOK;
+                    m_smStatus = SmStatus.eSuccess;
                 else if (splitPath.strStatus.StartsWith("Failed"))
-                    m_smStatus = SmStatus.smFailed;
+                    m_smStatus = SmStatus.eError;
                 else
                     LogUtility.WriteLog(" Backup "+ splitPath.strStatus);
             }
@@ -194,9 +194,9 @@ namespace GaldaLor.SnapManager
                 m_Time = splitPath.strTime;
 
                 if (splitPath.strStatus.StartsWith("OK"))
-                    m_smStatus = SmStatus.smOK;
+                    m_smStatus = SmStatus.eSuccess;
                 else if (splitPath.strStatus.StartsWith("Failed"))
-                    m_smStatus = SmStatus.smFailed;
+                    m_smStatus = SmStatus.eError;
                 else
                     LogUtility.WriteLog(" Restore "+ splitPath.strStatus);
             }
@@ -572,7 +572,7 @@ namespace GaldaLor.SnapManager
                 pgreportInfo.JobId = reportPaths.Key;
                  // A group starts as OK, and any report that is not OK overwrites the status, so
                  // the last such report decides the group's status.
-                 pgreportInfo.Status = SmStatus.smOK;
+                 pgreportInfo.Status = SmStatus.eSuccess;
 
                 foreach (SmReportPath path in reportPaths.Value)
                 {
@@ -580,7 +580,7 @@ namespace GaldaLor.SnapManager
                     // name of its last report.
                     pgreportInfo.ProtectionGroupId = path.m_strId;
                     pgreportInfo.Report = path.m_Report;
-                    if (path.m_smStatus != SmStatus.smOK)
+                    if (path.m_smStatus != SmStatus.eSuccess)
                         pgreportInfo.Status = path.m_smStatus;
                     SmReport report = new SmReport(path.m_strHost, path.m_strPath, path.m_smStatus);
                     if (bVMStatus == true)

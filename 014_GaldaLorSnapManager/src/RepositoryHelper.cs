@@ -868,7 +868,7 @@ namespace GaldaLor.SnapManager
                 {
                     SmFault smFault = SmExceptionHandler.ProcessError(ex);
                     LogManager.Log(string.Format("RepositoryHelper::Deleting backup for backup name '{0}' retuned a failure {1}", smDeleteBackupsRequest.GetDescription(), smFault.Message));
-                    LogManager.NotifyEvent(request.Id.Id, string.Format("Deleting backup {0} returned an error : {1}", smDeleteBackupsRequest.GetDescription(), smFault.Message), request.Context, SmStatus.Failure);
+                    LogManager.NotifyEvent(request.Id.Id, string.Format("Deleting backup {0} returned an error : {1}", smDeleteBackupsRequest.GetDescription(), smFault.Message), request.Context, SmStatus.eError);
                 }
             }
             else

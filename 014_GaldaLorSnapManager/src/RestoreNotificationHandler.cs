@@ -163,13 +163,13 @@ namespace GaldaLor.SnapManager
             LogManager.Log("RestoreNotificationHandler::SendAutoSupport called");
             try
             {
-                SmStatus smStatus = SmStatus.SM_SUCCESS;
+                SmStatus smStatus = SmStatus.eSuccess;
                 uint eventId = 108u;
                 string baseMessage = String.Empty;
                 if (bFailed)
                 {
                     eventId = 109u;
-                    smStatus = SmStatus.SM_FAILED;
+                    smStatus = SmStatus.eError;
                 }
                 else
                 {

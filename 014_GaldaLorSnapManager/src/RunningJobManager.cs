@@ -125,7 +125,7 @@ namespace GaldaLor.SnapManager
             List<SmJobInfo>  RunningJobList = new List<SmJobInfo>();
             foreach (var item in m_runningjobsList)
             {
-                if (item.Value.Status == SmStatus.status_running)
+                if (item.Value.Status == SmStatus.eExecutionOn)
                 {
                     LogManager.Log("GetRunningJobsList adding Running job : " + item.Key );
                     RunningJobList.Add(item.Value);

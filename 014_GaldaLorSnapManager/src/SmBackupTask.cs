@@ -11,7 +11,7 @@ namespace GaldaLor.SnapManager
 {
     public class SmBackupTask
     {
-        public SmStatus status = SmStatus.eSmStatusInvalid;
+        public SmStatus status = SmStatus.eUnknown;
         public SmException smException;
 
         protected Thread thread;
@@ -70,7 +70,7 @@ namespace GaldaLor.SnapManager
         {
             try
             {
-                status = SmStatus.eSmStatusInProgress;
+                status = SmStatus.eExecutionOn;
 
                 SmBackupRequest backupRequest = new SmBackupRequest();
                 backupRequest.Id.Id = m_Id;
@@ -99,18 +99,18 @@ namespace GaldaLor.SnapManager
                     protectionServiceClient.channel.CreateBackup(backupRequest);
                 }
 
-                status = SmStatus.eSmStatusSuccess;
+                status = SmStatus.eSuccess;
             }
             catch (Exception ex)
             {
-                status = SmStatus.eSmStatusFailed;
+                status = SmStatus.eError;
                 string msg = String.Format("An error occurred in the backup process.[Host: {0}]",
                     m_strHost);
                 smException = new SmException(ex, msg);
             }
             catch
             {
-                status = SmStatus.eSmStatusFailed;
+                status = SmStatus.eError;
                 string msg = String.Format("An error occurred in the backup process.[Host: {0}]",
                     m_strHost);
                 smException = new SmException(msg);

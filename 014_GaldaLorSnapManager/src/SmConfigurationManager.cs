@@ -959,7 +959,7 @@ namespace GaldaLor.SnapManager
             bhostReachecble = true;
             try
             {
-                if (status == SmHostStatus.Unavailable)
+                if (status == SmHostStatus.eHostDown)
                 {
                     ConfigurationMessage.Add(string.Format("Could not establish the connection to the host {0}", sHostName));
                     ConfigurationMessage.Add("This could be because the target host is down or SnapManager for Hyper-V webservice is not started on the target host");

@@ -392,7 +392,7 @@ namespace GaldaLor.SnapManager
                 if (response != null)
                 {
                     SmHostStatus status = response.HostStatus;
-                    if (status == SmHostStatus.ONLINE)
+                    if (status == SmHostStatus.eHostUp)
                     {
                         bResult = true;
                     }
@@ -428,7 +428,7 @@ namespace GaldaLor.SnapManager
                 {
                     string reason = string.Format("'{0}' cannot be contacted to update host, run modify dataset wizard when the host is online.", hostName);
                     LogUtility.WriteLog(reason);
-                    LogManager.NotifyEvent(smrequest.Id.Id, reason, smrequest.Context, SmStatus.FAILED);
+                    LogManager.NotifyEvent(smrequest.Id.Id, reason, smrequest.Context, SmStatus.eError);
                     return;
                 }
                 SmRegisterHostsResponse response = new SmRegisterHostsResponse();
@@ -581,7 +581,7 @@ namespace GaldaLor.SnapManager
                             
                                 // Members the cache reports OFFLINE are skipped. They only clear
                                 // AllHostsUp and are named in the message list.
-                                if (manager.GetHostStatus(clusterMember) == SmHostStatus.OFFLINE)
+                                if (manager.GetHostStatus(clusterMember) == SmHostStatus.eHostDown)
                                 {
                                     AllHostsUp = false;
                                     sbDeadHosts.Append(clusterMember + "  ");
@@ -597,7 +597,7 @@ namespace GaldaLor.SnapManager
 
                                 // Only members that WMI reports ONLINE can pull the cluster result
                                 // to false. A member missing from the WMI list leaves it true.
-                                if (clusterMemberHost != null && clusterMemberHost.HostStatus == SmHostStatus.ONLINE)
+                                if (clusterMemberHost != null && clusterMemberHost.HostStatus == SmHostStatus.eHostUp)
                                 {
                                     SMcoreConfigured = SMcoreConfigured && SMcoreConfigured1;
                                 }
@@ -1024,7 +1024,7 @@ namespace GaldaLor.SnapManager
                                  LogUtility.WriteLog(eLogLevel.Verbose, string.Format("Before calling IsSMcoreConfigured on host  = {0}", clusterMember));
                                  SmHost clusterMemberHost = GetHostFromList(clusterHosts, clusterMember);
 
-                                 if (manager.GetHostStatus(clusterMember) == SmHostStatus.OFFLINE)
+                                 if (manager.GetHostStatus(clusterMember) == SmHostStatus.eHostDown)
                                  {
                                      AllHostsUp = false;
                                      sbDeadHosts.Append(clusterMember + "  ");
@@ -1038,7 +1038,7 @@ namespace GaldaLor.SnapManager
                                                                         host.Name, clusterMemberHost.HostStatus, out lstlString, out bLocal);
                                 }
 
-                                   if (clusterMemberHost != null && clusterMemberHost.HostStatus == SmHostStatus.ONLINE)
+                                   if (clusterMemberHost != null && clusterMemberHost.HostStatus == SmHostStatus.eHostUp)
                                    {
                                        SMcoreConfigured = SMcoreConfigured && SMcoreConfigured1;
                                    }
@@ -1250,7 +1250,7 @@ namespace GaldaLor.SnapManager
                 if (!manager.IsCacheEnabled)
                 {
                     LogUtility.WriteLog("Cache disabled, so returning host status as true");
-                    resp.HostStatus = SmHostStatus.ONLINE;
+                    resp.HostStatus = SmHostStatus.eHostUp;
                     return resp;
                 }
 

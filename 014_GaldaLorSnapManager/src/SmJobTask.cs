@@ -17,7 +17,7 @@ namespace GaldaLor.SnapManager
     {
         public SmException smException = null;
         protected Thread thread;
-        public SmStatus status = SmStatus._not_started;
+        public SmStatus status = SmStatus.eIdle;
         protected List<SmJobInfo> m_lstJobs = new List<SmJobInfo>();
         protected SmOperationData m_OperationData = new SmOperationData();
         /// <summary>
@@ -78,7 +78,7 @@ namespace GaldaLor.SnapManager
             {
                 // Set at the start of the worker thread, so a caller checking status right after
                 // Execute may still see _not_started.
-                status = SmStatus._executing;
+                status = SmStatus.eExecutionOn;
                 
                 SmGetAllJobStatusRequest request = new SmGetAllJobStatusRequest();
                 request.Data[SmKeys._internal_req, Types._bool] = "true";
@@ -92,20 +92,20 @@ namespace GaldaLor.SnapManager
                 // succeeds and then holds whatever list the response carries.
                 m_lstJobs = response.Jobs;
 
-                status = SmStatus._success;
+                status = SmStatus.eSuccess;
             }
             catch (Exception e)
             {
                 // Failures are never rethrown from the thread; callers must check status and
                 // smException after Wait.
-                status = SmStatus._error;
+                status = SmStatus.eError;
                 string strError = string.Format("An error occurred in the job process.[Host: {0}]", m_strHost);
                 smException = new SmException(e, strError);
             }
             catch 
             {
                 // eliminate exceptions since some errors appear to make a thread number go negative
-                status = SmStatus._error;
+                status = SmStatus.eError;
                 string strError = string.Format("An error occurred in the job process.[Host: {0}]", m_strHost);
                 // This catch has no exception object, so only the host message is kept.
                 smException = new SmException(strError);

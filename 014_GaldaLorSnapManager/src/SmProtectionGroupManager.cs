@@ -118,7 +118,7 @@ namespace GaldaLor.SnapManager
                     string offlineHost = string.Format("'{0}' cannot be contacted to update dataset, run modify dataset wizard when the host is online.",
                         hostName);
                     LogUtility.WriteLog(offlineHost);
-                    LogManager.NotifyEvent(smrequest.Id.Id, offlineHost, smrequest.Context, SmStatus.SMHV_Version_Mismatch);
+                    LogManager.NotifyEvent(smrequest.Id.Id, offlineHost, smrequest.Context, SmStatus.eWarning);
                     return;
                 }
 

@@ -1051,7 +1051,7 @@ namespace GaldaLor.SnapManager
 
                 if (backup == null)
                 {
-                    LogManager.NotifyEvent(request.Id.Id, "Error: The backup specified " + request.BackupId + " does not exist for VM " + request.AppObject.Name, request.Context, SmStatus.FATAL);
+                    LogManager.NotifyEvent(request.Id.Id, "Error: The backup specified " + request.BackupId + " does not exist for VM " + request.AppObject.Name, request.Context, SmStatus.eError);
                     SmExceptionHandler.ProcessSmError(String.Format("Error: The backup specified does not exist."));
                     return null;
                 }

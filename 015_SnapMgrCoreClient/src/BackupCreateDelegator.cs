@@ -210,7 +210,7 @@ namespace SnapMgrCoreClient
         {
             // A failure event sets an SmFault as the operation result; any other event resets it
             // to null, so a later non-failure event clears an earlier failure.
-            if (evt.Status == SmStatus.FAILURE)
+            if (evt.Status == SmStatus.eError)
             {
                 smoperation.OperationResult = new SmFault(new Exception(evt.Message));
                 smoperation.OperationResult.Message = evt.Message;

@@ -169,7 +169,7 @@ namespace SnapMgrCoreClient
         /// </summary>
         public override void ProgressEvent(SmEventMessage evt)
         {
-            if (evt.Status == SmStatus.SM_STATUS_ERROR)
+            if (evt.Status == SmStatus.eError)
             {
                 smoperation.OperationResult = new SmFault(new Exception(evt.Message));
                 smoperation.OperationResult.Message = evt.Message;

@@ -305,7 +305,7 @@ namespace SnapMgrCoreClient
                 return null;
 
             Image imageToDraw = images.Images[0];
-            if (host.HostStatus == SmHostStatus.UP)
+            if (host.HostStatus == SmHostStatus.eHostUp)
             {
                 if (!host.SMCoreConfigured)
                 {
@@ -320,11 +320,11 @@ namespace SnapMgrCoreClient
                     imageToDraw = images.Images[0];
                 }
             }
-            else if (host.HostStatus == SmHostStatus.CannotConnect)
+            else if (host.HostStatus == SmHostStatus.eHostDown)
             {
                 imageToDraw = images.Images[1];
             }
-            else if (host.HostStatus == SmHostStatus.UnKnown)
+            else if (host.HostStatus == SmHostStatus.eHostStatusUnknown)
             {
                 imageToDraw = images.Images[1];
             }
@@ -698,7 +698,7 @@ namespace SnapMgrCoreClient
             if (host == null)
                 return statusString;
             
-            if (host.HostStatus == SmHostStatus.UP)
+            if (host.HostStatus == SmHostStatus.eHostUp)
             {
                 if (!host.SMCoreConfigured)
                 {  
@@ -711,12 +711,12 @@ namespace SnapMgrCoreClient
             }
             else
             {
-                if (host.HostStatus == SmHostStatus.CannotConnect)
+                if (host.HostStatus == SmHostStatus.eHostDown)
                 {
                    statusString = "Not Reachable";
                 }
                 else
-                    if (host.HostStatus == SmHostStatus.UnKnown)
+                    if (host.HostStatus == SmHostStatus.eHostStatusUnknown)
                     {
                         statusString = "Status Unknown";
                     }

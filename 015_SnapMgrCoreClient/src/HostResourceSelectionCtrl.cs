@@ -354,7 +354,7 @@ namespace SnapMgrCoreClient
                     {
                         AddHost(h);
                     }
-                    else if (h.HostStatus == SmHostStatus.Offline) 
+                    else if (h.HostStatus == SmHostStatus.eHostDown) 
                     {
                         //Don't update the cache if the status is currently offline since the "SMCoreConfigured"
                         //would obviously be "false" for an offline host and using that to update the cache database

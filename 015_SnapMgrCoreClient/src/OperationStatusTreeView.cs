@@ -195,7 +195,7 @@ namespace SnapMgrCoreClient
         {
             // An empty id always passes IsJobValid, so plain string messages are never filtered
             // out by job.
-            return this.ProcessCallbackMessage(operation, sMachineName, sMessage, SmStatus.Event, string.Empty);			
+            return this.ProcessCallbackMessage(operation, sMachineName, sMessage, SmStatus.eInformation, string.Empty);			
         }
 
         /// <summary>
@@ -309,11 +309,11 @@ namespace SnapMgrCoreClient
                 LogUtility.WriteLog(str);
                 if (operation.OperationResult != null && operation.OperationResult.Message.Length > 0)
                     this.AddTargetNode(sMessage, null, 2, TAG_VALUE);
-                else if (status == SmStatus.Error)
+                else if (status == SmStatus.eError)
                 {
                     this.AddTargetNode(sMessage, null, 2, TAG_VALUE);
                 }
-                else if (status == SmStatus.Warning)
+                else if (status == SmStatus.eWarning)
                 {
                     // A warning shows the warning icon only if a failure is already in the tree.
                     // Otherwise it shows as success.

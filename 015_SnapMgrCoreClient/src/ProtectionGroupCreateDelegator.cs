@@ -157,7 +157,7 @@ namespace SnapMgrCoreClient
                 operation.SetOperationStatus(smoperation);
 
                 SmEventMessage msg = new SmEventMessage(smoperation.MachineName, "ID", "Operation Successful");
-                msg.Status = SmStatus.Success;
+                msg.Status = SmStatus.eSuccess;
                 operation.CallbackMessage(smoperation, msg);
             }
             catch (System.Threading.ThreadAbortException ex)

@@ -152,15 +152,15 @@ namespace SnapMgrCoreClient
             // 0.
             Image idx = images.Images[0];
             SmStatus status =  GetDatasetStatus(dataset);
-            if (status == SmStatus.SM_OK)
+            if (status == SmStatus.eSuccess)
             {
                 idx = images.Images[0];
             }
-            else if  ( status == SmStatus.SM_CANCELLED )
+            else if  ( status == SmStatus.eCancelled )
             {
                 idx = images.Images[0];
             }
-            else if (status == SmStatus.SM_ERROR)
+            else if (status == SmStatus.eError)
             {
                 idx = images.Images[1];
             }
@@ -178,15 +178,15 @@ namespace SnapMgrCoreClient
             // Only SM_ERROR yields "Failed"; OK, cancelled and every other status show as "OK".
             string status = "OK";
             SmStatus dsStatus = GetDatasetStatus(dataset);
-            if (dsStatus == SmStatus.SM_OK)
+            if (dsStatus == SmStatus.eSuccess)
             {
                 status = "OK";
             }
-            else if (dsStatus == SmStatus.SM_CANCELLED)
+            else if (dsStatus == SmStatus.eCancelled)
             {
                 status = "OK";
             }
-            else if (dsStatus == SmStatus.SM_ERROR)
+            else if (dsStatus == SmStatus.eError)
             {
                 status = "Failed";
             }
@@ -201,7 +201,7 @@ namespace SnapMgrCoreClient
         /// <returns>dataset status</returns>
         private SmStatus GetDatasetStatus(SmObject dataset)
         {
-            SmStatus result = SmStatus.SM_OK;
+            SmStatus result = SmStatus.eSuccess;
             // This null check sits outside the lock, so it reads the field while another caller
             // may be replacing it in DatasetRefreshEvent.
             if (m_DatasetStatus == null)

@@ -519,7 +519,7 @@ namespace SnapMgrCoreClient
                                                     // in the list wins.
                                                     if (splitRePathObj.dtTime.ToString() == dt.ToString())
                                                     {
-                                                        status = (ri.Status == SmStatus.cSUCCESS) ? "OK" : "Failed";
+                                                        status = (ri.Status == SmStatus.eSuccess) ? "OK" : "Failed";
                                                     }
                                                 }
                                             }

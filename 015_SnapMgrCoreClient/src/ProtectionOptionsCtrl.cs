@@ -559,11 +559,11 @@ namespace SnapMgrCoreClient
         {
             if (operation.OperationStatus == SMOperationStatus.Failed)
             {
-                if (operation.PreScriptStatus == SmStatus.NotValid)
+                if (operation.PreScriptStatus == SmStatus.eError)
                 {
                     ErrorProvider.SetError(RunPreProgramTextEdit, operation.OperationResult.Message);
                 }
-                if (operation.PostScriptStatus == SmStatus.NotValid)
+                if (operation.PostScriptStatus == SmStatus.eError)
                 {
                     ErrorProvider.SetError(RunProgramPostTextEdit, operation.OperationResult.Message);
                 }

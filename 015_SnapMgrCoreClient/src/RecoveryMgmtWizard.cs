@@ -598,7 +598,7 @@ namespace SnapMgrCoreClient
             {
                 // An error icon is shown only when the post script itself failed. Other validation
                 // failures set the flag but show no message.
-                if (operation.PostScriptStatus == SmStatus.SmFailure)
+                if (operation.PostScriptStatus == SmStatus.eError)
                 {
                     this.ErrorProvider.SetError(this.RunProgramTextEdit1, operation.OperationResult.Message);
                 }

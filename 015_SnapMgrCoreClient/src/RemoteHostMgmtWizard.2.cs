@@ -895,7 +895,7 @@ namespace SnapMgrCoreClient
             // only when it reports status down.
             if(this.InstallMode == SnapMgrCoreClient.InstallMode.Install &&
                 this.hostMode == HostMode.Install&&
-                this.GetLatestHostStatus(CreateHost())== SmHostStatus.SMHOST_STATUS_DOWN)
+                this.GetLatestHostStatus(CreateHost())== SmHostStatus.eHostDown)
             {
                 AddHostToUnProtectedResource();
             }

@@ -432,7 +432,7 @@ namespace SnapMgrCoreClient
                     // reports that it is already installed.
                     SmHostInterface smHostInterface = CreateHost();
                     SmHostStatus hostStatus = GetLatestHostStatus(smHostInterface);
-                    if (hostStatus == SmHostStatus.AlreadyInstalled)
+                    if (hostStatus == SmHostStatus.eHostUp)
                     {
                         AddHostToUnProtectedResource();
                     }

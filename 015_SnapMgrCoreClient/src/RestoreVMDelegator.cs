@@ -142,7 +142,7 @@ namespace SnapMgrCoreClient
             LogManager.Log(string.Format("RestoreVMDelegator_ProgressEvent called with message = {0}", evt.Message));
             // Unlike the backup job, a non-failure event leaves any earlier failure result in
             // place.
-            if (evt.Status == SmStatus.FAILURE)
+            if (evt.Status == SmStatus.eError)
             {
                 smoperation.OperationResult = new SmFault(new Exception(evt.Message));
                 smoperation.OperationResult.Message = evt.Message;

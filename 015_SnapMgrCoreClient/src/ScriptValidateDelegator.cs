@@ -233,19 +233,19 @@ namespace SnapMgrCoreClient
                 if (smr.RestoreScript == false)
                 {
                     if (ValidatePreScripts() == true)
-                    { smr.PreScriptStatus = SmStatus.SUCCESS; }
+                    { smr.PreScriptStatus = SmStatus.eSuccess; }
                     else
                     {
-                        smr.PreScriptStatus = SmStatus.FAILURE; smoperation.OperationStatus = SMOperationStatus.FAILED;
+                        smr.PreScriptStatus = SmStatus.eError; smoperation.OperationStatus = SMOperationStatus.FAILED;
                         operation.SetOperationStatus(smoperation);
                         return;
                     }
                     //validate postscripts
                     if (ValidatePostScripts() == true)
-                    { smr.PostScriptStatus = SmStatus.SUCCESS; }
+                    { smr.PostScriptStatus = SmStatus.eSuccess; }
                     else
                     {
-                        smr.PostScriptStatus = SmStatus.FAILURE; smoperation.OperationStatus = SMOperationStatus.FAILED;
+                        smr.PostScriptStatus = SmStatus.eError; smoperation.OperationStatus = SMOperationStatus.FAILED;
                         operation.SetOperationStatus(smoperation);
                         return;
                     }
@@ -253,10 +253,10 @@ namespace SnapMgrCoreClient
                 else
                 {
                     if (ValidateRestorePostScripts() == true)
-                    { smr.PostScriptStatus = SmStatus.SUCCESS; }
+                    { smr.PostScriptStatus = SmStatus.eSuccess; }
                     else
                     {
-                        smr.PostScriptStatus = SmStatus.FAILURE; smoperation.OperationStatus = SMOperationStatus.FAILED;
+                        smr.PostScriptStatus = SmStatus.eError; smoperation.OperationStatus = SMOperationStatus.FAILED;
                         operation.SetOperationStatus(smoperation);
                         return;
                     }

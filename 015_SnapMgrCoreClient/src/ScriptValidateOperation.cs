@@ -11,8 +11,8 @@ namespace SnapMgrCoreClient
     {
         private SmMetadata m_smMetadata;
         private SmMgmtGroup m_group;
-        SmStatus preScriptStatus = SmStatus.SM_STATUS_NONE;
-        SmStatus postScriptStatus = SmStatus.SM_STATUS_NONE;
+        SmStatus preScriptStatus = SmStatus.eUnknown;
+        SmStatus postScriptStatus = SmStatus.eUnknown;
         /// <summary>
         /// False by default, so the backup scripts are checked unless restore scripts are asked
         /// for.

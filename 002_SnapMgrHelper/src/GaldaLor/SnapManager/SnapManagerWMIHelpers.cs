@@ -798,15 +798,15 @@ namespace GaldaLor.SnapManager
                     // down. Any other value leaves the default HostStatus of SmHost.
                     if (nodeState == -1)
                     {
-                        smHost.HostStatus = SmHostStatus.undefined;
+                        smHost.HostStatus = SmHostStatus.eHostStatusUnknown;
                     }
                     else if (nodeState == 0)
                     {
-                        smHost.HostStatus = SmHostStatus.online;
+                        smHost.HostStatus = SmHostStatus.eHostUp;
                     }
                     else if (nodeState == 1)
                     {
-                        smHost.HostStatus = SmHostStatus.down;
+                        smHost.HostStatus = SmHostStatus.eHostDown;
                     }
 
                     string szMsgTxt = string.Format(@"Cluster node {0} state is {1}", szNodeName, smHost.HostStatus.ToString());
