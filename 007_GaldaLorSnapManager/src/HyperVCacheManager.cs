@@ -95,7 +95,7 @@ namespace GaldaLor.SnapManager
                 if (detail.bClustered)
                 {
                     LogUtility.WriteLog("Updating cach on other nodes");
-                    ReplicateCache(detail, SmCacheUpdateOperation.RefreshCache);
+                    ReplicateCache(detail, SmCacheUpdateOperation.Refresh);
                     break;
                 }
             }
@@ -457,7 +457,7 @@ namespace GaldaLor.SnapManager
                 }
 
                 //because detail can be null and will be a problem for other nodes, replicate cache function will care of that as well.
-                ReplicateCache(detail, (bNewVM) ? SmCacheUpdateOperation.AddEntry : SmCacheUpdateOperation.ModifyEntry);
+                ReplicateCache(detail, (bNewVM) ? SmCacheUpdateOperation.Add : SmCacheUpdateOperation.Modify);
 
             }
             catch (Exception e)
@@ -646,7 +646,7 @@ namespace GaldaLor.SnapManager
                         {
                             // replicate the cache first
                             HyperVVMInfoDetail detail = (HyperVVMInfoDetail)this.Cachemanager.GetData(vmguid);
-                            ReplicateCache(detail, SmCacheUpdateOperation.RemoveEntry);
+                            ReplicateCache(detail, SmCacheUpdateOperation.Remove);
                             this.Cachemanager.Remove(vmguid);
                         }
                     }

@@ -89,7 +89,7 @@ namespace GaldaLor.SnapManager
             {
                 ICacheManager cacheManager = CacheFactory.GetCacheManager(SMCacheConstants.HyperVCacheManager);
 
-                if (request.CacheUpdateOperation == SmCacheUpdateOperation.RefreshCache)
+                if (request.CacheUpdateOperation == SmCacheUpdateOperation.Refresh)
                 {
                     HyperVCacheManager hvCacheManager = HyperVCacheManager.GetUniqueInstance(SMCacheConstants.HyperVCacheManager);
                     if (hvCacheManager != null)
@@ -105,8 +105,8 @@ namespace GaldaLor.SnapManager
                     }
 
 
-                    if (request.CacheUpdateOperation == SmCacheUpdateOperation.AddEntry ||
-                        request.CacheUpdateOperation == SmCacheUpdateOperation.ModifyEntry)
+                    if (request.CacheUpdateOperation == SmCacheUpdateOperation.Add ||
+                        request.CacheUpdateOperation == SmCacheUpdateOperation.Modify)
                     {
                         foreach (HyperVVMInfoDetail detail in request.VMDetails)
                         {

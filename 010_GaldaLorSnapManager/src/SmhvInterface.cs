@@ -442,56 +442,56 @@ namespace GaldaLor.SnapManager
         {
             // Any state not listed below maps to an empty string instead of a label.
             string strHyperVD_VM_Status = "";
-            if( eHyperV_VM_state == M_EHyperV_VM_State.Unknown )
+            if( eHyperV_VM_state == M_EHyperV_VM_State.eHyperV_VM_state_Unknown )
             {
                 strHyperVD_VM_Status = "Unknown";
             }
-            else if(eHyperV_VM_state == M_EHyperV_VM_State.Other )
+            else if(eHyperV_VM_state == M_EHyperV_VM_State.eHyperV_VM_state_Other )
             {
                 strHyperVD_VM_Status = "Other";
             }
-            else if(eHyperV_VM_state == M_EHyperV_VM_State.Running )
+            else if(eHyperV_VM_state == M_EHyperV_VM_State.eHyperV_VM_state_Enabled )
             {
                 strHyperVD_VM_Status = "Running";
             }
-            else if(eHyperV_VM_state == M_EHyperV_VM_State.Off )
+            else if(eHyperV_VM_state == M_EHyperV_VM_State.eHyperV_VM_state_Disabled )
             {
                 strHyperVD_VM_Status = "Off";
             }
-            else if(eHyperV_VM_state == M_EHyperV_VM_State.Paused )
+            else if(eHyperV_VM_state == M_EHyperV_VM_State.eHyperV_VM_state_Paused )
             {
                 strHyperVD_VM_Status = "Paused";
             }
-            else if(eHyperV_VM_state == M_EHyperV_VM_State.Saved )
+            else if(eHyperV_VM_state == M_EHyperV_VM_State.eHyperV_VM_state_Suspended )
             {
                 strHyperVD_VM_Status = "Saved";
             }
-            else if(eHyperV_VM_state == M_EHyperV_VM_State.Starting )
+            else if(eHyperV_VM_state == M_EHyperV_VM_State.eHyperV_VM_state_Starting )
             {
                 strHyperVD_VM_Status = "Starting";
             }
-            else if(eHyperV_VM_state == M_EHyperV_VM_State.Snapshotting )
+            else if(eHyperV_VM_state == M_EHyperV_VM_State.eHyperV_VM_state_Snapshotting )
             {
                 // Snapshotting is the one state whose text is different from its enum name.
                 strHyperVD_VM_Status = "Creating Snapshot";
             }
-            else if(eHyperV_VM_state == M_EHyperV_VM_State.Migrating )
+            else if(eHyperV_VM_state == M_EHyperV_VM_State.eHyperV_VM_state_Migrating )
             {
                 strHyperVD_VM_Status = "Migrating";
             }
-            else if(eHyperV_VM_state == M_EHyperV_VM_State.Saving )
+            else if(eHyperV_VM_state == M_EHyperV_VM_State.eHyperV_VM_state_Saving )
             {
                 strHyperVD_VM_Status = "Saving";
             }
-            else if(eHyperV_VM_state == M_EHyperV_VM_State.Stopping )
+            else if(eHyperV_VM_state == M_EHyperV_VM_State.eHyperV_VM_state_Stopping )
             {
                 strHyperVD_VM_Status = "Stopping";
             }
-            else if(eHyperV_VM_state == M_EHyperV_VM_State.Deleted )
+            else if(eHyperV_VM_state == M_EHyperV_VM_State.eHyperV_VM_state_Deleted )
             {
                 strHyperVD_VM_Status = "Deleted";
             }
-            else if(eHyperV_VM_state == M_EHyperV_VM_State.Pausing )
+            else if(eHyperV_VM_state == M_EHyperV_VM_State.eHyperV_VM_state_Pausing )
             {
                 strHyperVD_VM_Status = "Pausing";
             }

@@ -541,7 +541,7 @@ namespace GaldaLor.SnapManager
                     // Disks are reattached only when the VM is in a state other than OFF or SAVE.
                     // If the VM is off or saved, the restore ends with an error that asks for
                     // manual cleanup.
-                    if ((vmState != M_EHyperV_VM_State.OFF) && (vmState != M_EHyperV_VM_State.SAVE))
+                    if ((vmState != M_EHyperV_VM_State.eHyperV_VM_state_Disabled) && (vmState != M_EHyperV_VM_State.eHyperV_VM_state_Suspended))
                     {
                         LogManager.Log("Pass through disk was attached during the backup in the non clustered setup. Pass through disk will be detached and attached to apply correct ACL. ");
                         HyperVWMIHelper.ReattachAllPassThroughDisks(obj.Id);
@@ -565,7 +565,7 @@ namespace GaldaLor.SnapManager
                 if ((iVMIndex < 0) && SnapMgrHelper.OSInfo.IsWindows2012R2OrLater() && IsSharedDiskAttached(storedMetadata))
                 {
                     M_EHyperV_VM_State vmState = WMIHelper.GetVMState(Environment.MachineName, obj.Id);
-                    if ((vmState != M_EHyperV_VM_State.OFF) && (vmState != M_EHyperV_VM_State.SAVE))
+                    if ((vmState != M_EHyperV_VM_State.eHyperV_VM_state_Disabled) && (vmState != M_EHyperV_VM_State.eHyperV_VM_state_Suspended))
                     {
                         LogManager.Log("Shared VHD was attached during the backup in the non clustered setup. Shared VHD will be detached and attached to apply correct ACL. ");
                         HyperVWMIHelper.ReattachAllSharedVHDs(obj.Id);

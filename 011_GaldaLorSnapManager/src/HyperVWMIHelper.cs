@@ -35,7 +35,7 @@ namespace GaldaLor.SnapManager
         /// <param name="strVMGuid">VM Guid</param>
         public static void StartVM(string strServerName, string strVMGuid)
         {
-            ChangeVMState(strServerName, strVMGuid, M_EHyperV_VM_State.HyperV_VM_State_Running);
+            ChangeVMState(strServerName, strVMGuid, M_EHyperV_VM_State.eHyperV_VM_state_Enabled);
         }
 
         /// <summary>
@@ -45,7 +45,7 @@ namespace GaldaLor.SnapManager
         /// <param name="vmGuid">VM Guid</param> 
         public static void TurnOffVM(string serverName, string vmGuid)
         {
-            ChangeVMState(serverName, vmGuid, M_EHyperV_VM_State.HyperV_VM_State_Off);
+            ChangeVMState(serverName, vmGuid, M_EHyperV_VM_State.eHyperV_VM_state_Disabled);
         }
 
         /// <summary>
@@ -233,7 +233,7 @@ namespace GaldaLor.SnapManager
         /// <param name="strVMGuid">VM Guid</param>
         protected static void ChangeVMState(string strServerName, string strVMGuid, M_EHyperV_VM_State requestedState)
         {
-            string operationName = (requestedState == M_EHyperV_VM_State.HyperV_VM_State_Off) ? "stop" : "restart";
+            string operationName = (requestedState == M_EHyperV_VM_State.eHyperV_VM_state_Disabled) ? "stop" : "restart";
             LogManager.Log("HyperVWMIHelper::TryChangeVMState -Enter. Operation: " + operationName);
             try
             {
@@ -275,7 +275,7 @@ namespace GaldaLor.SnapManager
                     {
                         ushort jobErrorCode = 0;
                         string errorMsg = "";
-                        if (M_EHyperV_VM_State.HyperV_VM_State_Off == requestedState)
+                        if (M_EHyperV_VM_State.eHyperV_VM_state_Disabled == requestedState)
                         {
                             if ((string)outParams["Job"] != null)
                                 JobCompleted((string)outParams["Job"], scope, out jobErrorCode, out jobErrorCode);
@@ -295,7 +295,7 @@ namespace GaldaLor.SnapManager
                             }
                         }
 
-                        if (M_EHyperV_VM_State.HyperV_VM_State_Running == requestedState)
+                        if (M_EHyperV_VM_State.eHyperV_VM_state_Enabled == requestedState)
                         {
                             if (retVal == (uint)HyperVWMIReturnValue.ExecutedAsAJob)
                             {
