@@ -612,17 +612,17 @@ namespace SmhvUISnapin
         /// </summary>
         private void ViewReport()
         {
-            var reportType = ReportEnum.RepTypeBackup;
+            var reportType = ReportEnum.BackupReport;
             if (selectedPage == 0)
             {
                 if (viewmode != RenderMode.ModeAdd)
                 {
-                    reportType = ReportEnum.RepTypeConfig;
+                    reportType = ReportEnum.ConfigurationReport;
                 }
             }
             else
             {
-                reportType = ReportEnum.RepTypeRestore;
+                reportType = ReportEnum.RestoreReport;
             }
             var reportInfo = new SmReportInfo();
             if (selectedPage == 0)

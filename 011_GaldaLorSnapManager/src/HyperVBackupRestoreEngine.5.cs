@@ -381,8 +381,8 @@ namespace GaldaLor.SnapManager
                     {
                         // Resources that are already Failed or Offline are left as they are.
                         // Offlining them again is unnecessary.
-                        if (smVMClusterResource.state == SMClusterResourceState.Failed ||
-                            smVMClusterResource.state == SMClusterResourceState.Offline)
+                        if (smVMClusterResource.state == SMClusterResourceState.ClusterResourceFailed ||
+                            smVMClusterResource.state == SMClusterResourceState.ClusterResourceOffline)
                         {
                             LogManager.Log(eLogLevel.Warning, "Cluster resource {0} for VM {1} is already in offline / failed state {2}.",
                                 smVMClusterResource.strName, obj.Id, smVMClusterResource.state);
@@ -410,8 +410,8 @@ namespace GaldaLor.SnapManager
                     HyperVClusterHelper.GetHyperVVMConfigResourceInfo(string.Empty, obj.Id, clusterResGroup, out smVMConfigClusterResource);
                    if (null != smVMConfigClusterResource)
                     {
-                        if (smVMConfigClusterResource.state == SMClusterResourceState.Failed ||
-                            smVMConfigClusterResource.state == SMClusterResourceState.Offline)
+                        if (smVMConfigClusterResource.state == SMClusterResourceState.ClusterResourceFailed ||
+                            smVMConfigClusterResource.state == SMClusterResourceState.ClusterResourceOffline)
                         {
                             LogManager.Log(eLogLevel.Warning, "Cluster resource {0} for VM configuration {1} is already in offline / failed state {2}.",
                                 smVMConfigClusterResource.strName, obj.Id, smVMConfigClusterResource.state);

@@ -289,8 +289,8 @@ namespace GaldaLor.SnapManager
                     return;
                 }
 
-                if (foundVM.vminfoDetail.eCluster_Resource_state == SMClusterResourceState.cluster_resource_offline
-                    || foundVM.vminfoDetail.eCluster_Resource_state == SMClusterResourceState.cluster_resource_failed)
+                if (foundVM.vminfoDetail.eCluster_Resource_state == SMClusterResourceState.ClusterResourceOffline
+                    || foundVM.vminfoDetail.eCluster_Resource_state == SMClusterResourceState.ClusterResourceFailed)
                 {
                     LogManager.Log(eLogLevel.Warning, "Cluster resource {0} for VM {1} is already in offline / failed state {2}.",
                         foundVM.Id, strVmGuid, foundVM.vminfoDetail.eCluster_Resource_state);

@@ -288,7 +288,7 @@ namespace GaldaLor.SnapManager
                         {
                             // The value is boxed so that Equals compares enum values; any style
                             // other than NTFS fails.
-                            if (!((object)vmdisk.VHD_VD_INFO.VolumeSecurityStyle).Equals(DAPISecurityStyle.DAPISecurityStyleNtfs))
+                            if (!((object)vmdisk.VHD_VD_INFO.VolumeSecurityStyle).Equals(DAPISecurityStyle.NTFS))
                             {
                                 string strVHDPath = String.Empty;
                                 if (vmdisk.szVHDFullPath != null)

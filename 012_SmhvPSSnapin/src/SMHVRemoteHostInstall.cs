@@ -190,7 +190,7 @@ namespace SmhvPSSnapin
                         try
                         {
                             status = objLicenseManagementAdaptor.GetLicenseStatusbByLicensekey(sdwlicensekey.Trim(), ProductCode.SDW.ToString().ToLower());
-                            if (status.Status != ModuleLicenseStatus.Valid)
+                            if (status.Status != ModuleLicenseStatus.eModuleHasPermanentLicense)
                             {
                                 LogUtility.WriteLog(SnapMgrResourceAccessor.GetString(MessageConstants.IDS_REMOTEINSTALL_VALID_SDWLICENSE));
                                 ThrowTerminatingError(new ErrorRecord(new Exception(SnapMgrResourceAccessor.GetString(MessageConstants.IDS_REMOTEINSTALL_VALID_SDWLICENSE)), host, ErrorCategory.OpenError, this));

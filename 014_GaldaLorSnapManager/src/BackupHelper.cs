@@ -68,7 +68,7 @@ namespace GaldaLor.SnapManager
         {
             // DAILY is the fallback whenever the policy is missing or unreadable, so a bad policy
             // never blocks the backup.
-            SmRetentionType type = SmRetentionType.DAILY;
+            SmRetentionType type = SmRetentionType.daily;
 
             try
             {
@@ -98,7 +98,7 @@ namespace GaldaLor.SnapManager
         /// </summary>
         public static SmRetentionType GetRetentionType(SmOperationData data)
         {
-            SmRetentionType type = SmRetentionType.DAILY;
+            SmRetentionType type = SmRetentionType.daily;
 
             try
             {

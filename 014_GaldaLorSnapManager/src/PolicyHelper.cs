@@ -219,7 +219,7 @@ namespace GaldaLor.SnapManager
                         }
 
                 // Retention Type : Hourly/Daily/Weekly/Monthly       
-                retentionInfo.retentionType = SmRetentionType.Hourly;
+                retentionInfo.retentionType = SmRetentionType.hourly;
                 // Hourly is the type used when no identification tag is present. The tag is
                 // lowercased before it is mapped.
                 SmKeyValue retType = data[SmBackupOptionsTags._backupIdentificationTag];

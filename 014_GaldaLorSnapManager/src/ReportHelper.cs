@@ -174,7 +174,7 @@ namespace GaldaLor.SnapManager
             m_smStatus = SmStatus.eInformation;
             SplitReportPathObject splitPath = new SplitReportPathObject(m_Report);
 
-            if (splitPath.eType == ReportEnum.BACKUPREPORT)
+            if (splitPath.eType == ReportEnum.BackupReport)
             {                
                 m_PgName = splitPath.strPGname;
                 m_Policy = splitPath.strPolicy;
@@ -188,7 +188,7 @@ namespace GaldaLor.SnapManager
                 else
                     LogUtility.WriteLog(" Backup "+ splitPath.strStatus);
             }
-            else if (splitPath.eType == ReportEnum.RESTOREREPORT)
+            else if (splitPath.eType == ReportEnum.RestoreReport)
             {
                 m_VMID = splitPath.strVM;                
                 m_Time = splitPath.strTime;

@@ -1590,8 +1590,8 @@ namespace GaldaLor.SnapManager
                     (licenseResponse.Status.Count > 0))
                 {
                     LicenseStatus status = licenseResponse.Status[0];
-                    if (status.Status == ModuleLicenseStatus.StatusExpired ||
-                        status.Status == ModuleLicenseStatus.StatusNone)
+                    if (status.Status == ModuleLicenseStatus.eModuleHasExpiredDemoLicense ||
+                        status.Status == ModuleLicenseStatus.eModuleNotLicensed)
                     {
                         bvalid = false;
                     }

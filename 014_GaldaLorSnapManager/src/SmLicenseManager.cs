@@ -52,8 +52,8 @@ namespace GaldaLor.SnapManager
                 {
                     LicenseStatus status = objResponse.Status[0];
 
-                    if ((status.Status == ModuleLicenseStatus.Evaluation) ||
-                        (status.Status == ModuleLicenseStatus.Licensed))
+                    if ((status.Status == ModuleLicenseStatus.eModuleHasDemoLicense) ||
+                        (status.Status == ModuleLicenseStatus.eModuleHasPermanentLicense))
                     {
                         bIsLicensed = true;
                     }
@@ -322,8 +322,8 @@ namespace GaldaLor.SnapManager
                 {
                     LicenseStatus status = objResponse.Status[0];
 
-                    if ((status.Status == ModuleLicenseStatus.Evaluation) ||
-                        (status.Status == ModuleLicenseStatus.Licensed))
+                    if ((status.Status == ModuleLicenseStatus.eModuleHasDemoLicense) ||
+                        (status.Status == ModuleLicenseStatus.eModuleHasPermanentLicense))
                     {
                         bIsLicensed = true;
                     }

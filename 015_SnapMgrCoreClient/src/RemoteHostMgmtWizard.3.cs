@@ -563,7 +563,7 @@ namespace SnapMgrCoreClient
                         }
                         // On success, the text box is overwritten with the key that the license
                         // service returns.
-                        if (licenseStatus.Status == ModuleLicenseStatus.Valid)
+                        if (licenseStatus.Status == ModuleLicenseStatus.eModuleHasPermanentLicense)
                             txtSMHVLicense.Text = licenseStatus.LicenseKey;
                         else
                         {
@@ -595,7 +595,7 @@ namespace SnapMgrCoreClient
                             ErrorProvider.SetError(txtSDWLicense, ErrorMessage);
                             return;
                         }
-                        if (licenseStatus.Status == ModuleLicenseStatus.Valid)
+                        if (licenseStatus.Status == ModuleLicenseStatus.eModuleHasPermanentLicense)
                             txtSDWLicense.Text = licenseStatus.LicenseKey;
                         else
                         {

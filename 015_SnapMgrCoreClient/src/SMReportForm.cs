@@ -135,7 +135,7 @@ namespace SnapMgrCoreClient
         {
             try
             {
-                if (reportEnum == ReportEnum.Backup)
+                if (reportEnum == ReportEnum.BackupReport)
                 {
                     this.Text = "Backup Report";
                     if (m_bLiveMode)
@@ -144,7 +144,7 @@ namespace SnapMgrCoreClient
 
                     }
                 }
-                else if (reportEnum == ReportEnum.Restore)
+                else if (reportEnum == ReportEnum.RestoreReport)
                 {
                     this.Text = "Restore Report";
                     if (m_bLiveMode)
@@ -152,7 +152,7 @@ namespace SnapMgrCoreClient
                         this.Text = "Live Restore Report";
                     }
                 }
-                else if (reportEnum == ReportEnum.Config)
+                else if (reportEnum == ReportEnum.ConfigurationReport)
                 {
                     this.Text = "Configure Report";
                 }
@@ -171,7 +171,7 @@ namespace SnapMgrCoreClient
                 string reportname = string.Empty;
 
                 //create report obj
-                if (reportEnum == ReportEnum.Config)
+                if (reportEnum == ReportEnum.ConfigurationReport)
                 {
                     // A configuration report wraps its single host report in a one-item list so
                     // the layout takes the same input as the backup and restore reports.
@@ -232,7 +232,7 @@ namespace SnapMgrCoreClient
             reportPath = reportPath.ToLower();
             string reportDirectory = string.Empty;
 
-            if (this.reportEnum == ReportEnum.Backup)
+            if (this.reportEnum == ReportEnum.BackupReport)
             {
                 int index = reportPath.LastIndexOf(@"\backup\", StringComparison.CurrentCultureIgnoreCase);
                 if (index != -1)
@@ -242,7 +242,7 @@ namespace SnapMgrCoreClient
 
                 }
             }
-            else if (this.reportEnum == ReportEnum.Restore)
+            else if (this.reportEnum == ReportEnum.RestoreReport)
             {
                 int index = reportPath.LastIndexOf(@"\restore\", StringComparison.CurrentCultureIgnoreCase);
                 if (index != -1)
@@ -326,12 +326,12 @@ namespace SnapMgrCoreClient
 
             DevExpress.XtraPrinting.Preview.PrintPreviewFormEx pf = ((DevExpress.XtraPrinting.Preview.PrintPreviewFormEx)sender);
 
-            if (reportEnum == ReportEnum.Backup)
+            if (reportEnum == ReportEnum.BackupReport)
             {
                 pf.Text = "Backup Report";
 
             }
-            else if (reportEnum == ReportEnum.Restore)
+            else if (reportEnum == ReportEnum.RestoreReport)
             {
                 pf.Text = "Restore Report";
             }

@@ -49,7 +49,7 @@ namespace GaldaLor.SnapManager
         /// Represents the current state of cluster resource. 
         /// Read from MSCluster_Resource.State property class. 
         /// </summary>
-        public SMClusterResourceState state = SMClusterResourceState.Unknown;
+        public SMClusterResourceState state = SMClusterResourceState.ClusterResourceStateUnknown;
 
         /// <summary>
         /// Represents the current owner node of the cluster resource. 
@@ -134,7 +134,7 @@ namespace GaldaLor.SnapManager
                 LogManager.Log(MethodBase.GetCurrentMethod().Name + " - Begin");
                 this.strName = string.Empty;
                 this.strType = string.Empty;
-                this.state = SMClusterResourceState.Unknown;
+                this.state = SMClusterResourceState.ClusterResourceStateUnknown;
                 this.strOwner = string.Empty;
                 this.strResGroup = string.Empty;
                 this.strStatus = string.Empty;
