@@ -1,4 +1,3 @@
-using GaldaLor.SnapDrive.SMHypervService;
 using System;
 using System.ServiceModel;
 using System.Security.Principal;

@@ -10,8 +10,6 @@ using System.ServiceModel.Description;
 using System.ServiceProcess;
 using System.Management;
 
-using GaldaLor.Smhv.Contracts;
-using GaldaLor.SnapMgr.Contracts.ErrorHandlers;
 
 namespace GaldaLor.SnapManager
 {

@@ -4,7 +4,6 @@ namespace GaldaLor.SnapManager
     using System.ServiceModel;
     using System.ServiceModel.Description;
     using System.Xml;
-    using GaldaLor.GaldaLorPowerShellCmdlet;
 
     /// <summary>
     /// Provisioning WCF Client

@@ -5,7 +5,6 @@ namespace GaldaLor.SnapManager
     using System.ServiceModel;
     using System.ServiceModel.Description;
     using System.Xml;
-    using GaldaLor.GaldaLorPowerShellCmdlet;
 
     /// <summary>
     /// Report management WCF Client factory

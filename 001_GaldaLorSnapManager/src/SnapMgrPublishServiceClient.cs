@@ -8,7 +8,6 @@ using System.ServiceModel.Channels;
 using System.ServiceModel.Description;
 using System.ServiceModel.Security;
 
-using GaldaLor.Smhv.Contracts;
 
 namespace GaldaLor.SnapManager
 {

@@ -1,10 +1,8 @@
 using System;
 using System.ServiceModel;
 
-using SnapMgrContracts;
 using SnapMgrCore;
 using SnapMgrHelper;
-using SmhvContracts;
 using System.Management;
 using System.Xml.Serialization;
 
@@ -13,7 +11,6 @@ using Microsoft.Practices.EnterpriseLibrary.Caching;
 using Microsoft.Practices.EnterpriseLibrary.Caching.Configuration;
 using Microsoft.Practices.EnterpriseLibrary.Caching.Expirations;
 
-using WmiInvoker;
 
 namespace GaldaLor.SnapManager
 {

@@ -7,9 +7,7 @@ using System.Diagnostics;
 using System.Linq;
 using System.Management;
 using System.Threading;
-using WmiInvoker;
 using GaldaLor.SnapManager.HyperV;
-using SnapManager.VSSAdaptor;
 
 namespace GaldaLor.SnapManager
 {

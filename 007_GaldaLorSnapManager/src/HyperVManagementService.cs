@@ -1,13 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.ServiceModel;
-using SnapMgrContracts;
 using SnapMgrCore;
-using SmhvContracts;
 using Microsoft.Practices.EnterpriseLibrary.Caching;
-using Alphaleonis.Win32.Vss;
-using SnapManager.VSSAdaptor;
-using SnapMgrContracts.VersionFactory;
 using SnapMgrHelper;
 using SnapMgrAdaptor;
 

@@ -1,6 +1,5 @@
 using System;
 using System.Management;
-using WmiInvoker;
 
 namespace GaldaLor.SnapManager
 {

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using Microsoft.ManagementConsole;
 
 
-using SnapMgrContracts;
 using SnapMgrCoreClient;
 using SnapMgrCoreResource;
 
@@ -33,17 +32,8 @@ using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraEditors.Filtering;
 using DevExpress.XtraEditors.Controls;
 
-using SmhvContracts.Common;
-using SnapMgrCoreClient.Dialogs.DatasetManagementUiDialogs;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Nodes;
-using SnapMgrCoreClient.Dialogs.HostManagementUiDialogs;
-using SmhvContracts;
-using SnapMgrCoreClient.Dialogs.SettingsUiDialogs;
-using SnapMgrCoreClient.Dialogs.ProtectionGroupUiDialogs;
-using SnapMgrCoreClient.Dialogs.MyTasksUiDialogs;
-using SnapMgrCoreClient.Dialogs.HostUiDialogs;
-using SmhvUISnapin.UI.Dialogs.DatasetManagementUiDialogs;
 using System.Data;
 
 

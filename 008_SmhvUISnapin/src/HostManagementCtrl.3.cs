@@ -18,12 +18,10 @@ using Microsoft.ManagementConsole.ResultViewTypes;
 using DevExpress.XtraGrid;
 
 using GaldaLor.SnapManager;
-using SmhvContracts;
 
 using SnapMgrCoreClient;
 using SnapMgrHelper;
 using SnapMgrServiceProxy ;
-using GaldaLor.SM.VssProvider;
 
 namespace SmhvUISnapin
 {

@@ -11,7 +11,6 @@ namespace SmhvUISnapin
     using DevExpress.XtraGrid.Columns;
     using DevExpress.XtraEditors;
 
-    using SmhvContracts;
     
     using System.Windows.Forms;
     using SnapMgrCoreClient;

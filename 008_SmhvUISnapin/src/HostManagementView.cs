@@ -9,13 +9,11 @@ namespace SmhvUISnapin
     using System.Drawing.Drawing2D;
     using DevExpress.Utils.Menu;
     using System.ServiceProcess;
-    using SmhvServiceProxy;
     using SnapMgrCoreClient;
     
     using System.Diagnostics;
     
     using GaldaLor.SnapManager;
-    using SmhvContracts;
     using SnapMgrCoreResource;
     using SnapMgrHelper;
     using System.Xml.Serialization;

@@ -4,11 +4,7 @@ using System.Windows.Forms;
 
 using Microsoft.ManagementConsole;
 
-using SmhvContracts;
-using SmhvServiceProxy;
 
-using SnapMgrScheduler;
-using SnapMgrContracts;
 
 using GaldaLor.SnapManager;
 using SnapMgrCoreResource;

@@ -2,11 +2,7 @@ using System;
 using System.Windows.Forms;
 
 using Microsoft.ManagementConsole;
-using SmhvContracts;
-using SmhvServiceProxy;
 
-using SnapMgrScheduler;
-using SnapMgrContracts;
 using GaldaLor.SnapManager;
 
 namespace SmhvUISnapin

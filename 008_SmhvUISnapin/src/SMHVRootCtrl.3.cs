@@ -21,7 +21,6 @@ using DevExpress.Utils;
 using DevExpress.XtraTabbedMdi;
 using DevExpress.XtraWizard;
 using DevExpress.XtraEditors;
-using SnapMgrHelper.WMIJobHelper;
 using DevExpress.XtraEditors.Controls;
 
 

@@ -10,7 +10,6 @@ using GaldaLor.SnapManager;
 using System.Diagnostics;
 using DevExpress.XtraNavBar;
 using DevExpress.XtraCharts;
-using GaldaLor.SnapManager.SnapManagerCoreDLL;
 using SnapMgrCoreResource;
 using DevExpress.XtraBars;
 using DevExpress.XtraEditors;

@@ -2,7 +2,6 @@ using System;
 using System.Text;
 using Microsoft.ManagementConsole;
 using System.Data;
-using SmhvContracts;
 using System.Windows.Forms;
 using SnapMgrCoreResource;
 using SnapMgrHelper;

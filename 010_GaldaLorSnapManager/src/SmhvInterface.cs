@@ -9,7 +9,6 @@ using System.Linq;
 using System.Runtime.Serialization;
 using System.ServiceModel;
 using System.Security.Principal;
-using SecureWS;
 using SnapDrive.Nsf.Interfaces;
 using SnapDrive.Nsf.Interfaces.Clusters;
 using SnapDrive.Nsf.Interfaces.Virtualization;

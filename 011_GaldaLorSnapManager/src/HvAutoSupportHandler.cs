@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Collections.Generic;
 using System.ServiceModel;
-using SmHyperVSvcConnector;
 using System.Reflection;
 
 namespace GaldaLor.SnapManager

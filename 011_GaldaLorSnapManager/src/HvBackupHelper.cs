@@ -4,10 +4,7 @@ using System.Xml.Serialization;
 using GaldaLor.SnapManager;
 using SnapMgrHelper;
 using SnapMgrCore;
-using SnapManagerProxy;
 using SDServiceProxy;
-using SDBackupManagerProxy;
-using SnapMgrVSSRequestor;
 
 namespace GaldaLor.SnapManager
 {

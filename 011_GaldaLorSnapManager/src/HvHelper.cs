@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using SnapMgrCore;
 using SnapMgrHelper;
-using SnapManagerProxy;
 
 namespace GaldaLor.SnapManager
 {

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Collections.Generic;
 using System.ServiceModel;
-using SmHyperVSvcConnector;
 
 namespace GaldaLor.SnapManager
 {

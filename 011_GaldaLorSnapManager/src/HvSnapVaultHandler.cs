@@ -2,10 +2,8 @@ using System;
 using System.Linq;
 using System.Collections.Generic;
 using SnapMgrHelper;
-using SMHvServiceProxy;
 using SDServiceProxy;
 using System.Management;
-using SnapMgrContracts;
 
 namespace GaldaLor.SnapManager
 {

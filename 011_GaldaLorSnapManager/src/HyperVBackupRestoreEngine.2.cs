@@ -5,15 +5,9 @@ using System.Linq;
 using System.ServiceModel;
 using System.IO;
 
-using GaldaLor.SMHVService;
-using SnapMgrServiceHost;
-using GaldaLor.SDService;
 using SDServiceProxy;
 
 using SnapMgrAdaptor;
-using SnapMgrStorageAdaptor;
-using Constants;
-using SMLogger;
 using SnapMgrHelper;
 using System.Text;
 

@@ -1,10 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using SmhvContracts;
 using System.Management;
-using SmvmmHelper;
-using SnapMgrContracts;
 using SnapMgrHelper;
 using System.IO;
 using System.ServiceModel;
@@ -12,11 +9,9 @@ using SnapMgrAdaptor;
 using Microsoft.Win32;
 using System.Net.NetworkInformation;
 using System.Linq;
-using SmhvServiceProxy;
 using SDServiceProxy;
 using System.Threading;
 using System.Xml.XPath;
-using SmhvContracts.Cluster;
 using SnapDrive.Nsf.Interfaces;
 
 namespace GaldaLor.SnapManager

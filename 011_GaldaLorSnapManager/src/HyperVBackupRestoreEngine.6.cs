@@ -10,8 +10,6 @@ using SnapDrive.Proxy;
 using System.Management;
 using SystemDataInfoServiceClient;
 using SnapMgrAdaptor;
-using SnapMgrVSSRequestor;
-using SMHVSWIG;
 
 namespace GaldaLor.SnapManager
 {

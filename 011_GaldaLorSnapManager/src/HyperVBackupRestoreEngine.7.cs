@@ -7,7 +7,6 @@ using System.Linq;
 
 using SnapMgrAdaptor;
 
-using SnapMgrCoreInterfaces;
 using SnapMgrHelper;
 using System.IO;
 using System.Security.Principal;
@@ -17,7 +16,6 @@ using System.Security;
 using SnapDrive.Proxy;
 using System.Linq.Expressions;
 using System.Runtime.Serialization.Json;
-using SnapManager.Nsf.Interfaces;
 
 namespace GaldaLor.SnapManager
 {

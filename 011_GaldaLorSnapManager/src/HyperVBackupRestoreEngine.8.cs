@@ -7,8 +7,6 @@ using System.Xml.Serialization;
 using System.Linq;
 
 using SnapMgrHelper;
-using SnapManagerCore;
-using SnapDriveProxy;
 using SDServiceProxy;
 
 namespace GaldaLor.SnapManager

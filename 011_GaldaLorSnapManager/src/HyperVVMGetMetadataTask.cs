@@ -1,7 +1,6 @@
 using System;
 using System.Threading;
 using SnapMgrHelper;
-using GaldaLor.SnapManager.Logging;
 
 namespace GaldaLor.SnapManager
 {

@@ -12,7 +12,6 @@ using System.ServiceProcess;
 using GaldaLor.SnapManager;
 using SnapMgrCoreClient;
 using SnapMgrCoreResource;
-using SmhvServiceProxy;
 
 #endregion
 

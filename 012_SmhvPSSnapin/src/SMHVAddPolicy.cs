@@ -4,7 +4,6 @@ using System.Management.Automation;
 using System.Security;
 using System.Threading;
 using GaldaLor.SnapManager;
-using SmhvPSSnapin.SmhvConstants;
 using SnapMgrCore;
 using SnapMgrCoreClient;
 using SnapMgrCoreResource;

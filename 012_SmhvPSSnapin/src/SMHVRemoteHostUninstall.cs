@@ -13,9 +13,7 @@ using SnapMgrCore;
 using SnapMgrCoreResource;
 using System.Net.Sockets;
 using System.Linq;
-using SmhvSnapinHelper;
 using RemoteMSI;
-using SmhvServiceProxy;
 using System.Resources;
 
 #endregion

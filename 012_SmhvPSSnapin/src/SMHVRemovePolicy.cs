@@ -4,7 +4,6 @@ using System.Linq;
 using System.Text;
 using System.Management.Automation;
 using GaldaLor.SnapManager;
-using SmhvContracts;
 using SnapMgrCoreClient;
 using SnapMgrCoreResource;
 

@@ -13,7 +13,6 @@ using System.Linq;
 using Microsoft.Win32;
 using SnapMgrCoreResource;
 using SnapMgrCoreClient;
-using SMHVServiceProxy;
 
 
 namespace SmhvPSSnapin

@@ -1,9 +1,5 @@
 using System.Collections.Generic;
 using System;
-using SnapManager.BL;
-using SnapManager.Domain;
-using SmAdaptor;
-using SnapManager;
 
 namespace GaldaLor.SnapManager
 {

@@ -8,23 +8,13 @@ using System.Security.Cryptography;
 using System.Net.Mail;
 using System.Net.NetworkInformation;
 using System.Globalization;
-using SmServerManager;
 using System.ServiceModel;
 using System.ServiceModel.Channels;
-using SnapDrive.Components.Exceptions;
 using SnapDrive.Nsf;
-using SnapDrive.RPC.Request;
-using SnapDrive.RPC.Response;
 using SnapDrive.Nsf.Interfaces;
 using SnapDrive.Proxy;
-using SmvhRulesEngine;
-using SmVirtualServerMgr;
 using System.Management;
-using SnapManager;
-using SmHvModel;
-using SmAdaptor;
 using SDServiceProxy;
-using SDAdminProxy;
 using SnapMgrHelper;
 
 namespace GaldaLor.SnapManager

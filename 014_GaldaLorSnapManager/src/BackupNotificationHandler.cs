@@ -1,12 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
-using SnapManager.Proxy;
 using SnapDrive.Nsf.Interfaces;
 using System.Diagnostics;
 using System.IO;
 using SnapMgrHelper;
-using SnapDrive.JobManager.Interfaces;
 using System.ServiceModel.Channels;
 using System.ServiceModel.Dispatcher;
 using System.ServiceModel;

@@ -1,7 +1,6 @@
 using System;
 using System.ServiceModel;
 using SnapDrive.Nsf.Interfaces;
-using SnapManager.Proxy;
 using System.Management;
 using SnapMgrHelper;
 

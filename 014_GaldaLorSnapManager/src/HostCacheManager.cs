@@ -1,7 +1,6 @@
 namespace GaldaLor.SnapManager
 {
     using Microsoft.Practices.EnterpriseLibrary.Caching;
-    using SnapMgrContracts;
     using SnapMgrHelper;
     using System;
     using System.Collections.Generic;

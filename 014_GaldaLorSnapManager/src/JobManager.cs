@@ -1,16 +1,8 @@
 using System;
 using System.Collections.Generic;
-using SnapMgrContracts.SMContracts;
-using SnapMgrContracts.SMContracts.RequestContracts;
-using SnapMgrContracts.SMContracts.ResponseContracts;
 using SnapMgrHelper;
-using GaldaLor.SnapDrive;
-using SnapMgrScheduler;
 using System.ServiceModel;
-using DecaLog;
 using SnapDrive.Nsf.Interfaces;
-using SmMgmtRSProxy;
-using SnapMgrContracts;
 
 
 namespace GaldaLor.SnapManager

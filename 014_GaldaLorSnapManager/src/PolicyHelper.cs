@@ -1,9 +1,6 @@
 using System;
 using System.Linq;
 using SnapDrive;
-using SnapMgrCmdLib;
-using SnapManagerService;
-using GaldaLor.Scheduler;
 namespace GaldaLor.SnapManager
 {
     /// <summary>

@@ -1,6 +1,5 @@
 using System;
 using System.ServiceModel;
-using SnapManagerService;
 using SnapDrive;
 
 namespace GaldaLor.SnapManager

@@ -2,12 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using SnapDrive;
-using SnapManagerService;
 using System.Xml.Serialization;
-using SnapMgrCmdLib;
-using GaldaLor.Scheduler;
-using SmHostAgent;
-using ServiceProxy;
 
 namespace GaldaLor.SnapManager
 {

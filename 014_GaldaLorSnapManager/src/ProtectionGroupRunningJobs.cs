@@ -2,10 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using SnapDrive;
-using SnapManagerService;
-using SnapMgrCmdLib;
-using GaldaLor.Scheduler;
-using ServiceProxy;
 
 namespace GaldaLor.SnapManager
 {

@@ -1,7 +1,5 @@
 using System;
 using SnapDrive;
-using SnapManagerService;
-using SnapMgrCmdLib;
 using Microsoft.Win32;
 
 

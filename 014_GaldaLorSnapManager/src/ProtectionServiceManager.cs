@@ -1,6 +1,5 @@
 using System;
 using GaldaLor.SnapManager;
-using GaldaLor.SnapManager.Logging;
 using SnapMgrHelper;
 
 ///<summary>

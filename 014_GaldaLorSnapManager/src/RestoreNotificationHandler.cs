@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
-using GaldaLor.SnapManagerHyperV.LogManager;
 using SnapMgrHelper;
 using System.Diagnostics;
 using System.IO;

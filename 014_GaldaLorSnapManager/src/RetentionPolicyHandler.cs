@@ -1,17 +1,10 @@
 using System;
 using System.Collections.Generic;
 
-using SmcObjectHelper;
-using SnapMgrContracts;
-using SmcDataAccess;
 using System.Text.RegularExpressions;
 using System.Management;
-using SmcValidation;
-using SmcXmlProcessor;
-using SnapMgrScheduler;
 using SnapMgrHelper;
 using SnapDrive;
-using SmcServer.Resources;
 using Microsoft.Win32;
 
 using SnapDrive.Nsf.Interfaces;

@@ -13,19 +13,7 @@ using System.Net.NetworkInformation;
 
 
 
-using SmcServer.Resources;
-using SmcValidation;
-using SmcResources;
-using SmcObjectHelper;
-using SmcSystemHelper;
-using SmcLogMgr;
-using SmcDriverData;
-using SmcDataAccess;
-using SmcXmlProcessor;
 using SnapDrive;
-using SMHVResources;
-using SnapOperation;
-using SnapMgrSvrSd;
 
 namespace GaldaLor.SnapManager
 {

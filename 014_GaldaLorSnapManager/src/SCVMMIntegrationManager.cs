@@ -1,7 +1,6 @@
 using System.Xml.Serialization;
 using System.ServiceModel;
 
-using SnapManager.EventService;
 
 namespace GaldaLor.SnapManager
 {

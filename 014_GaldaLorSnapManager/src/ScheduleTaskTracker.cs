@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using TaskScheduler;
 using GaldaLor.SnapManager;
-using SnapMgrCoreResources;
+using SnapMgrCoreResource;
 
 namespace GaldaLor.SnapManager
 {

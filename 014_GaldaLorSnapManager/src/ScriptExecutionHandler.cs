@@ -1,11 +1,6 @@
 using System;
 using System.ServiceModel;
 
-using SnapManager.EventService;
-using SnapManager.EventService.PolicyHandlers;
-using SnapManager.EventService.Policy;
-using SnapManager.EventService.Service;
-using SnapManager.EventService.BackupProcessHelperService;
 
 namespace GaldaLor.SnapManager
 {

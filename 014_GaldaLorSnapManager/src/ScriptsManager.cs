@@ -1,8 +1,6 @@
 using System;
 using System.Diagnostics;
 
-using SnapManager.EventService.Contracts;
-using SnapManager.EventService.Service;
 
 namespace GaldaLor.SnapManager
 {

@@ -3,9 +3,6 @@ using System;
 using System.Collections.Generic;
 using System.ServiceModel;
 
-using SnapManager.EventService;
-using SnapManager.EventService.Service;
-using SnapManager.EventService.Contracts;
 
 namespace GaldaLor.SnapManager
 {

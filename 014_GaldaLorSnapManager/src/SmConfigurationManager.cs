@@ -14,16 +14,8 @@ using System.ServiceModel.Dispatcher;
 using System.ServiceModel.Configuration;
 using Microsoft.Win32;
 
-using SnapDrive.Common.Remoting;
 
-using SnapManager.HyperV.Service;
 using SnapMgrHelper;
-using SmhvServiceProxy;
-using GaldaLor.SnapManager.Logging;
-using GaldaLor.SnapManager.Client;
-using SnapMgrHelper.Log;
-using GaldaLor.SnapManager.Configuration;
-using GaldaLor.SnapManager.Common;
 
 
 namespace GaldaLor.SnapManager

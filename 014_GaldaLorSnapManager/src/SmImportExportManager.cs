@@ -1,9 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
-using SnapMgrContracts.SMContracts;
-using SnapMgrContracts.SMContracts.RequestContracts;
-using SnapMgrContracts.SMContracts.ResponseContracts;
 using SnapMgrHelper;
 using System.Reflection;
 using System.IO;

@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using GaldaLor.SnapManagerVirtualization.Contracts;
-using SDService_Exceptions;
 
 namespace GaldaLor.SnapManager
 {

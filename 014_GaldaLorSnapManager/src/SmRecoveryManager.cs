@@ -1,6 +1,5 @@
 using System;
 using GaldaLor.SnapManager;
-using GaldaLor.SnapInfoMgr;
 using SnapMgrHelper;
 namespace GaldaLor.SnapManager
 {

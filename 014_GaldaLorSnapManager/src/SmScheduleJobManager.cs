@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using TaskScheduler;
 using System.Runtime.Remoting;
-using SnapManager.Server.Helper;
 using System.Diagnostics;
 using System.Management;
 using System.Security.Cryptography;

@@ -4,19 +4,11 @@ using System.Linq;
 using System.ServiceModel;
 using System.IO;
 
-using GaldaLor.SnapManager.Common;
-using GaldaLor.SnapManager.Logging;
-using GaldaLor.SnapManager.Contracts;
-using GaldaLor.Smcore.Server.BackupRepository;
-using GaldaLor.Kernel.Snapinfo.Service.ServiceProxy;
-using GaldaLor.SnapManager.Core.Resources;
 using Microsoft.Win32;
 using SnapMgrHelper;
-using GaldaLor.Smcore.Smhv.ServiceProxy;
 using Microsoft.Practices.EnterpriseLibrary.Caching;
 
 using Microsoft.Practices.EnterpriseLibrary.Caching.Expirations;
-using GaldaLor.SnapManager.Services;
 
 namespace GaldaLor.SnapManager
 {

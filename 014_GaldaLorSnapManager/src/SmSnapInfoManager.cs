@@ -6,7 +6,6 @@ namespace GaldaLor.SnapManager
 {
     using System;
     using System.Collections.Generic;
-    using GaldaLor.SnapManager.SMWMIClusterWrapper;
     using SMWMIWrapper = GaldaLor.SnapManager.SMWMIClusterWrapper.SMWMIClusterWrapper;
     public class SmSnapInfoManager
     {

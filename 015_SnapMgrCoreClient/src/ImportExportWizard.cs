@@ -8,7 +8,6 @@ using DevExpress.XtraTreeList;
 using SnapMgrCoreResource;
 using GaldaLor.SnapManager;
 using System.IO;
-using SnapDrive.Interfaces;
 using System.Reflection;
 using System.Management.Automation;
 using System.Management.Automation.Runspaces;

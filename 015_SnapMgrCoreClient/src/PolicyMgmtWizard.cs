@@ -16,7 +16,6 @@ using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraTreeList.Nodes;
 using DevExpress.XtraWizard;
 using GaldaLor.SnapManager;
-using SmhvContracts;
 using SnapMgrCoreResource;
 using Microsoft.ManagementConsole;
 using SDServiceProxy;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using GaldaLor.SnapManager;
 using TaskScheduler;
-using SnapManager.Util;
 
 
 namespace SnapMgrCoreClient

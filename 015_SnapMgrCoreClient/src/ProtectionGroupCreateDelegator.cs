@@ -3,7 +3,6 @@ using System.ComponentModel;
 using DevExpress.LookAndFeel;
 using GaldaLor.SnapManager;
 using SnapMgrCoreResource;
-using SmUtil;
 using SnapMgrHelper;
 
 namespace SnapMgrCoreClient

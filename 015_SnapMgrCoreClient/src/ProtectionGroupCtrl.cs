@@ -16,8 +16,6 @@ using DevExpress.XtraTreeList.Columns;
 using System.Collections;
 using GaldaLor.SnapManager;
 using SnapMgrCoreResource;
-using SmhvCore;
-using SmhvServiceProxy;
 namespace SnapMgrCoreClient
 {
     /// <summary>

@@ -11,11 +11,7 @@ namespace SnapMgrCoreClient
     using DevExpress.XtraGrid.Views.Grid;
     using DevExpress.XtraLayout;
     using DevExpress.XtraWizard;
-    using Microsoft.Management.UI.Internal;
     using GaldaLor.SnapManager;
-    using SmhvContracts;
-    using SmhvCore;
-    using SmhvServiceProxy;
     using SnapMgrCoreResource;
     using SnapMgrHelper;
     using System;

@@ -15,11 +15,8 @@ using DevExpress.XtraWizard;
 using DevExpress.XtraGrid.Columns;
 
 using GaldaLor.SnapManager;
-using RemoteInstall;
-using SmhvContracts;
 using SnapMgrCoreResource;
 using SnapMgrHelper;
-using SnapDrive.Common.Contracts;
 using System.Management.Automation;
 using System.Management.Automation.Remoting;
 using System.Management.Automation.Runspaces;

@@ -7,13 +7,11 @@ using SnapMgrCore;
 using Microsoft.ManagementConsole;
 using System.Diagnostics;
 using GaldaLor.SnapManager;
-using SmhvContracts;
 using SnapMgrCoreResource;
 using DevExpress.XtraEditors;
 using System.Drawing;
 using System.Collections.Generic;
 using System.Linq;
-using SnapMgrCoreClient.Resources.RemoteHostMgmt;
 using System.DirectoryServices;
 using DevExpress.XtraGrid.Views.Layout;
 using DevExpress.XtraGrid.Columns;
@@ -21,14 +19,9 @@ using DevExpress.XtraEditors.ViewInfo;
 using System.Management.Automation;
 using System.Management.Automation.Runspaces;
 using DevExpress.XtraWizard;
-using SmhvFramework;
-using Smhv;
-using SnapMgrCoreUtility;
 using System.Security.AccessControl;
 using System.Security.Principal;
 using SDServiceProxy;
-using SnapMgrScheduler;
-using SnapMgrHelper.Enums;
 using SnapMgrHelper;
 
 

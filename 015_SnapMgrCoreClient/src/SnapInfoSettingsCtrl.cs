@@ -6,7 +6,6 @@ using DevExpress.XtraEditors;
 using DevExpress.Utils;
 using SnapMgrCoreResource;
 using GaldaLor.SnapManager;
-using SnapMgrSchedulerClient;
 
 namespace SnapMgrCoreClient
 {

@@ -3,13 +3,11 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Management.Automation;
 using System.Management.Automation.Runspaces;
-using SnapMgrCoreResources;
+using SnapMgrCoreResource;
 using GaldaLor.SnapManager;
 using Microsoft.Win32;
 using System.Security.Principal;
-using SmhvSymphony;
 using System.Management;
-using SmhvCore;
 using System.ServiceProcess;
 using System.DirectoryServices;
 

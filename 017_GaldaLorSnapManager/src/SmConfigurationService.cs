@@ -1,5 +1,3 @@
-using GaldaLor.SnapManager.ServiceContracts.Extensions;
-using GaldaLor.SnapManager.ServiceContracts.Extensions.Messages;
 using SnapMgrHelper;
 using System;
 using System.ServiceModel;
