@@ -1,3 +1,5 @@
+using SDServiceProxy.www.galdalor.com.SnapDrive.Common.v_1._0;
+
 namespace SDServiceProxy {
 
     [System.CodeDom.Compiler.GeneratedCode("svcutil", "3.0.4506.568")]

@@ -31,7 +31,7 @@ namespace SDServiceProxy {
             return base.Channel.SDSnapshotCreate(request);
         }
         
-        public global::SDServiceProxy.SDMessage SDSnapshotCreate(global::SDServiceProxy.SnapshotCreateParams SnapshotCreateParams, out global::SDServiceProxy.SnapshotLocator[] SnapshotsCreated) {
+        public global::SDServiceProxy.www.galdalor.com.SnapDrive.Common.v_1._0.SDMessage SDSnapshotCreate(global::SDServiceProxy.SnapshotCreateParams SnapshotCreateParams, out global::SDServiceProxy.SnapshotLocator[] SnapshotsCreated) {
             global::SDServiceProxy.SDSnapshotCreateRequest inValue = new global::SDServiceProxy.SDSnapshotCreateRequest();
             inValue.SnapshotCreateParams = SnapshotCreateParams;
             global::SDServiceProxy.SDSnapshotCreateResponse retVal = ((global::SDServiceProxy.SDSnapshot_v1_1)(this)).SDSnapshotCreate(inValue);
@@ -44,7 +44,7 @@ namespace SDServiceProxy {
             return base.Channel.SDSnapshotDelete(request);
         }
         
-        public global::SDServiceProxy.SDMessage SDSnapshotDelete(global::SDServiceProxy.SnapshotDeleteParam SnapshotDeleteParams, out bool QueuedForDeletion) {
+        public global::SDServiceProxy.www.galdalor.com.SnapDrive.Common.v_1._0.SDMessage SDSnapshotDelete(global::SDServiceProxy.SnapshotDeleteParam SnapshotDeleteParams, out bool QueuedForDeletion) {
             global::SDServiceProxy.SDSnapshotDeleteRequest inValue = new global::SDServiceProxy.SDSnapshotDeleteRequest();
             inValue.SnapshotDeleteParams = SnapshotDeleteParams;
             global::SDServiceProxy.SDSnapshotDeleteResponse retVal = ((global::SDServiceProxy.SDSnapshot_v1_1)(this)).SDSnapshotDelete(inValue);
@@ -71,7 +71,7 @@ namespace SDServiceProxy {
             return base.Channel.SDSnapshotCanCreateFlexClone(request);
         }
         
-        public global::SDServiceProxy.SDMessage SDSnapshotCanCreateFlexClone(string[] MountPoints, bool AbortOnError, out global::SDServiceProxy.FlexCloneStatus[] FlexCloneStatus) {
+        public global::SDServiceProxy.www.galdalor.com.SnapDrive.Common.v_1._0.SDMessage SDSnapshotCanCreateFlexClone(string[] MountPoints, bool AbortOnError, out global::SDServiceProxy.FlexCloneStatus[] FlexCloneStatus) {
             global::SDServiceProxy.SDSnapshotCanCreateFlexCloneRequest inValue = new global::SDServiceProxy.SDSnapshotCanCreateFlexCloneRequest();
             inValue.MountPoints = MountPoints;
             inValue.AbortOnError = AbortOnError;
@@ -85,7 +85,7 @@ namespace SDServiceProxy {
             return base.Channel.SDSnapshotCapabilityInfo(request);
         }
         
-        public global::SDServiceProxy.SDMessage SDSnapshotCapabilityInfo(string StorageSystemName, global::SDServiceProxy.SDStorageResource StorageResource, out global::SDServiceProxy.StorageSnapshotCapability[] StorageSnapshotCapabilities) {
+        public global::SDServiceProxy.www.galdalor.com.SnapDrive.Common.v_1._0.SDMessage SDSnapshotCapabilityInfo(string StorageSystemName, global::SDServiceProxy.SDStorageResource StorageResource, out global::SDServiceProxy.StorageSnapshotCapability[] StorageSnapshotCapabilities) {
             global::SDServiceProxy.SDSnapshotCapabilityInfoRequest inValue = new global::SDServiceProxy.SDSnapshotCapabilityInfoRequest();
             inValue.StorageSystemName = StorageSystemName;
             inValue.StorageResource = StorageResource;
@@ -99,7 +99,7 @@ namespace SDServiceProxy {
             return base.Channel.SDSnapshotConnect(request);
         }
         
-        public global::SDServiceProxy.SDMessage SDSnapshotConnect(global::SDServiceProxy.SnapshotConnectParams1 SnapshotConnectParams, out global::SDServiceProxy.SnapshotLocator ConnectedFromSnapshot, out global::SDServiceProxy.ConnectedResource1[] ConnectedResources) {
+        public global::SDServiceProxy.www.galdalor.com.SnapDrive.Common.v_1._0.SDMessage SDSnapshotConnect(global::SDServiceProxy.SnapshotConnectParams1 SnapshotConnectParams, out global::SDServiceProxy.SnapshotLocator ConnectedFromSnapshot, out global::SDServiceProxy.ConnectedResource1[] ConnectedResources) {
             global::SDServiceProxy.SDSnapshotConnectRequest1 inValue = new global::SDServiceProxy.SDSnapshotConnectRequest1();
             inValue.SnapshotConnectParams = SnapshotConnectParams;
             global::SDServiceProxy.SDSnapshotConnectResponse1 retVal = ((global::SDServiceProxy.SDSnapshot_v1_1)(this)).SDSnapshotConnect(inValue);
@@ -113,7 +113,7 @@ namespace SDServiceProxy {
             return base.Channel.SDSnapshotJobResult(request);
         }
         
-        public global::SDServiceProxy.SDMessage SDSnapshotJobResult(string JobId, out global::SDServiceProxy.JobResult ResultData) {
+        public global::SDServiceProxy.www.galdalor.com.SnapDrive.Common.v_1._0.SDMessage SDSnapshotJobResult(string JobId, out global::SDServiceProxy.JobResult ResultData) {
             global::SDServiceProxy.SDSnapshotJobResultRequest inValue = new global::SDServiceProxy.SDSnapshotJobResultRequest();
             inValue.JobId = JobId;
             global::SDServiceProxy.SDSnapshotJobResultResponse retVal = ((global::SDServiceProxy.SDSnapshot_v1_1)(this)).SDSnapshotJobResult(inValue);
@@ -126,7 +126,7 @@ namespace SDServiceProxy {
             return base.Channel.SDSnapshotJobStatus(request);
         }
         
-        public global::SDServiceProxy.SDMessage SDSnapshotJobStatus(string JobId, out System.Nullable<global::SDServiceProxy.JobStatus> Status) {
+        public global::SDServiceProxy.www.galdalor.com.SnapDrive.Common.v_1._0.SDMessage SDSnapshotJobStatus(string JobId, out System.Nullable<global::SDServiceProxy.JobStatus> Status) {
             global::SDServiceProxy.SDSnapshotJobStatusRequest inValue = new global::SDServiceProxy.SDSnapshotJobStatusRequest();
             inValue.JobId = JobId;
             global::SDServiceProxy.SDSnapshotJobStatusResponse retVal = ((global::SDServiceProxy.SDSnapshot_v1_1)(this)).SDSnapshotJobStatus(inValue);
@@ -139,7 +139,7 @@ namespace SDServiceProxy {
             return base.Channel.SDSnapshotRename(request);
         }
         
-        public global::SDServiceProxy.SDMessage SDSnapshotRename(global::SDServiceProxy.SnapshotLocator OldSnapshot, string NewSnapshotName) {
+        public global::SDServiceProxy.www.galdalor.com.SnapDrive.Common.v_1._0.SDMessage SDSnapshotRename(global::SDServiceProxy.SnapshotLocator OldSnapshot, string NewSnapshotName) {
             global::SDServiceProxy.SDSnapshotRenameRequest inValue = new global::SDServiceProxy.SDSnapshotRenameRequest();
             inValue.OldSnapshot = OldSnapshot;
             inValue.NewSnapshotName = NewSnapshotName;
@@ -166,7 +166,7 @@ namespace SDServiceProxy {
             return base.Channel.SDSnapshotRestore(request);
         }
         
-        public global::SDServiceProxy.SDMessage SDSnapshotRestore(global::SDServiceProxy.SnapshotRestoreParam1[] SnapshotRestoreParams, bool AbortOnError, bool Shared, bool Reserved, out string JobId) {
+        public global::SDServiceProxy.www.galdalor.com.SnapDrive.Common.v_1._0.SDMessage SDSnapshotRestore(global::SDServiceProxy.SnapshotRestoreParam1[] SnapshotRestoreParams, bool AbortOnError, bool Shared, bool Reserved, out string JobId) {
             global::SDServiceProxy.SDSnapshotRestoreRequest1 inValue = new global::SDServiceProxy.SDSnapshotRestoreRequest1();
             inValue.SnapshotRestoreParams = SnapshotRestoreParams;
             inValue.AbortOnError = AbortOnError;
@@ -182,7 +182,7 @@ namespace SDServiceProxy {
             return base.Channel.SDSnapshotDisconnect(request);
         }
         
-        public global::SDServiceProxy.SDMessage SDSnapshotDisconnect(global::SDServiceProxy.SDStorageResource[] StorageResources, bool Shared, global::SDServiceProxy.VolumeManagerType VolumeManagerType, global::SDServiceProxy.FileSystemType FileSystemType, bool ForceDisconnect) {
+        public global::SDServiceProxy.www.galdalor.com.SnapDrive.Common.v_1._0.SDMessage SDSnapshotDisconnect(global::SDServiceProxy.SDStorageResource[] StorageResources, bool Shared, global::SDServiceProxy.VolumeManagerType VolumeManagerType, global::SDServiceProxy.FileSystemType FileSystemType, bool ForceDisconnect) {
             global::SDServiceProxy.SDSnapshotDisconnectRequest1 inValue = new global::SDServiceProxy.SDSnapshotDisconnectRequest1();
             inValue.StorageResources = StorageResources;
             inValue.Shared = Shared;
@@ -287,8 +287,6 @@ namespace SDServiceProxy.www.galdalor.com.SnapDrive.Common.v_1._0 {
 namespace SDServiceProxy {
     
     
-    public class SDServiceProxy {
-    }
     
     [System.ServiceModel.CallbackBehavior(ConcurrencyMode = System.ServiceModel.ConcurrencyMode.Multiple, UseSynchronizationContext = false)]
     public class SDSnapshotManagementServiceClient : ClientChannelBase, IDisposable {

@@ -8,7 +8,7 @@ namespace SDServiceProxy
     {
         [System.Xml.Serialization.XmlElementAttribute(IsNullable = true)]
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace = "http://www.galdalor.com/SnapDrive/Admin/v_1.0", Order = 0)]
-        public SDServiceProxy.SDMessage Message;
+        public SDServiceProxy.www.galdalor.com.SnapDrive.Common.v_1._0.SDMessage Message;
 
         [System.Xml.Serialization.XmlElementAttribute(IsNullable = true)]
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace = "http://www.galdalor.com/SnapDrive/Admin/v_1.0", Order = 1)]
@@ -18,7 +18,7 @@ namespace SDServiceProxy
         {
         }
 
-        public SDAdminAPIProxyResponse(SDServiceProxy.SDMessage Message, SDServiceProxy.APIProxyResponse APIResponse)
+        public SDAdminAPIProxyResponse(SDServiceProxy.www.galdalor.com.SnapDrive.Common.v_1._0.SDMessage Message, SDServiceProxy.APIProxyResponse APIResponse)
         {
             this.Message = Message;
             this.APIResponse = APIResponse;
@@ -54,7 +54,7 @@ namespace SDServiceProxy
     {
         [System.Xml.Serialization.XmlElementAttribute(IsNullable = true)]
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace = "http://www.galdalor.com/SnapDrive/Admin/v_1.0", Order = 0)]
-        public SDServiceProxy.SDMessage Message;
+        public SDServiceProxy.www.galdalor.com.SnapDrive.Common.v_1._0.SDMessage Message;
 
         [System.Xml.Serialization.XmlArrayItemAttribute(Namespace = "http://www.galdalor.com/SnapDrive/Common/v_1.0")]
         [System.Xml.Serialization.XmlArrayAttribute(IsNullable = true)]
@@ -65,7 +65,7 @@ namespace SDServiceProxy
         {
         }
 
-        public SDAdminLicenseListInfoResponse(SDServiceProxy.SDMessage Message, SDServiceProxy.SDLicenseInfo[] Licenses)
+        public SDAdminLicenseListInfoResponse(SDServiceProxy.www.galdalor.com.SnapDrive.Common.v_1._0.SDMessage Message, SDServiceProxy.SDLicenseInfo[] Licenses)
         {
             this.Message = Message;
             this.Licenses = Licenses;
@@ -101,7 +101,7 @@ namespace SDServiceProxy
     {
         [System.Xml.Serialization.XmlElementAttribute(IsNullable = true)]
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace = "http://www.galdalor.com/SnapDrive/Admin/v_1.0", Order = 0)]
-        public SDServiceProxy.SDMessage Message;
+        public SDServiceProxy.www.galdalor.com.SnapDrive.Common.v_1._0.SDMessage Message;
 
         [System.Xml.Serialization.XmlArrayItemAttribute(Namespace = "http://www.galdalor.com/SnapDrive/Common/v_1.0")]
         [System.Xml.Serialization.XmlArrayAttribute(IsNullable = true)]
@@ -112,7 +112,7 @@ namespace SDServiceProxy
         {
         }
 
-        public SDAdminLicenseSetResponse(SDServiceProxy.SDMessage Message, SDServiceProxy.SDLicenseInfo[] Licenses)
+        public SDAdminLicenseSetResponse(SDServiceProxy.www.galdalor.com.SnapDrive.Common.v_1._0.SDMessage Message, SDServiceProxy.SDLicenseInfo[] Licenses)
         {
             this.Message = Message;
             this.Licenses = Licenses;
@@ -148,7 +148,7 @@ namespace SDServiceProxy
     {
         [System.Xml.Serialization.XmlElementAttribute(IsNullable = true)]
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace = "http://www.galdalor.com/SnapDrive/Admin/v_1.0", Order = 0)]
-        public SDServiceProxy.SDMessage Message;
+        public SDServiceProxy.www.galdalor.com.SnapDrive.Common.v_1._0.SDMessage Message;
 
         [System.Xml.Serialization.XmlArrayItemAttribute(Namespace = "http://www.galdalor.com/SnapDrive/Common/v_1.0")]
         [System.Xml.Serialization.XmlArrayAttribute(IsNullable = true)]
@@ -159,7 +159,7 @@ namespace SDServiceProxy
         {
         }
 
-        public SDAdminProductListInfoResponse(SDServiceProxy.SDMessage Message, SDServiceProxy.SDProductInfo[] Products)
+        public SDAdminProductListInfoResponse(SDServiceProxy.www.galdalor.com.SnapDrive.Common.v_1._0.SDMessage Message, SDServiceProxy.SDProductInfo[] Products)
         {
             this.Message = Message;
             this.Products = Products;
@@ -200,13 +200,13 @@ namespace SDServiceProxy
     {
         [System.Xml.Serialization.XmlElementAttribute(IsNullable = true)]
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace = "http://www.galdalor.com/SnapDrive/Admin/v_1.0", Order = 0)]
-        public SDServiceProxy.SDMessage Message;
+        public SDServiceProxy.www.galdalor.com.SnapDrive.Common.v_1._0.SDMessage Message;
 
         public SDAdminProductSetConfigResponse()
         {
         }
 
-        public SDAdminProductSetConfigResponse(SDServiceProxy.SDMessage Message)
+        public SDAdminProductSetConfigResponse(SDServiceProxy.www.galdalor.com.SnapDrive.Common.v_1._0.SDMessage Message)
         {
             this.Message = Message;
         }
@@ -250,13 +250,13 @@ namespace SDServiceProxy
     {
         [System.Xml.Serialization.XmlElementAttribute(IsNullable = true)]
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace = "http://www.galdalor.com/SnapDrive/Admin/v_1.0", Order = 0)]
-        public SDServiceProxy.SDMessage Message;
+        public SDServiceProxy.www.galdalor.com.SnapDrive.Common.v_1._0.SDMessage Message;
 
         public SDAdminSendAutosupportResponse()
         {
         }
 
-        public SDAdminSendAutosupportResponse(SDServiceProxy.SDMessage Message)
+        public SDAdminSendAutosupportResponse(SDServiceProxy.www.galdalor.com.SnapDrive.Common.v_1._0.SDMessage Message)
         {
             this.Message = Message;
         }
@@ -291,13 +291,13 @@ namespace SDServiceProxy
     {
         [System.Xml.Serialization.XmlElementAttribute(IsNullable = true)]
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace = "http://www.galdalor.com/SnapDrive/Admin/v_1.0", Order = 0)]
-        public SDServiceProxy.SDMessage Message;
+        public SDServiceProxy.www.galdalor.com.SnapDrive.Common.v_1._0.SDMessage Message;
 
         public SDAdminSetStorageSystemCredentialsResponse()
         {
         }
 
-        public SDAdminSetStorageSystemCredentialsResponse(SDServiceProxy.SDMessage Message)
+        public SDAdminSetStorageSystemCredentialsResponse(SDServiceProxy.www.galdalor.com.SnapDrive.Common.v_1._0.SDMessage Message)
         {
             this.Message = Message;
         }
@@ -334,7 +334,7 @@ namespace SDServiceProxy
     {
         [System.Xml.Serialization.XmlElementAttribute(IsNullable = true)]
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace = "http://www.galdalor.com/SnapDrive/Admin/v_1.0", Order = 0)]
-        public SDServiceProxy.SDMessage Message;
+        public SDServiceProxy.www.galdalor.com.SnapDrive.Common.v_1._0.SDMessage Message;
 
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace = "http://www.galdalor.com/SnapDrive/Admin/v_1.0", Order = 1)]
         public bool IsServiceLicensed;
@@ -343,7 +343,7 @@ namespace SDServiceProxy
         {
         }
 
-        public SDIsServiceLicensedOnStorageSystemResponse(SDServiceProxy.SDMessage Message, bool IsServiceLicensed)
+        public SDIsServiceLicensedOnStorageSystemResponse(SDServiceProxy.www.galdalor.com.SnapDrive.Common.v_1._0.SDMessage Message, bool IsServiceLicensed)
         {
             this.Message = Message;
             this.IsServiceLicensed = IsServiceLicensed;
@@ -385,7 +385,7 @@ namespace SDServiceProxy
             return base.Channel.SDAdminAPIProxy(request);
         }
 
-        public SDServiceProxy.SDMessage SDAdminAPIProxy(SDServiceProxy.APIProxyRequest Request, string Target, uint TimeOut, string Username, out SDServiceProxy.APIProxyResponse APIResponse)
+        public SDServiceProxy.www.galdalor.com.SnapDrive.Common.v_1._0.SDMessage SDAdminAPIProxy(SDServiceProxy.APIProxyRequest Request, string Target, uint TimeOut, string Username, out SDServiceProxy.APIProxyResponse APIResponse)
         {
             SDServiceProxy.SDAdminAPIProxyRequest inValue = new SDServiceProxy.SDAdminAPIProxyRequest();
             inValue.Request = Request;
@@ -403,7 +403,7 @@ namespace SDServiceProxy
             return base.Channel.SDAdminLicenseListInfo(request);
         }
 
-        public SDServiceProxy.SDMessage SDAdminLicenseListInfo(string[] ProductNames, out SDServiceProxy.SDLicenseInfo[] Licenses)
+        public SDServiceProxy.www.galdalor.com.SnapDrive.Common.v_1._0.SDMessage SDAdminLicenseListInfo(string[] ProductNames, out SDServiceProxy.SDLicenseInfo[] Licenses)
         {
             SDServiceProxy.SDAdminLicenseListInfoRequest inValue = new SDServiceProxy.SDAdminLicenseListInfoRequest();
             inValue.ProductNames = ProductNames;
@@ -418,7 +418,7 @@ namespace SDServiceProxy
             return base.Channel.SDAdminLicenseSet(request);
         }
 
-        public SDServiceProxy.SDMessage SDAdminLicenseSet(ref SDServiceProxy.SDLicenseInfo[] Licenses)
+        public SDServiceProxy.www.galdalor.com.SnapDrive.Common.v_1._0.SDMessage SDAdminLicenseSet(ref SDServiceProxy.SDLicenseInfo[] Licenses)
         {
             SDServiceProxy.SDAdminLicenseSetRequest inValue = new SDServiceProxy.SDAdminLicenseSetRequest();
             inValue.Licenses = Licenses;
@@ -433,7 +433,7 @@ namespace SDServiceProxy
             return base.Channel.SDAdminProductListInfo(request);
         }
 
-        public SDServiceProxy.SDMessage SDAdminProductListInfo(string[] ProductNames, out SDServiceProxy.SDProductInfo[] Products)
+        public SDServiceProxy.www.galdalor.com.SnapDrive.Common.v_1._0.SDMessage SDAdminProductListInfo(string[] ProductNames, out SDServiceProxy.SDProductInfo[] Products)
         {
             SDServiceProxy.SDAdminProductListInfoRequest inValue = new SDServiceProxy.SDAdminProductListInfoRequest();
             inValue.ProductNames = ProductNames;
@@ -448,7 +448,7 @@ namespace SDServiceProxy
             return base.Channel.SDAdminProductSetConfig(request);
         }
 
-        public SDServiceProxy.SDMessage SDAdminProductSetConfig(string ProductName, SDServiceProxy.ConfigurationParam[] ConfigSets)
+        public SDServiceProxy.www.galdalor.com.SnapDrive.Common.v_1._0.SDMessage SDAdminProductSetConfig(string ProductName, SDServiceProxy.ConfigurationParam[] ConfigSets)
         {
             SDServiceProxy.SDAdminProductSetConfigRequest inValue = new SDServiceProxy.SDAdminProductSetConfigRequest();
             inValue.ProductName = ProductName;
@@ -463,7 +463,7 @@ namespace SDServiceProxy
             return base.Channel.SDAdminSendAutosupport(request);
         }
 
-        public SDServiceProxy.SDMessage SDAdminSendAutosupport(SDServiceProxy.AutosupportMessage AutosupportMessage, string StorageSystemName, SDServiceProxy.SDStorageResource StorageResource)
+        public SDServiceProxy.www.galdalor.com.SnapDrive.Common.v_1._0.SDMessage SDAdminSendAutosupport(SDServiceProxy.AutosupportMessage AutosupportMessage, string StorageSystemName, SDServiceProxy.SDStorageResource StorageResource)
         {
             SDServiceProxy.SDAdminSendAutosupportRequest inValue = new SDServiceProxy.SDAdminSendAutosupportRequest();
             inValue.AutosupportMessage = AutosupportMessage;
@@ -479,7 +479,7 @@ namespace SDServiceProxy
             return base.Channel.SDAdminSetStorageSystemCredentials(request);
         }
 
-        public SDServiceProxy.SDMessage SDAdminSetStorageSystemCredentials(SDServiceProxy.StorageSystemCredential[] StorageSystemCredentials)
+        public SDServiceProxy.www.galdalor.com.SnapDrive.Common.v_1._0.SDMessage SDAdminSetStorageSystemCredentials(SDServiceProxy.StorageSystemCredential[] StorageSystemCredentials)
         {
             SDServiceProxy.SDAdminSetStorageSystemCredentialsRequest inValue = new SDServiceProxy.SDAdminSetStorageSystemCredentialsRequest();
             inValue.StorageSystemCredentials = StorageSystemCredentials;
@@ -493,7 +493,7 @@ namespace SDServiceProxy
             return base.Channel.SDIsServiceLicensedOnStorageSystem(request);
         }
 
-        public SDServiceProxy.SDMessage SDIsServiceLicensedOnStorageSystem(SDServiceProxy.StorageSystemIdentity StorageSystemIdentity, string ServiceName, out bool IsServiceLicensed)
+        public SDServiceProxy.www.galdalor.com.SnapDrive.Common.v_1._0.SDMessage SDIsServiceLicensedOnStorageSystem(SDServiceProxy.StorageSystemIdentity StorageSystemIdentity, string ServiceName, out bool IsServiceLicensed)
         {
             SDServiceProxy.SDIsServiceLicensedOnStorageSystemRequest inValue = new SDServiceProxy.SDIsServiceLicensedOnStorageSystemRequest();
             inValue.StorageSystemIdentity = StorageSystemIdentity;
@@ -548,13 +548,13 @@ namespace SDServiceProxy
     {
         [System.Xml.Serialization.XmlElementAttribute(IsNullable = true)]
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace = "http://www.galdalor.com/SnapDrive/Dataset/v_1.0", Order = 0)]
-        public SDServiceProxy.SDMessage Message;
+        public SDServiceProxy.www.galdalor.com.SnapDrive.Common.v_1._0.SDMessage Message;
 
         public SDDatasetMemberAddResponse()
         {
         }
 
-        public SDDatasetMemberAddResponse(SDServiceProxy.SDMessage Message)
+        public SDDatasetMemberAddResponse(SDServiceProxy.www.galdalor.com.SnapDrive.Common.v_1._0.SDMessage Message)
         {
             this.Message = Message;
         }
@@ -602,13 +602,13 @@ namespace SDServiceProxy
     {
         [System.Xml.Serialization.XmlElementAttribute(IsNullable = true)]
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace = "http://www.galdalor.com/SnapDrive/Dataset/v_1.0", Order = 0)]
-        public SDServiceProxy.SDMessage Message;
+        public SDServiceProxy.www.galdalor.com.SnapDrive.Common.v_1._0.SDMessage Message;
 
         public SDDatasetBackupAddResponse()
         {
         }
 
-        public SDDatasetBackupAddResponse(SDServiceProxy.SDMessage Message)
+        public SDDatasetBackupAddResponse(SDServiceProxy.www.galdalor.com.SnapDrive.Common.v_1._0.SDMessage Message)
         {
             this.Message = Message;
         }

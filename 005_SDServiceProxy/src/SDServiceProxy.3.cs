@@ -1,3 +1,5 @@
+using SDServiceProxy.www.galdalor.com.SnapDrive.Common.v_1._0;
+
 namespace SDServiceProxy {
     [System.Diagnostics.DebuggerStepThrough()]
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "3.0.0.0")]
