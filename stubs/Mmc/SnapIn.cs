@@ -12,27 +12,14 @@ namespace Microsoft.ManagementConsole
     {
         public SnapInSettingsAttribute(string id)
         {
-            Id = id;
         }
-
-        public string Id { get; }
-
-        public string DisplayName { get; set; }
     }
 
     public class SnapIn
     {
-        private readonly Control invoker = new Control();
         private ScopeNode rootNode;
 
-        public SnapIn()
-        {
-            // The handle ties Invoke and BeginInvoke to the thread that created the snap-in.
-            IntPtr handle = invoker.Handle;
-            Console = new SnapInConsole();
-        }
-
-        public SnapInConsole Console { get; }
+        public SnapInConsole Console { get; } = new SnapInConsole();
 
         public ScopeNode RootNode
         {
@@ -44,19 +31,20 @@ namespace Microsoft.ManagementConsole
             }
         }
 
+        // Calls from other threads run on the console window's thread.
         public bool InvokeRequired
         {
-            get { return invoker.InvokeRequired; }
+            get { return Console.Window != null && Console.Window.InvokeRequired; }
         }
 
         public object Invoke(Delegate method, object[] args)
         {
-            return invoker.Invoke(method, args);
+            return Console.Window.Invoke(method, args);
         }
 
         public IAsyncResult BeginInvoke(Delegate method, object[] args)
         {
-            return invoker.BeginInvoke(method, args);
+            return Console.Window.BeginInvoke(method, args);
         }
 
         public void ShowHelpTopic(string topic)
@@ -76,16 +64,17 @@ namespace Microsoft.ManagementConsole
 
     public class SnapInConsole
     {
-        internal IWin32Window Owner;
+        // The console window, set by the host.
+        internal Form Window;
 
         public DialogResult ShowDialog(Form form)
         {
-            return form.ShowDialog(Owner);
+            return form.ShowDialog(Window);
         }
 
         public void Show(Form form)
         {
-            form.Show(Owner);
+            form.Show(Window);
         }
     }
 }

@@ -1,0 +1,42 @@
+namespace SmhvUISnapin
+{
+    using Microsoft.ManagementConsole;
+    using SnapMgrCoreClient;
+    using SnapMgrCoreResource;
+    using SnapMgrHelper;
+
+    /// <summary>
+    /// The snap-in the console loads. Its root node shows the dashboard; protection, recovery, jobs
+    /// and reports are its children.
+    /// </summary>
+    [SnapInSettings("{529832c9-2b1d-43b2-bd3e-acd67c201026}")]
+    public class SmhvSnapIn : SnapIn
+    {
+        protected override void OnInitialize()
+        {
+            // HelpHelper.ShowHelp reaches the console through this reference.
+            SnapInUtils.SetSnapIn(this);
+            SplashScreen.ShowSplashScreen();
+
+            SMScopeNode rootNode = new SMScopeNode();
+            rootNode.DisplayName = SnapMgrResourceAccessor.GetString(MessageConstants.IDS_SNAPMANAGER_FOR_HYPERV);
+            rootNode.HelpTopic = HelpHelper.TopicPath(HelpAliases.HELP_ID_WINDOW_DASHBOARD);
+
+            FormViewDescription dashboard = new FormViewDescription();
+            dashboard.DisplayName = SnapMgrResourceAccessor.GetString(MessageConstants.IDS_SNAPMANAGER_FOR_HYPERV);
+            dashboard.ViewType = typeof(SMHVRootView);
+            dashboard.ControlType = typeof(SMHVRootCtrl);
+            rootNode.ViewDescriptions.Add(dashboard);
+            rootNode.ViewDescriptions.DefaultIndex = 0;
+
+            rootNode.Children.Add(new HostManagementNode());
+            rootNode.Children.Add(new SMHVRestoreNode());
+            rootNode.Children.Add(new SMJobsNode());
+            rootNode.Children.Add(new SMReportsNode());
+
+            this.RootNode = rootNode;
+            // The 015 delegators show their progress forms through this node.
+            ScopeNodeAccessor.RootNode = rootNode;
+        }
+    }
+}
