@@ -8,8 +8,6 @@ using System.Xml.Serialization;
 
 using System.Security.Cryptography;
 using Microsoft.Practices.EnterpriseLibrary.Caching;
-using Microsoft.Practices.EnterpriseLibrary.Caching.Configuration;
-using Microsoft.Practices.EnterpriseLibrary.Caching.Expirations;
 
 
 namespace GaldaLor.SnapManager

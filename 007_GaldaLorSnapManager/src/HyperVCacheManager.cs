@@ -1,6 +1,4 @@
 using Microsoft.Practices.EnterpriseLibrary.Caching;
-using Microsoft.Practices.EnterpriseLibrary.Caching.Configuration;
-using Microsoft.Practices.EnterpriseLibrary.Caching.Expirations;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using GaldaLor.SnapManager;
 using Microsoft.Practices.EnterpriseLibrary.Caching;
-using Microsoft.Practices.EnterpriseLibrary.Caching.Instrumentation;
-using Microsoft.Practices.EnterpriseLibrary.Caching.Expirations;
 
 namespace GaldaLor.SnapManager
 {

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using GaldaLor.SnapManager;
 using Microsoft.Practices.EnterpriseLibrary.Caching;
-using Microsoft.Practices.EnterpriseLibrary.Caching.Instrumentation;
-using Microsoft.Practices.EnterpriseLibrary.Caching.Expirations;
 using System.Collections;
 
 namespace GaldaLor.SnapManager

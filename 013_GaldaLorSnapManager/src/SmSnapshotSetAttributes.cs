@@ -4,6 +4,7 @@ namespace GaldaLor.SnapManager
     using System.Security.Cryptography;
     using System.Runtime.Serialization;
     using SDServiceProxy;
+    using SDServiceProxy.www.galdalor.com.SnapDrive.Common.v_1._0;
 
     /// <summary>
     /// Asks for attributes such as a label to be set on the listed snapshots of a host.

@@ -10,7 +10,6 @@ using Microsoft.Win32;
 using SnapDrive.Nsf.Interfaces;
 
 using Microsoft.Practices.EnterpriseLibrary.Caching;
-using Microsoft.Practices.EnterpriseLibrary.Caching.Expirations;
 using System.ServiceModel;
 
 

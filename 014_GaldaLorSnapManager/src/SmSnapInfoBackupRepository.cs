@@ -8,7 +8,6 @@ using Microsoft.Win32;
 using SnapMgrHelper;
 using Microsoft.Practices.EnterpriseLibrary.Caching;
 
-using Microsoft.Practices.EnterpriseLibrary.Caching.Expirations;
 
 namespace GaldaLor.SnapManager
 {

@@ -14,7 +14,6 @@ using System.Security.Permissions;
 using System.Runtime.Remoting;
 
 using System.Drawing;
-using Microsoft.Win32.TaskScheduler;
 using System.Management.Automation;
 using System.Management.Automation.Runspaces;
 using System.Management;
