@@ -12,9 +12,6 @@ using DevExpress.Utils;
 using DevExpress.XtraEditors;
 
 using Microsoft.ManagementConsole;
-using Microsoft.ManagementConsole.Internal;
-using Microsoft.ManagementConsole.TaskpadViews;
-using Microsoft.ManagementConsole.ResultViewTypes;
 using DevExpress.XtraGrid;
 
 using GaldaLor.SnapManager;

@@ -49,7 +49,7 @@ namespace SmhvUISnapin
             InitConfigData();
             InitializeComponent();
             System.Drawing.Bitmap bmp;
-            bmp = SnapMgrCoreClient.SnapMgrCoreResource.SnapMgrResourceAccessor.GetBitmap("SnapInImageList");
+            bmp = SnapMgrCoreResource.SnapMgrResourceAccessor.GetBitmap("SnapInImageList");
             // The image list exists only after InitializeComponent, so the strip is added here,
             // after that call.
             SMHVImageList.Images.AddStrip(bmp);
@@ -64,10 +64,10 @@ namespace SmhvUISnapin
             // The order of the AddImage calls sets the image indices 0, 1 and 2 (start,
             // acknowledge, stop). The three image combos share this collection and refer to images
             // by those indices.
-            images.AddImage(SnapMgrCoreClient.SnapMgrCoreResource.SnapMgrResourceAccessor.GetImage("start"));
+            images.AddImage(SnapMgrCoreResource.SnapMgrResourceAccessor.GetImage("start"));
             images.TransparentColor = System.Drawing.Color.Transparent;
-            images.AddImage(SnapMgrCoreClient.SnapMgrCoreResource.SnapMgrResourceAccessor.GetImage("acknowledge"));
-            images.AddImage(SnapMgrCoreClient.SnapMgrCoreResource.SnapMgrResourceAccessor.GetImage("stop"));
+            images.AddImage(SnapMgrCoreResource.SnapMgrResourceAccessor.GetImage("acknowledge"));
+            images.AddImage(SnapMgrCoreResource.SnapMgrResourceAccessor.GetImage("stop"));
             imageCombo.SmallImages = images;
             imageCombo1.SmallImages = images;
             imageCombo2.SmallImages = images;

@@ -15,7 +15,6 @@ namespace SmhvUISnapin
     using DevExpress.XtraCharts;
 
     using Microsoft.ManagementConsole;
-    using Microsoft.ManagementConsole.Advanced;
 
     using GaldaLor.SnapManager;
 

@@ -74,8 +74,8 @@ namespace SnapMgrCoreClient
 
             this.ShowIcon = false;
             this.StartPosition = FormStartPosition.CenterScreen;
-            this.SMWizardControl1.HeaderImage = (System.Drawing.Image)SnapMgrCoreClient.SnapMgrCoreResource.SnapMgrResourceAccessor.GetImage("WizardImage48x48");
-            this.pictureEdit2.EditValue = (System.Drawing.Image)SnapMgrCoreClient.SnapMgrCoreResource.SnapMgrResourceAccessor.GetImage("WizardImageCenter");
+            this.SMWizardControl1.HeaderImage = (System.Drawing.Image)SnapMgrCoreResource.SnapMgrResourceAccessor.GetImage("WizardImage48x48");
+            this.pictureEdit2.EditValue = (System.Drawing.Image)SnapMgrCoreResource.SnapMgrResourceAccessor.GetImage("WizardImageCenter");
 
             UpdateSchedulePoliciesCheckBox.Visible = false;
             UpdateSchedulePolicyLabel.Visible = false;
@@ -107,7 +107,7 @@ namespace SnapMgrCoreClient
                     UpdateSchedulePoliciesCheckBox.Visible = true;
                     UpdateSchedulePolicyLabel.Visible = true;
                     pictureEdit1.Visible = true;
-                    pictureEdit1.EditValue = (Image)SnapMgrCoreClient.SnapMgrCoreResource.SnapMgrResourceAccessor.GetImage("icon_info");
+                    pictureEdit1.EditValue = (Image)SnapMgrCoreResource.SnapMgrResourceAccessor.GetImage("icon_info");
                 }
             }
 

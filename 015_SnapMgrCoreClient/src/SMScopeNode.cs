@@ -5,7 +5,6 @@ using Microsoft.ManagementConsole;
 using System.Windows.Forms;
 using System.Threading;
 using System.Security.Principal;
-using Microsoft.ManagementConsole.Advanced;
 using System.DirectoryServices.AccountManagement;
 using System.DirectoryServices;
 
