@@ -4,6 +4,7 @@ using System.ServiceModel;
 using System.Management;
 using GaldaLor.SnapManager;
 using SDServiceProxy;
+using SDServiceProxy.www.galdalor.com.SnapDrive.Common.v_1._0;
 
 namespace SnapMgrHelper
 {
