@@ -32,9 +32,10 @@ namespace GaldaLor.SnapManager
         public void InvokeCmdlet(string commandLine, ref Collection<PSObject> output, ref IList errors)
         {
             errors = new ArrayList();
-            Pipeline pipeline = runspace.CreatePipeline(commandLine);
+            Pipeline pipeline = null;
             try
             {
+                pipeline = runspace.CreatePipeline(commandLine);
                 output = pipeline.Invoke();
             }
             catch (RuntimeException ex)
@@ -44,7 +45,10 @@ namespace GaldaLor.SnapManager
             }
             finally
             {
-                pipeline.Dispose();
+                if (pipeline != null)
+                {
+                    pipeline.Dispose();
+                }
             }
         }
     }

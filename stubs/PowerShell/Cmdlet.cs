@@ -199,6 +199,11 @@ namespace System.Management.Automation
         {
             return switchParameter.isPresent;
         }
+
+        public static implicit operator SwitchParameter(bool value)
+        {
+            return new SwitchParameter(value);
+        }
     }
 
     public static class VerbsCommon

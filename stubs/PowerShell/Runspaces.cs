@@ -417,8 +417,8 @@ namespace System.Management.Automation.Runspaces
                 {
                     password.AppendChar(key.KeyChar);
                 }
-                Console.WriteLine();
             }
+            Console.WriteLine();
             password.MakeReadOnly();
             return new PSCredential(userName, password);
         }
