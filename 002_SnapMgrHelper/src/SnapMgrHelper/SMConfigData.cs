@@ -838,7 +838,7 @@ namespace SnapMgrHelper
         /// </summary>
         public static SnapInfoStorageType GetSnapInfoStorageType(string strHost)
         {
-            SnapInfoStorageType snapInfoStorageType = SnapInfoStorageType.Volume;
+            SnapInfoStorageType snapInfoStorageType = SnapInfoStorageType.Legacy;
 
             try
             {
@@ -1003,7 +1003,7 @@ namespace SnapMgrHelper
                     string snapinfostring;
 
                     //for CIFS the share is stored as given; otherwise only the volume GUID is stored.
-                    if(snapInfoType.Equals(SnapInfoStorageType.CIFS))
+                    if(snapInfoType.Equals(SnapInfoStorageType.CIFSShare))
                     {
                         // A CIFS share is stored exactly as given. GetSnapInfoVolumeGuid returns
                         // UNC paths unchanged, so this value is never wrapped in the volume-name

@@ -819,7 +819,7 @@ namespace GaldaLor.SnapManager
                         else if ((vhdsPathvalues.ContainsKey("SourceFilePath")) && vhdsPathvalues.ContainsKey("DestinationFilePath"))
                         {
                             // Check for extra slashes
-                            if (vmStorageType == ResourceStorageType.Computed)
+                            if (vmStorageType == ResourceStorageType.NAS)
                             {
                                 if (TestSlashInPath(vhdsPathvalues["SourceFilePath"].ToString()) == false)
                                 {
