@@ -4,6 +4,12 @@ using System.ServiceModel;
 using System.Runtime.Serialization;
 using SnapDrive.Nsf.Interfaces;
 using SDServiceProxy;
+using SnapshotLocator = SDServiceProxy.SnapshotLocator;
+using SDStorageResource = SDServiceProxy.SDStorageResource;
+using ResourceType = SnapDrive.Nsf.Interfaces.ResourceType;
+using StorageVolume = SnapDrive.Nsf.Interfaces.StorageVolume;
+using StorageSystemVolumeSnapMirrorStatus = SnapDrive.Nsf.Interfaces.StorageSystemVolumeSnapMirrorStatus;
+using AutosupportMessage = SnapDrive.Nsf.Interfaces.AutosupportMessage;
 
 namespace GaldaLor.SnapManager
 {

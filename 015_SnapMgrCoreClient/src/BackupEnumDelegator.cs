@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Management;
 using System.ComponentModel;
-using System.Management.Automation.Host;
 using System.Management.Automation.Runspaces;
 using System.Management.Automation;
 using System.DirectoryServices;

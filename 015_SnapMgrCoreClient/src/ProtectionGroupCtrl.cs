@@ -9,7 +9,6 @@ using DevExpress.XtraTreeList.Nodes;
 using DevExpress.XtraEditors.Drawing;
 using System.Linq;
 using System.Management.Automation;
-using System.Management.Automation.Host;
 using System.Management.Automation.Runspaces;
 using DevExpress.Utils;
 using DevExpress.XtraTreeList.Columns;

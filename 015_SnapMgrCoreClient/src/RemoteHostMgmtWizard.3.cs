@@ -18,7 +18,6 @@ using GaldaLor.SnapManager;
 using SnapMgrCoreResource;
 using SnapMgrHelper;
 using System.Management.Automation;
-using System.Management.Automation.Remoting;
 using System.Management.Automation.Runspaces;
 using System.Management;
 using DevExpress.XtraGrid.Views.Grid;
