@@ -81,10 +81,6 @@ namespace System.Management
     {
         private string path;
 
-        public ManagementPath()
-        {
-        }
-
         public ManagementPath(string path)
         {
             Path = path;
@@ -166,12 +162,10 @@ namespace System.Management
 
         public ManagementPath Path { get; set; }
         public ConnectionOptions Options { get; set; }
-        public bool IsConnected { get; private set; }
 
         public void Connect()
         {
             HostModel.Connect(this);
-            IsConnected = true;
         }
     }
 
@@ -326,12 +320,6 @@ namespace System.Management
                     return ClassName;
                 case "__PATH":
                     return PathText;
-                case "__RELPATH":
-                    return PathText == null ? null : PathText.Substring(PathText.IndexOf(':') + 1);
-                case "__SERVER":
-                    return PathText == null ? null : new ManagementPath(PathText).Server;
-                case "__NAMESPACE":
-                    return PathText == null ? null : new ManagementPath(PathText).NamespacePath;
             }
             throw new ManagementException(ManagementStatus.NotFound, "Not found: " + name);
         }
@@ -370,10 +358,6 @@ namespace System.Management
     public class ManagementObject : ManagementBaseObject
     {
         private bool bound;
-
-        public ManagementObject() : base(null, false)
-        {
-        }
 
         public ManagementObject(string path) : this(null, new ManagementPath(path), null)
         {
@@ -534,10 +518,6 @@ namespace System.Management
 
     public class ManagementObjectSearcher : IDisposable
     {
-        public ManagementObjectSearcher(string queryString) : this(new ManagementScope(), new ObjectQuery(queryString))
-        {
-        }
-
         public ManagementObjectSearcher(string scope, string queryString) : this(new ManagementScope(scope), new ObjectQuery(queryString))
         {
         }
