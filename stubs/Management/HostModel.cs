@@ -34,7 +34,7 @@ namespace System.Management
 
         private static string Folder
         {
-            get { return Path.GetDirectoryName(typeof(HostModel).Assembly.Location); }
+            get { return Path.GetDirectoryName(new Uri(typeof(HostModel).Assembly.CodeBase).LocalPath); }
         }
 
         private static string SavedFile
