@@ -1,0 +1,240 @@
+// Stand-in for the DevExpress WinForms utility types (appearance, images, menus, look-and-feel) that 015 and 008 call.
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace DevExpress.Utils
+{
+    public enum DefaultBoolean { Default, True, False }
+
+    public enum HorzAlignment { Default, Near, Center, Far }
+
+    public enum Locations { Default, Left, Top, Right, Bottom }
+
+    public enum GroupElementLocation { Default, BeforeText, AfterText }
+
+    public class AppearanceOptions
+    {
+        public bool UseFont { get; set; }
+        public bool UseForeColor { get; set; }
+        public bool UseBackColor { get; set; }
+    }
+
+    public class AppearanceObject
+    {
+        private AppearanceOptions options = new AppearanceOptions();
+
+        public Font Font { get; set; }
+        public Color ForeColor { get; set; }
+        public Color BackColor { get; set; }
+        public ContentAlignment ImageAlign { get; set; }
+        public AppearanceOptions Options { get { return options; } }
+    }
+
+    public class AppearanceDefaultInfo
+    {
+        public AppearanceDefaultInfo(string name, AppearanceObject defaultAppearance)
+        {
+            Name = name;
+            DefaultAppearance = defaultAppearance;
+        }
+
+        public string Name { get; private set; }
+        public AppearanceObject DefaultAppearance { get; private set; }
+    }
+
+    public class ImageCollection : Component, ISupportInitialize
+    {
+        private ImageList list = new ImageList();
+
+        public ImageCollection()
+        {
+        }
+
+        public ImageCollection(IContainer container)
+        {
+            container.Add(this);
+        }
+
+        public ImageList.ImageCollection Images { get { return list.Images; } }
+        public Color TransparentColor { get { return list.TransparentColor; } set { list.TransparentColor = value; } }
+        internal ImageList ImageList { get { return list; } }
+
+        public void AddImage(Image image)
+        {
+            list.Images.Add(image);
+        }
+
+        public void BeginInit()
+        {
+        }
+
+        public void EndInit()
+        {
+        }
+    }
+
+    public class ToolTipItem
+    {
+        public string Text { get; set; }
+    }
+
+    public class SuperToolTip
+    {
+        private List<ToolTipItem> items = new List<ToolTipItem>();
+
+        public List<ToolTipItem> Items { get { return items; } }
+    }
+
+    public class ToolTipControlInfo
+    {
+        public ToolTipControlInfo(object obj, string text)
+        {
+            Object = obj;
+            Text = text;
+        }
+
+        public object Object { get; set; }
+        public string Text { get; set; }
+        public SuperToolTip SuperTip { get; set; }
+    }
+
+    public class ToolTipControllerGetActiveObjectInfoEventArgs : EventArgs
+    {
+        public ToolTipControllerGetActiveObjectInfoEventArgs(Control control, Point point)
+        {
+            SelectedControl = control;
+            ControlMousePosition = point;
+        }
+
+        public Control SelectedControl { get; private set; }
+        public Point ControlMousePosition { get; private set; }
+        public ToolTipControlInfo Info { get; set; }
+    }
+
+    public delegate void ToolTipControllerGetActiveObjectInfoEventHandler(object sender, ToolTipControllerGetActiveObjectInfoEventArgs e);
+
+    public class ToolTipController : Component
+    {
+        public ToolTipController()
+        {
+        }
+
+        public ToolTipController(IContainer container)
+        {
+            container.Add(this);
+        }
+
+        public event ToolTipControllerGetActiveObjectInfoEventHandler GetActiveObjectInfo;
+    }
+}
+
+namespace DevExpress.Utils.Menu
+{
+    public class DXMenuItem
+    {
+        public DXMenuItem()
+        {
+        }
+
+        public DXMenuItem(string caption)
+        {
+            Caption = caption;
+        }
+
+        public DXMenuItem(string caption, EventHandler click)
+        {
+            Caption = caption;
+            Click += click;
+        }
+
+        public string Caption { get; set; }
+        public bool Visible { get; set; } = true;
+        public bool Enabled { get; set; } = true;
+        public bool BeginGroup { get; set; }
+        public object Tag { get; set; }
+
+        public event EventHandler Click;
+
+        internal void RaiseClick()
+        {
+            Click?.Invoke(this, EventArgs.Empty);
+        }
+    }
+
+    public class DXMenuItemCollection : List<DXMenuItem>
+    {
+    }
+
+    public class DXSubMenuItem : DXMenuItem
+    {
+        private DXMenuItemCollection items = new DXMenuItemCollection();
+
+        public DXSubMenuItem()
+        {
+        }
+
+        public DXSubMenuItem(string caption) : base(caption)
+        {
+        }
+
+        public DXMenuItemCollection Items { get { return items; } }
+    }
+
+    public class DXPopupMenu : DXSubMenuItem
+    {
+        // Shows the items as a context menu at a point of a control.
+        internal void Show(Control control, Point point)
+        {
+            ContextMenuStrip strip = new ContextMenuStrip();
+            foreach (DXMenuItem item in Items)
+            {
+                if (!item.Visible)
+                {
+                    continue;
+                }
+                DXMenuItem target = item;
+                ToolStripItem entry = strip.Items.Add(item.Caption, null, delegate { target.RaiseClick(); });
+                entry.Enabled = item.Enabled;
+            }
+            if (strip.Items.Count > 0)
+            {
+                strip.Show(control, point);
+            }
+        }
+    }
+}
+
+namespace DevExpress.Utils.Drawing
+{
+    public enum ObjectState { Normal = 0, Hot = 1, Pressed = 2, Disabled = 4, Selected = 8 }
+}
+
+namespace DevExpress.LookAndFeel
+{
+    public class UserLookAndFeel
+    {
+        private static UserLookAndFeel defaultLookAndFeel = new UserLookAndFeel();
+
+        public static UserLookAndFeel Default { get { return defaultLookAndFeel; } }
+
+        public string SkinName { get; set; }
+        public bool UseDefaultLookAndFeel { get; set; } = true;
+    }
+
+    public class DefaultLookAndFeel : Component
+    {
+        public DefaultLookAndFeel()
+        {
+        }
+
+        public DefaultLookAndFeel(IContainer container)
+        {
+            container.Add(this);
+        }
+
+        public UserLookAndFeel LookAndFeel { get { return UserLookAndFeel.Default; } }
+    }
+}
