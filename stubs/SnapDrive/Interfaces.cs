@@ -119,10 +119,12 @@ namespace SnapDrive.Nsf.Interfaces
     public class SnapMirrorRelationship
     {
         public StorageVolume SourceStorageLocation { get; set; }
+        public StorageVolume DestinationStorageLocation { get; set; }
     }
 
     public class SnapMirrorRelationshipStatus
     {
+        public SnapMirrorRelationship SnapMirrorRelationship { get; set; }
         public SnapMirrorStatus SnapMirrorStatus { get; set; }
         public string SnapMirrorRelationshipType { get; set; }
     }
@@ -130,6 +132,8 @@ namespace SnapDrive.Nsf.Interfaces
     public class StorageSystemVolumeSnapMirrorStatus
     {
         public StorageVolume StorageVolume { get; set; }
+        public bool bSnapMirrorOn { get; set; }
+        public SDMessage Message { get; set; }
         public SnapMirrorRelationshipStatus[] SnapMirrorRelationshipStatus { get; set; }
     }
 

@@ -443,6 +443,12 @@ namespace SnapDrive.Proxy
             return state.Elements("Mirror").Where(m => Eq(A(m, end), volumeId));
         }
 
+        private static StorageVolume Location(string volumeId)
+        {
+            string[] parts = volumeId.Split(':');
+            return new StorageVolume { StorageSystemName = parts[0], StorageVolumeName = parts[1] };
+        }
+
         public SDSnapmirrorGetStatusResponse MirrorStatus(SDSnapmirrorGetStatusRequest request)
         {
             List<StorageSystemVolumeSnapMirrorStatus> list = new List<StorageSystemVolumeSnapMirrorStatus>();
@@ -455,15 +461,18 @@ namespace SnapDrive.Proxy
                     unknown.Add(v.StorageSystemName + ":" + v.StorageVolumeName);
                     continue;
                 }
+                List<XElement> mirrors = Mirrors("source", Id(volume)).Concat(Mirrors("destination", Id(volume))).ToList();
                 list.Add(new StorageSystemVolumeSnapMirrorStatus
                 {
                     StorageVolume = v,
-                    SnapMirrorRelationshipStatus = Mirrors("source", Id(volume)).Concat(Mirrors("destination", Id(volume)))
-                        .Select(m => new SnapMirrorRelationshipStatus
-                        {
-                            SnapMirrorStatus = (SnapMirrorStatus)Enum.Parse(typeof(SnapMirrorStatus), A(m, "status"), true),
-                            SnapMirrorRelationshipType = A(m, "type")
-                        }).ToArray()
+                    bSnapMirrorOn = mirrors.Count > 0,
+                    Message = Ok(""),
+                    SnapMirrorRelationshipStatus = mirrors.Select(m => new SnapMirrorRelationshipStatus
+                    {
+                        SnapMirrorRelationship = new SnapMirrorRelationship { SourceStorageLocation = Location(A(m, "source")), DestinationStorageLocation = Location(A(m, "destination")) },
+                        SnapMirrorStatus = (SnapMirrorStatus)Enum.Parse(typeof(SnapMirrorStatus), A(m, "status"), true),
+                        SnapMirrorRelationshipType = A(m, "type")
+                    }).ToArray()
                 });
             }
             return new SDSnapmirrorGetStatusResponse
@@ -503,8 +512,8 @@ namespace SnapDrive.Proxy
             int copied = 0;
             foreach (XElement mirror in mirrors)
             {
-                string[] dest = A(mirror, "destination").Split(':');
-                XElement destination = Volume(dest[0], dest[1]);
+                StorageVolume dest = Location(A(mirror, "destination"));
+                XElement destination = Volume(dest.StorageSystemName, dest.StorageVolumeName);
                 if (!vault)
                 {
                     Snapshots(destination).ToList().ForEach(s => s.Remove());
