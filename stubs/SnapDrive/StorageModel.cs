@@ -58,12 +58,12 @@ namespace SnapDrive.Proxy
             }
         }
 
-        // The service answers on this machine only.
+        // The service answers on this machine only (an empty host name means this machine).
         public static void CheckHost(string host)
         {
             string name = (host ?? "").Trim().ToLowerInvariant();
             string self = Environment.MachineName.ToLowerInvariant();
-            if (name != "." && name != "localhost" && name != self && !name.StartsWith(self + "."))
+            if (name != "" && name != "." && name != "localhost" && name != self && !name.StartsWith(self + "."))
             {
                 throw new System.ServiceModel.EndpointNotFoundException(String.Format("No storage service listens on host {0}.", host));
             }
