@@ -351,12 +351,12 @@ namespace GaldaLor.SnapManager
 
             this.szName             = ((SDVirtualResource)vm).Name;
             this.szGUID             = vm.Guid;
-            this.eHyperV_VM_state   = vm.State;
+            this.eHyperV_VM_state   = (M_EHyperV_VM_State)vm.State;
             this.szClusterOwner     = vm.Owner;
             this.bClustered         = vm.HighlyAvailable;
             // StorageType is nullable here, and reading Value throws when it has no value, unlike
             // the optional attribute groups below.
-            this.StorageType        = vm.StorageType.Value;
+            this.StorageType        = (ResourceStorageType)vm.StorageType.Value;
 
             // Cluster fields are filled only when HA attributes exist, so a non-clustered VM keeps
             // null names and zero states.
@@ -364,7 +364,7 @@ namespace GaldaLor.SnapManager
             {
                 this.szVMResourceName               = vm.HAAttributes.ResourceName;
                 this.szVMConfigurationResourceName  = vm.HAAttributes.ConfigResourceName;
-                this.eCluster_Resource_state        = vm.HAAttributes.ResourceState;
+                this.eCluster_Resource_state        = (SMClusterResourceState)vm.HAAttributes.ResourceState;
                 this.dwShutDownActionState          = (int)vm.HAAttributes.ShutdownActionState;
             }
             if (vm.SnapShotAttributes != null)
