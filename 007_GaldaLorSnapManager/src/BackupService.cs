@@ -17,7 +17,7 @@ namespace GaldaLor.SnapManager
     /// </summary>
     [System.ServiceModel.ServiceBehaviorAttribute(InstanceContextMode = InstanceContextMode.PerSession, ConcurrencyMode = ConcurrencyMode.Reentrant)]
     [Serializable()]
-    public class BackupService : SnapMgrCore.SmServiceProvider, ISmProtectionService, ISmServiceProvider
+    public class BackupService : SmServiceProvider, ISmProtectionService, ISmServiceProvider
     {
 
         #region ISmProtectionService Members

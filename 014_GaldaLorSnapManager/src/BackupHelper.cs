@@ -15,6 +15,8 @@ using SnapDrive.Nsf.Interfaces;
 using SnapDrive.Proxy;
 using System.Management;
 using SDServiceProxy;
+using SnapshotLocator = SDServiceProxy.SnapshotLocator;
+using SDStorageSnapshot = SDServiceProxy.SDStorageSnapshot;
 using SnapMgrHelper;
 
 namespace GaldaLor.SnapManager

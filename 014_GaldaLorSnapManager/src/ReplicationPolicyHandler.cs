@@ -120,6 +120,13 @@ namespace GaldaLor.SnapManager
             }
         }
 
+        /// <summary>
+        /// The queued mirror update is not tracked, so there is nothing to cancel.
+        /// </summary>
+        public virtual void Cancel()
+        {
+        }
+
         public virtual SmPolicyExecutionStatus GetStatus()
         {
             return status;

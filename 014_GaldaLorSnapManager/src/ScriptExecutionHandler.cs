@@ -183,6 +183,18 @@ namespace GaldaLor.SnapManager
             }
         }
 
+        /// <summary>
+        /// Nothing to cancel: Execute runs the scripts synchronously.
+        /// </summary>
+        public void Cancel()
+        {
+        }
+
+        public SmPolicyExecutionStatus GetStatus()
+        {
+            return status;
+        }
+
         protected void ExpandEnvironmentVariables(string strScriptArgs, out string strExpandedScriptArgs)
         {
             strExpandedScriptArgs = strScriptArgs;

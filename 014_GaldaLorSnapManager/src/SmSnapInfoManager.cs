@@ -6,7 +6,7 @@ namespace GaldaLor.SnapManager
 {
     using System;
     using System.Collections.Generic;
-    using SMWMIWrapper = GaldaLor.SnapManager.SMWMIClusterWrapper.SMWMIClusterWrapper;
+    using SMWMIWrapper = GaldaLor.SnapManager.SMWMIClusterWrapper;
     public class SmSnapInfoManager
     {
         protected SmContext context;
@@ -64,7 +64,7 @@ namespace GaldaLor.SnapManager
                     snapInfoVolumeGuid = SnapMgrHelper.SMConfigData.GetSnapInfoVolumeGuid(appInstance.Name);
                     if (!string.IsNullOrEmpty(snapInfoVolumeGuid))
                     {
-                        strOwnerNode = SMWMIClusterWrapper.SMWMIClusterWrapper.GetPhysicalDiskResourceOwner(appInstance.Name, snapInfoVolumeGuid);
+                        strOwnerNode = SMWMIClusterWrapper.GetPhysicalDiskResourceOwner(appInstance.Name, snapInfoVolumeGuid);
                     }
                     // An empty owner also falls through, for example when no GUID is stored or the
                     // cluster returns no owner.

@@ -12,5 +12,27 @@ namespace GaldaLor.SnapManager
     [ServiceBehavior(InstanceContextMode = InstanceContextMode.PerSession, ConcurrencyMode = ConcurrencyMode.Reentrant)]
     public class SmPolicyManagementService : SmServiceProvider, ISmPolicyManagementService
     {
+        // Each call is handed to the 014 PolicyManager.
+        private PolicyManager policyManager = new PolicyManager();
+
+        public SmCreatePolicyResponse CreatePolicy(SmCreatePolicyRequest request)
+        {
+            return policyManager.CreatePolicy(request);
+        }
+
+        public SmGetPolicyResponse GetPolicyInfo(SmGetPolicyRequest request)
+        {
+            return policyManager.GetPolicyInfo(request);
+        }
+
+        public SmModifyPolicyResponse CreatePolicy(SmModifyPolicyRequest request)
+        {
+            return policyManager.CreatePolicy(request);
+        }
+
+        public SmDeletePolicyResponse GetPolicyInfo(SmDeletePolicyRequest request)
+        {
+            return policyManager.GetPolicyInfo(request);
+        }
     }
 }
