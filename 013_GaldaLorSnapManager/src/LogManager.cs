@@ -53,6 +53,11 @@ namespace GaldaLor.SnapManager
             LogUtility.WriteLog(eLogLevel.Error, message + Environment.NewLine + ex);
         }
 
+        public static void LogEx(Exception ex)
+        {
+            LogUtility.WriteLog(eLogLevel.Error, ex.ToString());
+        }
+
         public static bool IsLogLevelVerbose()
         {
             return LogUtility.GetUniqueInstance(null).ApplogLevel == TraceLevel.Verbose;

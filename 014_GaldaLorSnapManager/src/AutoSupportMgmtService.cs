@@ -4,6 +4,7 @@ using SnapDrive.Nsf.Interfaces;
 using SnapDrive.Proxy;
 using GaldaLor.SnapManager;
 using SDServiceProxy;
+using SDAdminSendAutosupportResponse = SnapDrive.Nsf.Interfaces.SDAdminSendAutosupportResponse;
 using SnapMgrHelper;
 
 /*
@@ -49,7 +50,7 @@ namespace GaldaLor.SnapManager
 
                 // The proxy targets the host named in the request, not m_strHost, and it is
                 // disposed after all sends.
-                using (var proxy = SdProxyFactory.GetSDAdminProxy(request.Host, URIConstant.portno()))
+                using (var proxy = SdProxyFactory.GetSDAdminProxy(request.Host, SDServiceProxy.URIConstant.portno()))
                 {
                     foreach (var autosupport in autoSupportRequest)
                     {

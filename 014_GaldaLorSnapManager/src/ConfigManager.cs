@@ -49,7 +49,7 @@ namespace GaldaLor.SnapManager
             // strType throws.
             if (strType.ToLower() == ApplicationTypeConstants.HYPERV_VM.ToLower())
             {
-                System.Runtime.Remoting.ObjectHandle activator = System.Activator.CreateInstance("SmhvCore", "GaldaLor.SnapManager.HvRetentionPolicyHandler");
+                System.Runtime.Remoting.ObjectHandle activator = System.Activator.CreateInstance(typeof(ConfigManager).Assembly.FullName, "GaldaLor.SnapManager.HvRetentionPolicyHandler");
                 // Unwrap followed by "as" returns null if the created type does not derive from
                 // RetentionPolicyHandler.
                 return activator.Unwrap() as RetentionPolicyHandler;
@@ -61,7 +61,7 @@ namespace GaldaLor.SnapManager
         {
             if (strType.ToLower() == ApplicationTypeConstants.HYPERV_VM.ToLower())
             {
-                System.Runtime.Remoting.ObjectHandle activator = System.Activator.CreateInstance("SmhvCore", "GaldaLor.SnapManager.HvAutoSupportHandler");
+                System.Runtime.Remoting.ObjectHandle activator = System.Activator.CreateInstance(typeof(ConfigManager).Assembly.FullName, "GaldaLor.SnapManager.HvAutoSupportHandler");
                 return activator.Unwrap() as AutoSupportHandler;
             }
             return null;

@@ -292,7 +292,7 @@ namespace GaldaLor.SnapManager
 
                     HyperVVMInfoDetail vminfodetail = vm.vminfoDetail;
 
-                    if (vminfodetail.StorageType != ResourceStorageType.eResourceTypeSMBv3Share)
+                    if (vminfodetail.StorageType != ResourceStorageType.NAS)
                     {
                         continue;
                     }

@@ -41,18 +41,17 @@ namespace GaldaLor.SnapManager
                 // return ProtectionGroupBackupService Object - Do not use create keyword
 
                 System.Runtime.Remoting.ObjectHandle proctectionHandle =
-                   Activator.CreateInstance("SnapMgrCore", "GaldaLor.SnapManager.ProtectionGroupBackupService");
-                // The object is created by assembly and type name, so SnapMgrCore must be loadable
-                // at run time. A type that does not implement ISmProtectionService gives null.
+                   Activator.CreateInstance(typeof(ProtectionServiceFactory).Assembly.FullName, "GaldaLor.SnapManager.ProtectionGroupBackupService");
+                // The object is created by type name from this assembly. A type that does not
+                // implement ISmProtectionService gives null.
                 return proctectionHandle.Unwrap() as ISmProtectionService;
 
             }
             else if (strType.ToLower() == ApplicationTypeConstants.HYPERV_VM.ToLower())
             {
-                // The VM backup service comes from the SmhvService assembly, which is loaded only
-                // when this type is requested.
+                // The VM backup service is created by type name from this assembly.
                 System.Runtime.Remoting.ObjectHandle proctectionHandle =
-                   Activator.CreateInstance("SmhvService", "GaldaLor.SnapManager.BackupService");
+                   Activator.CreateInstance(typeof(ProtectionServiceFactory).Assembly.FullName, "GaldaLor.SnapManager.BackupService");
 
                 return proctectionHandle.Unwrap() as ISmProtectionService;
             }

@@ -59,7 +59,7 @@ namespace GaldaLor.SnapManager
                 // The service is created by assembly and type name, so renaming either breaks this
                 // only at run time. The 'as' cast also gives null if the loaded type does not
                 // implement ISmRecoveryService.
-                ObjectHandle objHandle = Activator.CreateInstance("SmhvService", "GaldaLor.SnapManager.RecoveryService");
+                ObjectHandle objHandle = Activator.CreateInstance(typeof(RecoveryServiceFactory).Assembly.FullName, "GaldaLor.SnapManager.RecoveryService");
                 ISmRecoveryService obj = objHandle.Unwrap() as ISmRecoveryService;
                 return obj;
             }

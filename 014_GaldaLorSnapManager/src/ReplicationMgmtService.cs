@@ -13,6 +13,7 @@ using SDServiceProxy;
 
 using SnapDrive.Nsf.Interfaces;
 using SnapDrive.Proxy;
+using SnapMgrHelper;
 
 
 namespace GaldaLor.SnapManager
@@ -54,7 +55,7 @@ namespace GaldaLor.SnapManager
                 List<SnapDrive.Nsf.Interfaces.SDSnapmirrorUpdateRequest> updreqs = SmSnapDriveHelper.GetUpdateMirrorRequest(request);
                 // One proxy connection serves every update in the batch and is disposed when the
                 // batch ends.
-                using (SDSnapRemote_v1_3Proxy sdSnapRemote = SdProxyFactory.GetSdSnapRemoteProxy(m_strHost, URIConstant.portno()))
+                using (SDSnapRemote_v1_3Proxy sdSnapRemote = SdProxyFactory.GetSdSnapRemoteProxy(m_strHost, SDServiceProxy.URIConstant.portno()))
                 {
                     foreach (SnapDrive.Nsf.Interfaces.SDSnapmirrorUpdateRequest updreq in updreqs)
                     {
@@ -117,7 +118,7 @@ namespace GaldaLor.SnapManager
                 LogManager.Log("SmUpdateMirrorService::GetSnapMirrorStatus-Enter");
                 SnapDrive.Nsf.Interfaces.SDSnapmirrorGetStatusRequest getStatusRequest = SmSnapDriveHelper.GetSnapMirrorStatusRequest(request);
 
-                using (SDSnapRemote_v1_3Proxy sdSnapRemote = SdProxyFactory.GetSdSnapRemoteProxy(m_strHost, URIConstant.portno()))
+                using (SDSnapRemote_v1_3Proxy sdSnapRemote = SdProxyFactory.GetSdSnapRemoteProxy(m_strHost, SDServiceProxy.URIConstant.portno()))
                 {
                     SnapDrive.Nsf.Interfaces.SDSnapmirrorGetStatusResponse getStatusResponse = sdSnapRemote.SDSnapmirrorGetStatus(getStatusRequest);
 

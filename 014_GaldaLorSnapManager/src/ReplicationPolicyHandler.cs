@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Threading;
 using SnapMgrCore;
+using SnapMgrHelper;
 namespace GaldaLor.SnapManager
 {
     public partial class ReplicationPolicyHandler : ISmPolicyHandler

@@ -53,7 +53,7 @@ namespace GaldaLor.SnapManager
                 else
                 {
                     strReportFileName = DateTime.Now.ToString("MM-dd-yyyy_HH.mm.ss");
-                    data[SmBackupMetadata.time_stamp] = new SmKeyValue(SmBackupMetadata.time_stamp, strReportFileName, GaldaLor.SnapManager.Common.Types._datetime);
+                    data[SmBackupMetadata.time_stamp] = new SmKeyValue(SmBackupMetadata.time_stamp, strReportFileName, Types._datetime);
                 }
                 string strMachineName = Environment.MachineName;
                 string strReportShareDir = string.Format(@"\\{0}\SMReports\Config", strMachineName);
@@ -133,7 +133,7 @@ namespace GaldaLor.SnapManager
                             };
                             SmWebServiceRequestHelper.SetInternalRequest(request1, true);
                             SnapManagerServer client = new SnapManagerServer(member, PortHelper.GetPortHelper().GetPort(member));
-                            ConfigMgmtServiceMgr mgr2 = ConfigMgmtServiceClientFactory.CreateInstance(client);
+                            ConfigMgmtServiceClient mgr2 = ConfigMgmtServiceClientFactory.CreateInstance(client);
                             IConfigManagementServiceChannel channel = mgr2.channel;
 
                             SmSetReportSettingsResponse reportReq = channel.SetReportSettings(request1);
@@ -182,7 +182,7 @@ namespace GaldaLor.SnapManager
                             };
                             SmWebServiceRequestHelper.SetInternalRequest(request1, true);
                             SnapManagerServer client = new SnapManagerServer(member, PortHelper.GetPortHelper().GetPort(member));
-                            ConfigMgmtServiceMgr mgr2 = ConfigMgmtServiceClientFactory.CreateInstance(client);
+                            ConfigMgmtServiceClient mgr2 = ConfigMgmtServiceClientFactory.CreateInstance(client);
                             IConfigManagementServiceChannel channel = mgr2.channel;
 
                             SmSetNotificationResponse  notificationResp = channel.SetNotificationSettings(request1);
@@ -620,7 +620,7 @@ namespace GaldaLor.SnapManager
 
                 ReplicateReportSettings(request);
                 DirectoryInfo info = new DirectoryInfo(request.ReportDirectory);
-                SnapMgrHelper.DirectoryExtensions.CreateDirectory(info);
+                info.Create();
 
                 LogManager.NotifyEvent(request.Id.Id, "Validating the report path settings");
                 SmValidateReportPathRequest validateReq = new SmValidateReportPathRequest()
@@ -756,7 +756,7 @@ namespace GaldaLor.SnapManager
 
                             SmWebServiceRequestHelper.SetInternalRequest(replicateReq, true);
                             SnapManagerServer client = new SnapManagerServer(node, PortHelper.GetPortHelper().GetPort(node));
-                            ConfigMgmtServiceMgr mgr2 = ConfigMgmtServiceClientFactory.CreateInstance(client);
+                            ConfigMgmtServiceClient mgr2 = ConfigMgmtServiceClientFactory.CreateInstance(client);
                             IConfigManagementServiceChannel channel = mgr2.channel;
                             SmSetSnapInfoSettingsResponse snapRep = channel.SetSnapInfoSettings(replicateReq);
                             LogUtility.WriteLog(string.Format("ReplicateSnapInfoSettings host call done for cluster member = {0}", node));
@@ -842,7 +842,7 @@ namespace GaldaLor.SnapManager
                     SmExceptionHandler.ProcessSmError("Invalid Input: SmConfigurationManager::SetFileText request is not valid.");
                 }
 
-                bool compressionEnabled = (request.Data != null && request.Data[SmBackupMetadata.has_compressed_data, GaldaLor.SnapManager.Common.Types._bool] == "true") ? true:false;
+                bool compressionEnabled = (request.Data != null && request.Data[SmBackupMetadata.has_compressed_data, Types._bool] == "true") ? true:false;
                 LogUtility.WriteLog("Compression is " + compressionEnabled);
                 
                 SmGetFileTextResponse response = new SmGetFileTextResponse();
@@ -889,7 +889,7 @@ namespace GaldaLor.SnapManager
                     request.Text = string.Empty;
                 }
 
-                bool compressionEnabled = (request.Data != null && request.Data[SmBackupMetadata.has_compressed_data, GaldaLor.SnapManager.Common.Types._bool] == "true") ? true : false;
+                bool compressionEnabled = (request.Data != null && request.Data[SmBackupMetadata.has_compressed_data, Types._bool] == "true") ? true : false;
                 LogUtility.WriteLog("Compression is " + compressionEnabled);
 
                 SmSetFileTextResponse response = new SmSetFileTextResponse();
@@ -923,7 +923,7 @@ namespace GaldaLor.SnapManager
                 SmGetConfigSettingsResponse getResponse = new SmGetConfigSettingsResponse();
                 getRequest.Host = sHostName;
                 SnapManagerServer client = new SnapManagerServer(sHostName, PortHelper.GetPortHelper().GetPort(sHostName));
-                ConfigMgmtServiceMgr mgr2 = ConfigMgmtServiceClientFactory.CreateInstance(client);
+                ConfigMgmtServiceClient mgr2 = ConfigMgmtServiceClientFactory.CreateInstance(client);
                 IConfigManagementServiceChannel channel = mgr2.channel;
                 getResponse = channel.GetConfigSettings(getRequest);
                 blSMHVConfigured = getResponse.NotificationConfigured & getResponse.ReportConfigured & getResponse.SnapInfoConfigured;
@@ -1008,7 +1008,7 @@ namespace GaldaLor.SnapManager
                 }
 
                 SnapManagerServer client = new SnapManagerServer(sHostName, port);
-                ConfigMgmtServiceMgr mgr2 = null;
+                ConfigMgmtServiceClient mgr2 = null;
                 IConfigManagementServiceChannel channel = null;
                 try
                 {
@@ -1205,7 +1205,7 @@ namespace GaldaLor.SnapManager
                         
                         SmWebServiceRequestHelper.SetInternalRequest(request1, true);
                         SnapManagerServer client = new SnapManagerServer(member, PortHelper.GetPortHelper().GetPort(member));
-                        ConfigMgmtServiceMgr mgr2 = ConfigMgmtServiceClientFactory.CreateInstance(client);
+                        ConfigMgmtServiceClient mgr2 = ConfigMgmtServiceClientFactory.CreateInstance(client);
                         IConfigManagementServiceChannel channel = mgr2.channel;
                         SmValidateReportPathResponse volResp = channel.ValidateReportPath(request1);                        
                         LogUtility.WriteLog(string.Format("ValidateReportSettingsAllNodes host call done for cluster member = {0}", member));
@@ -1361,11 +1361,11 @@ namespace GaldaLor.SnapManager
 
                 if (info.IsPathOnCIFSShare == true)
                 {
-                    response.StorageType = SnapInfoStorageType.ExternalShare;
+                    response.StorageType = SnapInfoStorageType.CIFSShare;
                 }
                 else if (info.IsPathOnCSV == true)
                 {
-                    response.StorageType = SnapInfoStorageType.CSV;
+                    response.StorageType = SnapInfoStorageType.CSVLUN;
                 }
                 else if (info.IsCluster == true)
                 {
@@ -1373,7 +1373,7 @@ namespace GaldaLor.SnapManager
                 }
                 else
                 {
-                    response.StorageType = SnapInfoStorageType.DedicatedLun;
+                    response.StorageType = SnapInfoStorageType.DedicatedLUN;
                 }
 
                 return response;
@@ -1430,7 +1430,7 @@ namespace GaldaLor.SnapManager
             try
             {
                 SnapManagerServer client = new SnapManagerServer(hostName, portNo);
-                HostRegistrationMgmtServiceMgr mgr2 = HostRegistrationMgmtServiceClientFactory.CreateInstance(client, true);
+                HostRegistrationMgmtServiceClient mgr2 = HostRegistrationMgmtServiceClientFactory.CreateInstance(client, true);
                 IHostRegistrationManagementServiceChannel channel = mgr2.channel;
 				CommunicationState state =  ((ICommunicationObject)(channel)).State;
                 if (state == CommunicationState.Opened)

@@ -61,7 +61,7 @@ namespace GaldaLor.SnapManager
                 // One client is created per call, on the port the port helper resolves for this
                 // host name.
                 SnapManagerServer _server = new SnapManagerServer(smhost.Name, PortHelper.GetPortHelper().GetPort(smhost.Name));
-                HyperVManagementServiceClient hyperVManagementClient = HyperVManagementClientFactory.CreateInstance(_server);
+                HyperVManagementClient hyperVManagementClient = HyperVManagementClientFactory.CreateInstance(_server);
                 SmhvGetHyperVVMDetailsRespone response = hyperVManagementClient.channel.GetHyperVVMDetails(request);
                 SmHyperVVM vmInfo;
                 foreach ( HyperVVMInfoDetail hvvm in response.VMDetails)

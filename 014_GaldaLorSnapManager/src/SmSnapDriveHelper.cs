@@ -1427,7 +1427,7 @@ namespace GaldaLor.SnapManager
                     if (null != smUpdateSnapAttributeResult.Snapshot.AccessPoint)
                     {
                         smUpdateSnapAttributeResult.Snapshot.AccessPoint.ResourceName = resultNG.Snapshot.AccessPoint.ResourceName;
-                        smUpdateSnapAttributeResult.Snapshot.AccessPoint.ResourceType = resultNG.Snapshot.AccessPoint.ResourceType;
+                        smUpdateSnapAttributeResult.Snapshot.AccessPoint.ResourceType = (SDServiceProxy.ResourceType)Enum.Parse(typeof(SDServiceProxy.ResourceType), resultNG.Snapshot.AccessPoint.ResourceType.ToString());
                     }
 
                     smUpdateSnapAttributeResp.SmSnapshotSetAttributesResultList.Add(smUpdateSnapAttributeResult);

@@ -49,7 +49,7 @@ namespace GaldaLor.SnapManager
                 SnapInfoStorageType snapInfoStorageType = SnapMgrHelper.SMConfigData.GetSnapInfoStorageType(appInstance.Name);
                 // A record folder on a CIFS share has no cluster disk owner, so the local machine
                 // is reported as the owner. The cluster lookups below are not run in this case.
-                if (snapInfoStorageType.Equals(SnapInfoStorageType.CIFS))
+                if (snapInfoStorageType.Equals(SnapInfoStorageType.CIFSShare))
                 {
                     strOwnerNode = System.Environment.MachineName;
                     LogManager.Log(eLogLevel.Info, "SnapInfo path is on CIFS share. Owner node is local host {0}.", strOwnerNode);
@@ -389,7 +389,7 @@ namespace GaldaLor.SnapManager
             SmSnapInfoPath smSnapInfo = this.GetSnapInfoforBackup(appInstance, smObject, backup);
             // The metadata file name is the VSS snapshot set id stored in the backup's metadata.
             // If that key is absent, the indexer's behaviour decides what happens.
-            string metadataPath = Path.Combine(smSnapInfo.SnapInfo, backup.Metadata[Constants.SmBackupMetadata.VssSnapshotSetId].Value);
+            string metadataPath = Path.Combine(smSnapInfo.SnapInfo, backup.Metadata[SmBackupMetadata.VssSnapshotSetId].Value);
             return metadataPath;
            
         }
@@ -665,7 +665,7 @@ namespace GaldaLor.SnapManager
                 snapInfoStorageResource.resourceName = snapInfoVolumeGuid;
                 // A UNC value means the records are on a CIFS share. Anything else is treated as a
                 // SAN volume.
-                if (UNCHelper.UNCHelper.PathIsUNC(snapInfoVolumeGuid))
+                if (UNCHelper.PathIsUNC(snapInfoVolumeGuid))
                 {
                     snapInfoStorageResource.resourceType = SnapDrive.Nsf.Interfaces.ResourceType.CIFS;
                 }
@@ -680,7 +680,7 @@ namespace GaldaLor.SnapManager
 
                 // Both the failure flag and the exact success code are checked, so any non-success
                 // code is treated as a failure.
-                if (snapInfoCreateSnapResponse.Result.Failed() || snapInfoCreateSnapResponse.Result._errorCode != (int)SmResult._ErrorCodes.STATUS_SUCCEEDED)
+                if (snapInfoCreateSnapResponse.Result.Failed() || snapInfoCreateSnapResponse.Result._errorCode != (int)SmStatus.eSuccess)
                 {
                     SnapMgrHelper.SmExceptionHandler.ProcessSmError(snapInfoCreateSnapResponse.Result._message, snapInfoSnaprequest.Context);
                 }
@@ -895,9 +895,9 @@ namespace GaldaLor.SnapManager
                     {
                         // When a protection group id is given, records without a pg_id are
                         // excluded. The comparison ignores case.
-                        if (metadata[Constants.SmBackupMetadata.pg_id] != null)
+                        if (metadata[SmBackupMetadata.pg_id] != null)
                         {
-                            if (metadata[Constants.SmBackupMetadata.pg_id].Value.ToLower() == strPgId.ToLower())
+                            if (metadata[SmBackupMetadata.pg_id].Value.ToLower() == strPgId.ToLower())
                             {
                                 SmBackup backup = new SmBackup(metadata);
                                 backupObjList.Add(backup);
@@ -1005,9 +1005,9 @@ namespace GaldaLor.SnapManager
                     }
                     else
                     {
-                        if (metadata[Constants.SmBackupMetadata.pg_id] != null)
+                        if (metadata[SmBackupMetadata.pg_id] != null)
                         {
-                            if (metadata[Constants.SmBackupMetadata.pg_id].Value.ToLower() == strPgId.ToLower())
+                            if (metadata[SmBackupMetadata.pg_id].Value.ToLower() == strPgId.ToLower())
                             {
                                 SmBackup backup = new SmBackup(metadata);
                                 backupObjList.Add(backup);
