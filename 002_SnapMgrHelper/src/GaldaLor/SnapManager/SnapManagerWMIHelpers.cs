@@ -564,7 +564,7 @@ namespace GaldaLor.SnapManager
         /// Finds the owner node of the Network Name resource whose DnsName matches the cluster
         /// name.
         /// </summary>
-        private string GetClusterNameOwnerUsingWMI(string strClusterName)
+        internal string GetClusterNameOwnerUsingWMI(string strClusterName)
         {
             ClusterResourceWrapper res = new ClusterResourceWrapper(strClusterName);
             List<SMClusterResource> resources = null;
@@ -624,7 +624,7 @@ namespace GaldaLor.SnapManager
         /// Matches the volume GUID against each disk resource's DiskVolumeInfo data and returns the
         /// owner of the first match. No match gives an empty string.
         /// </summary>
-        private static string GetPhysicalDiskResourceOwnerUsingWMI(string strHost, string strVolumeGuid)
+        internal static string GetPhysicalDiskResourceOwnerUsingWMI(string strHost, string strVolumeGuid)
         {
             try
             {
@@ -744,7 +744,7 @@ namespace GaldaLor.SnapManager
         /// Builds node hosts from WMI. Nodes with an empty name are skipped, and a node whose
         /// Properties or Name is missing is added with an empty name and an undefined state.
         /// </summary>
-        private void GetClusterMembersUsingWMI(out List<SmHost> lstNodes)
+        internal void GetClusterMembersUsingWMI(out List<SmHost> lstNodes)
         {
             lstNodes = new List<SmHost>();
             try
