@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.IO;
 using System.ServiceModel;
 using System.ServiceProcess;
 using System.ComponentModel;
@@ -50,6 +51,17 @@ namespace GaldaLor.SnapManager
             try
             {
                 LogUtility.WriteLog("SnapMgrServiceHost OnStart called");
+                // A new machine has neither the service's ImagePath nor SmHosts.xml beside it: write both.
+                if (string.IsNullOrEmpty(RegistryManager.SMHVInstalledPath))
+                {
+                    RegistryManager.SetParametersValue(RegistryConstants.REG_KEY_SMHV_SERVICE, "ImagePath", Assembly.GetExecutingAssembly().Location);
+                    RegistryManager.SMHVInstalledPath = RegistryManager.GetSMHVInstalledPath();
+                }
+                string hostsFile = Path.Combine(Path.GetDirectoryName(RegistryManager.SMHVInstalledPath), HostRegistrationData._host_reg_info);
+                if (!File.Exists(hostsFile))
+                {
+                    SnapMgrHelper.SmSerializer.Serialize(new SmHostInfo(), hostsFile);
+                }
                 // One base address, built from the port PortHelper returns for localhost, is
                 // shared by the subscription and publish hosts.
                 Uri baseAddress = new Uri(string.Format("net.tcp://{0}:{1}/SnapManager/HyperV", PortConstants.LOCALHOST, PortHelper.GetPortHelper().GetPort(PortConstants.LOCALHOST)));
