@@ -113,8 +113,8 @@ namespace GaldaLor.SnapManager
                 // so connection errors show up now and become a failed result.
                 this.channelFactory.Open();
                 this.channel = this.channelFactory.CreateChannel();
-                // OperationTimeout MaxValue means a call waits for the host without a time limit.
-                this.channel.OperationTimeout = TimeSpan.MaxValue;
+                // OperationTimeout is the longest wait a timer takes (24 days): a call waits for the host without a practical limit.
+                this.channel.OperationTimeout = TimeSpan.FromMilliseconds(int.MaxValue);
                 this.channel.Open();
             }
             catch (Exception ex)

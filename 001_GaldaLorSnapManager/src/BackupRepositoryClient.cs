@@ -122,7 +122,7 @@ namespace GaldaLor.SnapManager
                 channel = channelFactory.CreateChannel();
                 
                 // define the time out for this channel
-                channel.OperationTimeout = System.TimeSpan.MaxValue;
+                channel.OperationTimeout = System.TimeSpan.FromMilliseconds(int.MaxValue);
                 
                 // start communicating with web service
                 channel.Open();

@@ -527,11 +527,11 @@ namespace GaldaLor.SnapManager
                         dataContractBehavior.MaxItemsInObjectGraph = int.MaxValue;
                     }
                 }
-                // OperationTimeout is MaxValue, so long-running calls are never cut off on the
+                // OperationTimeout is the longest wait a timer takes (24 days), so long-running calls are not cut off on the
                 // client side.
                 channelFactory.Open();
                 channel = channelFactory.CreateChannel();
-                channel.OperationTimeout = TimeSpan.MaxValue;
+                channel.OperationTimeout = TimeSpan.FromMilliseconds(int.MaxValue);
                 channel.Open();
             }
             catch (Exception ex)

@@ -109,7 +109,7 @@ namespace GaldaLor.SnapManager
                 channel = channelFactory.CreateChannel();
 
                 // Open the channel
-                channel.OperationTimeout = TimeSpan.MaxValue;
+                channel.OperationTimeout = TimeSpan.FromMilliseconds(int.MaxValue);
                 channel.Open();
             }
             catch (Exception e)

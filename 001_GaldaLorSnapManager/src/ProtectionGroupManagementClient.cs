@@ -110,7 +110,7 @@ namespace GaldaLor.SnapManager
                 // first call.
                 channelFactory.Open();
                 channel = channelFactory.CreateChannel();
-                channel.OperationTimeout = TimeSpan.MaxValue;
+                channel.OperationTimeout = TimeSpan.FromMilliseconds(int.MaxValue);
                 channel.Open(); // Open the connection to the web service
             }
             catch (Exception ex)

@@ -103,7 +103,7 @@ namespace GaldaLor.SnapManager
                 // makes connection errors surface during construction.
                 channelFactory.Open();
                 channel = channelFactory.CreateChannel();
-                channel.OperationTimeout = TimeSpan.MaxValue;
+                channel.OperationTimeout = TimeSpan.FromMilliseconds(int.MaxValue);
                 channel.Open(); // Open the connection to the web service
             }
             catch (Exception ex)

@@ -322,7 +322,7 @@ namespace GaldaLor.SnapManager
                 // channel, in that order.
                 this.channelFactory.Open();
 				this.channel = channelFactory.CreateChannel() ;
-				this.channel.OperationTimeout = TimeSpan.MaxValue;
+				this.channel.OperationTimeout = TimeSpan.FromMilliseconds(int.MaxValue);
 				this.channel.Open();
 			}
 			catch (Exception e)

@@ -315,7 +315,7 @@ namespace GaldaLor.SnapManager
                 // channel.Open.
                 this.channelFactory.Open();
                 this.channel = channelFactory.CreateChannel();
-                this.channel.OperationTimeout = TimeSpan.MaxValue;
+                this.channel.OperationTimeout = TimeSpan.FromMilliseconds(int.MaxValue);
                 this.channel.Open();
             }
             catch (Exception e)

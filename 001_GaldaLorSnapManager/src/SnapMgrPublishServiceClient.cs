@@ -263,7 +263,7 @@ namespace GaldaLor.SnapManager
                 channelFactory.Open();
                 channel = channelFactory.CreateChannel();
                 // No client-side timeout for operations.
-                channel.OperationTimeout = TimeSpan.MaxValue;
+                channel.OperationTimeout = TimeSpan.FromMilliseconds(int.MaxValue);
                 channel.Open();
             }
             catch (Exception ex)

@@ -218,7 +218,7 @@ namespace GaldaLor.SnapManager
                 // The channel is created but not opened here; WCF opens it on the first call, so
                 // connection errors surface at Subscribe or Ping, not in the constructor.
                 this.channel = this.duplexChannelFactory.CreateChannel(this.context, endPointAddress);
-                ((IClientChannel)this.channel).OperationTimeout = TimeSpan.MaxValue;
+                ((IClientChannel)this.channel).OperationTimeout = TimeSpan.FromMilliseconds(int.MaxValue);
             }
             catch (System.ServiceModel.Security.SecurityNegotiationException ex)
             {

@@ -282,7 +282,7 @@ namespace GaldaLor.SnapManager
                 // call.
                 channelFactory.Open();
                 channel = channelFactory.CreateChannel();
-                (channel as IContextChannel).OperationTimeout = TimeSpan.MaxValue;
+                (channel as IContextChannel).OperationTimeout = TimeSpan.FromMilliseconds(int.MaxValue);
                 channel.Open();
             }
             catch (Exception e)
