@@ -38,6 +38,8 @@ namespace GaldaLor.SnapManager
             stateNotificationManager = StateNotificationManager.GetUniqueInstance();
 
             Thread RunThreadHandler = new Thread(new ThreadStart(Run));
+            // Background, so a call of this thread still waiting on a stopped service keeps no process alive.
+            RunThreadHandler.IsBackground = true;
             RunThreadHandler.Start();
         }
 
