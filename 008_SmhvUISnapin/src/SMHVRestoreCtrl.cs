@@ -328,7 +328,7 @@ namespace SmhvUISnapin
 
             bool bProceedRestore = false;
 
-            if (opd.OperationStatus == SMOperationStatus.Failed)
+            if (opd.OperationStatus == SMOperationStatus.OperationFailed)
             {
                 LogUtility.WriteLog("SMRSimulateRecoveryCommand Failed");
                 string message = opd.OperationResult.Message;

@@ -491,7 +491,7 @@ namespace SmhvUISnapin
 
             if (reportInfo != null)
             {
-                SnapMgrCoreClient.SMReportForm form = new SnapMgrCoreClient.SMReportForm(ReportEnum.View_Report, reportInfo);
+                SnapMgrCoreClient.SMReportForm form = new SnapMgrCoreClient.SMReportForm(new SplitReportPathObject(reportInfo.Report).eType, reportInfo);
                 form.ShowDialog();
             }
         }
@@ -613,7 +613,7 @@ namespace SmhvUISnapin
 
             // Only a finished resource enumeration updates the dashboard. Every other operation or
             // status is ignored.
-            if (op is ResourceEnumOperation && op.OperationStatus == (SMOperationStatus.Finished))
+            if (op is ResourceEnumOperation && op.OperationStatus == (SMOperationStatus.OperationDone))
             {
                 UpdateResourceData(op as ResourceEnumOperation);
             }

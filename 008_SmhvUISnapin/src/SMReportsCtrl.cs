@@ -1613,7 +1613,7 @@ namespace SmhvUISnapin
                 {
                     Thread.Sleep(500);
                     if ((SMOperationStatus.INVALID_ARGUMENTS == op.OperationStatus)
-                        || (op.OperationStatus == SMOperationStatus.SUCCESS))
+                        || (op.OperationStatus == SMOperationStatus.OperationDone))
                     {
                         ProcessDeleteReportResult(op as SMRDeleteReportOperation);
                     }
