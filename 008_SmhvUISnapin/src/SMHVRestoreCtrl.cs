@@ -828,6 +828,49 @@ namespace SmhvUISnapin
         {
 
         }
+
+        /// <summary>
+        /// Results come back from the delegators' worker threads and are handled on the UI
+        /// thread: a simulated recovery goes to ProcessBackup, backups to the selection grid and
+        /// enumerated resources to the tree.
+        /// </summary>
+        public void SetOperationStatus(SMOperation op)
+        {
+            if (this.InvokeRequired)
+            {
+                SetOperationStatusDelegate d = new SetOperationStatusDelegate(SetOperationStatus);
+                object[] args = { op };
+                this.Invoke(d, args);
+                return;
+            }
+            if (op is ResourceEnumOperation)
+            {
+                RecoveryViewCtrl1.SetOperationStatus(op);
+                return;
+            }
+            // Only a finished operation carries a result.
+            if (op.OperationStatus != SMOperationStatus.OperationDone && op.OperationStatus != SMOperationStatus.OperationFailed)
+            {
+                return;
+            }
+            if (op is SMRSimulateRecoveryOperation)
+            {
+                ProcessBackup(op as SMRSimulateRecoveryOperation);
+            }
+            else if (op is BackupEnumOperation)
+            {
+                List<SmBackupList> backups = (op as BackupEnumOperation).Backup;
+                if (op.OperationStatus == SMOperationStatus.OperationDone && backups != null)
+                {
+                    SetSelectionGridBackups(backups);
+                }
+                else if (op.OperationResult != null)
+                {
+                    LogUtility.WriteLog("BackupEnumOperation failed = " + op.OperationResult.Message);
+                }
+            }
+        }
+
         public void RemoveProgressNode(SMOperation op)
         {
         }
