@@ -27,9 +27,7 @@ using DevExpress.XtraLayout.Customization;
 using System.Drawing;
 using System.ServiceProcess;
 
-using DevExpress.XtraEditors.Popup;
 using DevExpress.XtraEditors.Repository;
-using DevExpress.XtraEditors.Filtering;
 using DevExpress.XtraEditors.Controls;
 
 using DevExpress.XtraTreeList;
@@ -69,7 +67,7 @@ namespace SmhvUISnapin
         {
             // Tree selection is applied only in the dataset management view. In other views the
             // event is ignored.
-            if (viewmode == RenderMode.DATASET_MANAGEMENT)
+            if (viewmode == RenderMode.GroupView)
             {
                 this.ApplySelectionChange(treeListNode);
             }
@@ -128,7 +126,7 @@ namespace SmhvUISnapin
         /// </summary>
         private void ProcessDatasetTabChange()
         {
-            if (viewmode == RenderMode.DATASET_MANAGEMENT)
+            if (viewmode == RenderMode.GroupView)
             {
                 // The help topic is set only when the parent view, its selection data and its
                 // scope node all exist. Otherwise the layout still switches.
@@ -354,7 +352,7 @@ namespace SmhvUISnapin
 
 
             // In the dataset management view every host action is still listed but disabled.
-            if (viewmode == RenderMode.DATASET_MANAGEMENT)
+            if (viewmode == RenderMode.GroupView)
             {
                 bEnable = false;
             }
@@ -463,7 +461,7 @@ namespace SmhvUISnapin
             
             // The host management view adds no dataset actions. This return comes before the popup
             // menu is cleared.
-            if(viewmode == RenderMode.HOST_MANAGEMENT)
+            if(viewmode == RenderMode.HostView)
             {
                 return;
             }

@@ -57,7 +57,7 @@ namespace SmhvUISnapin
       if (smMgmtGroup.Children.Count == 0)
       {
         string message = string.Format("Dataset '{0}' does not contain any member VMs. Please modify the dataset and add at least one VM and then run this operation again.", smMgmtGroup.Name);
-        TaskDialog.MessageBox(SnapMgrCoreResource.SnapMgrResourceAccessor.GetString(SnapMgrCoreResource.MessageConstants.IDS_SNAPMANAGER_FOR_HYPERV), message, "", "", eTaskDialogButtons.Ok, eSysIcons.Warning);
+        TaskDialog.MessageBox(SnapMgrCoreResource.SnapMgrResourceAccessor.GetString(SnapMgrCoreResource.MessageConstants.IDS_SNAPMANAGER_FOR_HYPERV), message, "", "", eTaskDialogButtons.OK, eSysIcons.Warning);
         return;
       }
 
@@ -65,7 +65,7 @@ namespace SmhvUISnapin
       if (!UIHelper.ValidatStorageType(smMgmtGroup))
       {
         string message = string.Format("Dataset '{0}' contains both SAN and NAS virtual machine. Please modify the dataset and select either SAN or NAS virtual machine and then run this operation again.", smMgmtGroup.Name);
-        TaskDialog.MessageBox(SnapMgrCoreResource.SnapMgrResourceAccessor.GetString(SnapMgrCoreResource.MessageConstants.IDS_SNAPMANAGER_FOR_HYPERV), message, "", "", eTaskDialogButtons.Ok, eSysIcons.Warning);
+        TaskDialog.MessageBox(SnapMgrCoreResource.SnapMgrResourceAccessor.GetString(SnapMgrCoreResource.MessageConstants.IDS_SNAPMANAGER_FOR_HYPERV), message, "", "", eTaskDialogButtons.OK, eSysIcons.Warning);
         return;
       }
 
@@ -207,7 +207,7 @@ namespace SmhvUISnapin
             if(!SmHostRegistrationManager.CheckSMHVAvailable(hostName))
             {
               string strMsg = string.Format("Could not establish the connection to the host {0}, this could be because the target host is down or SnapManager for Hyper-V webservice is not started on the target host. Please make sure that target host is up and running and the SnapManager for Hyper-V webservice is started as well.", host.Name);
-              TaskDialog.MessageBox(SnapMgrCoreResource.SnapMgrResourceAccessor.GetString(SnapMgrCoreResource.MessageConstants.IDS_SNAPMANAGER_FOR_HYPERV), strMsg, "", "", eTaskDialogButtons.Ok, eSysIcons.Warning);
+              TaskDialog.MessageBox(SnapMgrCoreResource.SnapMgrResourceAccessor.GetString(SnapMgrCoreResource.MessageConstants.IDS_SNAPMANAGER_FOR_HYPERV), strMsg, "", "", eTaskDialogButtons.OK, eSysIcons.Warning);
               GaldaLor.SnapManager.LogUtility.WriteLog("CheckSMHVAvailable returned false for hostName = " + hostName);
               return;
             }
@@ -224,7 +224,7 @@ namespace SmhvUISnapin
       }
       catch (Exception ex)
       {
-        TaskDialog.MessageBox(SnapMgrCoreResource.SnapMgrResourceAccessor.GetString(SnapMgrCoreResource.MessageConstants.IDS_SNAPMANAGER_FOR_HYPERV), ex.Message, "", "", eTaskDialogButtons.Ok, eSysIcons.Warning);
+        TaskDialog.MessageBox(SnapMgrCoreResource.SnapMgrResourceAccessor.GetString(SnapMgrCoreResource.MessageConstants.IDS_SNAPMANAGER_FOR_HYPERV), ex.Message, "", "", eTaskDialogButtons.OK, eSysIcons.Warning);
       }
     }
 
@@ -275,7 +275,7 @@ namespace SmhvUISnapin
           if (!SmHostRegistrationManager.CheckSMHVAvailable(hostName))
           {
             string strMsg = string.Format("Could not establish the connection to the host {0}, this could be because the target host is down or SnapManager for Hyper-V webservice is not started on the target host. Please make sure that target host is up and running and the SnapManager for Hyper-V webservice is started as well.", hostName);
-            TaskDialog.MessageBox(SnapMgrCoreResource.SnapMgrResourceAccessor.GetString(SnapMgrCoreResource.MessageConstants.IDS_SNAPMANAGER_FOR_HYPERV), strMsg, "", "", eTaskDialogButtons.Ok, eSysIcons.Warning);
+            TaskDialog.MessageBox(SnapMgrCoreResource.SnapMgrResourceAccessor.GetString(SnapMgrCoreResource.MessageConstants.IDS_SNAPMANAGER_FOR_HYPERV), strMsg, "", "", eTaskDialogButtons.OK, eSysIcons.Warning);
             GaldaLor.SnapManager.LogUtility.WriteLog("CheckSMHVAvailable returned false for hostName = " + hostName);
             return;
           }
@@ -302,7 +302,7 @@ namespace SmhvUISnapin
       }
       catch (Exception ex)
       {
-        TaskDialog.MessageBox(SnapMgrCoreResource.SnapMgrResourceAccessor.GetString(SnapMgrCoreResource.MessageConstants.IDS_SNAPMANAGER_FOR_HYPERV), ex.Message, "", "", eTaskDialogButtons.Ok, eSysIcons.Warning);
+        TaskDialog.MessageBox(SnapMgrCoreResource.SnapMgrResourceAccessor.GetString(SnapMgrCoreResource.MessageConstants.IDS_SNAPMANAGER_FOR_HYPERV), ex.Message, "", "", eTaskDialogButtons.OK, eSysIcons.Warning);
       }
     }
 
@@ -364,7 +364,7 @@ namespace SmhvUISnapin
             if(!SmHostRegistrationManager.CheckSMHVAvailable(hostName))
             {
               string strMsg = string.Format("Could not establish the connection to the host {0}, this could be because the target host is down or SnapManager for Hyper-V webservice is not started on the target host. Please make sure that target host is up and running and the SnapManager for Hyper-V webservice is started as well.", host.Name);
-              TaskDialog.MessageBox(SnapMgrCoreResource.SnapMgrResourceAccessor.GetString(SnapMgrCoreResource.MessageConstants.IDS_SNAPMANAGER_FOR_HYPERV), strMsg, "", "", eTaskDialogButtons.Ok, eSysIcons.Warning);
+              TaskDialog.MessageBox(SnapMgrCoreResource.SnapMgrResourceAccessor.GetString(SnapMgrCoreResource.MessageConstants.IDS_SNAPMANAGER_FOR_HYPERV), strMsg, "", "", eTaskDialogButtons.OK, eSysIcons.Warning);
               GaldaLor.SnapManager.LogUtility.WriteLog("CheckSMHVAvailable returned false for hostName = " + hostName);
               return;
             }
@@ -381,7 +381,7 @@ namespace SmhvUISnapin
       }
       catch (Exception ex)
       {
-        TaskDialog.MessageBox(SnapMgrCoreResource.SnapMgrResourceAccessor.GetString(SnapMgrCoreResource.MessageConstants.IDS_SNAPMANAGER_FOR_HYPERV), ex.Message, "", "", eTaskDialogButtons.Ok, eSysIcons.Warning);
+        TaskDialog.MessageBox(SnapMgrCoreResource.SnapMgrResourceAccessor.GetString(SnapMgrCoreResource.MessageConstants.IDS_SNAPMANAGER_FOR_HYPERV), ex.Message, "", "", eTaskDialogButtons.OK, eSysIcons.Warning);
       }
     }
 
@@ -440,7 +440,7 @@ namespace SmhvUISnapin
             if(!SmHostRegistrationManager.CheckSMHVAvailable(hostName))
             {
               string strMsg = string.Format("Could not establish the connection to the host {0}, this could be because the target host is down or SnapManager for Hyper-V webservice is not started on the target host. Please make sure that target host is up and running and the SnapManager for Hyper-V webservice is started as well.", host.Name);
-              TaskDialog.MessageBox(SnapMgrCoreResource.SnapMgrResourceAccessor.GetString(SnapMgrCoreResource.MessageConstants.IDS_SNAPMANAGER_FOR_HYPERV), strMsg, "", "", eTaskDialogButtons.Ok, eSysIcons.Warning);
+              TaskDialog.MessageBox(SnapMgrCoreResource.SnapMgrResourceAccessor.GetString(SnapMgrCoreResource.MessageConstants.IDS_SNAPMANAGER_FOR_HYPERV), strMsg, "", "", eTaskDialogButtons.OK, eSysIcons.Warning);
               GaldaLor.SnapManager.LogUtility.WriteLog("CheckSMHVAvailable returned false for hostName = " + hostName);
               return;
             }
@@ -458,7 +458,7 @@ namespace SmhvUISnapin
       }
       catch (Exception ex)
       {
-        TaskDialog.MessageBox(SnapMgrCoreResource.SnapMgrResourceAccessor.GetString(SnapMgrCoreResource.MessageConstants.IDS_SNAPMANAGER_FOR_HYPERV), ex.Message, "", "", eTaskDialogButtons.Ok, eSysIcons.Warning);
+        TaskDialog.MessageBox(SnapMgrCoreResource.SnapMgrResourceAccessor.GetString(SnapMgrCoreResource.MessageConstants.IDS_SNAPMANAGER_FOR_HYPERV), ex.Message, "", "", eTaskDialogButtons.OK, eSysIcons.Warning);
       }
     }
 
@@ -535,14 +535,14 @@ namespace SmhvUISnapin
       if (mgmtGroup.Children.Count == 0)
       {
         string message = string.Format("Dataset '{0}' does not contain any member VMs. Please modify the dataset and add at least one VM and then run this operation again.", mgmtGroup.Name);
-        TaskDialog.MessageBox(SnapMgrCoreResource.SnapMgrResourceAccessor.GetString(SnapMgrCoreResource.MessageConstants.IDS_SNAPMANAGER_FOR_HYPERV), message, "", "", eTaskDialogButtons.Ok, eSysIcons.Warning);
+        TaskDialog.MessageBox(SnapMgrCoreResource.SnapMgrResourceAccessor.GetString(SnapMgrCoreResource.MessageConstants.IDS_SNAPMANAGER_FOR_HYPERV), message, "", "", eTaskDialogButtons.OK, eSysIcons.Warning);
         return;
       }
 
       if (!UIHelper.ValidatStorageType(mgmtGroup))
       {
         string message = string.Format("Dataset '{0}' contains both SAN and NAS virtual machine. Please modify the dataset and select either SAN or NAS virtual machine and then run this operation again.", mgmtGroup.Name);
-        TaskDialog.MessageBox(SnapMgrCoreResource.SnapMgrResourceAccessor.GetString(SnapMgrCoreResource.MessageConstants.IDS_SNAPMANAGER_FOR_HYPERV), message, "", "", eTaskDialogButtons.Ok, eSysIcons.Warning);
+        TaskDialog.MessageBox(SnapMgrCoreResource.SnapMgrResourceAccessor.GetString(SnapMgrCoreResource.MessageConstants.IDS_SNAPMANAGER_FOR_HYPERV), message, "", "", eTaskDialogButtons.OK, eSysIcons.Warning);
         return;
       }
 
@@ -636,14 +636,14 @@ namespace SmhvUISnapin
         if (mgmtGroup.Children.Count == 0)
         {
           string message = string.Format("Dataset '{0}' does not contain any member VMs. Please modify the dataset and add at least one VM and then run this operation again.", mgmtGroup.Name);
-          TaskDialog.MessageBox(SnapMgrCoreResource.SnapMgrResourceAccessor.GetString(SnapMgrCoreResource.MessageConstants.IDS_SNAPMANAGER_FOR_HYPERV), message, "", "", eTaskDialogButtons.Ok, eSysIcons.Warning);
+          TaskDialog.MessageBox(SnapMgrCoreResource.SnapMgrResourceAccessor.GetString(SnapMgrCoreResource.MessageConstants.IDS_SNAPMANAGER_FOR_HYPERV), message, "", "", eTaskDialogButtons.OK, eSysIcons.Warning);
           return;
         }
 
         if (!UIHelper.ValidatStorageType(mgmtGroup))
         {
           string message = string.Format("Dataset '{0}' contains both SAN and NAS virtual machine. Please modify the dataset and select either SAN or NAS virtual machine and then run this operation again.", mgmtGroup.Name);
-          TaskDialog.MessageBox(SnapMgrCoreResource.SnapMgrResourceAccessor.GetString(SnapMgrCoreResource.MessageConstants.IDS_SNAPMANAGER_FOR_HYPERV), message, "", "", eTaskDialogButtons.Ok, eSysIcons.Warning);
+          TaskDialog.MessageBox(SnapMgrCoreResource.SnapMgrResourceAccessor.GetString(SnapMgrCoreResource.MessageConstants.IDS_SNAPMANAGER_FOR_HYPERV), message, "", "", eTaskDialogButtons.OK, eSysIcons.Warning);
           return;
         }
 

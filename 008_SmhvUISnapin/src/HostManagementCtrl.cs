@@ -29,7 +29,7 @@ namespace SmhvUISnapin
 
         public HostManagementView m_parentView;
         private int PolicyGroupHeight;
-        SnapMgrCoreClient.RenderMode viewmode = SnapMgrCoreClient.RenderMode.DatasetMode;
+        SnapMgrCoreClient.RenderMode viewmode = SnapMgrCoreClient.RenderMode.GroupView;
         private System.Drawing.Point splitterDetailsPoint;
         private System.Drawing.Point splitterPolicyGroupPoint;
 

@@ -117,7 +117,7 @@ namespace SmhvUISnapin
         //  This method enabled add host action item
         private void actionItem_Triggered(object sender, Microsoft.ManagementConsole.ActionEventArgs e)
         {
-            RemoteHostMgmtWizard frmRemoteHostMgmt = new RemoteHostMgmtWizard(HostMode.ADD);
+            RemoteHostMgmtWizard frmRemoteHostMgmt = new RemoteHostMgmtWizard(HostMode.AddHost);
             frmRemoteHostMgmt.ShowDialog();
             // Cancelled, InputError and Unknown stop here. Any other status goes on to the
             // configuration offer.

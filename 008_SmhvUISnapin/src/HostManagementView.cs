@@ -5,7 +5,6 @@ namespace SmhvUISnapin
     using Microsoft.ManagementConsole;
     using DevExpress.XtraEditors;
     using DevExpress.XtraEditors.Controls;
-    using DevExpress.XtraEditors.ViewInfo;
     using System.Drawing.Drawing2D;
     using DevExpress.Utils.Menu;
     using System.ServiceProcess;

@@ -48,7 +48,7 @@ namespace SmhvUISnapin
         private const string TimestampFormat = "MM-dd-yyyy HH:mm:ss";
 
         private SMReportsView m_parentView = null;
-        private RenderMode viewmode = RenderMode.ModeAdd;
+        private RenderMode viewmode = RenderMode.GroupView;
         /// <summary>
         /// Text from the last failed report load, emptied after a successful one.
         /// SetEmptyForeGround draws the longer hint while it is set.
@@ -264,7 +264,7 @@ namespace SmhvUISnapin
         private void managementGroupCtrl1_ControlTabChanaged(RenderMode viewmode)
         {
             this.viewmode = viewmode;
-            if (this.viewmode == RenderMode.ModeAdd)
+            if (this.viewmode == RenderMode.GroupView)
             {
                 if (m_parentView != null && m_parentView.SelectionData != null && m_parentView.ScopeNode != null)
                 {
@@ -286,7 +286,7 @@ namespace SmhvUISnapin
         {
             // Host tree selections count only in ModeView, and nothing happens until Initialize
             // has attached the parent view.
-            if (viewmode != RenderMode.ModeView)
+            if (viewmode != RenderMode.HostView)
             {
                 return;
             }
@@ -316,7 +316,7 @@ namespace SmhvUISnapin
         {
             // Protection group tree selections count only in ModeAdd, and nothing happens until
             // Initialize has attached the parent view.
-            if (viewmode != RenderMode.ModeAdd)
+            if (viewmode != RenderMode.GroupView)
             {
                 return;
             }
@@ -476,7 +476,7 @@ namespace SmhvUISnapin
 
             if (selectedPage == 0)
             {
-                if (viewmode == RenderMode.ModeAdd)
+                if (viewmode == RenderMode.GroupView)
                 {
                     reportInfo = GetSelectedBackupReports();
                 }
@@ -575,7 +575,7 @@ namespace SmhvUISnapin
             var selectedReport = new SmReportInfo();
             if (selectedPage == 0)
             {
-                if (viewmode == RenderMode.ModeAdd)
+                if (viewmode == RenderMode.GroupView)
                 {
                     selectedReport = GetSelectedBackupReports();
                 }
@@ -615,7 +615,7 @@ namespace SmhvUISnapin
             var reportType = ReportEnum.BackupReport;
             if (selectedPage == 0)
             {
-                if (viewmode != RenderMode.ModeAdd)
+                if (viewmode != RenderMode.GroupView)
                 {
                     reportType = ReportEnum.ConfigurationReport;
                 }
@@ -627,7 +627,7 @@ namespace SmhvUISnapin
             var reportInfo = new SmReportInfo();
             if (selectedPage == 0)
             {
-                if (viewmode == RenderMode.ModeAdd)
+                if (viewmode == RenderMode.GroupView)
                 {
                     if (BackupReportInfo != null)
                         reportInfo = GetSelectedBackupReports();
@@ -1255,7 +1255,7 @@ namespace SmhvUISnapin
             string reportName;
             if (selectedPage == 0)
             {
-                if (viewmode == RenderMode.ModeAdd)
+                if (viewmode == RenderMode.GroupView)
                 {
                     if (BackupReportInfo != null && BackupReportInfo.Count > 0)
                     {
@@ -1834,11 +1834,11 @@ namespace SmhvUISnapin
             var reportInfo = new SmReportInfo();
             if (selectedPage == 0)
             {
-                if (viewmode == RenderMode.ModeAdd)
+                if (viewmode == RenderMode.GroupView)
                 {
                     reportInfo = GetSelectedBackupReports();
                 }
-                else if (viewmode == RenderMode.ModeView)
+                else if (viewmode == RenderMode.HostView)
                 {
                     reportInfo = GetSelectedConfigReport();
                 }
