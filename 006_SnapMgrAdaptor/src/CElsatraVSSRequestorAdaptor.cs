@@ -1,10 +1,9 @@
 using System;
-using SnapMgrContracts;
 using GaldaLor.SnapManager;
 
 namespace SnapMgrAdaptor
 {
-    public class CElsatraVSSRequestorAdaptor : IElsatraVSSRequestorEvents
+    public partial class CElsatraVSSRequestorAdaptor : IElsatraVSSRequestorEvents
     {
         #region Member Variables
         // Bug 552324 Created new native Requestor object for every getInstance().

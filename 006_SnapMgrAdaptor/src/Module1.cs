@@ -1240,13 +1240,13 @@ namespace SnapMgrAdaptor
     #endregion
 
     #region ADObjectPicker
-    public class ADObjectPickerAdaptor
+    public partial class ADObjectPickerAdaptor
     {
     }
     #endregion
 
     #region clusterAdapters
-    public class ClusterAdaptor
+    public partial class ClusterAdaptor
     {
         /// <summary>
         /// The result crosses to native callers as a one-byte boolean.
@@ -1504,7 +1504,7 @@ namespace SnapMgrAdaptor
     }
     #endregion
     #region licenseManagementAdapter
-    public class LicenseManagementAdaptor
+    public partial class LicenseManagementAdaptor
     {
     }
     #endregion

@@ -338,11 +338,20 @@ namespace SnapMgrAdaptor
             return 0;
         }
 
+        // A drive path lies on its drive root, a UNC path on its share root; null for neither.
+        public static string VolumeOf(string path)
+        {
+            string[] parts = path.Split('\\');
+            if (path.StartsWith(@"\\") && parts.Length > 3)
+                return string.Format(@"\\{0}\{1}\", parts[2], parts[3]);
+            return path.Length > 1 && path[1] == ':' ? path.Substring(0, 2) + "\\" : null;
+        }
+
         // Returns the volume root that holds the path, in COM task memory.
         public static int ClusterGetVolumePathName(char* pwszPath, char** ppwszVolume)
         {
-            string root = pwszPath == null ? null : Path.GetPathRoot(new string(pwszPath));
-            if (string.IsNullOrEmpty(root))
+            string root = pwszPath == null ? null : VolumeOf(new string(pwszPath));
+            if (root == null)
                 return unchecked((int)0x80070057); // E_INVALIDARG
             *ppwszVolume = Str(root);
             return 0;

@@ -27,17 +27,8 @@ namespace SnapMgrAdaptor
 
             public List<string> Volumes
             {
-                get { return new[] { ConfigPath }.Concat(Vhds).Select(VolumeOf).Distinct(StringComparer.OrdinalIgnoreCase).ToList(); }
+                get { return new[] { ConfigPath }.Concat(Vhds).Select(Module1.VolumeOf).Distinct(StringComparer.OrdinalIgnoreCase).ToList(); }
             }
-        }
-
-        // A drive path lies on its drive root, a UNC path on its share root.
-        static string VolumeOf(string path)
-        {
-            if (!path.StartsWith(@"\\"))
-                return path.Substring(0, 3);
-            string[] parts = path.Split('\\');
-            return string.Format(@"\\{0}\{1}\", parts[2], parts[3]);
         }
 
         static List<Vm> LoadVms()
