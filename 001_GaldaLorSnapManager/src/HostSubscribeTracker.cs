@@ -443,7 +443,7 @@ namespace GaldaLor.SnapManager
             {
                 return bRet;
             }
-            LogUtility.WriteLog(eLogLevel.Fine, "CheckSMHVAvailable called with host name = " + hostName);
+            LogUtility.WriteLog(eLogLevel.Verbose, "CheckSMHVAvailable called with host name = " + hostName);
             try
             {
                 SmGetHostStatusRequest smRequest = new  SmGetHostStatusRequest();
@@ -455,7 +455,7 @@ namespace GaldaLor.SnapManager
                 if (smResponse != null)
                 {
                     SmHostStatus hostStatus = smResponse.HostStatus;
-                    if (hostStatus == SmHostStatus.Running)
+                    if (hostStatus == SmHostStatus.eHostUp)
                     {
                         bRet = true; // server is running
                     }
@@ -467,7 +467,7 @@ namespace GaldaLor.SnapManager
             }
             finally
             {
-                LogUtility.WriteLog(eLogLevel.Fine, "CheckSMHVAvailable returned the value = " + bRet + " for host = " + hostName);
+                LogUtility.WriteLog(eLogLevel.Verbose, "CheckSMHVAvailable returned the value = " + bRet + " for host = " + hostName);
             }
             return bRet;
         

@@ -10,8 +10,6 @@ using System.ServiceModel.Description;
 using System.ServiceProcess;
 using System.Management;
 
-using GaldaLor.Smhv.Contracts;
-using GaldaLor.SnapMgr.Contracts.ErrorHandlers;
 
 namespace GaldaLor.SnapManager
 {
@@ -292,7 +290,7 @@ namespace GaldaLor.SnapManager
                 // and never to the target host itself.
                 SnapManagerServer httpsvr = new SnapManagerServer(PortConstants.LOCALHOST, PortHelper.GetPortHelper().GetPort(PortConstants.LOCALHOST));
                 response = HostRegistrationMgmtServiceClientFactory.CreateInstance(httpsvr).channel.GetHostStatus(request);
-                if (null != response && response.HostStatus == SmHostStatus.Up)
+                if (null != response && response.HostStatus == SmHostStatus.eHostUp)
                 {
                     bSuccess = true;
                 }

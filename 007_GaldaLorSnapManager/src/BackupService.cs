@@ -1,19 +1,14 @@
 using System;
 using System.ServiceModel;
 
-using SnapMgrContracts;
 using SnapMgrCore;
 using SnapMgrHelper;
-using SmhvContracts;
 using System.Management;
 using System.Xml.Serialization;
 
 using System.Security.Cryptography;
 using Microsoft.Practices.EnterpriseLibrary.Caching;
-using Microsoft.Practices.EnterpriseLibrary.Caching.Configuration;
-using Microsoft.Practices.EnterpriseLibrary.Caching.Expirations;
 
-using WmiInvoker;
 
 namespace GaldaLor.SnapManager
 {

@@ -1,15 +1,11 @@
 using Microsoft.Practices.EnterpriseLibrary.Caching;
-using Microsoft.Practices.EnterpriseLibrary.Caching.Configuration;
-using Microsoft.Practices.EnterpriseLibrary.Caching.Expirations;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
 using System.Management;
 using System.Threading;
-using WmiInvoker;
 using GaldaLor.SnapManager.HyperV;
-using SnapManager.VSSAdaptor;
 
 namespace GaldaLor.SnapManager
 {
@@ -95,7 +91,7 @@ namespace GaldaLor.SnapManager
                 if (detail.bClustered)
                 {
                     LogUtility.WriteLog("Updating cach on other nodes");
-                    ReplicateCache(detail, SmCacheUpdateOperation.RefreshCache);
+                    ReplicateCache(detail, SmCacheUpdateOperation.Refresh);
                     break;
                 }
             }
@@ -307,7 +303,7 @@ namespace GaldaLor.SnapManager
         {
             bHVChange = false;
             bool bResult = true;
-            LogUtility.WriteLog(eLogLevel.INFO, "GetVMDetails called for vmname = {0}, New VM flag = {1}", szVMGUID, bNewVM);
+            LogUtility.WriteLog(eLogLevel.Info, "GetVMDetails called for vmname = {0}, New VM flag = {1}", szVMGUID, bNewVM);
 
             VMHVState stateprevious = VMHVState.VM_Dedicated;
             try
@@ -457,7 +453,7 @@ namespace GaldaLor.SnapManager
                 }
 
                 //because detail can be null and will be a problem for other nodes, replicate cache function will care of that as well.
-                ReplicateCache(detail, (bNewVM) ? SmCacheUpdateOperation.AddEntry : SmCacheUpdateOperation.ModifyEntry);
+                ReplicateCache(detail, (bNewVM) ? SmCacheUpdateOperation.Add : SmCacheUpdateOperation.Modify);
 
             }
             catch (Exception e)
@@ -636,7 +632,7 @@ namespace GaldaLor.SnapManager
                                 if (vm.szGUID.ToLower().Equals(vmguid.ToLower()))
                                 {
                                     bStillRunning = true;
-                                    LogManager.Log(eLogLevel.WARN, string.Format("Got a delete event from VM {0}, but it is still running on other node.", vmguid));
+                                    LogManager.Log(eLogLevel.Warning, string.Format("Got a delete event from VM {0}, but it is still running on other node.", vmguid));
                                     break;
                                 }
                             }
@@ -646,7 +642,7 @@ namespace GaldaLor.SnapManager
                         {
                             // replicate the cache first
                             HyperVVMInfoDetail detail = (HyperVVMInfoDetail)this.Cachemanager.GetData(vmguid);
-                            ReplicateCache(detail, SmCacheUpdateOperation.RemoveEntry);
+                            ReplicateCache(detail, SmCacheUpdateOperation.Remove);
                             this.Cachemanager.Remove(vmguid);
                         }
                     }

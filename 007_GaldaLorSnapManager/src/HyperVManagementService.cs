@@ -1,13 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.ServiceModel;
-using SnapMgrContracts;
 using SnapMgrCore;
-using SmhvContracts;
 using Microsoft.Practices.EnterpriseLibrary.Caching;
-using Alphaleonis.Win32.Vss;
-using SnapManager.VSSAdaptor;
-using SnapMgrContracts.VersionFactory;
 using SnapMgrHelper;
 using SnapMgrAdaptor;
 
@@ -89,7 +84,7 @@ namespace GaldaLor.SnapManager
             {
                 ICacheManager cacheManager = CacheFactory.GetCacheManager(SMCacheConstants.HyperVCacheManager);
 
-                if (request.CacheUpdateOperation == SmCacheUpdateOperation.RefreshCache)
+                if (request.CacheUpdateOperation == SmCacheUpdateOperation.Refresh)
                 {
                     HyperVCacheManager hvCacheManager = HyperVCacheManager.GetUniqueInstance(SMCacheConstants.HyperVCacheManager);
                     if (hvCacheManager != null)
@@ -105,8 +100,8 @@ namespace GaldaLor.SnapManager
                     }
 
 
-                    if (request.CacheUpdateOperation == SmCacheUpdateOperation.AddEntry ||
-                        request.CacheUpdateOperation == SmCacheUpdateOperation.ModifyEntry)
+                    if (request.CacheUpdateOperation == SmCacheUpdateOperation.Add ||
+                        request.CacheUpdateOperation == SmCacheUpdateOperation.Modify)
                     {
                         foreach (HyperVVMInfoDetail detail in request.VMDetails)
                         {
@@ -158,7 +153,7 @@ namespace GaldaLor.SnapManager
                 SMResult result = vss.GetComponentMetadata(vssComponentsToRequest, ref vssComponents);
                 if (result.Failed())
                 {
-                    LogManager.Log(eLogLevel.ERROR, "Vss Requestor - GetComponentMetadata failed with error {0}", result._errorCode);
+                    LogManager.Log(eLogLevel.Error, "Vss Requestor - GetComponentMetadata failed with error {0}", result._errorCode);
                     response.Result = result;
                     if (vssComponents == null || vssComponents.Count <= 0)
                     {

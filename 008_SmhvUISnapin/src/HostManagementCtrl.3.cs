@@ -12,18 +12,13 @@ using DevExpress.Utils;
 using DevExpress.XtraEditors;
 
 using Microsoft.ManagementConsole;
-using Microsoft.ManagementConsole.Internal;
-using Microsoft.ManagementConsole.TaskpadViews;
-using Microsoft.ManagementConsole.ResultViewTypes;
 using DevExpress.XtraGrid;
 
 using GaldaLor.SnapManager;
-using SmhvContracts;
 
 using SnapMgrCoreClient;
 using SnapMgrHelper;
 using SnapMgrServiceProxy ;
-using GaldaLor.SM.VssProvider;
 
 namespace SmhvUISnapin
 {

@@ -612,17 +612,17 @@ namespace SmhvUISnapin
         /// </summary>
         private void ViewReport()
         {
-            var reportType = ReportEnum.RepTypeBackup;
+            var reportType = ReportEnum.BackupReport;
             if (selectedPage == 0)
             {
                 if (viewmode != RenderMode.ModeAdd)
                 {
-                    reportType = ReportEnum.RepTypeConfig;
+                    reportType = ReportEnum.ConfigurationReport;
                 }
             }
             else
             {
-                reportType = ReportEnum.RepTypeRestore;
+                reportType = ReportEnum.RestoreReport;
             }
             var reportInfo = new SmReportInfo();
             if (selectedPage == 0)
@@ -1516,11 +1516,11 @@ namespace SmhvUISnapin
                 // Failed and in-progress statuses map to their own text; every other status shows
                 // as "OK".
                 string status = "OK";
-                if (configReport.Status == SmStatus.SmStatFailed)
+                if (configReport.Status == SmStatus.eError)
                 {
                     status = "Failed";
                 }
-                else if (configReport.Status == SmStatus.SmStatInProgress)
+                else if (configReport.Status == SmStatus.eExecutionOn)
                 {
                     status = "Running";
                 }

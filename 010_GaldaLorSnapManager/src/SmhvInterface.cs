@@ -9,7 +9,6 @@ using System.Linq;
 using System.Runtime.Serialization;
 using System.ServiceModel;
 using System.Security.Principal;
-using SecureWS;
 using SnapDrive.Nsf.Interfaces;
 using SnapDrive.Nsf.Interfaces.Clusters;
 using SnapDrive.Nsf.Interfaces.Virtualization;
@@ -171,7 +170,7 @@ namespace GaldaLor.SnapManager
             }
             else
             {
-                LogUtility.WriteLog(eLogLevel.LogLevel_ERROR,
+                LogUtility.WriteLog(eLogLevel.Error,
                     "VirtualDiskAttributes is null in VirtualDisk.");
             }
             // bCSVDisk is true only when CSV attributes are present; the three CSV strings stay
@@ -185,7 +184,7 @@ namespace GaldaLor.SnapManager
             }
             else
             {
-                LogUtility.WriteLog(eLogLevel.LogLevel_ERROR,
+                LogUtility.WriteLog(eLogLevel.Error,
                     "CSVAttributes is null in VirtualDisk.");
             }
             // VHD_VD_INFO stays null when there is no storage footprint, and Equals then treats
@@ -196,7 +195,7 @@ namespace GaldaLor.SnapManager
             }
             else
             {
-                LogUtility.WriteLog(eLogLevel.LogLevel_ERROR,
+                LogUtility.WriteLog(eLogLevel.Error,
                     "StorageFootPrint is null in VirtualDisk.");
             }
             this.bHypervBootDisk = vhd.BootDisk;
@@ -344,9 +343,9 @@ namespace GaldaLor.SnapManager
             {
                 return;
             }
-            LogUtility.WriteLog(eLogLevel.LogLevel_INFO,
+            LogUtility.WriteLog(eLogLevel.Info,
                 "Converting snap drive VM enumeration data to SMHV type");
-            LogUtility.WriteLog(eLogLevel.LogLevel_INFO,
+            LogUtility.WriteLog(eLogLevel.Info,
                 String.Format("Name: {0}, Guid: {1}, Owner: {2}, IsClustered: {3}",
                     ((SDVirtualResource)vm).Name, vm.Guid, vm.Owner, vm.HighlyAvailable));
 
@@ -370,7 +369,7 @@ namespace GaldaLor.SnapManager
             }
             if (vm.SnapShotAttributes != null)
             {
-                LogUtility.WriteLog(eLogLevel.LogLevel_INFO,
+                LogUtility.WriteLog(eLogLevel.Info,
                     String.Format("VM Snapshot file location: {0}", vm.SnapShotAttributes.Location));
                 this.szVMSnapshotFileLocation = vm.SnapShotAttributes.Location;
                 // The snapshot VDInfo is set to null first, so a missing footprint leaves it null
@@ -378,13 +377,13 @@ namespace GaldaLor.SnapManager
                 this.VDInfoOfVMSnapshotFile = null;
                 if (vm.SnapShotAttributes.StorageFootPrint != null)
                 {
-                    LogUtility.WriteLog(eLogLevel.LogLevel_INFO,
+                    LogUtility.WriteLog(eLogLevel.Info,
                         "Converting VM snapshot's storage footprint to the VDInfo");
                     this.VDInfoOfVMSnapshotFile = new VDInfo(vm.SnapShotAttributes.StorageFootPrint);
                 }
                 else
                 {
-                    LogUtility.WriteLog(eLogLevel.LogLevel_ERROR,
+                    LogUtility.WriteLog(eLogLevel.Error,
                         "VDInfo is null for VM snapshot location.");
                 }
             }
@@ -394,13 +393,13 @@ namespace GaldaLor.SnapManager
                 this.VDInfoOfVMConfigurationResource = null;
                 if (vm.ConfigurationAttributes.StorageFootPrint != null)
                 {
-                    LogUtility.WriteLog(eLogLevel.LogLevel_INFO,
+                    LogUtility.WriteLog(eLogLevel.Info,
                         "Converting VM configuration's storage footprint to the VDInfo");
                     this.VDInfoOfVMConfigurationResource = new VDInfo(vm.ConfigurationAttributes.StorageFootPrint);
                 }
                 else
                 {
-                    LogUtility.WriteLog(eLogLevel.LogLevel_ERROR,
+                    LogUtility.WriteLog(eLogLevel.Error,
                         "VDInfo is null for VM configuration location.");
                 }
             }
@@ -409,7 +408,7 @@ namespace GaldaLor.SnapManager
             if (vm.VirtualDisks != null && vm.VirtualDisks.Count > 0)
             {
                 this.vmDiskArray = new List<HyperVVMDisk>();
-                LogUtility.WriteLog(eLogLevel.LogLevel_INFO,
+                LogUtility.WriteLog(eLogLevel.Info,
                     "Converting VM's virtual disks to HyperVVMDisk");
                 vm.VirtualDisks.ForEach((vhd) =>
                 {
@@ -421,7 +420,7 @@ namespace GaldaLor.SnapManager
             }
             else
             {
-                LogUtility.WriteLog(eLogLevel.LogLevel_ERROR,
+                LogUtility.WriteLog(eLogLevel.Error,
                     "VirtualDisks array is null or empty.");
             }
         }
@@ -442,56 +441,56 @@ namespace GaldaLor.SnapManager
         {
             // Any state not listed below maps to an empty string instead of a label.
             string strHyperVD_VM_Status = "";
-            if( eHyperV_VM_state == M_EHyperV_VM_State.Unknown )
+            if( eHyperV_VM_state == M_EHyperV_VM_State.eHyperV_VM_state_Unknown )
             {
                 strHyperVD_VM_Status = "Unknown";
             }
-            else if(eHyperV_VM_state == M_EHyperV_VM_State.Other )
+            else if(eHyperV_VM_state == M_EHyperV_VM_State.eHyperV_VM_state_Other )
             {
                 strHyperVD_VM_Status = "Other";
             }
-            else if(eHyperV_VM_state == M_EHyperV_VM_State.Running )
+            else if(eHyperV_VM_state == M_EHyperV_VM_State.eHyperV_VM_state_Enabled )
             {
                 strHyperVD_VM_Status = "Running";
             }
-            else if(eHyperV_VM_state == M_EHyperV_VM_State.Off )
+            else if(eHyperV_VM_state == M_EHyperV_VM_State.eHyperV_VM_state_Disabled )
             {
                 strHyperVD_VM_Status = "Off";
             }
-            else if(eHyperV_VM_state == M_EHyperV_VM_State.Paused )
+            else if(eHyperV_VM_state == M_EHyperV_VM_State.eHyperV_VM_state_Paused )
             {
                 strHyperVD_VM_Status = "Paused";
             }
-            else if(eHyperV_VM_state == M_EHyperV_VM_State.Saved )
+            else if(eHyperV_VM_state == M_EHyperV_VM_State.eHyperV_VM_state_Suspended )
             {
                 strHyperVD_VM_Status = "Saved";
             }
-            else if(eHyperV_VM_state == M_EHyperV_VM_State.Starting )
+            else if(eHyperV_VM_state == M_EHyperV_VM_State.eHyperV_VM_state_Starting )
             {
                 strHyperVD_VM_Status = "Starting";
             }
-            else if(eHyperV_VM_state == M_EHyperV_VM_State.Snapshotting )
+            else if(eHyperV_VM_state == M_EHyperV_VM_State.eHyperV_VM_state_Snapshotting )
             {
                 // Snapshotting is the one state whose text is different from its enum name.
                 strHyperVD_VM_Status = "Creating Snapshot";
             }
-            else if(eHyperV_VM_state == M_EHyperV_VM_State.Migrating )
+            else if(eHyperV_VM_state == M_EHyperV_VM_State.eHyperV_VM_state_Migrating )
             {
                 strHyperVD_VM_Status = "Migrating";
             }
-            else if(eHyperV_VM_state == M_EHyperV_VM_State.Saving )
+            else if(eHyperV_VM_state == M_EHyperV_VM_State.eHyperV_VM_state_Saving )
             {
                 strHyperVD_VM_Status = "Saving";
             }
-            else if(eHyperV_VM_state == M_EHyperV_VM_State.Stopping )
+            else if(eHyperV_VM_state == M_EHyperV_VM_State.eHyperV_VM_state_Stopping )
             {
                 strHyperVD_VM_Status = "Stopping";
             }
-            else if(eHyperV_VM_state == M_EHyperV_VM_State.Deleted )
+            else if(eHyperV_VM_state == M_EHyperV_VM_State.eHyperV_VM_state_Deleted )
             {
                 strHyperVD_VM_Status = "Deleted";
             }
-            else if(eHyperV_VM_state == M_EHyperV_VM_State.Pausing )
+            else if(eHyperV_VM_state == M_EHyperV_VM_State.eHyperV_VM_state_Pausing )
             {
                 strHyperVD_VM_Status = "Pausing";
             }

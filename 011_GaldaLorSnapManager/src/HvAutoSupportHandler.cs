@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Collections.Generic;
 using System.ServiceModel;
-using SmHyperVSvcConnector;
 using System.Reflection;
 
 namespace GaldaLor.SnapManager
@@ -160,7 +159,7 @@ namespace GaldaLor.SnapManager
            }
            else
            {
-               LogManager.Log(eLogLevel.DEBUG, "VM disk array is null or empty."); 
+               LogManager.Log(eLogLevel.Verbose, "VM disk array is null or empty."); 
            }
 
            if (vmName.vminfoDetail.VDInfoOfVMConfigurationResource != null && !string.IsNullOrEmpty(vmName.vminfoDetail.VDInfoOfVMConfigurationResource.szFilerName))

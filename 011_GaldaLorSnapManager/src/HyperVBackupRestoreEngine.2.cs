@@ -5,15 +5,9 @@ using System.Linq;
 using System.ServiceModel;
 using System.IO;
 
-using GaldaLor.SMHVService;
-using SnapMgrServiceHost;
-using GaldaLor.SDService;
 using SDServiceProxy;
 
 using SnapMgrAdaptor;
-using SnapMgrStorageAdaptor;
-using Constants;
-using SMLogger;
 using SnapMgrHelper;
 using System.Text;
 
@@ -453,7 +447,7 @@ namespace GaldaLor.SnapManager
                     out vssbkupinfo, out vssMetadata, out vssBackupShareMap, out strOfflineBackupFailedResources);
                 if ((result._errorCode == VssReqErrorCodes.RETRYABLE_ERROR))
                 {
-                    LogManager.NotifyEvent(request.Id.Id, "Backup failed with VSS Retryable error. Retrying the backup...", context, SmStatus.Warning);
+                    LogManager.NotifyEvent(request.Id.Id, "Backup failed with VSS Retryable error. Retrying the backup...", context, SmStatus.eWarning);
                     // The configured sleep is in seconds and is turned into milliseconds. For
                     // example, a value of 5 gives 5000 ms between attempts.
                     int retryCount = SnapMgrHelper.SMConfigData.VssRetryCount;
@@ -677,16 +671,16 @@ namespace GaldaLor.SnapManager
                         if (bCluster)
                         {
                             //Log the VSSRequester metadata before update for Hyper-V VMs
-                            LogManager.Log(eLogLevel.WARN, "Original VSSRequesterMatadata Start");
+                            LogManager.Log(eLogLevel.Warning, "Original VSSRequesterMatadata Start");
                             LogManager.Log(vssMetadata.sReqMetadata);
-                            LogManager.Log(eLogLevel.WARN, "Original VSSRequesterMatadata End");
+                            LogManager.Log(eLogLevel.Warning, "Original VSSRequesterMatadata End");
                             // The cluster copy of the requester metadata has its CSV component
                             // names rewritten, to match the Hyper-V relabelling done above.
                             setfileRequest.Text = HyperVVssHelper.UpdateCSVComponentName(vssMetadata.sReqMetadata);
                             //Log the VSSRequester metadata after update for Hyper-V VMs
-                            LogManager.Log(eLogLevel.WARN, "Updated VSSRequesterMatadata Start");
+                            LogManager.Log(eLogLevel.Warning, "Updated VSSRequesterMatadata Start");
                             LogManager.Log(setfileRequest.Text);
-                            LogManager.Log(eLogLevel.WARN, "Updated VSSRequesterMatadata End");
+                            LogManager.Log(eLogLevel.Warning, "Updated VSSRequesterMatadata End");
                             client.channel.SetFileText(setfileRequest);
                         }
                         else
@@ -747,19 +741,19 @@ namespace GaldaLor.SnapManager
                            }
 
                             //Log the original HyperVWriter metadata for Hyper-V VMs
-                           LogManager.Log(eLogLevel.WARN, "HyperVWriterMatadata Start");
+                           LogManager.Log(eLogLevel.Warning, "HyperVWriterMatadata Start");
                            LogManager.Log(sArchiveWriterMetaString);
-                           LogManager.Log(eLogLevel.WARN, "HyperVWriterMatadata End");
+                           LogManager.Log(eLogLevel.Warning, "HyperVWriterMatadata End");
                            //Log the original CSV metadata for Hyper-V VMs
-                           LogManager.Log(eLogLevel.WARN, "CSVWriterMatadata Start");
+                           LogManager.Log(eLogLevel.Warning, "CSVWriterMatadata Start");
                            LogManager.Log(sWiterMetaString);
-                           LogManager.Log(eLogLevel.WARN, "CSVVWriterMatadata End");
+                           LogManager.Log(eLogLevel.Warning, "CSVVWriterMatadata End");
  
                             setWritermetafileRequest.Text = HyperVVssHelper.MergeCSVHyperVMetadata(sWiterMetaString, sArchiveWriterMetaString);
                             //Log the Modified HyperVWriter metadata for Hyper-V VMs
-                            LogManager.Log(eLogLevel.WARN, "Merged HyperVWriterMatadata Start");
+                            LogManager.Log(eLogLevel.Warning, "Merged HyperVWriterMatadata Start");
                             LogManager.Log(setWritermetafileRequest.Text);
-                            LogManager.Log(eLogLevel.WARN, "Merged HyperVWriterMatadata End");
+                            LogManager.Log(eLogLevel.Warning, "Merged HyperVWriterMatadata End");
                             client.channel.SetFileText(setWritermetafileRequest);
                         }
                         else

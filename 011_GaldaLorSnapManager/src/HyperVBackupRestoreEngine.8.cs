@@ -7,8 +7,6 @@ using System.Xml.Serialization;
 using System.Linq;
 
 using SnapMgrHelper;
-using SnapManagerCore;
-using SnapDriveProxy;
 using SDServiceProxy;
 
 namespace GaldaLor.SnapManager
@@ -101,7 +99,7 @@ namespace GaldaLor.SnapManager
                 LogManager.LogReport(@"An error occured while processing policy settings.", exception, request.Context);
 
                 status.ex = new SmException(exception);
-                status.status = SmStatus.SM_OPERATION_FAILED;
+                status.status = SmStatus.eError;
                 return status;
             }
             catch
@@ -109,7 +107,7 @@ namespace GaldaLor.SnapManager
                 LogManager.LogReport(@"An unknown error occured while processing policy settings.", request.Context);
 
                 status.ex = new SmException("An unknown error occured while processing policy settings.");
-                status.status = SmStatus.SM_OPERATION_FAILED;
+                status.status = SmStatus.eError;
                 return status;
             }
             finally
@@ -183,7 +181,7 @@ namespace GaldaLor.SnapManager
                 // added as failed, which changes the response the caller holds.
                 if (response.VMReportStatus.VMReportStatus.Count == 0)
                 {
-                    LogManager.Log(eLogLevel.error, "VM Report status list is empty. Marking failure for all VMs..");
+                    LogManager.Log(eLogLevel.Error, "VM Report status list is empty. Marking failure for all VMs..");
 
                     SmVMReportStatus vmReportStatus;
                     foreach (SmObject vm in request.AppObjects)
@@ -255,7 +253,7 @@ namespace GaldaLor.SnapManager
                 else
                 {
                     isCsv = false;
-                    LogManager.Log(eLogLevel.error, "VD Info is null for VM configuration file.");
+                    LogManager.Log(eLogLevel.Error, "VD Info is null for VM configuration file.");
                 }
 
                 if (null != hypervVM.vminfoDetail.VDInfoOfVMSnapshotFile)
@@ -271,7 +269,7 @@ namespace GaldaLor.SnapManager
                 else
                 {
                     isCsv = false;
-                    LogManager.Log(eLogLevel.error, "VD Info is null for VM snapshot file location.");
+                    LogManager.Log(eLogLevel.Error, "VD Info is null for VM snapshot file location.");
                 }
 
                 // Disks with no volume info are skipped, not counted against CSV, so a VM whose
@@ -281,7 +279,7 @@ namespace GaldaLor.SnapManager
                 {
                     if (null == vmDisk.VHD_VD_INFO)
                     {
-                        LogManager.Log(eLogLevel.error, "Skipping VHD {0}, disk ID {1} as VDInfo is NULL.", vmDisk.szVHDFullPath, vmDisk.diskID);
+                        LogManager.Log(eLogLevel.Error, "Skipping VHD {0}, disk ID {1} as VDInfo is NULL.", vmDisk.szVHDFullPath, vmDisk.diskID);
                         continue;
                     }
                     if (vmDisk.VHD_VD_INFO.bCSVDisk)
@@ -611,7 +609,7 @@ namespace GaldaLor.SnapManager
     /// </summary>
     public class HyperVBackupTask
     {
-        public SmStatus status = SmStatus.SM_OPERATION_QUEUED;
+        public SmStatus status = SmStatus.eIdle;
         public SmBackupRequest request = null;
         public SmBackupResponse response = null;
         public SmException smException = null;
@@ -690,7 +688,7 @@ namespace GaldaLor.SnapManager
                 LogManager.Log("HyperVBackupTask::Run-Enter");
 
 
-                status = SmStatus.SM_OPERATION_RUNNING;
+                status = SmStatus.eExecutionOn;
 
                 LogManager.LogReport("Creating Protection service client.. ", context);
 
@@ -707,12 +705,12 @@ namespace GaldaLor.SnapManager
 
                     LogManager.LogReport("Invocation of ProtectionService::CreateBackup completed.", context);
                     // Success is set only after CreateBackup returns without throwing.
-                    status = SmStatus.SM_OPERATION_COMPLETED_SUCCESS;
+                    status = SmStatus.eSuccess;
                 }
             }
             catch (Exception ex)
             {
-                status = SmStatus.SM_OPERATION_FAILED;
+                status = SmStatus.eError;
 
                 string szMessage = string.Format("An error occurred in the backup process.[Host: {0}]", strHost);
                 smException = new SmException(ex, szMessage);
@@ -720,7 +718,7 @@ namespace GaldaLor.SnapManager
             }
             catch
             {
-                status = SmStatus.SM_OPERATION_FAILED;
+                status = SmStatus.eError;
 
                 string szMessage = string.Format("An unknown error occurred in the backup process.[Host: {0}]", strHost);
                 smException = new SmException(szMessage);
@@ -801,7 +799,7 @@ namespace GaldaLor.SnapManager
                 if ((resources == null) || (resources.Count <= 0))
                 {
                     string szMessage = string.Format("Error: Resource for Hyper-V VM [Id: {0}, Host: {1}] does not exist", strId, strHost);
-                    LogManager.Log(eLogLevel.error, szMessage);
+                    LogManager.Log(eLogLevel.Error, szMessage);
                     return;
                 }
                 LogManager.Log("ClusterResourceWrapper::GetResourceData successful");
@@ -815,7 +813,7 @@ namespace GaldaLor.SnapManager
             }
             catch
             {
-                LogManager.Log(eLogLevel.error, @"An unknown error occured while retrieving Hyper-V virtual machine information.");
+                LogManager.Log(eLogLevel.Error, @"An unknown error occured while retrieving Hyper-V virtual machine information.");
             }
             finally
             {
@@ -855,7 +853,7 @@ namespace GaldaLor.SnapManager
                 if ((resources == null) || (resources.Count <= 0))
                 {
                     string szMessage = string.Format("Error: Resource for Hyper-V VM Configuration [Id: {0}, Host: {1}] does not exist", strId, strHost);
-                    LogManager.Log(eLogLevel.error, szMessage);
+                    LogManager.Log(eLogLevel.Error, szMessage);
                     return;
                 }
                 LogManager.Log("ClusterResourceWrapper::GetResourceData successful");
@@ -868,7 +866,7 @@ namespace GaldaLor.SnapManager
             }
             catch
             {
-                LogManager.Log(eLogLevel.error, @"An error occured while retrieving Hyper-V virtual machine configuration information");
+                LogManager.Log(eLogLevel.Error, @"An error occured while retrieving Hyper-V virtual machine configuration information");
             }
             finally
             {
@@ -891,7 +889,7 @@ namespace GaldaLor.SnapManager
                 }
                 catch (Exception)
                 {
-                    LogManager.Log(eLogLevel.error, "Failed to get ShutdownAction property of resource {0}.", vmRes.strName);
+                    LogManager.Log(eLogLevel.Error, "Failed to get ShutdownAction property of resource {0}.", vmRes.strName);
                 }
             }
             return action;

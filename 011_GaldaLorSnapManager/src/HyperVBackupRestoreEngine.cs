@@ -111,7 +111,7 @@ namespace GaldaLor.SnapManager
 
                     // A failed task only sets the flag; the remaining tasks still run, and the
                     // overall report is marked failed after all have finished.
-                    if (task.status != SmStatus.ok)
+                    if (task.status != SmStatus.eSuccess)
                         // At least one task failed, continue with other task execution
                         bError = true;
                 }
@@ -288,7 +288,7 @@ namespace GaldaLor.SnapManager
                         {
                             // The value is boxed so that Equals compares enum values; any style
                             // other than NTFS fails.
-                            if (!((object)vmdisk.VHD_VD_INFO.VolumeSecurityStyle).Equals(DAPISecurityStyle.DAPISecurityStyleNtfs))
+                            if (!((object)vmdisk.VHD_VD_INFO.VolumeSecurityStyle).Equals(DAPISecurityStyle.NTFS))
                             {
                                 string strVHDPath = String.Empty;
                                 if (vmdisk.szVHDFullPath != null)
@@ -375,7 +375,7 @@ namespace GaldaLor.SnapManager
                     HyperVVMInfoDetail info = vm.vminfoDetail;
                     if (info.StorageType != storageType || info.StorageType == ResourceStorageType.Invalid || info.StorageType == ResourceStorageType.Both)
                     {
-                        LogUtility.WriteLog(eLogLevel.Warn, string.Format("Invalid storage type: {0} for VM: {1}", info.StorageType, info.szName));
+                        LogUtility.WriteLog(eLogLevel.Warning, string.Format("Invalid storage type: {0} for VM: {1}", info.StorageType, info.szName));
                         return false;
                     }
                 }

@@ -1,9 +1,5 @@
 using System.Collections.Generic;
 using System;
-using SnapManager.BL;
-using SnapManager.Domain;
-using SmAdaptor;
-using SnapManager;
 
 namespace GaldaLor.SnapManager
 {
@@ -21,7 +17,7 @@ namespace GaldaLor.SnapManager
         protected string category = string.Empty;
         protected uint eventid;
         protected bool bFail = false;
-        protected SmStatus smStatus = SmStatus.SM_OPERATION_UNKNOWN;
+        protected SmStatus smStatus = SmStatus.eUnknown;
         protected SmContext context = new SmContext();
         protected List<SmObject> lstofObjects = new List<SmObject>();
 

@@ -8,23 +8,13 @@ using System.Security.Cryptography;
 using System.Net.Mail;
 using System.Net.NetworkInformation;
 using System.Globalization;
-using SmServerManager;
 using System.ServiceModel;
 using System.ServiceModel.Channels;
-using SnapDrive.Components.Exceptions;
 using SnapDrive.Nsf;
-using SnapDrive.RPC.Request;
-using SnapDrive.RPC.Response;
 using SnapDrive.Nsf.Interfaces;
 using SnapDrive.Proxy;
-using SmvhRulesEngine;
-using SmVirtualServerMgr;
 using System.Management;
-using SnapManager;
-using SmHvModel;
-using SmAdaptor;
 using SDServiceProxy;
-using SDAdminProxy;
 using SnapMgrHelper;
 
 namespace GaldaLor.SnapManager
@@ -68,7 +58,7 @@ namespace GaldaLor.SnapManager
         {
             // DAILY is the fallback whenever the policy is missing or unreadable, so a bad policy
             // never blocks the backup.
-            SmRetentionType type = SmRetentionType.DAILY;
+            SmRetentionType type = SmRetentionType.daily;
 
             try
             {
@@ -98,7 +88,7 @@ namespace GaldaLor.SnapManager
         /// </summary>
         public static SmRetentionType GetRetentionType(SmOperationData data)
         {
-            SmRetentionType type = SmRetentionType.DAILY;
+            SmRetentionType type = SmRetentionType.daily;
 
             try
             {

@@ -1,12 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
-using SnapManager.Proxy;
 using SnapDrive.Nsf.Interfaces;
 using System.Diagnostics;
 using System.IO;
 using SnapMgrHelper;
-using SnapDrive.JobManager.Interfaces;
 using System.ServiceModel.Channels;
 using System.ServiceModel.Dispatcher;
 using System.ServiceModel;
@@ -216,13 +214,13 @@ namespace GaldaLor.SnapManager
             LogManager.Log("BackupNotificationHandler::SendAutoSupport called");
             try
             {
-                SmStatus status = SmStatus.SM_SUCCESS;
+                SmStatus status = SmStatus.eSuccess;
                 // Event ids match the event-log entries: 105 for success, 106 for failure.
                 uint event_id = 105u;
                 if (bFailed)
                 {
                     event_id = 106u;
-                    status = SmStatus.SM_FAILURE;
+                    status = SmStatus.eError;
                 }
 
                 string autoSupportMessage = FormatFinalMessage(Errormessage, bFailed);

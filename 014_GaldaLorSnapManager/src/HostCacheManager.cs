@@ -1,7 +1,6 @@
 namespace GaldaLor.SnapManager
 {
     using Microsoft.Practices.EnterpriseLibrary.Caching;
-    using SnapMgrContracts;
     using SnapMgrHelper;
     using System;
     using System.Collections.Generic;
@@ -353,7 +352,7 @@ namespace GaldaLor.SnapManager
         /// </summary>
         private void PollHostStatusInternal()
         {
-            LogUtility.WriteLog(eLogLevel.Debug, "PollHostStatusInternal called");
+            LogUtility.WriteLog(eLogLevel.Verbose, "PollHostStatusInternal called");
 
             //
             // Get the host list
@@ -505,7 +504,7 @@ namespace GaldaLor.SnapManager
             }
             finally
             {
-                LogUtility.WriteLog(eLogLevel.Debug, "PollHostStatusInternal finished");
+                LogUtility.WriteLog(eLogLevel.Verbose, "PollHostStatusInternal finished");
             }
         }
 
@@ -782,7 +781,7 @@ namespace GaldaLor.SnapManager
                 return;
             }
 
-            LogUtility.WriteLog(eLogLevel.Debug, "UpdateCache called");
+            LogUtility.WriteLog(eLogLevel.Verbose, "UpdateCache called");
             try
             {
                 lock (objMutex)
@@ -798,7 +797,7 @@ namespace GaldaLor.SnapManager
             }
             finally
             {
-                LogUtility.WriteLog(eLogLevel.Debug, "UpdateCache returned");
+                LogUtility.WriteLog(eLogLevel.Verbose, "UpdateCache returned");
             }
         }
 
@@ -810,7 +809,7 @@ namespace GaldaLor.SnapManager
         /// <returns>host status</returns>
         private SmHostStatus GetHostStatusInternal(string hostname)
         {
-            SmHostStatus status = SmHostStatus.eHostUnknown;
+            SmHostStatus status = SmHostStatus.eHostStatusUnknown;
 
             try
             {
@@ -823,7 +822,7 @@ namespace GaldaLor.SnapManager
                         if (!string.IsNullOrEmpty(host.Name) && hostname.ToLower() == host.Name.ToLower())
                         {
                             status = host.HostStatus;
-                            LogUtility.WriteLog(eLogLevel.Debug, "GetHostStatus status = " + status.ToString());
+                            LogUtility.WriteLog(eLogLevel.Verbose, "GetHostStatus status = " + status.ToString());
                             break;
                         }
                     }
@@ -1141,14 +1140,14 @@ namespace GaldaLor.SnapManager
         /// <returns></returns>
         public SmHostStatus GetHostStatus(string hostname)
         {
-            SmHostStatus status = SmHostStatus.eHostUnknown;
+            SmHostStatus status = SmHostStatus.eHostStatusUnknown;
 
             if (string.IsNullOrEmpty(hostname))
             {
                 return status;
             }
 
-            LogUtility.WriteLog(eLogLevel.Debug, String.Format("GetHostStatus called for hostname = {0}", hostname));
+            LogUtility.WriteLog(eLogLevel.Verbose, String.Format("GetHostStatus called for hostname = {0}", hostname));
             bool lockTaken = false;
             try
             {

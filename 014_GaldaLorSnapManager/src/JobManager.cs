@@ -1,16 +1,8 @@
 using System;
 using System.Collections.Generic;
-using SnapMgrContracts.SMContracts;
-using SnapMgrContracts.SMContracts.RequestContracts;
-using SnapMgrContracts.SMContracts.ResponseContracts;
 using SnapMgrHelper;
-using GaldaLor.SnapDrive;
-using SnapMgrScheduler;
 using System.ServiceModel;
-using DecaLog;
 using SnapDrive.Nsf.Interfaces;
-using SmMgmtRSProxy;
-using SnapMgrContracts;
 
 
 namespace GaldaLor.SnapManager
@@ -114,7 +106,7 @@ namespace GaldaLor.SnapManager
             // cluster.
             if (!blNameMatched || strName.ToLower() != strHost.ToLower())
             {
-                LogManager.Log(eLogLevel._info, "Either the system {0} is not clustered or it is not same as the cluster name {1}.", strHost, strName);
+                LogManager.Log(eLogLevel.Info, "Either the system {0} is not clustered or it is not same as the cluster name {1}.", strHost, strName);
                 lstHosts.Add(strHost);
             }
             else//the host is a cluster

@@ -2,10 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using SnapDrive;
-using SnapManagerService;
-using SnapMgrCmdLib;
-using GaldaLor.Scheduler;
-using ServiceProxy;
 
 namespace GaldaLor.SnapManager
 {
@@ -87,7 +83,7 @@ namespace GaldaLor.SnapManager
                     foreach (var info in jobs)
                     {
                         // Only jobs in the SmPending state count as running.
-                        if (info.Value.Status == SmStatus.SmPending)
+                        if (info.Value.Status == SmStatus.eExecutionOn)
                         {
                             // add to pool  of jobs
                             SmJobInfo jobInfo = info.Value;
@@ -180,7 +176,7 @@ namespace GaldaLor.SnapManager
 
                     jobTasks.Wait();
 
-                    if (jobTasks.status == SmStatus.SmSuccess)
+                    if (jobTasks.status == SmStatus.eSuccess)
                     {
                         if (jobTasks.lstJobs != null && jobTasks.lstJobs.Count() > 0)
                         {

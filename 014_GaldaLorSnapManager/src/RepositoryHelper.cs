@@ -868,7 +868,7 @@ namespace GaldaLor.SnapManager
                 {
                     SmFault smFault = SmExceptionHandler.ProcessError(ex);
                     LogManager.Log(string.Format("RepositoryHelper::Deleting backup for backup name '{0}' retuned a failure {1}", smDeleteBackupsRequest.GetDescription(), smFault.Message));
-                    LogManager.NotifyEvent(request.Id.Id, string.Format("Deleting backup {0} returned an error : {1}", smDeleteBackupsRequest.GetDescription(), smFault.Message), request.Context, SmStatus.Failure);
+                    LogManager.NotifyEvent(request.Id.Id, string.Format("Deleting backup {0} returned an error : {1}", smDeleteBackupsRequest.GetDescription(), smFault.Message), request.Context, SmStatus.eError);
                 }
             }
             else
@@ -894,7 +894,7 @@ namespace GaldaLor.SnapManager
 
             bool bExists = false;
 
-            LogManager.Log(eLogLevel.Debug,"Considering object {0} from host {1} for addition to the list", backup.AppObject.Id, backup.AppInstance.Name.ToLower());
+            LogManager.Log(eLogLevel.Verbose,"Considering object {0} from host {1} for addition to the list", backup.AppObject.Id, backup.AppInstance.Name.ToLower());
 
             // check if an object is available it does not add it to the list
             foreach (SmObject smObj in list)

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
-using GaldaLor.SnapManagerHyperV.LogManager;
 using SnapMgrHelper;
 using System.Diagnostics;
 using System.IO;
@@ -163,13 +162,13 @@ namespace GaldaLor.SnapManager
             LogManager.Log("RestoreNotificationHandler::SendAutoSupport called");
             try
             {
-                SmStatus smStatus = SmStatus.SM_SUCCESS;
+                SmStatus smStatus = SmStatus.eSuccess;
                 uint eventId = 108u;
                 string baseMessage = String.Empty;
                 if (bFailed)
                 {
                     eventId = 109u;
-                    smStatus = SmStatus.SM_FAILED;
+                    smStatus = SmStatus.eError;
                 }
                 else
                 {

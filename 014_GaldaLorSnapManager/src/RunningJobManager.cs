@@ -13,19 +13,7 @@ using System.Net.NetworkInformation;
 
 
 
-using SmcServer.Resources;
-using SmcValidation;
-using SmcResources;
-using SmcObjectHelper;
-using SmcSystemHelper;
-using SmcLogMgr;
-using SmcDriverData;
-using SmcDataAccess;
-using SmcXmlProcessor;
 using SnapDrive;
-using SMHVResources;
-using SnapOperation;
-using SnapMgrSvrSd;
 
 namespace GaldaLor.SnapManager
 {
@@ -125,7 +113,7 @@ namespace GaldaLor.SnapManager
             List<SmJobInfo>  RunningJobList = new List<SmJobInfo>();
             foreach (var item in m_runningjobsList)
             {
-                if (item.Value.Status == SmStatus.status_running)
+                if (item.Value.Status == SmStatus.eExecutionOn)
                 {
                     LogManager.Log("GetRunningJobsList adding Running job : " + item.Key );
                     RunningJobList.Add(item.Value);

@@ -14,16 +14,8 @@ using System.ServiceModel.Dispatcher;
 using System.ServiceModel.Configuration;
 using Microsoft.Win32;
 
-using SnapDrive.Common.Remoting;
 
-using SnapManager.HyperV.Service;
 using SnapMgrHelper;
-using SmhvServiceProxy;
-using GaldaLor.SnapManager.Logging;
-using GaldaLor.SnapManager.Client;
-using SnapMgrHelper.Log;
-using GaldaLor.SnapManager.Configuration;
-using GaldaLor.SnapManager.Common;
 
 
 namespace GaldaLor.SnapManager
@@ -959,7 +951,7 @@ namespace GaldaLor.SnapManager
             bhostReachecble = true;
             try
             {
-                if (status == SmHostStatus.Unavailable)
+                if (status == SmHostStatus.eHostDown)
                 {
                     ConfigurationMessage.Add(string.Format("Could not establish the connection to the host {0}", sHostName));
                     ConfigurationMessage.Add("This could be because the target host is down or SnapManager for Hyper-V webservice is not started on the target host");
@@ -1439,7 +1431,7 @@ namespace GaldaLor.SnapManager
             {
                 SnapManagerServer client = new SnapManagerServer(hostName, portNo);
                 HostRegistrationMgmtServiceMgr mgr2 = HostRegistrationMgmtServiceClientFactory.CreateInstance(client, true);
-                IHostRegistrationMgmtServiceChannel channel = mgr2.channel;
+                IHostRegistrationManagementServiceChannel channel = mgr2.channel;
 				CommunicationState state =  ((ICommunicationObject)(channel)).State;
                 if (state == CommunicationState.Opened)
                     bSMCoreInstalled = true;
@@ -1590,8 +1582,8 @@ namespace GaldaLor.SnapManager
                     (licenseResponse.Status.Count > 0))
                 {
                     LicenseStatus status = licenseResponse.Status[0];
-                    if (status.Status == ModuleLicenseStatus.StatusExpired ||
-                        status.Status == ModuleLicenseStatus.StatusNone)
+                    if (status.Status == ModuleLicenseStatus.eModuleHasExpiredDemoLicense ||
+                        status.Status == ModuleLicenseStatus.eModuleNotLicensed)
                     {
                         bvalid = false;
                     }

@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using GaldaLor.SnapManagerVirtualization.Contracts;
-using SDService_Exceptions;
 
 namespace GaldaLor.SnapManager
 {
@@ -52,8 +50,8 @@ namespace GaldaLor.SnapManager
                 {
                     LicenseStatus status = objResponse.Status[0];
 
-                    if ((status.Status == ModuleLicenseStatus.Evaluation) ||
-                        (status.Status == ModuleLicenseStatus.Licensed))
+                    if ((status.Status == ModuleLicenseStatus.eModuleHasDemoLicense) ||
+                        (status.Status == ModuleLicenseStatus.eModuleHasPermanentLicense))
                     {
                         bIsLicensed = true;
                     }
@@ -322,8 +320,8 @@ namespace GaldaLor.SnapManager
                 {
                     LicenseStatus status = objResponse.Status[0];
 
-                    if ((status.Status == ModuleLicenseStatus.Evaluation) ||
-                        (status.Status == ModuleLicenseStatus.Licensed))
+                    if ((status.Status == ModuleLicenseStatus.eModuleHasDemoLicense) ||
+                        (status.Status == ModuleLicenseStatus.eModuleHasPermanentLicense))
                     {
                         bIsLicensed = true;
                     }

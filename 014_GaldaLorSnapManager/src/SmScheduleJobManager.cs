@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using TaskScheduler;
 using System.Runtime.Remoting;
-using SnapManager.Server.Helper;
 using System.Diagnostics;
 using System.Management;
 using System.Security.Cryptography;
@@ -823,7 +822,7 @@ namespace GaldaLor.SnapManager
                         // Reusing it keeps the same identifier when the job is rewritten, which
                         // ties the job to its dataset.
                         previousScheduleTaskScid = jobParameter.Substring(previousScidIndex + keyString.Length);
-                        LogManager.Log(eLogLevel.debug, string.Format("The task already exists on host {0}. The origianl scid is: {1}.", hostname, previousScheduleTaskScid));
+                        LogManager.Log(eLogLevel.Verbose, string.Format("The task already exists on host {0}. The origianl scid is: {1}.", hostname, previousScheduleTaskScid));
                     }                
                 }               
 

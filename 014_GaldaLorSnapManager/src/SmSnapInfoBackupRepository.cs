@@ -4,19 +4,10 @@ using System.Linq;
 using System.ServiceModel;
 using System.IO;
 
-using GaldaLor.SnapManager.Common;
-using GaldaLor.SnapManager.Logging;
-using GaldaLor.SnapManager.Contracts;
-using GaldaLor.Smcore.Server.BackupRepository;
-using GaldaLor.Kernel.Snapinfo.Service.ServiceProxy;
-using GaldaLor.SnapManager.Core.Resources;
 using Microsoft.Win32;
 using SnapMgrHelper;
-using GaldaLor.Smcore.Smhv.ServiceProxy;
 using Microsoft.Practices.EnterpriseLibrary.Caching;
 
-using Microsoft.Practices.EnterpriseLibrary.Caching.Expirations;
-using GaldaLor.SnapManager.Services;
 
 namespace GaldaLor.SnapManager
 {
@@ -56,7 +47,7 @@ namespace GaldaLor.SnapManager
                 // name.
                 if (!strSnapInfoCoreHostName.ToLower().Equals(Environment.MachineName.ToLower()))
                 {
-                    LogUtility.WriteLog(eLogLevel.DEBUG, "Local host {0} is not SnapInfo owner. Redirecting request to snapinfo owner {1}", Environment.MachineName, strSnapInfoCoreHostName);
+                    LogUtility.WriteLog(eLogLevel.Verbose, "Local host {0} is not SnapInfo owner. Redirecting request to snapinfo owner {1}", Environment.MachineName, strSnapInfoCoreHostName);
 
                     // Create new repository instance out of snapinfo owner host
                     BackupRepositoryClient repClient;
@@ -70,7 +61,7 @@ namespace GaldaLor.SnapManager
                 }
                 else
                 {
-                    LogUtility.WriteLog(eLogLevel.DEBUG, "Local host {0} is the SnapInfo owner. Will process the request locally..", Environment.MachineName);
+                    LogUtility.WriteLog(eLogLevel.Verbose, "Local host {0} is the SnapInfo owner. Will process the request locally..", Environment.MachineName);
                 }
 
                 // This machine is SnapInfo owner
@@ -380,7 +371,7 @@ namespace GaldaLor.SnapManager
                 // no backup lists.
                 if (snapinfo == null)
                 {
-                    LogManager.Log(eLogLevel.ERR, "SnapInfo path for app instance is null / empty.");
+                    LogManager.Log(eLogLevel.Error, "SnapInfo path for app instance is null / empty.");
 
                     return response;
                 }
@@ -466,7 +457,7 @@ namespace GaldaLor.SnapManager
 
                 if (snapinfo == null)
                 {
-                    LogManager.Log(eLogLevel.ERR, "SnapInfo path for app instance is null / empty.");
+                    LogManager.Log(eLogLevel.Error, "SnapInfo path for app instance is null / empty.");
 
                     return response;
                 }
@@ -707,7 +698,7 @@ namespace GaldaLor.SnapManager
 
             try
             {
-                LogManager.Log(eLogLevel.INFO, "SmSnapInfoBackupRepository::DeleteBackups-Enter");
+                LogManager.Log(eLogLevel.Info, "SmSnapInfoBackupRepository::DeleteBackups-Enter");
 
                 response = new SmDeleteBackupsResponse();
 
@@ -784,7 +775,7 @@ namespace GaldaLor.SnapManager
             }
             finally
             {
-                LogManager.Log(eLogLevel.INFO, "SmSnapInfoBackupRepository::DeleteBackups-Exit");
+                LogManager.Log(eLogLevel.Info, "SmSnapInfoBackupRepository::DeleteBackups-Exit");
             }
         }     
 
@@ -804,7 +795,7 @@ namespace GaldaLor.SnapManager
             }
             finally
             {
-                LogManager.Log(eLogLevel.INFO, "SmSnapInfoBackupRepository::DeleteBackups-Exit");
+                LogManager.Log(eLogLevel.Info, "SmSnapInfoBackupRepository::DeleteBackups-Exit");
             }
         }
 
@@ -935,7 +926,7 @@ namespace GaldaLor.SnapManager
                     }
                     else
                     {
-                        LogManager.Log(eLogLevel.INFO, "Backup {0} exists for object {1}.", backup.BackupId, appObject.GetDescription());
+                        LogManager.Log(eLogLevel.Info, "Backup {0} exists for object {1}.", backup.BackupId, appObject.GetDescription());
                         appObjects.Add(appObject);
                     }
                 }
@@ -984,7 +975,7 @@ namespace GaldaLor.SnapManager
             SMWMIClusterWrapper cluster_wrapper = new SMWMIClusterWrapper(strHost);
             List<string> smVolumes = null;
             
-            LogManager.Log(eLogLevel.DEBUG, "Checking if {0} is a cluster system...", strHost);
+            LogManager.Log(eLogLevel.Verbose, "Checking if {0} is a cluster system...", strHost);
             
             bool bCluster = cluster_wrapper.IsClusterSystem(out strNodeName, out smVolumes);
 
@@ -1051,7 +1042,7 @@ namespace GaldaLor.SnapManager
 
                 if (backup == null)
                 {
-                    LogManager.NotifyEvent(request.Id.Id, "Error: The backup specified " + request.BackupId + " does not exist for VM " + request.AppObject.Name, request.Context, SmStatus.FATAL);
+                    LogManager.NotifyEvent(request.Id.Id, "Error: The backup specified " + request.BackupId + " does not exist for VM " + request.AppObject.Name, request.Context, SmStatus.eError);
                     SmExceptionHandler.ProcessSmError(String.Format("Error: The backup specified does not exist."));
                     return null;
                 }

@@ -1,7 +1,6 @@
 using System;
 using System.Management;
 using System.ComponentModel;
-using System.Management.Automation.Host;
 using System.Management.Automation.Runspaces;
 using System.Management.Automation;
 using System.DirectoryServices;
@@ -169,7 +168,7 @@ namespace SnapMgrCoreClient
         /// </summary>
         public override void ProgressEvent(SmEventMessage evt)
         {
-            if (evt.Status == SmStatus.SM_STATUS_ERROR)
+            if (evt.Status == SmStatus.eError)
             {
                 smoperation.OperationResult = new SmFault(new Exception(evt.Message));
                 smoperation.OperationResult.Message = evt.Message;

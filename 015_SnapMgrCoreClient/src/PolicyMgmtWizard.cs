@@ -16,7 +16,6 @@ using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraTreeList.Nodes;
 using DevExpress.XtraWizard;
 using GaldaLor.SnapManager;
-using SmhvContracts;
 using SnapMgrCoreResource;
 using Microsoft.ManagementConsole;
 using SDServiceProxy;
@@ -1014,7 +1013,7 @@ namespace SnapMgrCoreClient
             }
             catch (Exception exc)
             {
-                LogUtility.WriteLog(eLogLevel.warning, "PopulateStorageType failed reason = " + exc.Message);
+                LogUtility.WriteLog(eLogLevel.Warning, "PopulateStorageType failed reason = " + exc.Message);
             }
         }
 

@@ -3,7 +3,6 @@ using System.ComponentModel;
 using DevExpress.LookAndFeel;
 using GaldaLor.SnapManager;
 using SnapMgrCoreResource;
-using SmUtil;
 using SnapMgrHelper;
 
 namespace SnapMgrCoreClient
@@ -157,7 +156,7 @@ namespace SnapMgrCoreClient
                 operation.SetOperationStatus(smoperation);
 
                 SmEventMessage msg = new SmEventMessage(smoperation.MachineName, "ID", "Operation Successful");
-                msg.Status = SmStatus.Success;
+                msg.Status = SmStatus.eSuccess;
                 operation.CallbackMessage(smoperation, msg);
             }
             catch (System.Threading.ThreadAbortException ex)

@@ -11,11 +11,7 @@ namespace SnapMgrCoreClient
     using DevExpress.XtraGrid.Views.Grid;
     using DevExpress.XtraLayout;
     using DevExpress.XtraWizard;
-    using Microsoft.Management.UI.Internal;
     using GaldaLor.SnapManager;
-    using SmhvContracts;
-    using SmhvCore;
-    using SmhvServiceProxy;
     using SnapMgrCoreResource;
     using SnapMgrHelper;
     using System;
@@ -598,7 +594,7 @@ namespace SnapMgrCoreClient
             {
                 // An error icon is shown only when the post script itself failed. Other validation
                 // failures set the flag but show no message.
-                if (operation.PostScriptStatus == SmStatus.SmFailure)
+                if (operation.PostScriptStatus == SmStatus.eError)
                 {
                     this.ErrorProvider.SetError(this.RunProgramTextEdit1, operation.OperationResult.Message);
                 }

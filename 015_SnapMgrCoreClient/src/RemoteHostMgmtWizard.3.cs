@@ -15,13 +15,9 @@ using DevExpress.XtraWizard;
 using DevExpress.XtraGrid.Columns;
 
 using GaldaLor.SnapManager;
-using RemoteInstall;
-using SmhvContracts;
 using SnapMgrCoreResource;
 using SnapMgrHelper;
-using SnapDrive.Common.Contracts;
 using System.Management.Automation;
-using System.Management.Automation.Remoting;
 using System.Management.Automation.Runspaces;
 using System.Management;
 using DevExpress.XtraGrid.Views.Grid;
@@ -563,7 +559,7 @@ namespace SnapMgrCoreClient
                         }
                         // On success, the text box is overwritten with the key that the license
                         // service returns.
-                        if (licenseStatus.Status == ModuleLicenseStatus.Valid)
+                        if (licenseStatus.Status == ModuleLicenseStatus.eModuleHasPermanentLicense)
                             txtSMHVLicense.Text = licenseStatus.LicenseKey;
                         else
                         {
@@ -595,7 +591,7 @@ namespace SnapMgrCoreClient
                             ErrorProvider.SetError(txtSDWLicense, ErrorMessage);
                             return;
                         }
-                        if (licenseStatus.Status == ModuleLicenseStatus.Valid)
+                        if (licenseStatus.Status == ModuleLicenseStatus.eModuleHasPermanentLicense)
                             txtSDWLicense.Text = licenseStatus.LicenseKey;
                         else
                         {

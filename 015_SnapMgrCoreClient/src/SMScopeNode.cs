@@ -5,7 +5,6 @@ using Microsoft.ManagementConsole;
 using System.Windows.Forms;
 using System.Threading;
 using System.Security.Principal;
-using Microsoft.ManagementConsole.Advanced;
 using System.DirectoryServices.AccountManagement;
 using System.DirectoryServices;
 
@@ -14,8 +13,6 @@ using System.Security.Permissions;
 using System.Runtime.Remoting;
 
 using System.Drawing;
-using SMHV.SnapDrive;
-using Microsoft.Win32.TaskScheduler;
 using System.Management.Automation;
 using System.Management.Automation.Runspaces;
 using System.Management;
