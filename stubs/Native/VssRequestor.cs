@@ -1,8 +1,8 @@
 // Stands in for the VSS requestor server and the Hyper-V VSS writer, answering from the host model's VMs.
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
+using System.Management;
 using System.Xml.Linq;
 
 namespace SnapMgrAdaptor
@@ -31,19 +31,27 @@ namespace SnapMgrAdaptor
             }
         }
 
+        // The Hyper-V writer reports the VMs the WMI stand-in's host model holds now.
+        static List<ManagementBaseObject> Query(string wql)
+        {
+            using (ManagementObjectSearcher searcher = new ManagementObjectSearcher(@"root\virtualization\v2", wql))
+                return searcher.Get().Cast<ManagementBaseObject>().ToList();
+        }
+
         static List<Vm> LoadVms()
         {
-            string file = Path.Combine(Path.GetDirectoryName(typeof(VssRequestor).Assembly.Location), "HyperVModel.xml");
-            if (!File.Exists(file))
-                return new List<Vm>();
-            return XDocument.Load(file).Descendants("VM").Select(e => new Vm
+            List<ManagementBaseObject> settings = Query("select * from Msvm_VirtualSystemSettingData where VirtualSystemType = 'Microsoft:Hyper-V:System:Realized'");
+            List<ManagementBaseObject> disks = Query("select * from Msvm_StorageAllocationSettingData where ResourceSubType = 'Microsoft:Hyper-V:Virtual Hard Disk'");
+            return Query("select * from Msvm_ComputerSystem where Caption = 'Virtual Machine'").Select(o => new Vm
             {
-                Guid = (string)e.Attribute("Guid"),
-                Name = (string)e.Attribute("Name"),
-                ConfigPath = (string)e.Attribute("ConfigPath"),
-                Running = (int)e.Attribute("EnabledState") == 2,
-                Vhds = e.Elements("VHD").Select(v => (string)v.Attribute("Path")).ToList()
-            }).ToList();
+                Guid = (string)o["Name"],
+                Name = (string)o["ElementName"],
+                Running = Convert.ToInt32(o["EnabledState"]) == 2,
+                ConfigPath = settings.Where(v => string.Equals((string)v["VirtualSystemIdentifier"], (string)o["Name"], StringComparison.OrdinalIgnoreCase))
+                    .Select(v => (string)v["ConfigurationDataRoot"]).FirstOrDefault(),
+                Vhds = disks.Where(d => ((string)d["InstanceID"]).StartsWith("Microsoft:" + o["Name"] + "\\", StringComparison.OrdinalIgnoreCase))
+                    .SelectMany(d => (string[])d["HostResource"] ?? new string[0]).ToList()
+            }).Where(v => v.ConfigPath != null).ToList();
         }
 
         static Vm Find(List<Vm> vms, string componentPath)
