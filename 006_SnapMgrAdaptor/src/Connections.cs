@@ -181,10 +181,14 @@ namespace SnapMgrAdaptor
     public partial class COMError
     {
         /// <summary>
-        /// The system text for the code, or a plain line naming the code when there is none.
+        /// The requestor's or the system's text for the code, or a plain line naming the code when
+        /// there is none.
         /// </summary>
         public static string GetComErrorDescription(int errorCode)
         {
+            string text = Module1.FormatMessage(errorCode);
+            if (text != null)
+                return text;
             Exception ex = Marshal.GetExceptionForHR(errorCode);
             if (ex == null || string.IsNullOrEmpty(ex.Message))
                 return string.Format("Unknown error 0x{0:X8}", errorCode);

@@ -299,6 +299,13 @@ namespace SnapMgrAdaptor
             return 0;
         }
 
+        // The message text of an HRESULT from the requestor's table, or null.
+        public static string FormatMessage(int hr)
+        {
+            string text;
+            return VssRequestor.Messages.TryGetValue(hr, out text) ? text : null;
+        }
+
         public static void Release(void* p)
         {
             Free(p);

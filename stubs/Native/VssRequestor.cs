@@ -14,6 +14,14 @@ namespace SnapMgrAdaptor
         const int COMP_NOT_BACKED_UP = unchecked((int)0xc101010d);
         const int WRITER_PARTIAL_FAILURE = unchecked((int)0xc1010124);
 
+        // The requestor's message table, for the codes this stand-in returns.
+        public static readonly Dictionary<int, string> Messages = new Dictionary<int, string>
+        {
+            { COMPONENT_NOT_FOUND, "No VSS component directly underneath this logical volume is found or it is not writable." },
+            { COMP_NOT_BACKED_UP, "This component was not backed up during the specified snapshot." },
+            { WRITER_PARTIAL_FAILURE, "Some VSS writer failed during backup." }
+        };
+
         class Vm
         {
             public string Guid;
