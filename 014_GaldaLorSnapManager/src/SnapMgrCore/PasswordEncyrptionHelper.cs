@@ -133,12 +133,9 @@ namespace SnapMgrCore
             byte[] providerKey = null;
             try
             {
-                PasswordDeriveBytes passwordGenerateProvider =
-                                             new PasswordDeriveBytes(keyInBytes, salt);
-                providerKey = passwordGenerateProvider.CryptDeriveKey(encryptProviderName,
-                                                                    hashName,
-                                                                    192,
-                                                                    iv);
+                // PasswordDeriveBytes.CryptDeriveKey (which Mono lacks) uses neither the salt nor
+                // the IV: the key comes from the password alone.
+                providerKey = CryptDeriveKey(keyInBytes, 192 / 8);
             }
             finally
             {
@@ -148,6 +145,43 @@ namespace SnapMgrCore
             return providerKey;
         }
         
+        /// <summary>
+        /// The key CryptoAPI's CryptDeriveKey makes for TripleDES from the password: the SHA1 hash of
+        /// the password; as the key is longer than the hash, the hashes of the 64-byte 0x36 and 0x5C
+        /// pads XORed with it, concatenated and cut to the key size; each byte set to odd parity.
+        /// </summary>
+        private static byte[] CryptDeriveKey(byte[] password, int keySize)
+        {
+            using (HashAlgorithm hash = HashAlgorithm.Create(hashName))
+            {
+                byte[] digest = hash.ComputeHash(password);
+                byte[] pad1 = new byte[64];
+                byte[] pad2 = new byte[64];
+                for (int i = 0; i < 64; i++)
+                {
+                    byte b = i < digest.Length ? digest[i] : (byte)0;
+                    pad1[i] = (byte)(0x36 ^ b);
+                    pad2[i] = (byte)(0x5C ^ b);
+                }
+                byte[] derived = new byte[2 * digest.Length];
+                hash.ComputeHash(pad1).CopyTo(derived, 0);
+                hash.ComputeHash(pad2).CopyTo(derived, digest.Length);
+
+                byte[] key = new byte[keySize];
+                for (int i = 0; i < keySize; i++)
+                {
+                    int ones = 0;
+                    for (int bit = 1; bit < 8; bit++)
+                    {
+                        ones += (derived[i] >> bit) & 1;
+                    }
+                    key[i] = (byte)((derived[i] & 0xFE) | (ones % 2 == 0 ? 1 : 0));
+                }
+                ClearBytes(ref derived);
+                return key;
+            }
+        }
+
         /// <summary>
         /// Creates random salt
         /// </summary>
@@ -231,7 +265,8 @@ namespace SnapMgrCore
                     {
                         //Get the encrypted value of the plain text
                         IntPtr bstr = System.Runtime.InteropServices.Marshal.SecureStringToBSTR(passwordCleartextSecure);
-                        passwordCleartextInBytes = new byte[(passwordCleartextSecure.Length) * Marshal.SystemDefaultCharSize];
+                        // A BSTR holds two bytes per character (Mono gives SystemDefaultCharSize 1).
+                        passwordCleartextInBytes = new byte[(passwordCleartextSecure.Length) * sizeof(char)];
                         Marshal.Copy(bstr, passwordCleartextInBytes, 0, passwordCleartextInBytes.Length);
                         Marshal.ZeroFreeBSTR(bstr);
                         //write data 
