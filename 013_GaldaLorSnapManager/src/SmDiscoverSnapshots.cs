@@ -4,7 +4,7 @@ namespace GaldaLor.SnapManager
     using System.Security.Cryptography;
     using System.Runtime.Serialization;
     using SDServiceProxy;
-    using SDStorageSnapshot = SnapDrive.Nsf.Interfaces.SDStorageSnapshot;
+    using SDStorageSnapshot = SDServiceProxy.SDStorageSnapshot;
 
     /// <summary>
     /// Only the parameterless constructor exists, and the locator list has no DataMember, so the
