@@ -494,7 +494,7 @@ namespace GaldaLor.SnapManager
                     foreach (string endString in prefixlist)
                     {
                         // An empty group name lists every file in the share. The same files then
-                        // come back once per separator, so each is inserted more than once.
+                        // come back once per separator; each is kept once.
                         string filter2 = (pgname == "") ? "*" : pgname + endString + "_*"; 
                         string[] lstReports = null;
                         
@@ -507,7 +507,7 @@ namespace GaldaLor.SnapManager
                             lstReports = Directory.GetFiles(directory, filter2);
                             if (lstReports != null)
                             {
-                                reportfilelist.AddRange(lstReports);
+                                reportfilelist.AddRange(Array.FindAll(lstReports, f => !reportfilelist.Contains(f)));
                             }
                         }
                         catch (Exception ex)
