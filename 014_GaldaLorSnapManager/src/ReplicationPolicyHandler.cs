@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Threading;
 using SnapMgrCore;
+using SnapMgrHelper;
 namespace GaldaLor.SnapManager
 {
     public partial class ReplicationPolicyHandler : ISmPolicyHandler
@@ -118,6 +119,13 @@ namespace GaldaLor.SnapManager
             {
                 SmExceptionHandler.ProcessSmError("An unknown error occured while processing replication policy setting.", context);
             }
+        }
+
+        /// <summary>
+        /// The queued mirror update is not tracked, so there is nothing to cancel.
+        /// </summary>
+        public virtual void Cancel()
+        {
         }
 
         public virtual SmPolicyExecutionStatus GetStatus()
