@@ -18,7 +18,6 @@ using GaldaLor.SnapManager;
 
 using SnapMgrCoreClient;
 using SnapMgrHelper;
-using SnapMgrServiceProxy ;
 
 namespace SmhvUISnapin
 {

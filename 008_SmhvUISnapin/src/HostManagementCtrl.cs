@@ -445,7 +445,7 @@ namespace SmhvUISnapin
         {
             // Host tree selection drives the details only in HyperVSearchMode; other modes ignore
             // it here.
-            if (viewmode == SnapMgrCoreClient.RenderMode.HyperVSearchMode)
+            if (viewmode == SnapMgrCoreClient.RenderMode.HostView)
                 ApplySelectionChange(treeListNode);
         }
 
@@ -539,7 +539,7 @@ namespace SmhvUISnapin
             if (policy == null) return;
 
             bool enable = true;
-            if (viewmode == SnapMgrCoreClient.RenderMode.HyperVSearchMode)
+            if (viewmode == SnapMgrCoreClient.RenderMode.HostView)
                 return;
 
             Microsoft.ManagementConsole.Action actionModifyProtectionGroupPolicy =

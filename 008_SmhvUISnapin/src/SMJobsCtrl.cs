@@ -939,7 +939,7 @@ namespace SmhvUISnapin
                         {
                             SplitReportPathObject spp = new
                                 SplitReportPathObject(smpg2.Report);
-                            bool b = SMReportUtility.SplitReportPath(smpg2.Report, out reportPart1, out reportPart2, out reportPart3);
+                            SMReportUtility.SplitReportPath(smpg2.Report, out reportPart1, out reportPart2, out reportPart3);
                             dtable.Rows.Add(new object[] { spp.dtTime.ToString(),
                                     smpg2.Report, ((smpg2.Status == SmStatus.eSuccess)?"OK":"Failed") });
 
