@@ -107,7 +107,16 @@ namespace SnapMgrCoreClient
                     m_linkInfo.DashBoardHyperLinks.Add(link);
                 }
             }
-            SmSerializer.Serialize<DashBoardHyperLinkInfo>(m_linkInfo, GetPath());
+            try
+            {
+                Directory.CreateDirectory(Path.GetDirectoryName(GetPath()));
+                SmSerializer.Serialize<DashBoardHyperLinkInfo>(m_linkInfo, GetPath());
+            }
+            catch (Exception ex)
+            {
+                XtraMessageBox.Show(ex.Message);
+                return;
+            }
             this.DialogResult = DialogResult.OK;
             this.Close();
         }
