@@ -29,8 +29,8 @@ namespace SmhvUISnapin
             this.CloseButton.Location = new Point(settingsControl.Width - 85, 8);
             this.CloseButton.Anchor = AnchorStyles.Top | AnchorStyles.Right;
             this.CloseButton.DialogResult = DialogResult.Cancel;
+            this.ButtonPanel.Size = new Size(settingsControl.Width, 40);
             this.ButtonPanel.Dock = DockStyle.Bottom;
-            this.ButtonPanel.Height = 40;
             this.ButtonPanel.Controls.Add(this.OKButton);
             this.ButtonPanel.Controls.Add(this.CloseButton);
             settingsControl.Dock = DockStyle.Fill;

@@ -20,7 +20,7 @@ namespace SmhvUISnapin
         public RemoveHostConfirm(string host)
         {
             InitializeComponent();
-            this.MessageLabel.Text = string.Format("Remove the host {0} from SnapManager?", host);
+            this.MessageLabel.Text = string.Format("Remove the host {0}?", host);
         }
 
         /// <summary>
