@@ -244,7 +244,7 @@ namespace SmhvPSSnapin
 
             // The product code to remove depends on which product variant is installed; the braces
             // added below form the standard MSI product-code format.
-            if (SnapMgrCoreClient.Util.IsNetAppproduct())
+            if (SnapMgrCoreClient.Util.IsGaldalorProduct())
                 guid = "0BD0F422-C9DF-4438-ABCE-74805CC8C2F5";
             else
                 guid = "571631BB-0DDE-4480-8D92-C6A03EA7D95C";
@@ -287,7 +287,7 @@ namespace SmhvPSSnapin
 
             RemoteInstall remoteInstaller = new RemoteInstall();
             remoteInstaller.statusUpdate += new RemoteInstall.StatusUpdate(remoteInstaller_statusUpdate);
-            if (SnapMgrCoreClient.Util.IsNetAppproduct())
+            if (SnapMgrCoreClient.Util.IsGaldalorProduct())
                 guid = "903416D1-B66B-466A-AEC1-6CE3B3D8D70C";
             else
                 guid = "52F5A67F-6DED-4445-9119-5AD6FD55EC21";

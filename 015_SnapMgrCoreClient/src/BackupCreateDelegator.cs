@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using DevExpress.XtraSplashScreen;
 using GaldaLor.SnapManager;
 using System.ComponentModel;
 

@@ -7,8 +7,6 @@ using DevExpress.XtraEditors.DXErrorProvider;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;
-using DevExpress.XtraGrid.Repository;
-using DevExpress.XtraGrid.Translation;
 using DevExpress.XtraGrid.Views.Grid;
 using GaldaLor.SnapManager;
 using System.Management.Automation;

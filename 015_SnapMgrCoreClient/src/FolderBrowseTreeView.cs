@@ -10,7 +10,6 @@ using Microsoft.ManagementConsole;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Columns;
 using DevExpress.XtraEditors;
-using DevExpress.XtraBars;
 
 using SnapMgrCore;
 using GaldaLor.SnapManager;

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using GaldaLor.SnapManager;
 using DevExpress.XtraTreeList.Columns;
 using DevExpress.XtraTreeList.Nodes;
-using DevExpress.XtraBars;
 using SnapMgrCoreResource;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraEditors.Drawing;
@@ -15,8 +14,6 @@ using DevExpress.XtraEditors.ViewInfo;
 
 namespace SnapMgrCoreClient
 {
-    public delegate void TreeSelectionChanged(TreeListNode node);
-    public delegate void TreeBeforeExpand(TreeListNode node);
 
     public partial class HostGroupCtrl : DevExpress.XtraEditors.XtraUserControl, INonQueueOperation
     {

@@ -15,9 +15,6 @@ using SnapMgrCoreResource;
 
 namespace SnapMgrCoreClient
 {
-    public delegate void TreeAfterCheckNodeDelegate(SmHost selectedHost, SmObject selectedObj, Boolean CheckState);
-    public delegate void TreeAfterCheckHostNodeDelegate(SmHost selectedHost, List<SmObject> selectedObjs, Boolean CheckState);
-    public delegate void TreeSelectionChangedDelegate(TreeListNode focusedNode);
 
     public class HostResourceSelectionCtrl : XtraUserControl, INonQueueOperation
     {

@@ -300,7 +300,7 @@ namespace SnapMgrCoreClient
             {
                 SmFault sFault = SmExceptionHandler.ProcessError(ex);
                 LogUtility.WriteLog(string.Format("Exception caught in NotificationSettingsCtrl.CommitData {0}", sFault.Message));
-                SnapMgrHelper.TaskDialog.MessageBox(SnapMgrCoreResource.SnapMgrResourceAccessor.GetString(SnapMgrCoreResource.MessageConstants.IDS_SNAPMANAGER_FOR_HYPERV), sFault.Message);
+                TaskDialog.MessageBox(SnapMgrCoreResource.SnapMgrResourceAccessor.GetString(SnapMgrCoreResource.MessageConstants.IDS_SNAPMANAGER_FOR_HYPERV), sFault.Message);
                 ret = false;
             }
             finally
@@ -347,7 +347,7 @@ namespace SnapMgrCoreClient
             {
                 SmFault sFault = SmExceptionHandler.ProcessError(ex);
                 LogUtility.WriteLog(string.Format("Exception caught in NotificationSettingsCtrl.SetNotificationData {0}", sFault.Message));
-                SnapMgrHelper.TaskDialog.MessageBox(SnapMgrCoreResource.SnapMgrResourceAccessor.GetString(SnapMgrCoreResource.MessageConstants.IDS_SNAPMANAGER_FOR_HYPERV), sFault.Message);
+                TaskDialog.MessageBox(SnapMgrCoreResource.SnapMgrResourceAccessor.GetString(SnapMgrCoreResource.MessageConstants.IDS_SNAPMANAGER_FOR_HYPERV), sFault.Message);
                 ret = false;
             }
             finally
@@ -366,7 +366,7 @@ namespace SnapMgrCoreClient
                 // set the data 
                 if (SetNotificationData(true) == true)
                     // Show message "Mail was sent successfully"
-                    SnapMgrHelper.TaskDialog.MessageBox(SnapMgrCoreResource.SnapMgrResourceAccessor.GetString(SnapMgrCoreResource.MessageConstants.IDS_SNAPMANAGER_FOR_HYPERV),
+                    TaskDialog.MessageBox(SnapMgrCoreResource.SnapMgrResourceAccessor.GetString(SnapMgrCoreResource.MessageConstants.IDS_SNAPMANAGER_FOR_HYPERV),
                         SnapMgrCoreResource.SnapMgrResourceAccessor.GetString(SnapMgrCoreResource.MessageConstants.IDS_TESTMAIL_OK), "", "", eTaskDialogButtons.OK, eSysIcons.Information);                    
             }
         }

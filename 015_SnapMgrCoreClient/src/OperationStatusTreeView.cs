@@ -11,7 +11,6 @@ using DevExpress.XtraTreeList.Nodes;
 using SnapMgrCoreResource;
 using GaldaLor.SnapManager;
 using System.Security.Cryptography.X509Certificates;
-using DevExpress.Data.Helpers;
 
 namespace SnapMgrCoreClient
 {

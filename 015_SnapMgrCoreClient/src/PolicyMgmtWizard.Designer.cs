@@ -49,7 +49,7 @@ namespace SnapMgrCoreClient
             this.labelControl6 = new DevExpress.XtraEditors.LabelControl();
             this.labelControl5 = new DevExpress.XtraEditors.LabelControl();
             this.SchedulePolicyWizardPage = new DevExpress.XtraWizard.WizardPage();
-            this.protectionSchedulerCtrl1 = new ProtectionSchedulerCtrl();
+            this.protectionSchedulerCtrl1 = new ProtectionSchedulerCtrl2();
             this.SummaryWizardPage = new DevExpress.XtraWizard.WizardPage();
             this.StatusWizardPage = new DevExpress.XtraWizard.WizardPage();
             this.layoutControl4 = new DevExpress.XtraLayout.LayoutControl();
@@ -744,7 +744,7 @@ namespace SnapMgrCoreClient
         private DevExpress.XtraEditors.MRUEdit PolicyNameTextEditBox;
         private ProtectionOptionsCtrl protectionOptionsCtrl1;
         private DevExpress.XtraEditors.LabelControl labelControl3;
-        private ProtectionSchedulerCtrl protectionSchedulerCtrl1;
+        private ProtectionSchedulerCtrl2 protectionSchedulerCtrl1;
         private OperationStatusControl operationStatusControl1;
         private DevExpress.XtraLayout.LayoutControlItem layoutControlItem3;
         private DevExpress.XtraEditors.ComboBoxEdit BackupTypeComboBox;

@@ -189,7 +189,7 @@ namespace SnapMgrCoreClient
             protectionPolicyCtrl1.Initialize(wizardMode, m_group, m_policy, m_policyMetaData);
             protectionOptionsCtrl1.Initialize(m_group, m_policyMetaData);
             protectionSchedulerCtrl1.Initialize(m_group, m_policy);
-            protectionSchedulerCtrl1.SchedulerModifiedEvent += new ProtectionSchedulerCtrl.SchedulerModifierDelegate(protectionSchedulerCtrl1_SchedulerModifiedEvent);
+            protectionSchedulerCtrl1.SchedulerModifiedEvent += new ProtectionSchedulerCtrl2.SchedulerModifierDelegate(protectionSchedulerCtrl1_SchedulerModifiedEvent);
             BackupOptionsWizardPage.PageValidating += BackupOptionsWizardPage_PageValidating;
         }
 

@@ -49,6 +49,24 @@ namespace SnapMgrCoreClient
         private Dictionary<String, SchedulerCredententials> credentials = new Dictionary<string, SchedulerCredententials>();
         public Dictionary<String, SchedulerCredententials> SchedulerCredentials { get { return credentials; } set { credentials = value; } }
 
+        /// <summary>
+        /// Whether the policy has a scheduled job: its schedule carries a job name.
+        /// </summary>
+        public bool SchedulerEnabled
+        {
+            get { return m_policy != null && m_policy.Schedule != null && !string.IsNullOrEmpty(m_policy.Schedule.TaskName); }
+        }
+
+        /// <summary>
+        /// The policy's schedule, or null while it has no scheduled job.
+        /// </summary>
+        public SmSchedule CurrentTask
+        {
+            get { return SchedulerEnabled ? m_policy.Schedule : null; }
+        }
+
+        public bool ReplaceScheduleJob { get; set; }
+
         #endregion
 
         public ProtectionSchedulerCtrl2()

@@ -698,7 +698,7 @@ namespace SnapMgrCoreClient
             else
             {
                 string productGuid = string.Empty;
-                if (Util.IsNetAppproduct())
+                if (Util.IsGaldalorProduct())
                 {
                     productGuid = "0BD0F422-C9DF-4438-ABCE-74805CC8C2F5";
                 }
@@ -781,7 +781,7 @@ namespace SnapMgrCoreClient
             else
             {
                 string productGuid = string.Empty;
-                if (Util.IsNetAppproduct())
+                if (Util.IsGaldalorProduct())
                 {
                     productGuid = "903416D1-B66B-466A-AEC1-6CE3B3D8D70C";
                 }

@@ -13,9 +13,7 @@ using System.Drawing;
 using System.Collections.Generic;
 using System.Linq;
 using System.DirectoryServices;
-using DevExpress.XtraGrid.Views.Layout;
 using DevExpress.XtraGrid.Columns;
-using DevExpress.XtraEditors.ViewInfo;
 using System.Management.Automation;
 using System.Management.Automation.Runspaces;
 using DevExpress.XtraWizard;
@@ -423,7 +421,7 @@ namespace SnapMgrCoreClient
                 {
                     // The host is added to unprotected resources only when its latest status
                     // reports that it is already installed.
-                    SmHostInterface smHostInterface = CreateHost();
+                    SmHost smHostInterface = CreateHost();
                     SmHostStatus hostStatus = GetLatestHostStatus(smHostInterface);
                     if (hostStatus == SmHostStatus.eHostUp)
                     {

@@ -169,6 +169,7 @@ namespace SnapMgrCoreClient
         /// <summary>
         /// Host added event handler.
         /// </summary>
+        public delegate void HostAddDelegate(SmHost host);
         public static event HostAddDelegate HostAddEvent;
 
         private DevExpress.XtraWizard.WizardButton reportButton;

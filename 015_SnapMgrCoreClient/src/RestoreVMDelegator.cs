@@ -1,5 +1,4 @@
 using System;
-using DevExpress.XtraSplashScreen;
 using GaldaLor.SnapManager;
 using System.ComponentModel;
 namespace SnapMgrCoreClient
