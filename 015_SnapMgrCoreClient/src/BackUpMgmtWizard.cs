@@ -151,7 +151,7 @@ namespace SnapMgrCoreClient
         {
             // SAN is the default. It stays in place when there is no group, when the VM is not
             // found in the reply, or when the call throws.
-            backupStorageType = ResourceStorageType.SAN_RESOURCE;
+            backupStorageType = ResourceStorageType.SAN;
             try
             {
                 // The Children[0] lookups throw if a list is empty. The catch below then logs this
@@ -531,7 +531,7 @@ namespace SnapMgrCoreClient
             // The distributed-backup row is shown only for application-consistent backups of
             // non-NAS groups. This is the same case in which the checkbox is visible.
             if ((0 == String.Compare(showBkConsistent, BackupTypes._appconsistent, true)) && 
-                (backupStorageType != ResourceStorageType.NAS_RESOURCE))
+                (backupStorageType != ResourceStorageType.NAS))
             {
                 String sEnabledStr = (distributedBackupCheckBox.Checked == true) ? SnapMgrResourceAccessor.GetString(MessageConstants.IDS_ENABLED) :
                                                             SnapMgrResourceAccessor.GetString(MessageConstants.IDS_DISABLED);
@@ -751,7 +751,7 @@ namespace SnapMgrCoreClient
             {
                 // The last in-progress state is used to build the status tree from the first, and
                 // only, group in the operation.
-                if (operation.OperationStatus == SMOperationStatus.SMOPERATION_INPROGRESS_LASTSTATE)
+                if (operation.OperationStatus == SMOperationStatus.OperationStarted)
                 {
                     BackupCreateOperation bkup = (BackupCreateOperation)operation;
                     if (null != bkup.ProtectionGroupList)
@@ -763,14 +763,14 @@ namespace SnapMgrCoreClient
                     }
                 }
 
-                if (operation.OperationStatus == SMOperationStatus.SMOPERATION_COMPLETED)
+                if (operation.OperationStatus == SMOperationStatus.OperationDone)
                 {
                     operationStatusControl1.CloseProgres();
                     SetFinishButtonState(true);
                     operationStatusControl1.OperationDone();
 
                 }
-                else if (operation.OperationStatus == SMOperationStatus.SMOPERATION_FAILED)
+                else if (operation.OperationStatus == SMOperationStatus.OperationFailed)
                 {
                     String text = String.Empty;
 
@@ -795,7 +795,7 @@ namespace SnapMgrCoreClient
             {
                 // Validation has reached its last running state, so the earlier error and label
                 // are cleared before the result arrives.
-                if (operation.OperationStatus == SMOperationStatus.SMOPERATION_INPROGRESS_LASTSTATE)
+                if (operation.OperationStatus == SMOperationStatus.OperationStarted)
                 {
                     bValidationFailed = false;
                     protectionOptionsCtrl1.SetLabelText("");
@@ -803,7 +803,7 @@ namespace SnapMgrCoreClient
                 }
                 // Validation passed, so the page change that was cancelled in SelectedPageChanging
                 // is carried out now through SetNextPage.
-                if (operation.OperationStatus == SMOperationStatus.SMOPERATION_COMPLETED)
+                if (operation.OperationStatus == SMOperationStatus.OperationDone)
                 {
                     this.bValidationFailed = false;
                     BackupOptionsWizardPage.AllowBack = true;
@@ -813,7 +813,7 @@ namespace SnapMgrCoreClient
                     protectionOptionsCtrl1.SetLabelText("");
                     FocusNextButton(); ;
                 }
-                else if (operation.OperationStatus == SMOperationStatus.SMOPERATION_FAILED)
+                else if (operation.OperationStatus == SMOperationStatus.OperationFailed)
                 {
                     // When validation fails, the flag stays set. The next Next press then runs
                     // validation again even if nothing was edited.
@@ -1280,7 +1280,7 @@ namespace SnapMgrCoreClient
             {
                 this.labelControl2.Visible = true;
 
-                if (backupStorageType == ResourceStorageType.NAS_RESOURCE)
+                if (backupStorageType == ResourceStorageType.NAS)
                 {
                     pictureEdit1.Visible = true;
                     distributedBackupCheckBox.Checked = false;
@@ -1296,7 +1296,7 @@ namespace SnapMgrCoreClient
             {
                this.labelControl2.Visible = false;
                
-               if (backupStorageType == ResourceStorageType.NAS_RESOURCE)
+               if (backupStorageType == ResourceStorageType.NAS)
                {
                    pictureEdit1.Visible = false;
                    distributedBackupCheckBox.Checked = false;

@@ -31,7 +31,7 @@ namespace SnapMgrCoreClient
             bool ret = true;
             try
             {
-                smoperation.OperationStatus = SMOperationStatus.RUNNING;
+                smoperation.OperationStatus = SMOperationStatus.OperationStarted;
                 operation.SetOperationStatus(smoperation);
                 worker = new BackgroundWorker();
                 worker.DoWork += new DoWorkEventHandler(worker_DoWork);
@@ -176,14 +176,14 @@ namespace SnapMgrCoreClient
                     if (pClient != null && pClient.channel != null)
                     {
                         pClient.channel.CreateBackup(br);
-                        smoperation.OperationStatus = SMOperationStatus.SUCCEEDED;
+                        smoperation.OperationStatus = SMOperationStatus.OperationDone;
                         operation.SetOperationStatus(smoperation);
                     }
             }
             catch (System.Threading.ThreadAbortException e)
             {
                 LogUtility.WriteLog("ThreadAbortException caught in BackupCreateDelegator.Run " + e.Message);
-                smoperation.OperationStatus = SMOperationStatus.FAILED;
+                smoperation.OperationStatus = SMOperationStatus.OperationFailed;
                 operation.SetOperationStatus(smoperation);
             }
             catch (Exception e)
@@ -191,7 +191,7 @@ namespace SnapMgrCoreClient
                 SmFault error = SnapMgrHelper.SmExceptionHandler.ProcessError(e);
                 smoperation.OperationResult = error;
                 LogUtility.WriteLog("Exception caught in BackupCreateDelegator.Run " + e.Message);
-                smoperation.OperationStatus = SMOperationStatus.FAILED;
+                smoperation.OperationStatus = SMOperationStatus.OperationFailed;
                 operation.SetOperationStatus(smoperation);
             }
             finally

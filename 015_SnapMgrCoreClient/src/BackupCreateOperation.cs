@@ -47,7 +47,7 @@ namespace SnapMgrCoreClient
         /// Keeps the caller's list and data as given, with no null checks.
         /// </summary>
         public BackupCreateOperation(string szMachineName, List<SmObject> list, SmOperationData data)
-            : base(SMOperationStatus.Running, szMachineName)
+            : base(SMOperationStatus.OperationStarted, szMachineName)
         {
             this.pglist = list;
             this.Data = data;

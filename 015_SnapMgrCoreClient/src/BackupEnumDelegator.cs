@@ -35,7 +35,7 @@ namespace SnapMgrCoreClient
 
             try
             {
-                smoperation.OperationStatus = SMOperationStatus.SMOS_INPROGRESS;
+                smoperation.OperationStatus = SMOperationStatus.OperationStarted;
                 operation.SetOperationStatus(smoperation);
 
                 worker = new BackgroundWorker();
@@ -103,7 +103,7 @@ namespace SnapMgrCoreClient
                     ScopeNodeAccessor.RootNode.CloseProgressForm();
                     LogUtility.WriteLog("Getting backups list for " + ctx.SMObj.Name + "  Completed");
 
-                    smoperation.OperationStatus = SMOperationStatus.SMOS_COMPLETED;
+                    smoperation.OperationStatus = SMOperationStatus.OperationDone;
                     operation.SetOperationStatus(smoperation);
                 }
             }
@@ -111,7 +111,7 @@ namespace SnapMgrCoreClient
             {
                 ScopeNodeAccessor.RootNode.CloseProgressForm();
                 LogUtility.WriteLog("ThreadAbortException caught in BackupEnumDelegator.Run " + e.Message);
-                smoperation.OperationStatus = SMOperationStatus.SMOS_FAILED;
+                smoperation.OperationStatus = SMOperationStatus.OperationFailed;
                 operation.SetOperationStatus(smoperation);
             }
             catch (Exception e)
@@ -122,7 +122,7 @@ namespace SnapMgrCoreClient
                 smoperation.OperationResult = fault;
                 ScopeNodeAccessor.RootNode.CloseProgressForm();
                 LogUtility.WriteLog("Exception caught in BackupEnumDelegator.Run " + e.Message);
-                smoperation.OperationStatus = SMOperationStatus.SMOS_FAILED;
+                smoperation.OperationStatus = SMOperationStatus.OperationFailed;
                 operation.SetOperationStatus(smoperation);
             }
         }

@@ -37,7 +37,7 @@ namespace SnapMgrCoreClient
         }
 
         public BackupEnumOperation(String szMachineName)
-            : base(SMOperationStatus.Running, szMachineName)
+            : base(SMOperationStatus.OperationStarted, szMachineName)
         {
         }
     }

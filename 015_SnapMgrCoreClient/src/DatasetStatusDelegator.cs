@@ -31,7 +31,7 @@ namespace SnapMgrCoreClient
 
             try
             {
-                smoperation.OperationStatus = SMOperationStatus.SMOS_INPROGRESS;
+                smoperation.OperationStatus = SMOperationStatus.OperationStarted;
                 operation.SetOperationStatus(smoperation);
 
                 worker = new BackgroundWorker();
@@ -75,13 +75,13 @@ namespace SnapMgrCoreClient
                 // at worst the map is empty or partial.
                 UpdateDatasetStatus();
 
-                smoperation.OperationStatus = SMOperationStatus.SMOS_COMPLETED;
+                smoperation.OperationStatus = SMOperationStatus.OperationDone;
                 operation.SetOperationStatus(smoperation);
             }
             catch (ThreadAbortException e)
             {
                 LogUtility.WriteLog("ThreadAbortException caught in DatasetStatusDelegator.Run " + e.Message);
-                smoperation.OperationStatus = SMOperationStatus.SMOS_FAILED;
+                smoperation.OperationStatus = SMOperationStatus.OperationFailed;
                 operation.SetOperationStatus(smoperation);
             }
             catch (Exception e)
@@ -91,7 +91,7 @@ namespace SnapMgrCoreClient
 
                 smoperation.OperationResult = fault;
                 LogUtility.WriteLog("Exception caught in DatasetStatusDelegator.Run " + e.Message);
-                smoperation.OperationStatus = SMOperationStatus.SMOS_FAILED;
+                smoperation.OperationStatus = SMOperationStatus.OperationFailed;
                 operation.SetOperationStatus(smoperation);
             }
         } //run

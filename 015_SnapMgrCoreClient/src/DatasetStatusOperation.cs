@@ -21,7 +21,7 @@ namespace SnapMgrCoreClient
         /// Always starts in the Running state; the result dictionary stays null until set.
         /// </summary>
         public DatasetStatusOperation(string szMachineName)
-            : base(SMOperationStatus.Running, szMachineName)
+            : base(SMOperationStatus.OperationStarted, szMachineName)
         {
             
         }

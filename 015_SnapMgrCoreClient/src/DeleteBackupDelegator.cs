@@ -38,7 +38,7 @@ namespace SnapMgrCoreClient
             {
                 // Status is set to in progress before the worker starts, so the caller sees it
                 // before any result from Run can arrive.
-                smoperation.OperationStatus = SMOperationStatus.SMOS_INPROGRESS;
+                smoperation.OperationStatus = SMOperationStatus.OperationStarted;
                 operation.SetOperationStatus(smoperation);
 
                 worker = new BackgroundWorker();
@@ -134,13 +134,13 @@ namespace SnapMgrCoreClient
                 }
 
                 // Reached only when no exception was thrown, after whichever branch ran.
-                smoperation.OperationStatus = SMOperationStatus.SMOS_COMPLETED;
+                smoperation.OperationStatus = SMOperationStatus.OperationDone;
                 operation.SetOperationStatus(smoperation);
             }
             catch (ThreadAbortException e)
             {
                 LogUtility.WriteLog(string.Format("ThreadAbortException caught in DeleteBackupDelegator.Run {0}", e.Message));
-                smoperation.OperationStatus = SMOperationStatus.SMOS_FAILED;
+                smoperation.OperationStatus = SMOperationStatus.OperationFailed;
                 operation.SetOperationStatus(smoperation);
             }
             catch (Exception e)
@@ -153,7 +153,7 @@ namespace SnapMgrCoreClient
                 // The message goes out with an empty machine name because the failure may come
                 // before the host is known.
                 operation.CallbackMessage(smoperation, "", string.Format("Deleting backup returned an error = {0}", fault.Message));
-                smoperation.OperationStatus = SMOperationStatus.SMOS_FAILED;
+                smoperation.OperationStatus = SMOperationStatus.OperationFailed;
                 operation.SetOperationStatus(smoperation);
             }
             finally

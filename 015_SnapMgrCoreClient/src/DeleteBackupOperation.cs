@@ -18,7 +18,7 @@ namespace SnapMgrCoreClient
         public List<SmBackup> backups { get; set; }
 
         public DeleteBackupOperation(String szMachineName)
-            : base(SMOperationStatus.Running, szMachineName)
+            : base(SMOperationStatus.OperationStarted, szMachineName)
         {
             // Fixed display name for this job type, set in the base class.
             base.operationName = "Delete backup";

@@ -463,7 +463,7 @@ namespace SnapMgrCoreClient
         public string GetParentProtectionName(SmObject obj)
         {
             string parentName = "";
-            if (renderMode == RenderMode.SiteView)
+            if (renderMode == RenderMode.HostView)
                 parentName = obj.Parent.Name;
 
             else if (renderMode == RenderMode.GroupView)
@@ -475,7 +475,7 @@ namespace SnapMgrCoreClient
         public string GetParentHostName(SmObject obj)
         {
             string parentName = "";
-            if (renderMode == RenderMode.SiteView)
+            if (renderMode == RenderMode.HostView)
                 parentName = obj.Name;
 
             else if (renderMode == RenderMode.GroupView)
@@ -596,7 +596,7 @@ namespace SnapMgrCoreClient
                             obj.Type = ApplicationTypeConstants.PROTECTION_GROUP;
                             obj.Name = SnapMgrCoreResource.MessageConstants.IDS_UN_PROTECTED_PROTECTION_GROUP;
                             newNode.Tag = obj;
-                            ApplyNodeImage(newNode, SMOperationStatus.NOT_QUEUED); //default.
+                            ApplyNodeImage(newNode, SMOperationStatus.OperationNotStarted); //default.
                             // Set so the expand arrow shows; the real children are loaded only on
                             // expand.
                             newNode.HasChildren = true;
@@ -741,7 +741,7 @@ namespace SnapMgrCoreClient
                     szHostConfigureStatus = string.Empty;
                 node = GroupTreeList.AppendNode(new object[] { grp.Name, grp.Type, szHostConfigureStatus }, nodeParent);
                 node.Tag = grp;
-                ApplyNodeImage(node, SMOperationStatus.NOT_QUEUED);
+                ApplyNodeImage(node, SMOperationStatus.OperationNotStarted);
 
                 node.HasChildren = false;
 
@@ -919,7 +919,7 @@ namespace SnapMgrCoreClient
 
                 if (String.Compare(smObj.Type, GaldaLor.SnapManager.ApplicationTypeConstants.PROTECTION_GROUP, true) == 0)
                 {
-                    if(status == SMOperationStatus.IN_PROGRESS || status == SMOperationStatus.QUEUED)
+                    if(status == SMOperationStatus.OperationStarted || status == SMOperationStatus.OperationProgress)
                     {
                         node.SelectImageIndex = ApplicationControlImages.BUSY;
                         node.ImageIndex = ApplicationControlImages.BUSY;
@@ -1000,13 +1000,13 @@ namespace SnapMgrCoreClient
             {
                 if (op is ResourceEnumOperation)
                 {
-                    if (op.OperationStatus == SMOperationStatus.COMPLETED)
+                    if (op.OperationStatus == SMOperationStatus.OperationDone)
                     {
                         UpdateResourceData(op as ResourceEnumOperation);
                     }
                     SetOperationIcon(op as ResourceEnumOperation);
                 }
-                else if ((op is HostStatusRefreshOperation) && (op.OperationStatus == SMOperationStatus.COMPLETED))
+                else if ((op is HostStatusRefreshOperation) && (op.OperationStatus == SMOperationStatus.OperationDone))
                 {
                     HostStatusRefreshOperation mgmtgrprefreh = (HostStatusRefreshOperation)op as HostStatusRefreshOperation;
                     if (mgmtgrprefreh != null)
@@ -1053,7 +1053,7 @@ namespace SnapMgrCoreClient
                 TreeListNode node = null;
                 node = GroupTreeList.AppendNode(new object[] {copyobj.Name, ApplicationTypeConstants.HYPERV_VM, ""}, rootNode);
                 node.Tag = (object)(hypervobj == null ? copyobj : hypervobj);
-                ApplyNodeImage(node, SMOperationStatus.NOT_QUEUED);
+                ApplyNodeImage(node, SMOperationStatus.OperationNotStarted);
             }
         }
 

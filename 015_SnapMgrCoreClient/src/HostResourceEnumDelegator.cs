@@ -31,7 +31,7 @@ namespace SnapMgrCoreClient
 
             try
             {
-                smoperation.OperationStatus = SMOperationStatus.Running;
+                smoperation.OperationStatus = SMOperationStatus.OperationStarted;
 
                 operation.SetOperationStatus(smoperation);
 
@@ -86,7 +86,7 @@ namespace SnapMgrCoreClient
                 // The host's resources replace any earlier SMchildobjects on the operation.
                 op.SMchildobjects = response.ResourceInfo;
 
-                smoperation.OperationStatus = SMOperationStatus.Completed;
+                smoperation.OperationStatus = SMOperationStatus.OperationDone;
 
                 operation.SetOperationStatus(smoperation);
 
@@ -95,7 +95,7 @@ namespace SnapMgrCoreClient
             {
                 LogUtility.WriteLog("ThreadAbortException caught in HostResourceEnumDelegator.Run " + ex.Message);
 
-                smoperation.OperationStatus = SMOperationStatus.Failed;
+                smoperation.OperationStatus = SMOperationStatus.OperationFailed;
 
                 operation.SetOperationStatus(smoperation);
             }
@@ -103,7 +103,7 @@ namespace SnapMgrCoreClient
             {
                 LogUtility.WriteLog("Exception caught in HostResourceEnumDelegator.Run " + ex.Message);
 
-                smoperation.OperationStatus = SMOperationStatus.Failed;
+                smoperation.OperationStatus = SMOperationStatus.OperationFailed;
 
                 operation.SetOperationStatus(smoperation);
             }

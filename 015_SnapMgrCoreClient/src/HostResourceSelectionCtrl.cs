@@ -195,7 +195,7 @@ namespace SnapMgrCoreClient
                 exist = true;
             }
             newNode = HostTreeList.AppendNode(new object[] { vmDetail.szName }, node);
-            ResourceStorageType type = ResourceStorageType.UNKNOWN; 
+            ResourceStorageType type = ResourceStorageType.Unknown; 
             type =  vmDetail.StorageType;
             int nSelImageIndex, nImageIndex;
             if (ApplicationImageList.GetNodeImage(vmDetail.StorageType, out nSelImageIndex, out nImageIndex))
@@ -513,20 +513,20 @@ namespace SnapMgrCoreClient
 
             // A filter of "NAS" maps to CIFS and "SAN" maps to LUN, both case-insensitively. Any
             // other value, including null, shows both kinds.
-            ResourceStorageType storageType = ResourceStorageType.BOTH;
+            ResourceStorageType storageType = ResourceStorageType.Mixed;
             if (string.Compare(this.vmFilterStorageType, "NAS", true) == 0)
             {
-                storageType = ResourceStorageType.CIFS;
+                storageType = ResourceStorageType.NAS;
             }
             else if (string.Compare(this.vmFilterStorageType, "SAN", true) == 0)
             {
-                storageType = ResourceStorageType.LUN;
+                storageType = ResourceStorageType.SAN;
             }
 
             if (op is ResourceEnumOperation )
             {
                 ResourceEnumOperation enumOp = (ResourceEnumOperation)op;
-                if (op.OperationStatus == SMOperationStatus.COMPLETED)
+                if (op.OperationStatus == SMOperationStatus.OperationDone)
                 {
                     RemoveProgressNode(enumOp);
                     // This runs before the null check and the loop below. Dataset VMs that are
@@ -547,7 +547,7 @@ namespace SnapMgrCoreClient
 
                             // The storage filter applies only to enumerated Hyper-V VMs. Deleted
                             // dataset VMs are always shown, whatever the filter.
-                            if (storageType == ResourceStorageType.BOTH ||
+                            if (storageType == ResourceStorageType.Mixed ||
                                 storageType == hypervvm.vminfoDetail.StorageType)
                             {
                                 AddVMNode(op.MachineName, hypervvm.vminfoDetail);
@@ -560,13 +560,13 @@ namespace SnapMgrCoreClient
                     }
 
                 }
-                else if (op.OperationStatus == SMOperationStatus.STARTED)
+                else if (op.OperationStatus == SMOperationStatus.OperationStarted)
                 {
                     // The start of the enumeration replaces the host's children with a single
                     // progress node. Completion or failure clears it again.
                     AddProgressNode(enumOp);
                 }
-                else if (op.OperationStatus == SMOperationStatus.FAILED)
+                else if (op.OperationStatus == SMOperationStatus.OperationFailed)
                 {
                     RemoveProgressNode(enumOp);
                 }
@@ -963,7 +963,7 @@ namespace SnapMgrCoreClient
         {
             foreach (TreeListNode node in this.HostTreeList.Nodes[0].Nodes)
             {
-                string storageType = ResourceStorageType.UNKNOWN.ToString();
+                string storageType = ResourceStorageType.Unknown.ToString();
                 foreach (TreeListNode child in node.Nodes)
                 {
                     if (child.Checked)
@@ -980,7 +980,7 @@ namespace SnapMgrCoreClient
                                 // The first ticked VM under each host sets the expected type. The
                                 // expected type is reset for every host, so only VMs under the
                                 // same host are compared with each other.
-                                if (storageType == ResourceStorageType.UNKNOWN.ToString())
+                                if (storageType == ResourceStorageType.Unknown.ToString())
                                 {
                                     storageType = sTemp;
                                     continue;

@@ -14,7 +14,7 @@ namespace SnapMgrCoreClient
         private List<SmHost> hostlist = new List<SmHost>();
        
         public HostStatusRefreshOperation(string szMachineName)
-            : base(SMOperationStatus.Running, szMachineName)
+            : base(SMOperationStatus.OperationStarted, szMachineName)
         {
         }
 

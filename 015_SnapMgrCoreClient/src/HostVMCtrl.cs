@@ -199,7 +199,7 @@ namespace SnapMgrCoreClient
                     name = obj.Name;
                     break;
 
-                case RenderMode.ApplicationView:
+                case RenderMode.HostView:
                     name = obj.Name;
                     break;
             }
@@ -215,7 +215,7 @@ namespace SnapMgrCoreClient
                     name = obj.Name;
                     break;
 
-                case RenderMode.ApplicationView:
+                case RenderMode.HostView:
                     // In ApplicationView the protection group is the parent object. obj.Parent
                     // must not be null there.
                     name = obj.Parent.Name;
@@ -290,7 +290,7 @@ namespace SnapMgrCoreClient
                     Name = SnapMgrCoreResource.MessageConstants.IDS_UN_PROTECTED_PROTECTION_GROUP
                 };
                 node2.Tag = obj3;
-                this.ApplyNodeImage(node2, SMOperationStatus.SUCCESS);
+                this.ApplyNodeImage(node2, SMOperationStatus.OperationDone);
                 // Marked as having children so the expand button shows; the children come from a
                 // BeforeExpand subscriber.
                 node2.HasChildren = true;
@@ -326,7 +326,7 @@ namespace SnapMgrCoreClient
                 // "OK", or empty for the unprotected group.
                 node = this.GroupTreeList.AppendNode(new object[] { grp.Name, grp.Type, flag ? "OK" : "" }, nodeParent);
                 node.Tag = grp;
-                this.ApplyNodeImage(node, SMOperationStatus.SUCCESS);
+                this.ApplyNodeImage(node, SMOperationStatus.OperationDone);
                 // HasChildren is true only when Children is non-null, even if that list is empty.
                 node.HasChildren = false;
                 // Recurses through Children so the whole subtree is appended beneath this node. A
@@ -425,7 +425,7 @@ namespace SnapMgrCoreClient
                 {
                     // A protection group that is pending or in progress gets the busy icon and
                     // returns early, leaving its state image index as it was.
-                    if ((status == SMOperationStatus.PENDING) || (status == SMOperationStatus.INPROGRESS))
+                    if ((status == SMOperationStatus.OperationProgress) || (status == SMOperationStatus.OperationStarted))
                     {
                         node.SelectImageIndex = ApplicationControlImages.BUSY;
                         node.ImageIndex = ApplicationControlImages.BUSY;
@@ -469,7 +469,7 @@ namespace SnapMgrCoreClient
             // Children are rebuilt only for a successful ResourceEnumOperation. The icon update
             // below runs for every status, so a pending or in-progress enumeration shows the busy
             // icon before any data arrives.
-            if ((op is ResourceEnumOperation) && (op.OperationStatus == SMOperationStatus.SUCCESS))
+            if ((op is ResourceEnumOperation) && (op.OperationStatus == SMOperationStatus.OperationDone))
             {
                 this.UpdateResourceData(op as ResourceEnumOperation);
             }
@@ -505,7 +505,7 @@ namespace SnapMgrCoreClient
                 TreeListNode node = null;
                 node = this.GroupTreeList.AppendNode(new object[] { obj3.Name, ApplicationTypeConstants.HYPERV_VM, "" }, operationRootNode);
                 node.Tag = obj3;
-                this.ApplyNodeImage(node, SMOperationStatus.SUCCESS);
+                this.ApplyNodeImage(node, SMOperationStatus.OperationDone);
             }
         }
 

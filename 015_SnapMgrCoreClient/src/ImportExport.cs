@@ -33,7 +33,7 @@ namespace SnapMgrCoreClient
         enumImportExportOperation operationMode = enumImportExportOperation.ExportOperation;
 
         public ImportExportOperation(enumImportExportOperation operationMode, SmImExFilePath filePath, string sMachineName)
-            : base(SMOperationStatus.Running, sMachineName)
+            : base(SMOperationStatus.OperationStarted, sMachineName)
         {
             this.OperationMode = operationMode;
             this.ImExFilePath = filePath;

@@ -192,7 +192,7 @@ namespace SnapMgrCoreClient
                 smPath.FilePath = hostDatasetConfigPath;
                 
                 // The operation always targets the local machine.
-                ImportExportOperation operation = new ImportExportOperation(radioButtonExport.Checked == true ? enumImportExportOperation.Export : enumImportExportOperation.Import, smPath, "localhost");
+                ImportExportOperation operation = new ImportExportOperation(radioButtonExport.Checked == true ? enumImportExportOperation.ExportOperation : enumImportExportOperation.ImportOperation, smPath, "localhost");
 
                 ImportExportDelegator sd = new ImportExportDelegator(this, operation);
                 sd.Start();
@@ -268,7 +268,7 @@ namespace SnapMgrCoreClient
 
             // The status tree is built only for an import/export operation that reports running;
             // other statuses are ignored here.
-            if (operation is ImportExportOperation && operation.OperationStatus == SMOperationStatus.running)
+            if (operation is ImportExportOperation && operation.OperationStatus == SMOperationStatus.OperationStarted)
             {
                 ImportExportOperation importExportOperation = (ImportExportOperation)operation;
 

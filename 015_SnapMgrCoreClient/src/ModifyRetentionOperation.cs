@@ -9,7 +9,7 @@ namespace SnapMgrCoreClient
     public class ModifyRetentionOperation : SMOperation
     {
         public ModifyRetentionOperation(String szMachineName)
-            : base(SMOperationStatus.Running, szMachineName)
+            : base(SMOperationStatus.OperationStarted, szMachineName)
         {
         }
     }

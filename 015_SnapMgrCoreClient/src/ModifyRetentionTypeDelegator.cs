@@ -33,7 +33,7 @@ namespace SnapMgrCoreClient
 
             try
             {
-                smoperation.OperationStatus = SMOperationStatus.SMOS_INPROGRESS;
+                smoperation.OperationStatus = SMOperationStatus.OperationStarted;
                 operation.SetOperationStatus(smoperation);
 
                 worker = new BackgroundWorker();
@@ -103,14 +103,14 @@ namespace SnapMgrCoreClient
                     client.channel.RecoverAppObject(req);
                     operation.CallbackMessage(smoperation, smoperation.MachineName, "modify retention type done");
 
-                    smoperation.OperationStatus = SMOperationStatus.SMOS_COMPLETED;
+                    smoperation.OperationStatus = SMOperationStatus.OperationDone;
                     operation.SetOperationStatus(smoperation);
                 }              
             }
             catch (ThreadAbortException e)
             {
                 LogUtility.WriteLog("ThreadAbortException caught in ModifyRetentionTypeDelegator.Run " + e.Message);
-                smoperation.OperationStatus = SMOperationStatus.SMOS_FAILED;
+                smoperation.OperationStatus = SMOperationStatus.OperationFailed;
                 operation.SetOperationStatus(smoperation);
             }
             catch (Exception e)
@@ -120,7 +120,7 @@ namespace SnapMgrCoreClient
 
                 smoperation.OperationResult = fault;
                 LogUtility.WriteLog("Exception caught in ModifyRetentionTypeDelegator.Run " + e.Message);
-                smoperation.OperationStatus = SMOperationStatus.SMOS_FAILED;
+                smoperation.OperationStatus = SMOperationStatus.OperationFailed;
                 operation.SetOperationStatus(smoperation);
             }
             finally

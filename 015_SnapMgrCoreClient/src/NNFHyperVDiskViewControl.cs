@@ -13,7 +13,7 @@ namespace SnapMgrCoreClient
             bool bISCSIDisk = false;
             // A disk counts as iSCSI only when it has storage info whose type is ISCSI_Virtual;
             // without storage info it is never treated as iSCSI.
-            if (disk.VHD_VD_INFO != null && disk.VHD_VD_INFO.StorageType.Equals(GaldaLor.SnapManager.ResourceStorageType.ISCSI_Virtual))
+            if (disk.VHD_VD_INFO != null && disk.VHD_VD_INFO.StorageType.Equals(GaldaLor.SnapManager.ResourceStorageType.NAS))
                 bISCSIDisk = true;
             Add(new SnapMgrCoreClient.KeyValuePair("System Disk: ", disk.bHypervBootDisk.ToString()));
             Add(new SnapMgrCoreClient.KeyValuePair("Shared Disk: ", disk.bShared.ToString()));

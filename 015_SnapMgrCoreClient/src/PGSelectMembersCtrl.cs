@@ -526,7 +526,7 @@ namespace SnapMgrCoreClient
             // The list is cleared first, so the caller only sees errors for this VM.
             sErrorList.Clear();
             string errCause = "";            
-            if (vm.StorageType == ResourceStorageType.VHD)
+            if (vm.StorageType == ResourceStorageType.SAN)
             {                
                 if (!ValidateVMStorageFootPrint(vm.szVMSnapshotFileLocation, out errCause))
                 {
@@ -587,7 +587,7 @@ namespace SnapMgrCoreClient
                 {
                     // VHD-type VMs are checked only for non-empty paths and mount points, while
                     // other types need full storage details on each disk.
-                    if (vm.StorageType == ResourceStorageType.VHD)
+                    if (vm.StorageType == ResourceStorageType.SAN)
                     {                        
                         if (!ValidateVMStorageFootPrint(vmDisk.szVHDFullPath, out errCause))
                         {

@@ -36,7 +36,7 @@ namespace SnapMgrCoreClient
 
             try
             {
-                smoperation.OperationStatus = SMOperationStatus.Running;
+                smoperation.OperationStatus = SMOperationStatus.OperationStarted;
 
                 operation.SetOperationStatus(smoperation);
 
@@ -185,7 +185,7 @@ namespace SnapMgrCoreClient
 
                 // Jobs are changed before the group is saved, so a failed save can leave jobs
                 // changed while the group is not.
-                smoperation.OperationStatus = SMOperationStatus.Completed;
+                smoperation.OperationStatus = SMOperationStatus.OperationDone;
 
                 operation.SetOperationStatus(smoperation);
 
@@ -195,7 +195,7 @@ namespace SnapMgrCoreClient
             {
                 LogUtility.WriteLog(String.Format("ThreadAbortException caught in ThreadDelegator {0}", ex.Message));
 
-                smoperation.OperationStatus = SMOperationStatus.Failed;
+                smoperation.OperationStatus = SMOperationStatus.OperationFailed;
 
                 operation.SetOperationStatus(smoperation);
             }
@@ -204,7 +204,7 @@ namespace SnapMgrCoreClient
                 SmFault smfault = SmExceptionHandler.ProcessError(ex);
                 smoperation.OperationResult = smfault;
 
-                smoperation.OperationStatus = SMOperationStatus.Failed;
+                smoperation.OperationStatus = SMOperationStatus.OperationFailed;
 
                 operation.SetOperationStatus(smoperation);
 

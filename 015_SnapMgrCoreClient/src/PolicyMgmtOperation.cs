@@ -74,13 +74,13 @@ namespace SnapMgrCoreClient
         /// Keeps the PolicyCreateOperation mode set at the field.
         /// </summary>
         public PolicyMgmtOperation(string szMachineName, SmMgmtGroup group)
-            : base(SMOperationStatus.Running, szMachineName)
+            : base(SMOperationStatus.OperationStarted, szMachineName)
         {
             this.m_group = group;
         }
 
         public PolicyMgmtOperation(string szMachineName, SmMgmtGroup group, enumProtectionGroupOperation operationMode)
-            : base(SMOperationStatus.Running, szMachineName)
+            : base(SMOperationStatus.OperationStarted, szMachineName)
         {
             this.m_group = group;
             this.OperationMode = operationMode;

@@ -531,7 +531,7 @@ namespace SnapMgrCoreClient
 
             // The distributed backup row is shown only for application-consistent backups on
             // storage other than block storage, matching when the checkbox is visible.
-            if ((String.Compare(szBackupType, BackupTypes._appconsistent, true) == 0) && (backupStorageType != ResourceStorageType.VIRT_STORAGE_BLOCK))
+            if ((String.Compare(szBackupType, BackupTypes._appconsistent, true) == 0) && (backupStorageType != ResourceStorageType.SAN))
             {
                 string bValue = this.distributedBackupCheckBox.Checked ? SnapMgrCoreResource.SnapMgrResourceAccessor.GetString(SnapMgrCoreResource.MessageConstants.IDS_ENABLED) : SnapMgrCoreResource.SnapMgrResourceAccessor.GetString(SnapMgrCoreResource.MessageConstants.IDS_DISABLED);
                 dataTable.Rows.Add(new object[] { SnapMgrCoreResource.SnapMgrResourceAccessor.GetString(SnapMgrCoreResource.MessageConstants.IDS_DISTRIBUTED_BACKUP) + ":", bValue });
@@ -830,13 +830,13 @@ namespace SnapMgrCoreClient
 
             if (operation is PolicyMgmtOperation)
             {
-                if (operation.OperationStatus == SMOperationStatus.Started)
+                if (operation.OperationStatus == SMOperationStatus.OperationStarted)
                 {
                     PolicyMgmtOperation sopPolicyMgmt = (PolicyMgmtOperation)operation;
                     operationStatusControl1.InitializeTreeView(m_group, sopPolicyMgmt);
                 }
 
-                if ((operation.OperationStatus == SMOperationStatus.Completed) || (operation.OperationStatus == SMOperationStatus.Failed))
+                if ((operation.OperationStatus == SMOperationStatus.OperationDone) || (operation.OperationStatus == SMOperationStatus.OperationFailed))
                 {
                     SetFinishButtonState(true);
                     operationStatusControl1.OperationDone();
@@ -844,7 +844,7 @@ namespace SnapMgrCoreClient
             }
             else if (operation is ScriptValidateOperation)
             {
-                if (operation.OperationStatus == SMOperationStatus.Started)
+                if (operation.OperationStatus == SMOperationStatus.OperationStarted)
                 {
                     this.bValidationFailed = false;
                     var scriptOpearation = (ScriptValidateOperation)operation;
@@ -852,7 +852,7 @@ namespace SnapMgrCoreClient
                     protectionOptionsCtrl1.ClearError();
                 }
 
-                if (operation.OperationStatus == SMOperationStatus.Completed)
+                if (operation.OperationStatus == SMOperationStatus.OperationDone)
                 {
                     this.bValidationFailed = false;
                     this.BackupOptionsWizardPage.AllowBack = true;
@@ -864,7 +864,7 @@ namespace SnapMgrCoreClient
                     this.protectionOptionsCtrl1.SetLabelText("");
                     this.FocusNextButton();
                 }
-                else if (operation.OperationStatus == SMOperationStatus.Failed)
+                else if (operation.OperationStatus == SMOperationStatus.OperationFailed)
                 {
                     // The failure flag makes the next Next press validate again even if nothing
                     // changed.
@@ -942,7 +942,7 @@ namespace SnapMgrCoreClient
                 labelControl7.Visible = true;
                 // On block storage, distributed backup is forced off for both backup types; only
                 // the info picture is toggled.
-                if (backupStorageType == ResourceStorageType.VIRT_STORAGE_BLOCK)
+                if (backupStorageType == ResourceStorageType.SAN)
                 {
                     this.pictureEdit1.Visible = true;
                     this.distributedBackupCheckBox.Checked = false;
@@ -959,7 +959,7 @@ namespace SnapMgrCoreClient
             else
             {
                 labelControl7.Visible = false;
-                if (backupStorageType == ResourceStorageType.VIRT_STORAGE_BLOCK)
+                if (backupStorageType == ResourceStorageType.SAN)
                 {
                     this.pictureEdit1.Visible = false;
                     this.distributedBackupCheckBox.Checked = false;
@@ -981,7 +981,7 @@ namespace SnapMgrCoreClient
         {
             // This default stands whenever the lookup fails or finds nothing, so the wizard still
             // opens offline.
-            backupStorageType = ResourceStorageType.VIRT_STORAGE_OTHER;
+            backupStorageType = ResourceStorageType.Unknown;
 
             try
             {

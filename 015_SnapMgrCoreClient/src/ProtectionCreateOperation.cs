@@ -90,13 +90,13 @@ namespace SnapMgrCoreClient
         /// Operation mode keeps its enum default here; use the other constructor to choose a mode.
         /// </summary>
         public ProtectionCreateOperation(string szMachineName, SmMgmtGroup group)
-            : base(SMOperationStatus.Running, szMachineName)
+            : base(SMOperationStatus.OperationStarted, szMachineName)
         {
             m_currentgroup = group;
         }
 
         public ProtectionCreateOperation(string szMachineName, SmMgmtGroup group, enumProtectionGroupOperation operationMode)
-            : base(SMOperationStatus.Running, szMachineName)
+            : base(SMOperationStatus.OperationStarted, szMachineName)
         {
             m_currentgroup = group;
             this.OperationMode = operationMode;

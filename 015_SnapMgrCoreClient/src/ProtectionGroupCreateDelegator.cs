@@ -38,7 +38,7 @@ namespace SnapMgrCoreClient
 
             try
             {
-                smoperation.OperationStatus = SMOperationStatus.Running;
+                smoperation.OperationStatus = SMOperationStatus.OperationStarted;
 
                 operation.SetOperationStatus(smoperation);
 
@@ -96,7 +96,7 @@ namespace SnapMgrCoreClient
 
                 SnapManagerServer server = new SnapManagerServer(PortConstants.LOCALHOST, PortHelper.GetPortHelper().GetPort(PortConstants.LOCALHOST));
 
-                if (pgOperation.OperationMode == enumProtectionGroupOperation.ProtectionGroupCreateOperation)
+                if (pgOperation.OperationMode == enumProtectionGroupOperation.PGCreateOperation)
                 {
                     operation.CallbackMessage(smoperation, smoperation.MachineName, String.Format("Creating the Dataset {0}", pgOperation.CurrentGroup.Name));
 
@@ -151,7 +151,7 @@ namespace SnapMgrCoreClient
                     }
                 }
 
-                smoperation.OperationStatus = SMOperationStatus.Completed;
+                smoperation.OperationStatus = SMOperationStatus.OperationDone;
 
                 operation.SetOperationStatus(smoperation);
 
@@ -163,7 +163,7 @@ namespace SnapMgrCoreClient
             {
                 LogUtility.WriteLog(String.Format("ThreadAbortException caught in ThreadDelegator {0}", ex.Message));
 
-                smoperation.OperationStatus = SMOperationStatus.Failed;
+                smoperation.OperationStatus = SMOperationStatus.OperationFailed;
 
                 operation.SetOperationStatus(smoperation);
             }
@@ -174,7 +174,7 @@ namespace SnapMgrCoreClient
                 SmFault smfault = SmExceptionHandler.ProcessError(ex);
                 smoperation.OperationResult = smfault;
 
-                smoperation.OperationStatus = SMOperationStatus.Failed;
+                smoperation.OperationStatus = SMOperationStatus.OperationFailed;
 
                 operation.SetOperationStatus(smoperation);
 

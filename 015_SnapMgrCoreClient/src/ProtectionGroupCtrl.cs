@@ -553,7 +553,7 @@ namespace SnapMgrCoreClient
             nodeUnProtectedVm.Tag = tag;
 
             //Apply the image to the node
-            ApplyNodeImage(nodeUnProtectedVm, SMOperationStatus.Succeeded);
+            ApplyNodeImage(nodeUnProtectedVm, SMOperationStatus.OperationDone);
 
             //Set the leaf property of the node so that it can expand on double click
             nodeUnProtectedVm.HasChildren = true;
@@ -595,7 +595,7 @@ namespace SnapMgrCoreClient
                     // protection group
                     // if there is a job running use busy icon
 
-                    if (status == SMOperationStatus.InProgress || status == SMOperationStatus.Pending)
+                    if (status == SMOperationStatus.OperationStarted || status == SMOperationStatus.OperationProgress)
                     {
                         node.SelectImageIndex = ApplicationControlImages.BUSY;
                         node.ImageIndex = ApplicationControlImages.BUSY;
@@ -720,7 +720,7 @@ namespace SnapMgrCoreClient
 
                     node.Tag = grp;
                     // this image may go away!
-                    ApplyNodeImage(node, SMOperationStatus.Succeeded);
+                    ApplyNodeImage(node, SMOperationStatus.OperationDone);
                     node.HasChildren = false;
                 }
 
@@ -808,11 +808,11 @@ namespace SnapMgrCoreClient
 
             // Only successful operations change the data, but the icon is updated for every
             // status, which lets pending and running operations show as busy.
-            if (op is ResourceEnumOperation && op.OperationStatus == SMOperationStatus.Succeeded)
+            if (op is ResourceEnumOperation && op.OperationStatus == SMOperationStatus.OperationDone)
             {
                 UpdateResourceData((ResourceEnumOperation)op);
             }
-            else if (op is DatasetStatusOperation && op.OperationStatus == SMOperationStatus.Succeeded)
+            else if (op is DatasetStatusOperation && op.OperationStatus == SMOperationStatus.OperationDone)
             {
                 DatasetRefreshEvent((DatasetStatusOperation)op);
             }
@@ -915,7 +915,7 @@ namespace SnapMgrCoreClient
                     opResourceNode = GroupTreeList.AppendNode(new object[] { vm.Name, ApplicationTypeConstants.HYPERV_VM, vm.Host, ""}, opRootNode);
                     opResourceNode.Tag = ((vmInfo != null)? vmInfo : vm );
 
-                    ApplyNodeImage(opResourceNode, SMOperationStatus.Succeeded);
+                    ApplyNodeImage(opResourceNode, SMOperationStatus.OperationDone);
                 }
             }
         }

@@ -323,7 +323,7 @@ namespace SnapMgrCoreClient
                     grpItem.Type = ApplicationTypeConstants.PROTECTION_GROUP;
                     grpItem.Name = MessageConstants.IDS_UN_PROTECTED_PROTECTION_GROUP;
                     unproterctNode.Tag = grpItem;
-                    ApplyNodeImage(unproterctNode, SMOperationStatus.SMOPERATION_STATUS_ACK);
+                    ApplyNodeImage(unproterctNode, SMOperationStatus.OperationNotStarted);
                     unproterctNode.HasChildren = true;
                 }
             }
@@ -353,8 +353,8 @@ namespace SnapMgrCoreClient
                 
                 if (String.Compare(item.Type, ApplicationTypeConstants.PROTECTION_GROUP, true) == 0)
                 {
-                    if ((status == SMOperationStatus.SMOPERATION_STATUS_RUNNING) ||
-                        (status == SMOperationStatus.SMOPERATION_STATUS_RUNNING_ACK))
+                    if ((status == SMOperationStatus.OperationStarted) ||
+                        (status == SMOperationStatus.OperationStarted))
                     {
                         node.SelectImageIndex = ApplicationControlImages.BUSY;
                         node.ImageIndex = ApplicationControlImages.BUSY;
@@ -437,7 +437,7 @@ namespace SnapMgrCoreClient
                         // Set before jobs are added so the node shows an expander even when the
                         // dataset has no scheduled jobs.
                         node.HasChildren = true;
-                        ApplyNodeImage(node, SMOperationStatus.SMOPERATION_STATUS_ACK);
+                        ApplyNodeImage(node, SMOperationStatus.OperationNotStarted);
  
                         List<SmJobInfo> logslist = GetJobslist(grp);
 
@@ -546,7 +546,7 @@ namespace SnapMgrCoreClient
                                 logobj.Dataholder = item;
                                 jobTNode.HasChildren = false;
                                 jobTNode.Tag = logobj;
-                                ApplyNodeImage(jobTNode, SMOperationStatus.SMOPERATION_STATUS_ACK);
+                                ApplyNodeImage(jobTNode, SMOperationStatus.OperationNotStarted);
                             }                            
                         }
                     }                    
@@ -631,7 +631,7 @@ namespace SnapMgrCoreClient
             // operation still updates the icon.
             if (op is ResourceEnumOperation &&
                  (
-                    (op as ResourceEnumOperation).OperationStatus == SMOperationStatus.SMOPERATION_STATUS_UNACK)
+                    (op as ResourceEnumOperation).OperationStatus == SMOperationStatus.OperationDone)
                  
                 )
             {
@@ -685,7 +685,7 @@ namespace SnapMgrCoreClient
                     }, 
                     pgNode);
                     node.Tag = smvm;
-                    ApplyNodeImage(node, SMOperationStatus.SMOPERATION_STATUS_ACK);
+                    ApplyNodeImage(node, SMOperationStatus.OperationNotStarted);
                 }
             }
         }

@@ -713,7 +713,7 @@ namespace SnapMgrCoreClient
             
             if (operation is ProtectionCreateOperation)
             {
-                if (operation.OperationStatus == GaldaLor.SnapManager.SMOperationStatus.Normal)
+                if (operation.OperationStatus == GaldaLor.SnapManager.SMOperationStatus.OperationStarted)
                 {
                     ProtectionCreateOperation protectionCreateOperation = (ProtectionCreateOperation)operation;
                     operationStatusControl1.InitializeTreeView(this.m_group, protectionCreateOperation);
@@ -721,8 +721,8 @@ namespace SnapMgrCoreClient
 
                 // Finish (shown as Close) is enabled only once the operation ends in Error or
                 // Completed. A Normal status just builds the progress tree.
-                if ((operation.OperationStatus == GaldaLor.SnapManager.SMOperationStatus.Error) ||
-                    (operation.OperationStatus == GaldaLor.SnapManager.SMOperationStatus.Completed))
+                if ((operation.OperationStatus == GaldaLor.SnapManager.SMOperationStatus.OperationFailed) ||
+                    (operation.OperationStatus == GaldaLor.SnapManager.SMOperationStatus.OperationDone))
                 {
                     this.SetFinishButtonState(true);
                     this.operationStatusControl1.OperationDone();

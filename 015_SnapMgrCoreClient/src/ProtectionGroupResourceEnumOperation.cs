@@ -53,7 +53,7 @@ namespace SnapMgrCoreClient
         /// Leaves the object list null until the listing supplies it.
         /// </summary>
         public ProtectionGroupResourceEnumOperation(string szMachineName, string szProtectionGroupName)
-            : base(SMOperationStatus.Running, szMachineName)
+            : base(SMOperationStatus.OperationStarted, szMachineName)
         {
             this.szProtectionGroupName = szProtectionGroupName;
         }

@@ -557,7 +557,7 @@ namespace SnapMgrCoreClient
        /// </summary>
        public void SetError(ScriptValidateOperation operation)
         {
-            if (operation.OperationStatus == SMOperationStatus.Failed)
+            if (operation.OperationStatus == SMOperationStatus.OperationFailed)
             {
                 if (operation.PreScriptStatus == SmStatus.eError)
                 {

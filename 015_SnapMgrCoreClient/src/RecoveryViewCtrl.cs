@@ -254,7 +254,7 @@ namespace SnapMgrCoreClient
             objProtectedGroup.Type = ApplicationTypeConstants.PROTECTION_GROUP;
             objProtectedGroup.Name = MessageConstants.IDS_PROTECTED_PROTECTION_GROUP;
             RootNode.Tag = objProtectedGroup;
-            ApplyNodeImage(RootNode, SMOperationStatus.STATUS_SUCCESS);
+            ApplyNodeImage(RootNode, SMOperationStatus.OperationDone);
             // Roots always show an expand button, even when no virtual machine is listed.
             RootNode.HasChildren = true;
 
@@ -263,7 +263,7 @@ namespace SnapMgrCoreClient
             {
                 nodeVM = GroupTreeList.AppendNode(new object[] { vmObj.Name, vmObj.Host }, RootNode);
                 nodeVM.Tag = vmObj;
-                ApplyNodeImage(nodeVM, SMOperationStatus.STATUS_SUCCESS);
+                ApplyNodeImage(nodeVM, SMOperationStatus.OperationDone);
                 nodeVM.HasChildren = false;
             }
 
@@ -276,7 +276,7 @@ namespace SnapMgrCoreClient
             objUnprotectedGroup.Type = ApplicationTypeConstants.PROTECTION_GROUP;
             objUnprotectedGroup.Name = MessageConstants.IDS_UN_PROTECTED_PROTECTION_GROUP;
             RootNode.Tag = objUnprotectedGroup;
-            ApplyNodeImage(RootNode, SMOperationStatus.STATUS_NEW);
+            ApplyNodeImage(RootNode, SMOperationStatus.OperationNotStarted);
             // The unprotected root starts without children. HasChildren lets it be expanded, and
             // its contents arrive later through a ResourceEnumOperation whose group name matches
             // this node's text.
@@ -300,8 +300,8 @@ namespace SnapMgrCoreClient
                 {
                     // A busy group returns before StateImageIndex is set, so the previous state
                     // image stays on the node.
-                    if (status == SMOperationStatus.STATUS_IN_PROGRESS ||
-                            status == SMOperationStatus.STATUS_IN_QUEUE)
+                    if (status == SMOperationStatus.OperationStarted ||
+                            status == SMOperationStatus.OperationProgress)
                     {
                         node.SelectImageIndex = ApplicationControlImages.BUSY;
                         node.ImageIndex = ApplicationControlImages.BUSY;
@@ -404,7 +404,7 @@ namespace SnapMgrCoreClient
                     nodeParent);
 
                 node.Tag = grp;
-                ApplyNodeImage(node, SMOperationStatus.STATUS_NEW);
+                ApplyNodeImage(node, SMOperationStatus.OperationNotStarted);
                 
                 node.HasChildren = false;
             }
@@ -454,7 +454,7 @@ namespace SnapMgrCoreClient
 
             // Only successful enumerations replace children. Failed or running ones just update
             // the root's icon below.
-            if ((op is ResourceEnumOperation) && (op.OperationStatus == SMOperationStatus.STATUS_SUCCESS))
+            if ((op is ResourceEnumOperation) && (op.OperationStatus == SMOperationStatus.OperationDone))
             {
                 UpdateResourceData(op as ResourceEnumOperation);
             }
@@ -536,7 +536,7 @@ namespace SnapMgrCoreClient
                     TreeListNode node = null;
                     node = GroupTreeList.AppendNode(new object[] { o.Name, o.Host }, rootNode);
                     node.Tag = vm != null ? vm : o;
-                    ApplyNodeImage(node, SMOperationStatus.STATUS_NEW);
+                    ApplyNodeImage(node, SMOperationStatus.OperationNotStarted);
                     
                 }
             }

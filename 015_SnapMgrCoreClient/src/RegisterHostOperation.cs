@@ -38,7 +38,7 @@ namespace SnapMgrCoreClient
         }
 
         public RegisterHostOperation(String szMachineName)
-            : base(SMOperationStatus.Running, szMachineName)
+            : base(SMOperationStatus.OperationStarted, szMachineName)
         {
         }
     }

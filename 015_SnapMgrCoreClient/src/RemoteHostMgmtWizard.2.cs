@@ -894,7 +894,7 @@ namespace SnapMgrCoreClient
             // A host is added as unprotected only for a fresh Install in Install host mode, and
             // only when it reports status down.
             if(this.InstallMode == SnapMgrCoreClient.InstallMode.Install &&
-                this.hostMode == HostMode.Install&&
+                this.hostMode == HostMode.RemoteInstall&&
                 this.GetLatestHostStatus(CreateHost())== SmHostStatus.eHostDown)
             {
                 AddHostToUnProtectedResource();

@@ -102,7 +102,7 @@ namespace SnapMgrCoreClient
                     CredentailInfo = new Credentails();
                 }
 
-                if (hostMode == HostMode.AddCluster)
+                if (hostMode == HostMode.AddHost)
                 {
                     remoteHost.HostName = txtAddHostName.Text.Trim();
                     // Convert.ToInt32 throws on empty or non-numeric port text. The catch below
@@ -177,7 +177,7 @@ namespace SnapMgrCoreClient
                 if ( !String.IsNullOrEmpty(qualifiedHostName) && qualifiedHostName == remoteHost.IP )
                 {
                     remoteHost.HostName = clusterName;
-                    if (hostMode == HostMode.AddCluster)
+                    if (hostMode == HostMode.AddHost)
                     {
                         txtAddHostName.Text = remoteHost.HostName;
                     }

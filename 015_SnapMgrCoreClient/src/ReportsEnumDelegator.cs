@@ -32,7 +32,7 @@ namespace SnapMgrCoreClient
 
             try
             {
-                smoperation.OperationStatus = SMOperationStatus.SMOS_INPROGRESS;
+                smoperation.OperationStatus = SMOperationStatus.OperationStarted;
                 operation.SetOperationStatus(smoperation);
 
                 worker = new BackgroundWorker();
@@ -141,14 +141,14 @@ namespace SnapMgrCoreClient
                     //return the reports to the Result node           
                     ctx.reportInfo = resp.ReportInfo;
                     operation.CallbackMessage(smoperation, smoperation.MachineName, "ReportsEnumDelegator done");
-                    smoperation.OperationStatus = SMOperationStatus.SMOS_COMPLETED;
+                    smoperation.OperationStatus = SMOperationStatus.OperationDone;
                     operation.SetOperationStatus(smoperation);
                 }
             }
             catch (ThreadAbortException e)
             {
                 LogUtility.WriteLog("ThreadAbortException caught in ReportsEnumDelegator.Run " + e.Message);
-                smoperation.OperationStatus = SMOperationStatus.SMOS_FAILED;
+                smoperation.OperationStatus = SMOperationStatus.OperationFailed;
                 operation.SetOperationStatus(smoperation);
             }
             catch (Exception e)
@@ -158,7 +158,7 @@ namespace SnapMgrCoreClient
 
                 smoperation.OperationResult = fault;
                 LogUtility.WriteLog("Exception caught in ReportsEnumDelegator.Run " + e.Message);
-                smoperation.OperationStatus = SMOperationStatus.SMOS_FAILED;
+                smoperation.OperationStatus = SMOperationStatus.OperationFailed;
                 operation.SetOperationStatus(smoperation);
             }
             finally

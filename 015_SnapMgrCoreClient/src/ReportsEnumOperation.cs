@@ -48,7 +48,7 @@ namespace SnapMgrCoreClient
 
 
         public ReportsEnumOperation(string szMachineName)
-            : base(SMOperationStatus.Running, szMachineName)
+            : base(SMOperationStatus.OperationStarted, szMachineName)
         {
         }
     }

@@ -36,7 +36,7 @@ namespace SnapMgrCoreClient
 
             try
             {
-                smoperation.OperationStatus = SMOperationStatus.Running;
+                smoperation.OperationStatus = SMOperationStatus.OperationStarted;
 
                 operation.SetOperationStatus(smoperation);
 
@@ -229,7 +229,7 @@ namespace SnapMgrCoreClient
 
                 // Reached only when no call above threw; any exception turns the status to Failed
                 // instead.
-                smoperation.OperationStatus = SMOperationStatus.Completed;
+                smoperation.OperationStatus = SMOperationStatus.OperationDone;
 
                 operation.SetOperationStatus(smoperation);
 
@@ -238,7 +238,7 @@ namespace SnapMgrCoreClient
             {
                 LogUtility.WriteLog(String.Format("ThreadAbortException caught in ResourceEnumDelegator.Run {0} ", ex.Message));
 
-                smoperation.OperationStatus = SMOperationStatus.Failed;
+                smoperation.OperationStatus = SMOperationStatus.OperationFailed;
 
                 operation.SetOperationStatus(smoperation);
             }
@@ -246,7 +246,7 @@ namespace SnapMgrCoreClient
             {
                 LogUtility.WriteLog(String.Format("Exception caught in ResourceEnumDelegator.Run {0}", ex.Message));
 
-                smoperation.OperationStatus = SMOperationStatus.Failed;
+                smoperation.OperationStatus = SMOperationStatus.OperationFailed;
 
                 operation.SetOperationStatus(smoperation);
             }

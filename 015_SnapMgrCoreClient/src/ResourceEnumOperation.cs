@@ -58,7 +58,7 @@ namespace SnapMgrCoreClient
 
 
         public ResourceEnumOperation(string szMachineName, SmAppType apptype)
-            : base(SMOperationStatus.Running, szMachineName)
+            : base(SMOperationStatus.OperationStarted, szMachineName)
         {
             this.apptype = apptype;
         }
@@ -68,7 +68,7 @@ namespace SnapMgrCoreClient
         /// constructor sets it.
         /// </summary>
         public ResourceEnumOperation(string szMachineName)
-            : base(SMOperationStatus.Running, szMachineName)
+            : base(SMOperationStatus.OperationStarted, szMachineName)
         {
            
         }
@@ -78,7 +78,7 @@ namespace SnapMgrCoreClient
         /// stored.
         /// </summary>
         public ResourceEnumOperation(SmHost hostdata)
-            : base(SMOperationStatus.Running, hostdata.Name)
+            : base(SMOperationStatus.OperationStarted, hostdata.Name)
         {
 			m_hostInfo = hostdata;
         }
@@ -88,7 +88,7 @@ namespace SnapMgrCoreClient
         /// be limited to it.
         /// </summary>
         public ResourceEnumOperation(SmHost hostdata, SmMgmtGroup group)
-			: base(SMOperationStatus.Running, hostdata.Name)
+			: base(SMOperationStatus.OperationStarted, hostdata.Name)
         {
 			m_group = group;
 			m_hostInfo = hostdata;
@@ -99,7 +99,7 @@ namespace SnapMgrCoreClient
         /// group-only listings.
         /// </summary>
         public ResourceEnumOperation(SmMgmtGroup group)
-            : base(SMOperationStatus.Running, "")
+            : base(SMOperationStatus.OperationStarted, "")
         {
             m_group = group;
         }

@@ -32,7 +32,7 @@ namespace SnapMgrCoreClient
             bool ret = true;
             try
             {
-                smoperation.OperationStatus = SMOperationStatus.RUNNING;
+                smoperation.OperationStatus = SMOperationStatus.OperationStarted;
                 operation.SetOperationStatus(smoperation);
                 worker = new BackgroundWorker();
                 worker.DoWork += new DoWorkEventHandler(worker_DoWork);
@@ -109,14 +109,14 @@ namespace SnapMgrCoreClient
                     LogUtility.WriteLog("RecoverAppObject called");
                     rClient.channel.RecoverAppObject(rr);
                     LogUtility.WriteLog("RecoverAppObject returned");
-                    smoperation.OperationStatus = SMOperationStatus.SUCCEEDED;
+                    smoperation.OperationStatus = SMOperationStatus.OperationDone;
                     operation.SetOperationStatus(smoperation);
                 }
            }
            catch (System.Threading.ThreadAbortException e)
            {
                LogUtility.WriteLog("ThreadAbortException caught in RestoreVMDelegator.Run " + e.Message);
-               smoperation.OperationStatus = SMOperationStatus.FAILED;
+               smoperation.OperationStatus = SMOperationStatus.OperationFailed;
                operation.SetOperationStatus(smoperation);
            }
             catch (Exception e)
@@ -124,7 +124,7 @@ namespace SnapMgrCoreClient
                 SmFault error = SnapMgrHelper.SmExceptionHandler.ProcessError(e);
                 smoperation.OperationResult = error;
                 LogUtility.WriteLog("Exception caught in RestoreVMDelegator.Run " + e.Message);
-                smoperation.OperationStatus = SMOperationStatus.FAILED;
+                smoperation.OperationStatus = SMOperationStatus.OperationFailed;
                 operation.SetOperationStatus(smoperation);
             }
             finally

@@ -12,7 +12,7 @@ namespace SnapMgrCoreClient
     {
         private SmOperationData m_Data;
         public RestoreVMOperation(string szMachineName)
-            : base(SMOperationStatus.Running, szMachineName)
+            : base(SMOperationStatus.OperationStarted, szMachineName)
         {
         }
         public bool restartvm { get; set; }

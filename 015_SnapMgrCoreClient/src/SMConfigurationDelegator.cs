@@ -34,7 +34,7 @@ namespace SnapMgrCoreClient
             {
                 // Status is published as RUNNING on the calling thread, before the worker starts,
                 // so listeners see it before any progress from Run.
-                smoperation.OperationStatus = SMOperationStatus.RUNNING;
+                smoperation.OperationStatus = SMOperationStatus.OperationStarted;
                 operation.SetOperationStatus(smoperation);
                 worker = new BackgroundWorker();
                 worker.DoWork += new DoWorkEventHandler(worker_DoWork);
@@ -152,7 +152,7 @@ namespace SnapMgrCoreClient
                 SmSetConfigurationResponse response = ConfigMgmtServiceClientFactory.CreateInstance(snapmgrServer).channel.SetConfigurationSettings(configurationRequest);
 
                 //Set the status to succeeded here itself
-                smoperation.OperationStatus = SMOperationStatus.SUCCEEDED;
+                smoperation.OperationStatus = SMOperationStatus.OperationDone;
                 // A host returned by the service replaces the local one only when it has a name;
                 // otherwise the registered host for the machine is looked up as a fallback.
                 if (response.ConfiguredHost != null && !string.IsNullOrEmpty(response.ConfiguredHost.Name))
@@ -179,7 +179,7 @@ namespace SnapMgrCoreClient
             catch (System.Threading.ThreadAbortException e)
             {
                 LogUtility.WriteLog("ThreadAbortException caught in ThreadDelegator " + e.Message);
-                smoperation.OperationStatus = SMOperationStatus.FAILED;
+                smoperation.OperationStatus = SMOperationStatus.OperationFailed;
                 operation.SetOperationStatus(smoperation);
             }
             catch (Exception e)
@@ -189,7 +189,7 @@ namespace SnapMgrCoreClient
                 SmFault error = null;
                 error = SnapMgrHelper.SmExceptionHandler.ProcessError(e);
                 smoperation.OperationResult = error;
-                smoperation.OperationStatus = SMOperationStatus.FAILED;
+                smoperation.OperationStatus = SMOperationStatus.OperationFailed;
                 operation.SetOperationStatus(smoperation);
                 operation.CallbackMessage(smoperation, smoperation.MachineName, "Operation Failed reason = " + e.Message);
             }

@@ -75,7 +75,7 @@ namespace SnapMgrCoreClient
 		/// field is set.
 		/// </summary>
 		public SMConfigurationOperation(SmHost ConfigurationHost, SmNotifyInfo notify, string reportPath, string snapInfoPath, string snapInfoVolumeGuid, SnapInfoStorageType storageType)
-            : base(SMOperationStatus.Running, ConfigurationHost.Name)
+            : base(SMOperationStatus.OperationStarted, ConfigurationHost.Name)
         {
             notifyinfo = notify;
             this.ReportPath = reportPath;

@@ -368,7 +368,7 @@ namespace SnapMgrCoreClient
                     // The Starting status builds the progress tree for this operation. Any later
                     // messages sent to operationStatusControl1 rely on that tree having been
                     // created first.
-                    if (operation.OperationStatus == SMOperationStatus.Starting)
+                    if (operation.OperationStatus == SMOperationStatus.OperationStarted)
                     {
                         SMConfigurationOperation cfgOperation = (SMConfigurationOperation)operation;
                         this.operationStatusControl1.InitializeTreeView(null, cfgOperation);
@@ -376,14 +376,14 @@ namespace SnapMgrCoreClient
                     // Both Complete and Error re-enable the button that was relabelled "&Close".
                     // That button is the only way out once Back and Cancel are disabled on the
                     // status page.
-                    if (operation.OperationStatus == SMOperationStatus.Complete || operation.OperationStatus == SMOperationStatus.Error)
+                    if (operation.OperationStatus == SMOperationStatus.OperationDone || operation.OperationStatus == SMOperationStatus.OperationFailed)
                     {
                         //On completion of operation,enable/disable the button
                         this.SetFinishButtonState(true);
                         this.operationStatusControl1.OperationDone();
                     }
                     // this event notifies   adiing the new   host to the gui   
-                    if (operation.OperationStatus == SMOperationStatus.Complete)
+                    if (operation.OperationStatus == SMOperationStatus.OperationDone)
                     {
                         SMConfigurationOperation op = operation as SMConfigurationOperation;
                         if (op != null && op.ConfigurationHost != null && !string.IsNullOrEmpty(op.ConfigurationHost.Name))
@@ -394,7 +394,7 @@ namespace SnapMgrCoreClient
                             HostAddEvent(op.ConfigurationHost);
                         }
                     }
-                    else if (operation.OperationStatus == SMOperationStatus.Error)
+                    else if (operation.OperationStatus == SMOperationStatus.OperationFailed)
                     {
                         // On Error, subscribers receive null instead of a host and must handle
                         // that value.

@@ -16,7 +16,7 @@ namespace SnapMgrCoreClient
 		public List<String> DeleteFailedFiles { get; set; }
 
         public SMRDeleteReportOperation(String szMachineName)
-            : base(SMOperationStatus.Running, szMachineName)
+            : base(SMOperationStatus.OperationStarted, szMachineName)
         {
             base.operationName = "Delete Reports";
         }

@@ -31,7 +31,7 @@ namespace SnapMgrCoreClient
 
             try
             {
-                smoperation.OperationStatus = SMOperationStatus.SMOS_INPROGRESS;
+                smoperation.OperationStatus = SMOperationStatus.OperationStarted;
                 operation.SetOperationStatus(smoperation);
 
                 worker = new BackgroundWorker();
@@ -100,7 +100,7 @@ namespace SnapMgrCoreClient
                     ctx.RestoreHost = response.RestoreHost;
                     ctx.VerificationMessage = response.ConfigVerificationMsg;
 
-                    smoperation.OperationStatus = SMOperationStatus.SMOS_COMPLETED;
+                    smoperation.OperationStatus = SMOperationStatus.OperationDone;
                     operation.SetOperationStatus(smoperation);
                 }
             }
@@ -108,7 +108,7 @@ namespace SnapMgrCoreClient
             {
                 ScopeNodeAccessor.RootNode.CloseProgressForm();
                 LogUtility.WriteLog("ThreadAbortException caught in SMRSimulateRecoveryDelegator.Run " + e.Message);
-                smoperation.OperationStatus = SMOperationStatus.SMOS_FAILED;
+                smoperation.OperationStatus = SMOperationStatus.OperationFailed;
                 operation.SetOperationStatus(smoperation);
             }
             catch (Exception e)
@@ -120,7 +120,7 @@ namespace SnapMgrCoreClient
 
                 smoperation.OperationResult = fault;
                 LogUtility.WriteLog("Exception caught in SMRSimulateRecoveryDelegator.Run " + e.Message);
-                smoperation.OperationStatus = SMOperationStatus.SMOS_FAILED;
+                smoperation.OperationStatus = SMOperationStatus.OperationFailed;
                 operation.SetOperationStatus(smoperation);
             }
         }

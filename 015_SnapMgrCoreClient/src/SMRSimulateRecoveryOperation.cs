@@ -14,7 +14,7 @@ namespace SnapMgrCoreClient
         public bool bDRRestore { get; set; }
 
         public SMRSimulateRecoveryOperation(string szMachineName)
-            : base(SMOperationStatus.Running, szMachineName)
+            : base(SMOperationStatus.OperationStarted, szMachineName)
         {
             // This display name is what this job shows, whatever the class name suggests.
             base.operationName = "Simulatedelete backup";

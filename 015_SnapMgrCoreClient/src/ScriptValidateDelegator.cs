@@ -33,7 +33,7 @@ namespace SnapMgrCoreClient
             bool ret = true;
             try
             {
-                smoperation.OperationStatus = SMOperationStatus.RUNNING;
+                smoperation.OperationStatus = SMOperationStatus.OperationStarted;
                 operation.SetOperationStatus(smoperation);
                 worker = new BackgroundWorker();
                 worker.DoWork += new DoWorkEventHandler(worker_DoWork);
@@ -235,7 +235,7 @@ namespace SnapMgrCoreClient
                     { smr.PreScriptStatus = SmStatus.eSuccess; }
                     else
                     {
-                        smr.PreScriptStatus = SmStatus.eError; smoperation.OperationStatus = SMOperationStatus.FAILED;
+                        smr.PreScriptStatus = SmStatus.eError; smoperation.OperationStatus = SMOperationStatus.OperationFailed;
                         operation.SetOperationStatus(smoperation);
                         return;
                     }
@@ -244,7 +244,7 @@ namespace SnapMgrCoreClient
                     { smr.PostScriptStatus = SmStatus.eSuccess; }
                     else
                     {
-                        smr.PostScriptStatus = SmStatus.eError; smoperation.OperationStatus = SMOperationStatus.FAILED;
+                        smr.PostScriptStatus = SmStatus.eError; smoperation.OperationStatus = SMOperationStatus.OperationFailed;
                         operation.SetOperationStatus(smoperation);
                         return;
                     }
@@ -255,20 +255,20 @@ namespace SnapMgrCoreClient
                     { smr.PostScriptStatus = SmStatus.eSuccess; }
                     else
                     {
-                        smr.PostScriptStatus = SmStatus.eError; smoperation.OperationStatus = SMOperationStatus.FAILED;
+                        smr.PostScriptStatus = SmStatus.eError; smoperation.OperationStatus = SMOperationStatus.OperationFailed;
                         operation.SetOperationStatus(smoperation);
                         return;
                     }
                 }
                 
                 // Reached only when every check applied to this job passed.
-                smoperation.OperationStatus = SMOperationStatus.SUCCEEDED;
+                smoperation.OperationStatus = SMOperationStatus.OperationDone;
                 operation.SetOperationStatus(smoperation);
             }
             catch (System.Threading.ThreadAbortException e)
             {
                 LogUtility.WriteLog(string.Format("ThreadAbortException caught in ThreadDelegator {0}", e.Message));
-                smoperation.OperationStatus = SMOperationStatus.FAILED;
+                smoperation.OperationStatus = SMOperationStatus.OperationFailed;
                 operation.SetOperationStatus(smoperation);
             }
             catch (Exception e)
@@ -276,7 +276,7 @@ namespace SnapMgrCoreClient
                 SmFault error = null;
                 error = SnapMgrHelper.SmExceptionHandler.ProcessError(e);
                 smoperation.OperationResult = error;
-                smoperation.OperationStatus = SMOperationStatus.FAILED;
+                smoperation.OperationStatus = SMOperationStatus.OperationFailed;
                 operation.SetOperationStatus(smoperation);
                 operation.CallbackMessage(smoperation, smoperation.MachineName, "Operation Failed reason = " + e.Message);
             }

@@ -48,7 +48,7 @@ namespace SnapMgrCoreClient
         }
 
         public ScriptValidateOperation(string szMachineName, SmMgmtGroup smMgmtGroup, SmMetadata smMetadata)
-            : base(SMOperationStatus.Running, szMachineName)
+            : base(SMOperationStatus.OperationStarted, szMachineName)
         {
             this.m_smMetadata = smMetadata;
             this.m_group = smMgmtGroup;
@@ -59,7 +59,7 @@ namespace SnapMgrCoreClient
         /// path.
         /// </summary>
         public ScriptValidateOperation(string szMachineName, SmOperationData smMetadata)
-            : base(SMOperationStatus.Running, szMachineName)
+            : base(SMOperationStatus.OperationStarted, szMachineName)
         {
             this.m_smMetadata = new SmMetadata();
             // Assigns the dictionary reference, not a copy, so edits to either side show in the

@@ -55,7 +55,7 @@ namespace SnapMgrCoreClient
             // The out values start as empty and unknown, so callers get defined values even when
             // validation fails.
             strSnapInfoVolumeGuid = string.Empty;
-            storageType = SnapInfoStorageType.SNAPINFO_STORAGE_UNKNOWN;
+            storageType = SnapInfoStorageType.Legacy;
 
             Cursor currentCursor = Cursor.Current;
             bool bRet = true;
@@ -103,7 +103,7 @@ namespace SnapMgrCoreClient
         {
             bool retVal = true;
             string strSnapInfoVolumeGuid = string.Empty;
-            SnapInfoStorageType storageType = SnapInfoStorageType.SNAPINFO_STORAGE_UNKNOWN;
+            SnapInfoStorageType storageType = SnapInfoStorageType.Legacy;
 
             // The volume GUID and storage type sent with the save come from the server's
             // validation response, not from the radio group.
@@ -184,10 +184,10 @@ namespace SnapMgrCoreClient
                 snStorageType = SnapMgrHelper.SMConfigData.GetSnapInfoStorageType(hostName.Name);
                 switch (snStorageType)
                 {
-                    case SnapInfoStorageType.SNAPINFO_STORAGE_SAN:
+                    case SnapInfoStorageType.DedicatedLUN:
                         radioGroupStorageType.SelectedIndex = 0;
                         break;
-                    case SnapInfoStorageType.SNAPINFO_STORAGE_NAS:
+                    case SnapInfoStorageType.CIFSShare:
                         radioGroupStorageType.SelectedIndex = 1;
                         break;
                     default:
@@ -268,12 +268,12 @@ namespace SnapMgrCoreClient
         private void radioGroupStorageType_SelectedIndexChanged(object sender, EventArgs e)
         {
             SnapInfoFolderTextEdit.Text = string.Empty;
-            if (radioGroupStorageType.SelectedIndex == 0 && snStorageType == SnapInfoStorageType.SNAPINFO_STORAGE_SAN &&
+            if (radioGroupStorageType.SelectedIndex == 0 && snStorageType == SnapInfoStorageType.DedicatedLUN &&
                 !String.IsNullOrEmpty(m_snapInfoDirectory))
             {
                 SnapInfoFolderTextEdit.Text = m_snapInfoDirectory;
             }
-            if (radioGroupStorageType.SelectedIndex == 1 && snStorageType == SnapInfoStorageType.SNAPINFO_STORAGE_NAS &&
+            if (radioGroupStorageType.SelectedIndex == 1 && snStorageType == SnapInfoStorageType.CIFSShare &&
                 !String.IsNullOrEmpty(m_snapInfoDirectory))
             {
                 SnapInfoFolderTextEdit.Text = m_snapInfoDirectory;

@@ -51,7 +51,21 @@ namespace SnapMgrCoreClient
     public enum RenderMode
     {
         HostView,
-        GroupView
+        GroupView,
+        RemoteView,
+        Protection,
+        UNPROTECTED,
+        ModeAdd,
+        ModeView
+    };
+
+    /// <summary>
+    /// Indexes of the tabs of ManagementGroupCtrl, in the order it adds them.
+    /// </summary>
+    public enum ApplicationTabConstants
+    {
+        APPLICATION_TAB_PROTECTION_GROUP,
+        APPLICATION_TAB_HOST
     };
 
     /// <summary>

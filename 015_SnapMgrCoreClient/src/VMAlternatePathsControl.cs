@@ -236,13 +236,13 @@ namespace SnapMgrCoreClient
                 ResourceStorageType  strgType = smVirtualMachine.vminfoDetail.StorageType;
                 // SMB storage gets the CIFS folder view and everything else the Windows view. The
                 // browser always runs against the local host.
-                StorageType st = (strgType == ResourceStorageType.SMB)?StorageType.CIFS:StorageType.WINDOWS;
+                StorageType st = (strgType == ResourceStorageType.NAS)?StorageType.NAS:StorageType.SAN;
 
                 /*
                 * If LUN Source Path contains volumeguid  source path then don't allow user to modify the 
                 * alternate path location.
                 */
-                if (strgType == ResourceStorageType.LUN &&  dtRow["SourceFilePath"].ToString().ToLower().Contains("volumeguid"))
+                if (strgType == ResourceStorageType.SAN &&  dtRow["SourceFilePath"].ToString().ToLower().Contains("volumeguid"))
                 {
                     return;
                 }
@@ -523,7 +523,7 @@ namespace SnapMgrCoreClient
             // An SMB path splits into two empty leading segments, which are skipped below, so the
             // UNC prefix is restored here. For example, source "\\f1\s1\vm\d.vhdx" with chosen
             // "\\f2\s2" gives "\\f2\s2\vm\d.vhdx".
-            if(strgType == ResourceStorageType.SMB)
+            if(strgType == ResourceStorageType.NAS)
                 destinationPath = "\\\\";
 
             string[] srcArray = srcPath.Split('\\');
@@ -536,7 +536,7 @@ namespace SnapMgrCoreClient
             // on backslashes, SMB needs at least four segments ("\\filer\share" gives "", "",
             // "filer", "share") and LUN needs three ("D:\a\b"). On rejection the message is shown
             // and an empty string is returned, which ConstructPaths treats as a stop signal.
-            if (( destArray.Count() < 4 && strgType == ResourceStorageType.SMB) || destArray.Count() < 3 && strgType == ResourceStorageType.LUN )
+            if (( destArray.Count() < 4 && strgType == ResourceStorageType.NAS) || destArray.Count() < 3 && strgType == ResourceStorageType.SAN )
             {
                 MessageBox.Show(SnapMgrCoreResource.SnapMgrResourceAccessor.GetString(SnapMgrCoreResource.MessageConstants.IDS_DR_ROOT_LUN_SHARE_MESSAGE));
                 return "";
@@ -551,8 +551,8 @@ namespace SnapMgrCoreClient
             foreach (string s in srcArray)
             {
 
-                if ((j >= 3 &&  strgType == ResourceStorageType.LUN) || 
-                    (j >= 4 &&  strgType == ResourceStorageType.SMB)
+                if ((j >= 3 &&  strgType == ResourceStorageType.SAN) || 
+                    (j >= 4 &&  strgType == ResourceStorageType.NAS)
                     )
                 {
                     destinationPath += s + "\\" ;
