@@ -243,7 +243,7 @@ namespace SnapMgrCoreClient
                 ec.OptionsColumn.AllowEdit = true;
                 ec.Width = (gridWidth / 2);
 
-                SmMetadata backobjm = backobj.Metadata;
+                SmMetadata backobjm = (SmMetadata)backobj.Metadata;
 
                 GetAffectedComData(dtb);
 

@@ -403,7 +403,7 @@ namespace SnapMgrCoreClient
                             // The children of a protection group are fetched in the background.
                             // The results arrive later through SetOperationStatus, which finds the
                             // node again by the host name and the group name.
-                            case GaldaLor.SnapManager.ApplicationTypeConstants.PROTECTION_GROUP:
+                            case string type when type == GaldaLor.SnapManager.ApplicationTypeConstants.PROTECTION_GROUP:
                                 string pgname = TreeListNodeHelper.NodeText(GroupTreeList, e.Node, "HostName");
                                 string hostname = TreeListNodeHelper.NodeText(GroupTreeList, e.Node.ParentNode, "HostName");
                                 SmMgmtGroup mgmtGroupName = new SmMgmtGroup();
@@ -463,7 +463,7 @@ namespace SnapMgrCoreClient
         public string GetParentProtectionName(SmObject obj)
         {
             string parentName = "";
-            if (renderMode == RenderMode.HostView)
+            if (renderMode == RenderMode.SiteView)
                 parentName = obj.Parent.Name;
 
             else if (renderMode == RenderMode.GroupView)
@@ -475,7 +475,7 @@ namespace SnapMgrCoreClient
         public string GetParentHostName(SmObject obj)
         {
             string parentName = "";
-            if (renderMode == RenderMode.HostView)
+            if (renderMode == RenderMode.SiteView)
                 parentName = obj.Name;
 
             else if (renderMode == RenderMode.GroupView)
@@ -888,11 +888,11 @@ namespace SnapMgrCoreClient
                     SmHost host = smObj as SmHost;
                     if (host.SMCoreConfigured == true)
                     {
-                       imageindex = ApplicationControlImages.HOST3;
+                       imageindex = ApplicationControlImages.HOST;
                     }
                     else
                     {
-                        imageindex = ApplicationControlImages.HOST3;
+                        imageindex = ApplicationControlImages.HOST;
                     }
                     node.SelectImageIndex = imageindex;
                     node.ImageIndex = imageindex;

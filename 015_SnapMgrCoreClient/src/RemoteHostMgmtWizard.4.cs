@@ -4,7 +4,6 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 using SnapMgrCore;
-using Microsoft.ManagementConsole;
 using System.Diagnostics;
 using GaldaLor.SnapManager;
 using SnapMgrCoreResource;

@@ -221,6 +221,14 @@ namespace SnapMgrCoreClient
             m_bFormClose = true;
         }
 
+        /// <summary>
+        /// Keeps the bookmark the user moved to in view.
+        /// </summary>
+        private void btv_AfterFocusNode(object sender, DevExpress.XtraTreeList.NodeEventArgs e)
+        {
+            ((DevExpress.XtraTreeList.TreeList)sender).MakeNodeVisible(e.Node);
+        }
+
 
         /// <summary>
         /// Returns the path up to and including the last "\backup\" or "\restore\" segment, in

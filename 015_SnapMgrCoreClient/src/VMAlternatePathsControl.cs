@@ -287,7 +287,7 @@ namespace SnapMgrCoreClient
                 switch ( type.ToLower() )
                 {
                     case "vmconfig":
-                        bReturnVal = AlternatePathHelper.ValidatPaths("", sourcePath, "", destPath, out sErrorString, AlternatePathHelper.PathType.VMCONFIG);
+                        bReturnVal = AlternatePathHelper.ValidatPaths("", sourcePath, "", destPath, out sErrorString, AlternatePathHelper.PathType.VIRTUAL_MACHINE);
                         if (bReturnVal == false)
                             break;
                         VMConfigPath = destPath; 
@@ -432,7 +432,7 @@ namespace SnapMgrCoreClient
                         // Config and snapshot rows show the path taken from the metadata for that
                         // file type, not this file's own path. Only three values are given, so the
                         // Browse cell stays empty.
-                        sDestinationFile = AlternatePathHelper.GetSingleFileTypePathFromMetaData(VMFilesList, AlternatePathHelper.PathType.VMCONFIG);
+                        sDestinationFile = AlternatePathHelper.GetSingleFileTypePathFromMetaData(VMFilesList, AlternatePathHelper.PathType.VIRTUAL_MACHINE);
                         dtFilesList.Rows.Add(new object[] { "VMConfig", sDestinationFile, "" });
                     }
                     else if (sourceFile.Contains("Snapshots"))
