@@ -104,9 +104,16 @@ namespace SnapMgrCoreClient
 
         }
 
+        /// <summary>
+        /// A VM outside any dataset has no dataset backup to delete with it, so only the
+        /// single-VM choice is offered then.
+        /// </summary>
         private void PopulateData()
         {
-           
+            bool inDataset = par != null && par.Name != MessageConstants.IDS_UN_PROTECTED_PROTECTION_GROUP;
+            AllVMs.Enabled = inDataset;
+            AllVMsMessageLabel.Enabled = inDataset;
+            VMOnly.Checked = true;
         }
         /// <summary>
         /// AllVMs and VMOnly share RadioGroupIndex 0, so true here means the all-VMs option was
@@ -257,9 +264,17 @@ namespace SnapMgrCoreClient
             }
         }
 
+        /// <summary>
+        /// The VMs listed share the backup's volumes, so deleting it affects their backups too:
+        /// the user confirms that first, and the form stays open on No.
+        /// </summary>
         private void OkBtn_Click_1(object sender, EventArgs e)
         {
-            
+            if (itemCount > 0 && TaskDialog.MessageBox(Text, string.Format("The backup is shared with {0} other virtual machine(s) listed. Delete it?", itemCount),
+                string.Empty, string.Empty, eTaskDialogButtons.YesNo, eSysIcons.Warning) != DialogResult.Yes)
+            {
+                DialogResult = DialogResult.None;
+            }
         }
 
         private void PGDelelteCheckEdit_CheckedChanged(object sender, EventArgs e)

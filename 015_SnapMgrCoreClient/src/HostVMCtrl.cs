@@ -87,8 +87,12 @@ namespace SnapMgrCoreClient
             }
         }
 
+        /// <summary>
+        /// Rebuilds the tree from the server.
+        /// </summary>
         public void RefreshControl()
         {
+            this.Render();
         }
 
         public void AddProgressNode(SMOperation op)

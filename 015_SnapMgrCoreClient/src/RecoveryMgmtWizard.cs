@@ -144,6 +144,7 @@ namespace SnapMgrCoreClient
 
         public RecoveryMgmtWizard()
         {
+            this.InitializeComponent();
         }
 
         /// <summary>
@@ -266,8 +267,13 @@ namespace SnapMgrCoreClient
 
         }
 
+        /// <summary>
+        /// Finish reads "Close Wizard" on the status page and is enabled only once the restore has
+        /// ended, so it just closes the wizard.
+        /// </summary>
         private void SMWizardControl1_FinishClick(object sender, CancelEventArgs e)
         {
+            DialogResult = DialogResult.OK;
         }
 
         private void welcomeWizardPage1_Click(object sender, EventArgs e)
