@@ -75,16 +75,19 @@ namespace SnapMgrCoreClient
                 Nodes.Clear();
                 string path = tree.GetFullPath(this, "\\");
                 string host = tree.GetRootParent(this).GetDisplayText(0);
-                if (string.Compare(host, Environment.MachineName, true) != 0 && string.Compare(host, PortConstants.LOCALHOST, true) != 0)
+                bool local = string.Compare(host, Environment.MachineName, true) == 0 || string.Compare(host, PortConstants.LOCALHOST, true) == 0;
+                if (!local && !string.IsNullOrEmpty(path))
                 {
                     // Another host's folders are read through its administrative share.
-                    path = string.IsNullOrEmpty(path) ? path : @"\\" + host + @"\" + path.Replace(":", "$");
+                    path = @"\\" + host + @"\" + path.Replace(":", "$");
                 }
                 if (string.IsNullOrEmpty(path))
                 {
+                    // The drives are listed for this machine only; another host's drives are not
+                    // reachable from here.
                     foreach (DriveInfo drive in DriveInfo.GetDrives())
                     {
-                        if (drive.DriveType == DriveType.Fixed && ParentNode == null && string.Compare(host, Environment.MachineName, true) == 0)
+                        if (local && drive.DriveType == DriveType.Fixed)
                         {
                             AddFolder(tree, drive.Name.TrimEnd('\\'), drive.Name, 1);
                         }
