@@ -93,8 +93,14 @@ namespace SnapMgrCoreClient
             this.SchedulerCredentials = new Dictionary<string, SchedulerCredententials>();
         }
 
+        /// <summary>
+        /// The schedule and credentials are stored as they are entered (SMSchedulerForm writes
+        /// them); committing only takes the dataset the page was left with, whose hosts the next
+        /// credentials entered apply to.
+        /// </summary>
         public void CommitChanges(SmMgmtGroup group)
         {
+            m_group = group;
         }
 
         private void SchedulerCredentialsBtn_Click(object sender, EventArgs e)
