@@ -18,6 +18,8 @@ namespace SnapMgrCoreClient
 
         private TextEdit[] NameTextEdits;
         private TextEdit[] LinkTextEdits;
+        private LabelControl NameLabel;
+        private LabelControl AddressLabel;
         private SimpleButton OKButton;
         private SimpleButton CloseButton;
         private DashBoardHyperLinkInfo m_linkInfo;
@@ -62,27 +64,35 @@ namespace SnapMgrCoreClient
         {
             this.NameTextEdits = new TextEdit[LINK_COUNT];
             this.LinkTextEdits = new TextEdit[LINK_COUNT];
+            this.NameLabel = new LabelControl();
+            this.AddressLabel = new LabelControl();
             this.OKButton = new SimpleButton();
             this.CloseButton = new SimpleButton();
             this.SuspendLayout();
+            this.NameLabel.Text = "Name";
+            this.NameLabel.Location = new Point(12, 12);
+            this.AddressLabel.Text = "Address";
+            this.AddressLabel.Location = new Point(170, 12);
+            this.Controls.Add(this.NameLabel);
+            this.Controls.Add(this.AddressLabel);
             for (int i = 0; i < LINK_COUNT; i++)
             {
                 this.NameTextEdits[i] = new TextEdit();
-                this.NameTextEdits[i].Location = new Point(12, 12 + i * 30);
+                this.NameTextEdits[i].Location = new Point(12, 35 + i * 30);
                 this.NameTextEdits[i].Width = 150;
                 this.LinkTextEdits[i] = new TextEdit();
-                this.LinkTextEdits[i].Location = new Point(170, 12 + i * 30);
+                this.LinkTextEdits[i].Location = new Point(170, 35 + i * 30);
                 this.LinkTextEdits[i].Width = 300;
                 this.Controls.Add(this.NameTextEdits[i]);
                 this.Controls.Add(this.LinkTextEdits[i]);
             }
             this.OKButton.Text = "OK";
-            this.OKButton.Location = new Point(310, 15 + LINK_COUNT * 30);
+            this.OKButton.Location = new Point(310, 38 + LINK_COUNT * 30);
             this.OKButton.Click += new EventHandler(this.OKButton_Click);
             this.CloseButton.Text = "Cancel";
-            this.CloseButton.Location = new Point(395, 15 + LINK_COUNT * 30);
+            this.CloseButton.Location = new Point(395, 38 + LINK_COUNT * 30);
             this.CloseButton.DialogResult = DialogResult.Cancel;
-            this.ClientSize = new Size(482, 50 + LINK_COUNT * 30);
+            this.ClientSize = new Size(482, 73 + LINK_COUNT * 30);
             this.Controls.Add(this.OKButton);
             this.Controls.Add(this.CloseButton);
             this.CancelButton = this.CloseButton;
