@@ -37,7 +37,7 @@ namespace GaldaLor.SnapManager
             // Holds the lowercase text "true". It is written as the has_compressed_data flag on
             // every metadata file and backup record below.
             string VssMetadataCompressed = bool.TrueString.ToLower();
-            ResourceStorageType storageType = ResourceStorageType.UnKnownType;
+            ResourceStorageType storageType = ResourceStorageType.Unknown;
             try
             {
                 #region Request validations..
@@ -442,7 +442,7 @@ namespace GaldaLor.SnapManager
                 // SMB storage uses VSS_BKUP_PERSISTENT alone. Every other storage type adds
                 // VSS_BKUP_TRANSPORTABLE. storageType is the single type shared by all VMs, as
                 // checked during footprint validation.
-                uint backupOptions = (storageType == ResourceStorageType.SMBType ? VSSOptions.VSS_BKUP_PERSISTENT : (VSSOptions.VSS_BKUP_PERSISTENT | VSSOptions.VSS_BKUP_TRANSPORTABLE));
+                uint backupOptions = (storageType == ResourceStorageType.NAS ? VSSOptions.VSS_BKUP_PERSISTENT : (VSSOptions.VSS_BKUP_PERSISTENT | VSSOptions.VSS_BKUP_TRANSPORTABLE));
                 SMResult result = vssRequestor.BackupComponents(vssBackupComponents, null, backupOptions,
                     out vssbkupinfo, out vssMetadata, out vssBackupShareMap, out strOfflineBackupFailedResources);
                 if ((result._errorCode == VssReqErrorCodes.RETRYABLE_ERROR))

@@ -136,7 +136,7 @@ namespace GaldaLor.SnapManager
                 {
                     // Local storage has no shared path the other host can reach, so explicit
                     // alternate paths are required. CSV storage may proceed without them.
-                    if ((storageType == ResourceStorageType.LOCAL)
+                    if ((storageType == ResourceStorageType.SAN)
                         &&
                         ((request.AlternatePaths == null) ||
                         (request.AlternatePaths.Count == 0)))

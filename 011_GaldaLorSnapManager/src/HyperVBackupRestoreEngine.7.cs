@@ -34,7 +34,7 @@ namespace GaldaLor.SnapManager
         {
             LogManager.Log(eLogLevel.Verbose, "Enter HyperVRestoreEngine::SimulateRecovery");
             SmSimulateRecoveryResponse response = new SmSimulateRecoveryResponse();
-            ResourceStorageType resourceStorageType = ResourceStorageType.HyperV_LUN;
+            ResourceStorageType resourceStorageType = ResourceStorageType.SAN;
             try
             {
                 SmObject vm = request.AppObject;
@@ -419,7 +419,7 @@ namespace GaldaLor.SnapManager
 
                 // NAS VMs skip the volume search, because their data is not on local volumes that
                 // can be queried per node.
-                if (backedupVMType == ResourceStorageType.HyperV_NAS)
+                if (backedupVMType == ResourceStorageType.NAS)
                 {
                     LogManager.Log(string.Format("GetRestoreHost: Found a NAS VM , Sending node to Restore on , as local host {0}.", Environment.MachineName));
                     return Environment.MachineName;

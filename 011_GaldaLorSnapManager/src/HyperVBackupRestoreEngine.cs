@@ -282,7 +282,7 @@ namespace GaldaLor.SnapManager
                 {                    
                     // Only StorageArray VMs are checked. For other storage types the loop adds
                     // nothing, and the result stays true.
-                    if (vm.StorageType == ResourceStorageType.StorageArray)
+                    if (vm.StorageType == ResourceStorageType.SAN)
                     {
                         if (vmdisk.VHD_VD_INFO != null)
                         {
@@ -365,7 +365,7 @@ namespace GaldaLor.SnapManager
         /// </summary>
         private bool ValidateBackupStorageFootPrint(List<SmHyperVVM> lstVm, out ResourceStorageType storageType)
         {
-            storageType = ResourceStorageType.Invalid;
+            storageType = ResourceStorageType.Unknown;
             if (lstVm != null && lstVm.Count > 0 && lstVm[0] != null)
             {
                 storageType = lstVm[0].vminfoDetail.StorageType;
@@ -373,7 +373,7 @@ namespace GaldaLor.SnapManager
                 foreach (SmHyperVVM vm in lstVm)
                 {
                     HyperVVMInfoDetail info = vm.vminfoDetail;
-                    if (info.StorageType != storageType || info.StorageType == ResourceStorageType.Invalid || info.StorageType == ResourceStorageType.Both)
+                    if (info.StorageType != storageType || info.StorageType == ResourceStorageType.Unknown || info.StorageType == ResourceStorageType.Mixed)
                     {
                         LogUtility.WriteLog(eLogLevel.Warning, string.Format("Invalid storage type: {0} for VM: {1}", info.StorageType, info.szName));
                         return false;

@@ -23,6 +23,11 @@ namespace GaldaLor.SnapManager
         SAN,
 
         [EnumMember]
-        Mixed
+        Mixed,
+        /// <summary>
+        /// A cluster shared volume.
+        /// </summary>
+        [EnumMember]
+        CSV
     }
 }
