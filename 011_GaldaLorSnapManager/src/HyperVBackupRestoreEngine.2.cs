@@ -6,6 +6,7 @@ using System.ServiceModel;
 using System.IO;
 
 using SDServiceProxy;
+using SDStorageSnapshot = SnapDrive.Nsf.Interfaces.SDStorageSnapshot;
 
 using SnapMgrAdaptor;
 using SnapMgrHelper;
@@ -641,7 +642,7 @@ namespace GaldaLor.SnapManager
                     LogManager.LogReport("Determining Snapinfo disk owner completed successfully.", request.Context);
                     LogManager.LogReport(string.Format("SnapInfo Disk owner: {0}", strSnapInfoOwner), request.Context);
                     SnapManagerServer server = new SnapManagerServer(strSnapInfoOwner, PortHelper.GetPortHelper().GetPort(strSnapInfoOwner));
-                    client = ConfigMgmtServiceClientFactory.CreateInstance((IServer)server);                    
+                    client = ConfigMgmtServiceClientFactory.CreateInstance(server);                    
                 }
                 else
                 {
@@ -807,7 +808,7 @@ namespace GaldaLor.SnapManager
                     LogManager.LogReport("Determining Snapinfo disk owner completed successfully.", request.Context);
                     LogManager.LogReport(string.Format("SnapInfo Disk owner: {0}", strSnapInfoOwner), request.Context);
                     SnapManagerServer server = new SnapManagerServer(strSnapInfoOwner, PortHelper.GetPortHelper().GetPort(strSnapInfoOwner));
-                    client1 = BackupRepositoryClientFactory.CreateInstance((IServer)server);
+                    client1 = BackupRepositoryClientFactory.CreateInstance(server);
                     repository = client1.channel;
                 }
                 else

@@ -8,8 +8,12 @@ using System.Linq;
 using SDServiceProxy;
 using SnapDrive.Proxy;
 using System.Management;
-using SystemDataInfoServiceClient;
 using SnapMgrAdaptor;
+using StorageVolume = SnapDrive.Nsf.Interfaces.StorageVolume;
+using StorageSystemVolumeSnapMirrorStatus = SnapDrive.Nsf.Interfaces.StorageSystemVolumeSnapMirrorStatus;
+using SnapMirrorRelationshipStatus = SnapDrive.Nsf.Interfaces.SnapMirrorRelationshipStatus;
+using SDDiscoveryFileSystemListInfoRequest = SnapDrive.Nsf.Interfaces.SDDiscoveryFileSystemListInfoRequest;
+using SDDiscoveryFileSystemListInfoResponse = SnapDrive.Nsf.Interfaces.SDDiscoveryFileSystemListInfoResponse;
 
 namespace GaldaLor.SnapManager
 {

@@ -8,6 +8,7 @@ using System.Linq;
 
 using SnapMgrHelper;
 using SDServiceProxy;
+using SDStorageSnapshot = SnapDrive.Nsf.Interfaces.SDStorageSnapshot;
 
 namespace GaldaLor.SnapManager
 {
