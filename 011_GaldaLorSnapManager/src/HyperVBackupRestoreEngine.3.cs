@@ -368,7 +368,7 @@ namespace GaldaLor.SnapManager
                     // Matches on VM id, ignoring case, against lstVms. Only an exact single match
                     // is used; zero or several matches leave host empty and the VM is reported as
                     // missing.
-                    var wmiObjs = lstVms.Where((SmHyperVVM vm) => string.Compare(vm.VM.Id, smObject.Id, true) == 0);
+                    var wmiObjs = lstVms.Where((SmHyperVVM vm) => string.Compare(vm.Id, smObject.Id, true) == 0);
                     if (wmiObjs != null && wmiObjs.Count() == 1)
                     {
                         SmHyperVVM wmiObj = wmiObjs.ElementAt(0);

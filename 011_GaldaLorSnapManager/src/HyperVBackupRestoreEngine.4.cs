@@ -133,7 +133,7 @@ namespace GaldaLor.SnapManager
                     // the id too.
                     vmsWithInvalidOwners.ForEach(vm => vmBackupStatus[vm.Id.ToLower()] = VMResults._failed);
                     LogManager.LogReport(
-                        string.Format("Due to error in finding the VM owner, backup will be marked as failed for VMs: {0}", vmsWithInvalidOwners.AsDelimitedString(", ")),
+                        string.Format("Due to error in finding the VM owner, backup will be marked as failed for VMs: {0}", vmsWithInvalidOwners.Select(vm => vm.Id).AsDelimitedString(", ")),
                         context);
                 }
 
@@ -345,7 +345,7 @@ namespace GaldaLor.SnapManager
                             backupInfo1.backup.Metadata[SmBackupMetadata.has_compressed_data, Types._bool] = bCompressedData;
 
                             // Serialize and save Metadata to DB
-                            backupMeta = vmMd.First(kp => kp.Value.VM.VmGuid == backupInfo1.smObject.Id);
+                            backupMeta = vmMd.First(kp => string.Compare(kp.Key, backupInfo1.smObject.Id, true) == 0);
                             string metadataString = SmSerializer.WriteObject(backupMeta);
 
                             #region SnapVault
@@ -822,7 +822,7 @@ namespace GaldaLor.SnapManager
                         catch (Exception e)
                         {
                             LogManager.LogReport(string.Format("Failed to online VM resource {0}. Error: {1}.", vmRes, e.Message), context);
-                            LogManager.LogEx(e);
+                            LogManager.Log(e);
                         }
                         catch
                         {

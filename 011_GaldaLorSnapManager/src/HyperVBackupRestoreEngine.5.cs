@@ -201,7 +201,7 @@ namespace GaldaLor.SnapManager
                 bool bIs7mtt = false;
                 // A 7-Mode transitioned backup bypasses the product license check entirely. The
                 // check at line 183 only fails when the license is missing and this flag is off.
-                if((request.Data != null) && request.Data[SnapMgrContracts.SmKeys._restore_7Mode_Transitioned_Backup, Types._bool] == "true") 
+                if((request.Data != null) && request.Data[SmKeys._restore_7Mode_Transitioned_Backup, Types._bool] == "true") 
                 {
                     bIs7mtt = true;
                     LogManager.Log(" Restoring from 7mtt transitioned backup enabled.");

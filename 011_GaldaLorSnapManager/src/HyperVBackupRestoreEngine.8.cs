@@ -550,7 +550,13 @@ namespace GaldaLor.SnapManager
             {
                 metadata = SmSerializer.Serialize<SnapshotLocatorEx>(new SnapshotLocatorEx
                 {
-                    SnapshotLocator = storageSnapshot.Snapshot,
+                    SnapshotLocator = new SnapshotLocator
+                    {
+                        SnapshotName = storageSnapshot.Snapshot.SnapshotName,
+                        StorageSystemName = storageSnapshot.Snapshot.StorageSystemName,
+                        StorageVolumeName = storageSnapshot.Snapshot.StorageVolumeName,
+                        VersionUuid = storageSnapshot.Snapshot.VersionUuid
+                    },
                     IsSnapshotVaulted = vaultEnabled,
                     SnapVaultLabel = vaultLabel
                 });
@@ -715,7 +721,7 @@ namespace GaldaLor.SnapManager
 
                 string szMessage = string.Format("An error occurred in the backup process.[Host: {0}]", strHost);
                 smException = new SmException(ex, szMessage);
-                LogManager.LogReport(smException, context);
+                LogManager.LogReport(smException.Message, context);
             }
             catch
             {
@@ -723,7 +729,7 @@ namespace GaldaLor.SnapManager
 
                 string szMessage = string.Format("An unknown error occurred in the backup process.[Host: {0}]", strHost);
                 smException = new SmException(szMessage);
-                LogManager.LogReport(smException, context);
+                LogManager.LogReport(smException.Message, context);
             }
             finally
             {
@@ -878,7 +884,7 @@ namespace GaldaLor.SnapManager
         /// <summary>
         /// Returns 2 when the resource is null or the property cannot be read.
         /// </summary>
-        public static uint GetVMShutdownAction(SnapDriveProxy.SMClusterResource vmRes)
+        public static uint GetVMShutdownAction(SMClusterResource vmRes)
         {
             uint action = 2;
 
@@ -896,7 +902,7 @@ namespace GaldaLor.SnapManager
             return action;
         }
 
-        public static void SaveClusteredVM(SnapDriveProxy.SMClusterResource vmRes, string strHost)
+        public static void SaveClusteredVM(SMClusterResource vmRes, string strHost)
         {
             try
             {

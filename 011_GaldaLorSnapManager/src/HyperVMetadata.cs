@@ -4,7 +4,6 @@ using System.Linq;
 using System.IO;
 using System.Runtime.InteropServices;
 using SnapMgrHelper;
-using SnapManagerUtility = SnapManagerVSSRequestor.SnapManagerUtility;
 using System.Xml.Serialization;
 using SnapManagerAdaptor = SnapMgrAdaptor.ClusterAdaptor;
 
