@@ -346,9 +346,9 @@ namespace GaldaLor.SnapManager
         /// Null or empty input returns null after reporting an error, while a caught exception
         /// returns an empty list. Callers see different results for these two failures.
         /// </summary>
-        public static List<SnapDrive.Nsf.Interfaces.SDStorageSnapshot> DiscoverSnapshots(List<SDServiceProxy.SnapshotLocator> listSnapshotLocator)
+        public static List<SDServiceProxy.SDStorageSnapshot> DiscoverSnapshots(List<SDServiceProxy.SnapshotLocator> listSnapshotLocator)
         {
-            List<SnapDrive.Nsf.Interfaces.SDStorageSnapshot> listSDSnap = new List<SnapDrive.Nsf.Interfaces.SDStorageSnapshot>();
+            List<SDServiceProxy.SDStorageSnapshot> listSDSnap = new List<SDServiceProxy.SDStorageSnapshot>();
             try
             {
                 LogUtility.WriteLog("HvBackupHelper::DiscoverSnapshots-Enter");

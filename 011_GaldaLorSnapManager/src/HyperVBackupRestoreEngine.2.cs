@@ -6,7 +6,6 @@ using System.ServiceModel;
 using System.IO;
 
 using SDServiceProxy;
-using SDStorageSnapshot = SnapDrive.Nsf.Interfaces.SDStorageSnapshot;
 
 using SnapMgrAdaptor;
 using SnapMgrHelper;

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Management;
 
 using SDServiceProxy;
-using SDStorageSnapshot = SnapDrive.Nsf.Interfaces.SDStorageSnapshot;
 using SnapMgrHelper;
 
 namespace GaldaLor.SnapManager

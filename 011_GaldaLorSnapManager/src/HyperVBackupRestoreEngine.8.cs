@@ -8,7 +8,6 @@ using System.Linq;
 
 using SnapMgrHelper;
 using SDServiceProxy;
-using SDStorageSnapshot = SnapDrive.Nsf.Interfaces.SDStorageSnapshot;
 
 namespace GaldaLor.SnapManager
 {
@@ -550,13 +549,7 @@ namespace GaldaLor.SnapManager
             {
                 metadata = SmSerializer.Serialize<SnapshotLocatorEx>(new SnapshotLocatorEx
                 {
-                    SnapshotLocator = new SnapshotLocator
-                    {
-                        SnapshotName = storageSnapshot.Snapshot.SnapshotName,
-                        StorageSystemName = storageSnapshot.Snapshot.StorageSystemName,
-                        StorageVolumeName = storageSnapshot.Snapshot.StorageVolumeName,
-                        VersionUuid = storageSnapshot.Snapshot.VersionUuid
-                    },
+                    SnapshotLocator = storageSnapshot.Snapshot,
                     IsSnapshotVaulted = vaultEnabled,
                     SnapVaultLabel = vaultLabel
                 });

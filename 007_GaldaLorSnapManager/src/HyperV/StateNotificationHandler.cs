@@ -152,7 +152,7 @@ namespace GaldaLor.SnapManager.HyperV
                     {
                         if (instance == null)
                         {
-                            Object ob = RegistryManager.ReadParametersValue(RegistryConstants.REG_KEY_PARAMETERS, StateNotificationHandler.waitTime);
+                            Object ob = RegistryManager.ReadParametersValue(RegistryConstants.REG_KEY_PARAMETERS, StateNotificationHandler.waitTime, null);
                             // A missing value converts to 0, and any value of 0 or below keeps the
                             // default of 6. For example, 10 in the registry gives a 10000 ms wait.
                             if (Convert.ToInt32(ob) > 0)
