@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using Microsoft.Win32;
+using SnapMgrHelper;
 
 namespace GaldaLor.SnapManager
 {
