@@ -24,6 +24,11 @@ namespace DevExpress.XtraEditors.Repository
 
         public event EventHandler EditValueChanged;
 
+        internal void RaiseEditValueChanged(object editor)
+        {
+            EditValueChanged?.Invoke(editor, EventArgs.Empty);
+        }
+
         public void BeginInit()
         {
         }
@@ -57,6 +62,11 @@ namespace DevExpress.XtraEditors.Repository
     public class RepositoryItemButtonEdit : RepositoryItemTextEdit
     {
         private EditorButtonCollection buttons = new EditorButtonCollection();
+
+        public RepositoryItemButtonEdit()
+        {
+            buttons.Add(new EditorButton());
+        }
 
         public EditorButtonCollection Buttons { get { return buttons; } }
 
@@ -135,7 +145,7 @@ namespace DevExpress.XtraEditors.Repository
     public class RepositoryItemImageEdit : RepositoryItemButtonEdit
     {
         public ShowDropDown ShowDropDown { get; set; }
-        public PictureBoxSizeMode SizeMode { get; set; }
+        public PictureSizeMode SizeMode { get; set; }
     }
 
     public class RepositoryItemMemoEdit : RepositoryItemTextEdit

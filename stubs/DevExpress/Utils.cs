@@ -20,6 +20,7 @@ namespace DevExpress.Utils
         public bool UseFont { get; set; }
         public bool UseForeColor { get; set; }
         public bool UseBackColor { get; set; }
+        public bool UseBorderColor { get; set; }
     }
 
     public class AppearanceObject
@@ -29,8 +30,18 @@ namespace DevExpress.Utils
         public Font Font { get; set; }
         public Color ForeColor { get; set; }
         public Color BackColor { get; set; }
+        public Color BackColor2 { get; set; }
+        public Color BorderColor { get; set; }
         public ContentAlignment ImageAlign { get; set; }
         public AppearanceOptions Options { get { return options; } }
+
+        public StringFormat GetStringFormat()
+        {
+            StringFormat format = new StringFormat();
+            format.LineAlignment = StringAlignment.Center;
+            format.Trimming = StringTrimming.EllipsisCharacter;
+            return format;
+        }
     }
 
     public class AppearanceDefaultInfo
@@ -78,14 +89,32 @@ namespace DevExpress.Utils
 
     public class ToolTipItem
     {
+        private AppearanceObject appearance = new AppearanceObject();
+
         public string Text { get; set; }
+        public AppearanceObject Appearance { get { return appearance; } }
+    }
+
+    public class SuperToolTipSetupArgs
+    {
+        private ToolTipItem title = new ToolTipItem();
+        private ToolTipItem contents = new ToolTipItem();
+
+        public DefaultBoolean AllowHtmlText { get; set; }
+        public ToolTipItem Title { get { return title; } }
+        public ToolTipItem Contents { get { return contents; } }
     }
 
     public class SuperToolTip
     {
-        private List<ToolTipItem> items = new List<ToolTipItem>();
+        internal string Title;
+        internal string Text;
 
-        public List<ToolTipItem> Items { get { return items; } }
+        public void Setup(SuperToolTipSetupArgs args)
+        {
+            Title = args.Title.Text;
+            Text = args.Contents.Text;
+        }
     }
 
     public class ToolTipControlInfo
@@ -210,10 +239,74 @@ namespace DevExpress.Utils.Menu
 namespace DevExpress.Utils.Drawing
 {
     public enum ObjectState { Normal = 0, Hot = 1, Pressed = 2, Disabled = 4, Selected = 8 }
+
+    // Brushes made during one paint, disposed with it.
+    public class GraphicsCache : IDisposable
+    {
+        private List<Brush> brushes = new List<Brush>();
+
+        public GraphicsCache(PaintEventArgs e)
+        {
+            Graphics = e.Graphics;
+        }
+
+        public Graphics Graphics { get; private set; }
+
+        public Brush GetSolidBrush(Color color)
+        {
+            Brush brush = new SolidBrush(color);
+            brushes.Add(brush);
+            return brush;
+        }
+
+        public void FillRectangle(Brush brush, Rectangle rect)
+        {
+            Graphics.FillRectangle(brush, rect);
+        }
+
+        public void Dispose()
+        {
+            foreach (Brush brush in brushes)
+            {
+                brush.Dispose();
+            }
+            brushes.Clear();
+        }
+    }
+
+    public class ObjectInfoArgs
+    {
+        public ObjectState State { get; set; }
+    }
+
+    public class BorderObjectInfoArgs : ObjectInfoArgs
+    {
+        public BorderObjectInfoArgs(GraphicsCache cache, Rectangle bounds, AppearanceObject appearance)
+        {
+            Bounds = bounds;
+        }
+
+        public Rectangle Bounds { get; private set; }
+    }
+
+    public class ObjectPainter
+    {
+        // Draws a plain border; skins are not drawn.
+        public static void DrawObject(GraphicsCache cache, ObjectPainter painter, ObjectInfoArgs args)
+        {
+            BorderObjectInfoArgs border = args as BorderObjectInfoArgs;
+            if (border != null)
+            {
+                ControlPaint.DrawBorder3D(cache.Graphics, border.Bounds, Border3DStyle.RaisedInner);
+            }
+        }
+    }
 }
 
 namespace DevExpress.LookAndFeel
 {
+    public enum ActiveLookAndFeelStyle { Flat, UltraFlat, Style3D, Office2003, WindowsXP, Skin }
+
     public class UserLookAndFeel
     {
         private static UserLookAndFeel defaultLookAndFeel = new UserLookAndFeel();
@@ -222,6 +315,19 @@ namespace DevExpress.LookAndFeel
 
         public string SkinName { get; set; }
         public bool UseDefaultLookAndFeel { get; set; } = true;
+        public bool UseWindowsXPTheme { get; set; }
+
+        // Skins are not drawn: the active style is always a plain one.
+        public UserLookAndFeel ActiveLookAndFeel { get { return this; } }
+        public ActiveLookAndFeelStyle ActiveStyle { get { return ActiveLookAndFeelStyle.Flat; } }
+    }
+
+    public static class LookAndFeelHelper
+    {
+        public static Color GetSystemColor(UserLookAndFeel lookAndFeel, Color color)
+        {
+            return color;
+        }
     }
 
     public class DefaultLookAndFeel : Component
@@ -236,5 +342,15 @@ namespace DevExpress.LookAndFeel
         }
 
         public UserLookAndFeel LookAndFeel { get { return UserLookAndFeel.Default; } }
+    }
+}
+
+namespace DevExpress.Skins
+{
+    public class SkinTextBorderPainter : DevExpress.Utils.Drawing.ObjectPainter
+    {
+        public SkinTextBorderPainter(DevExpress.LookAndFeel.UserLookAndFeel lookAndFeel)
+        {
+        }
     }
 }

@@ -108,9 +108,12 @@ namespace DevExpress.XtraEditors
     // A text box whose EditValue and Text stay in step.
     public class TextEdit : TextBox
     {
+        private static ToolTip toolTip = new ToolTip();
+
         private RepositoryItemTextEdit properties;
         private object editValue;
         private bool settingValue;
+        private SuperToolTip superTip;
 
         public TextEdit()
         {
@@ -125,6 +128,18 @@ namespace DevExpress.XtraEditors
 
         public RepositoryItemTextEdit Properties { get { return properties; } }
         public object StyleController { get; set; }
+        public DefaultBoolean AllowHtmlTextInToolTip { get; set; }
+
+        // Shown as a plain tool tip: the title over the text.
+        public SuperToolTip SuperTip
+        {
+            get { return superTip; }
+            set
+            {
+                superTip = value;
+                toolTip.SetToolTip(this, value == null ? null : value.Title + Environment.NewLine + value.Text);
+            }
+        }
 
         public virtual object EditValue
         {
@@ -488,6 +503,8 @@ namespace DevExpress.XtraEditors.Controls
 
     public enum ShowDropDown { SingleClick, DoubleClick, Never }
 
+    public enum PictureSizeMode { Clip, Stretch, Zoom, Squeeze, StretchHorizontal, StretchVertical }
+
     public class EditorButton
     {
         public EditorButton()
@@ -500,6 +517,7 @@ namespace DevExpress.XtraEditors.Controls
         }
 
         public ButtonPredefines Kind { get; set; }
+        public string Caption { get; set; }
     }
 
     public class EditorButtonCollection : List<EditorButton>
@@ -543,6 +561,7 @@ namespace DevExpress.XtraEditors.Controls
 
         public object Value { get; set; }
         public string Description { get; set; }
+        public bool Enabled { get; set; } = true;
     }
 
     public class RadioGroupItemCollection : Collection<RadioGroupItem>
@@ -575,6 +594,36 @@ namespace DevExpress.XtraEditors.Controls
             Changed?.Invoke();
         }
     }
+
+    public enum ExceptionMode { DisplayError, ThrowException, NoAction, Ignore }
+
+    public class BaseContainerValidateEditorEventArgs : EventArgs
+    {
+        public BaseContainerValidateEditorEventArgs(object value)
+        {
+            Value = value;
+            Valid = true;
+        }
+
+        public object Value { get; set; }
+        public bool Valid { get; set; }
+        public string ErrorText { get; set; }
+    }
+
+    public delegate void BaseContainerValidateEditorEventHandler(object sender, BaseContainerValidateEditorEventArgs e);
+
+    public class InvalidValueExceptionEventArgs : EventArgs
+    {
+        public InvalidValueExceptionEventArgs(string errorText)
+        {
+            ErrorText = errorText;
+        }
+
+        public string ErrorText { get; set; }
+        public ExceptionMode ExceptionMode { get; set; }
+    }
+
+    public delegate void InvalidValueExceptionEventHandler(object sender, InvalidValueExceptionEventArgs e);
 
     public class OpenLinkEventArgs : EventArgs
     {
@@ -670,6 +719,24 @@ namespace DevExpress.XtraEditors.DXErrorProvider
         {
             errors.Clear();
             base.Clear();
+        }
+    }
+}
+
+namespace DevExpress.XtraEditors.ViewInfo
+{
+    public class BaseEditViewInfo
+    {
+        public System.Drawing.Rectangle Bounds { get; internal set; }
+    }
+}
+
+namespace DevExpress.XtraEditors.Drawing
+{
+    public class ControlGraphicsInfoArgs
+    {
+        public ControlGraphicsInfoArgs(DevExpress.XtraEditors.ViewInfo.BaseEditViewInfo viewInfo, DevExpress.Utils.Drawing.GraphicsCache cache, System.Drawing.Rectangle bounds)
+        {
         }
     }
 }

@@ -10,6 +10,7 @@ using System.Windows.Forms;
 using DevExpress.Data;
 using DevExpress.LookAndFeel;
 using DevExpress.Utils;
+using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid.Columns;
@@ -54,6 +55,7 @@ namespace DevExpress.XtraGrid.Columns
         public OptionsColumn OptionsColumn { get { return optionsColumn; } }
         public ColumnSortOrder SortOrder { get; set; }
         public ColumnSortMode SortMode { get; set; }
+        public ShowButtonModeEnum ShowButtonMode { get; set; }
 
         public bool Visible
         {
@@ -71,6 +73,14 @@ namespace DevExpress.XtraGrid.Columns
         internal bool Shown
         {
             get { return visible && VisibleIndex >= 0; }
+        }
+    }
+
+    public class GridColumnReadOnlyCollection : ReadOnlyCollection<GridColumn>
+    {
+        internal GridColumnReadOnlyCollection(IList<GridColumn> columns)
+            : base(columns)
+        {
         }
     }
 
@@ -126,8 +136,26 @@ namespace DevExpress.XtraGrid
         public List<GridLevelNode> Nodes { get { return nodes; } }
     }
 
+    public class NavigatorButton
+    {
+        public bool Visible { get; set; } = true;
+    }
+
+    // Only Append and Remove act; the grid's own keys move between rows.
     public class EmbeddedNavigatorButtons
     {
+        internal NavigatorButton Append = new NavigatorButton();
+        internal NavigatorButton Remove = new NavigatorButton();
+
+        public NavigatorButton First { get; } = new NavigatorButton();
+        public NavigatorButton Prev { get; } = new NavigatorButton();
+        public NavigatorButton Next { get; } = new NavigatorButton();
+        public NavigatorButton Last { get; } = new NavigatorButton();
+        public NavigatorButton PrevPage { get; } = new NavigatorButton();
+        public NavigatorButton NextPage { get; } = new NavigatorButton();
+        public NavigatorButton Edit { get; } = new NavigatorButton();
+        public NavigatorButton EndEdit { get; } = new NavigatorButton();
+        public NavigatorButton CancelEdit { get; } = new NavigatorButton();
     }
 
     public class ControlNavigator
@@ -136,6 +164,24 @@ namespace DevExpress.XtraGrid
 
         public EmbeddedNavigatorButtons Buttons { get { return buttons; } }
         public System.Windows.Forms.Padding Margin { get; set; }
+    }
+
+    public class RepositoryItemCollection : List<RepositoryItem>
+    {
+        // Makes the settings object of an editor named like "ImageComboBoxEdit".
+        public RepositoryItem Add(string editorName)
+        {
+            string prefix = typeof(RepositoryItem).FullName;
+            Type type = typeof(RepositoryItem).Assembly.GetType(prefix + editorName)
+                ?? typeof(RepositoryItem).Assembly.GetType(prefix + (editorName.EndsWith("Edit") ? editorName.Substring(0, editorName.Length - 4) : editorName));
+            if (type == null)
+            {
+                throw new ArgumentException("Unknown editor " + editorName);
+            }
+            RepositoryItem item = (RepositoryItem)Activator.CreateInstance(type);
+            Add(item);
+            return item;
+        }
     }
 
     public class ViewFocusEventArgs : EventArgs
@@ -153,7 +199,9 @@ namespace DevExpress.XtraGrid
         private BaseView mainView;
         private bool loading;
         private List<BaseView> viewCollection = new List<BaseView>();
-        private List<RepositoryItem> repositoryItems = new List<RepositoryItem>();
+        private RepositoryItemCollection repositoryItems = new RepositoryItemCollection();
+        private FlowLayoutPanel navigator;
+        private ComboBoxEdit cellEditor;
         private GridLevelNode levelTree = new GridLevelNode();
         private ControlNavigator embeddedNavigator = new ControlNavigator();
         private UserLookAndFeel lookAndFeel = new UserLookAndFeel();
@@ -194,15 +242,116 @@ namespace DevExpress.XtraGrid
 
         public BaseView FocusedView { get { return mainView; } set { } }
         public List<BaseView> ViewCollection { get { return viewCollection; } }
-        public List<RepositoryItem> RepositoryItems { get { return repositoryItems; } }
+        public RepositoryItemCollection RepositoryItems { get { return repositoryItems; } }
         public GridLevelNode LevelTree { get { return levelTree; } }
         public ControlNavigator EmbeddedNavigator { get { return embeddedNavigator; } }
-        public bool UseEmbeddedNavigator { get; set; }
+
+        // The navigator shows Append and Remove buttons under the rows.
+        public bool UseEmbeddedNavigator
+        {
+            get { return navigator != null; }
+            set
+            {
+                if (value && navigator == null)
+                {
+                    navigator = new FlowLayoutPanel();
+                    navigator.Dock = DockStyle.Bottom;
+                    navigator.Height = 28;
+                    Button append = new Button();
+                    append.Text = "+";
+                    append.Width = 28;
+                    append.Click += delegate { AppendRow(); };
+                    Button remove = new Button();
+                    remove.Text = "-";
+                    remove.Width = 28;
+                    remove.Click += delegate { RemoveRow(); };
+                    navigator.Controls.Add(append);
+                    navigator.Controls.Add(remove);
+                    Controls.Add(navigator);
+                }
+                else if (!value && navigator != null)
+                {
+                    Controls.Remove(navigator);
+                    navigator = null;
+                }
+            }
+        }
         public UserLookAndFeel LookAndFeel { get { return lookAndFeel; } }
 
         public event ViewFocusEventHandler FocusedViewChanged;
 
         internal IList List { get { return list; } }
+
+        private void AppendRow()
+        {
+            IBindingList bindingList = list as IBindingList;
+            ColumnView view = mainView as ColumnView;
+            if (bindingList == null || !bindingList.AllowNew || view == null)
+            {
+                return;
+            }
+            bindingList.AddNew();
+            int rowHandle = list.Count - 1;
+            ShowRows();
+            view.FocusedRowHandle = rowHandle;
+            GridView gridView = view as GridView;
+            if (gridView != null)
+            {
+                gridView.RaiseInitNewRow(rowHandle);
+            }
+        }
+
+        private void RemoveRow()
+        {
+            ColumnView view = mainView as ColumnView;
+            if (view != null && view.FocusedRowHandle >= 0 && view.FocusedRowHandle < list.Count && !list.IsReadOnly)
+            {
+                list.RemoveAt(view.FocusedRowHandle);
+                ShowRows();
+            }
+        }
+
+        // A cell whose column edits with a combo box gets one laid over it; picking an item
+        // writes the cell and raises the settings' EditValueChanged with the combo as sender.
+        protected override void OnCellBeginEdit(DataGridViewCellCancelEventArgs e)
+        {
+            base.OnCellBeginEdit(e);
+            GridColumn column = ColumnAt(e.ColumnIndex);
+            RepositoryItemComboBox combo = column == null ? null : column.ColumnEdit as RepositoryItemComboBox;
+            if (combo == null || e.RowIndex < 0)
+            {
+                return;
+            }
+            e.Cancel = true;
+            CloseCellEditor();
+            int row = e.RowIndex;
+            int col = e.ColumnIndex;
+            ComboBoxEdit editor = new ComboBoxEdit();
+            editor.Properties.Items.AddRange(combo.Items);
+            editor.EditValue = Rows[row].Cells[col].Value;
+            editor.Bounds = GetCellDisplayRectangle(col, row, true);
+            editor.EditValueChanged += delegate
+            {
+                if (editor.SelectedIndex >= 0)
+                {
+                    Rows[row].Cells[col].Value = editor.EditValue;
+                    combo.RaiseEditValueChanged(editor);
+                }
+            };
+            editor.Leave += delegate { CloseCellEditor(); };
+            cellEditor = editor;
+            Controls.Add(editor);
+            editor.Focus();
+        }
+
+        private void CloseCellEditor()
+        {
+            if (cellEditor != null)
+            {
+                Controls.Remove(cellEditor);
+                cellEditor = null;
+            }
+        }
 
         public void RefreshDataSource()
         {
@@ -247,6 +396,8 @@ namespace DevExpress.XtraGrid
         internal void ShowRows()
         {
             ColumnView view = mainView as ColumnView;
+            int focused = view == null ? -1 : view.FocusedRowHandle;
+            CloseCellEditor();
             loading = true;
             try
             {
@@ -270,6 +421,11 @@ namespace DevExpress.XtraGrid
                         gridColumn.Width = column.Width;
                     }
                     gridColumn.Tag = column;
+                    RepositoryItemTextEdit textEdit = column.ColumnEdit as RepositoryItemTextEdit;
+                    if (textEdit != null && textEdit.PasswordChar != '\0')
+                    {
+                        gridColumn.DefaultCellStyle.Format = "password";
+                    }
                     Columns.Add(gridColumn);
                 }
                 if (gridView != null)
@@ -289,6 +445,10 @@ namespace DevExpress.XtraGrid
                         values[c] = GetValue(i, shown[c].FieldName);
                     }
                     Rows.Add(values);
+                }
+                if (focused >= 0 && focused < Rows.Count)
+                {
+                    CurrentCell = Rows[focused].Cells[0];
                 }
             }
             finally
@@ -320,6 +480,16 @@ namespace DevExpress.XtraGrid
             if (!loading && view != null)
             {
                 view.RaiseSelectionChanged();
+            }
+        }
+
+        protected override void OnCellFormatting(DataGridViewCellFormattingEventArgs e)
+        {
+            base.OnCellFormatting(e);
+            if (e.CellStyle.Format == "password" && e.Value != null)
+            {
+                e.Value = new string('*', Convert.ToString(e.Value).Length);
+                e.FormattingApplied = true;
             }
         }
 
@@ -381,6 +551,35 @@ namespace DevExpress.XtraGrid
                 mainView.RaiseMouseDown(e);
             }
         }
+
+        protected override void OnMouseUp(MouseEventArgs e)
+        {
+            base.OnMouseUp(e);
+            if (mainView != null)
+            {
+                mainView.RaiseMouseUp(e);
+            }
+        }
+
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            base.OnPaint(e);
+            if (mainView != null && Rows.Count == 0)
+            {
+                int top = ColumnHeadersVisible ? ColumnHeadersHeight : 0;
+                mainView.RaiseEmptyForeground(e.Graphics, new Rectangle(0, top, ClientSize.Width, Math.Max(0, ClientSize.Height - top)));
+            }
+        }
+
+        protected override void OnCellValidating(DataGridViewCellValidatingEventArgs e)
+        {
+            base.OnCellValidating(e);
+            ColumnView view = mainView as ColumnView;
+            if (!loading && view != null && !Columns[e.ColumnIndex].ReadOnly && IsCurrentCellDirty)
+            {
+                e.Cancel = !view.ValidateValue(e.FormattedValue);
+            }
+        }
     }
 }
 
@@ -404,6 +603,19 @@ namespace DevExpress.XtraGrid.Views.Base
         internal void RaiseMouseDown(MouseEventArgs e)
         {
             MouseDown?.Invoke(this, e);
+        }
+
+        internal virtual void RaiseMouseUp(MouseEventArgs e)
+        {
+        }
+
+        internal virtual void RaiseEmptyForeground(Graphics graphics, Rectangle bounds)
+        {
+        }
+
+        public bool IsFocusedView
+        {
+            get { return GridControl != null && GridControl.FocusedView == this; }
         }
 
         public void Focus()
@@ -487,6 +699,11 @@ namespace DevExpress.XtraGrid.Views.Base
         }
 
         public GridColumnCollection Columns { get { return columns; } }
+        public GridColumnReadOnlyCollection VisibleColumns { get { return new GridColumnReadOnlyCollection(ShownColumns()); } }
+
+        // The rows' list (a data table gives its view).
+        public object DataSource { get { return GridControl == null ? null : GridControl.List; } }
+
         public int RowCount { get { return GridControl == null ? 0 : GridControl.List.Count; } }
 
         public int FocusedRowHandle
@@ -515,6 +732,27 @@ namespace DevExpress.XtraGrid.Views.Base
         public event SelectionChangedEventHandler SelectionChanged;
         public event CellValueChangedEventHandler CellValueChanged;
         public event CustomColumnSortEventHandler CustomColumnSort;
+        public event BaseContainerValidateEditorEventHandler ValidatingEditor;
+        public event InvalidValueExceptionEventHandler InvalidValueException;
+
+        // Asks ValidatingEditor about an edited value; a rejected one raises InvalidValueException,
+        // whose ExceptionMode says whether to show the error and keep the editor.
+        internal bool ValidateValue(object value)
+        {
+            BaseContainerValidateEditorEventArgs args = new BaseContainerValidateEditorEventArgs(value);
+            ValidatingEditor?.Invoke(this, args);
+            if (args.Valid)
+            {
+                return true;
+            }
+            InvalidValueExceptionEventArgs invalid = new InvalidValueExceptionEventArgs(args.ErrorText);
+            InvalidValueException?.Invoke(this, invalid);
+            if (invalid.ExceptionMode == ExceptionMode.DisplayError)
+            {
+                MessageBox.Show(invalid.ErrorText);
+            }
+            return invalid.ExceptionMode == ExceptionMode.Ignore;
+        }
 
         internal List<GridColumn> ShownColumns()
         {
@@ -654,7 +892,16 @@ namespace DevExpress.XtraGrid.Views.Base
 
         public bool UpdateCurrentRow()
         {
-            return GridControl == null || GridControl.EndEdit();
+            if (GridControl == null || !GridControl.EndEdit())
+            {
+                return false;
+            }
+            IEditableObject row = focusedRowHandle >= 0 && focusedRowHandle < GridControl.List.Count ? GridControl.List[focusedRowHandle] as IEditableObject : null;
+            if (row != null)
+            {
+                row.EndEdit();
+            }
+            return true;
         }
 
         public bool ValidateEditor()
@@ -664,8 +911,42 @@ namespace DevExpress.XtraGrid.Views.Base
     }
 }
 
+namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
+{
+    public class GridHitInfo
+    {
+        public int RowHandle { get; internal set; }
+        public GridColumn Column { get; internal set; }
+        public bool InRow { get { return RowHandle >= 0; } }
+        public bool InRowCell { get { return RowHandle >= 0 && Column != null; } }
+        public bool InColumn { get; internal set; }
+    }
+}
+
 namespace DevExpress.XtraGrid.Views.Grid
 {
+    public class GridMenuEventArgs : EventArgs
+    {
+        private DevExpress.Utils.Menu.DXPopupMenu menu = new DevExpress.Utils.Menu.DXPopupMenu();
+
+        public GridMenuEventArgs(ViewInfo.GridHitInfo hitInfo)
+        {
+            HitInfo = hitInfo;
+        }
+
+        public DevExpress.Utils.Menu.DXPopupMenu Menu { get { return menu; } }
+        public ViewInfo.GridHitInfo HitInfo { get; private set; }
+    }
+
+    public delegate void GridMenuEventHandler(object sender, GridMenuEventArgs e);
+
+    public class InitNewRowEventArgs : EventArgs
+    {
+        public int RowHandle { get; internal set; }
+    }
+
+    public delegate void InitNewRowEventHandler(object sender, InitNewRowEventArgs e);
+
     public enum DrawFocusRectStyle { None, CellFocus, RowFocus }
 
     public enum GridMultiSelectMode { RowSelect, CellSelect }
@@ -679,8 +960,8 @@ namespace DevExpress.XtraGrid.Views.Grid
         public bool ShowGroupExpandCollapseButtons { get; set; }
         public bool ShowHorzLines { get; set; }
         public bool ShowVertLines { get; set; }
-        public bool ShowHorizontalLines { get; set; }
-        public bool ShowVerticalLines { get; set; }
+        public DefaultBoolean ShowHorizontalLines { get; set; }
+        public DefaultBoolean ShowVerticalLines { get; set; }
         public bool EnableAppearanceEvenRow { get; set; }
         public bool EnableAppearanceOddRow { get; set; }
     }
@@ -776,6 +1057,54 @@ namespace DevExpress.XtraGrid.Views.Grid
         public ShowButtonModeEnum ShowButtonMode { get; set; }
 
         public event CustomDrawEventHandler CustomDrawEmptyForeground;
+        public event GridMenuEventHandler ShowGridMenu;
+        public event InitNewRowEventHandler InitNewRow;
+
+        internal void RaiseInitNewRow(int rowHandle)
+        {
+            InitNewRowEventArgs args = new InitNewRowEventArgs();
+            args.RowHandle = rowHandle;
+            InitNewRow?.Invoke(this, args);
+        }
+
+        // Rows stay in the data source's order: no column is sorted.
+        public GridColumnReadOnlyCollection SortedColumns
+        {
+            get { return new GridColumnReadOnlyCollection(new List<GridColumn>()); }
+        }
+
+        public ViewInfo.GridHitInfo CalcHitInfo(Point point)
+        {
+            ViewInfo.GridHitInfo info = new ViewInfo.GridHitInfo();
+            DataGridView.HitTestInfo hit = GridControl == null ? DataGridView.HitTestInfo.Nowhere : GridControl.HitTest(point.X, point.Y);
+            info.RowHandle = hit.Type == DataGridViewHitTestType.Cell ? hit.RowIndex : -1;
+            info.Column = GridControl == null ? null : GridControl.ColumnAt(hit.ColumnIndex);
+            info.InColumn = hit.Type == DataGridViewHitTestType.ColumnHeader;
+            return info;
+        }
+
+        // A right click raises ShowGridMenu with an empty menu, which is shown if a handler fills it.
+        internal override void RaiseMouseUp(MouseEventArgs e)
+        {
+            if (e.Button != MouseButtons.Right || ShowGridMenu == null)
+            {
+                return;
+            }
+            GridMenuEventArgs args = new GridMenuEventArgs(CalcHitInfo(e.Location));
+            ShowGridMenu(this, args);
+            args.Menu.Show(GridControl, e.Location);
+        }
+
+        internal override void RaiseEmptyForeground(Graphics graphics, Rectangle bounds)
+        {
+            if (CustomDrawEmptyForeground != null)
+            {
+                CustomDrawEventArgs args = new CustomDrawEventArgs();
+                args.Graphics = graphics;
+                args.Bounds = bounds;
+                CustomDrawEmptyForeground(this, args);
+            }
+        }
 
         public bool IsGroupRow(int rowHandle)
         {

@@ -12,6 +12,10 @@ namespace DevExpress.XtraLayout.Utils
 {
     public enum LayoutVisibility { Always, Never, OnlyInCustomization, OnlyInRuntime }
 
+    public enum InsertLocation { Before, After }
+
+    public enum LayoutType { Horizontal, Vertical }
+
     public struct Padding
     {
         public Padding(int all)
@@ -54,7 +58,11 @@ namespace DevExpress.XtraLayout
         public int TextToControlDistance { get; set; }
         public Point Location { get; set; }
         public Size Size { get; set; }
-        public int Height { get { return Size.Height; } }
+        public int Height
+        {
+            get { return Size.Height; }
+            set { Size = new Size(Size.Width, value); }
+        }
         public Utils.Padding Padding { get; set; }
         public Utils.Padding Spacing { get; set; }
         public Size MinSize { get; set; }
@@ -83,6 +91,18 @@ namespace DevExpress.XtraLayout
             if (ParentGroup == null && group != null)
             {
                 group.Items.Add(this);
+            }
+            SetHidden(false);
+        }
+
+        // Puts the item back next to the controller's target item.
+        public void RestoreFromCustomization(Customization.LayoutItemDragController controller)
+        {
+            LayoutControlGroup group = controller.Target.ParentGroup;
+            if (ParentGroup == null && group != null)
+            {
+                int index = group.Items.IndexOf(controller.Target);
+                group.Items.Insert(controller.InsertLocation == InsertLocation.After ? index + 1 : index, this);
             }
             SetHidden(false);
         }
@@ -345,5 +365,22 @@ namespace DevExpress.XtraLayout
                 g.DrawString(controlItem.Text, Font, SystemBrushes.ControlText, at);
             }
         }
+    }
+}
+
+namespace DevExpress.XtraLayout.Customization
+{
+    public class LayoutItemDragController
+    {
+        public LayoutItemDragController(BaseLayoutItem item, BaseLayoutItem target, InsertLocation insertLocation, LayoutType layoutType)
+        {
+            Item = item;
+            Target = target;
+            InsertLocation = insertLocation;
+        }
+
+        internal BaseLayoutItem Item { get; private set; }
+        internal BaseLayoutItem Target { get; private set; }
+        internal InsertLocation InsertLocation { get; private set; }
     }
 }

@@ -120,8 +120,8 @@ namespace DevExpress.XtraTreeList.Native
 {
     public class XtraListNode : TreeListNode
     {
-        internal XtraListNode(TreeList owner, TreeListNode parent)
-            : base(owner, parent)
+        public XtraListNode(int id, TreeListNodes owner)
+            : base(id, owner)
         {
         }
     }
@@ -149,10 +149,11 @@ namespace DevExpress.XtraPrinting.Native.WinControls
         {
             foreach (BookmarkNode bookmark in bookmarks)
             {
-                XtraListNode node = new XtraListNode(this, parent);
+                TreeListNodes owner = parent == null ? Nodes : parent.Nodes;
+                XtraListNode node = new XtraListNode(owner.Count, owner);
                 node.SetValue(0, bookmark.Text);
                 node.Tag = bookmark;
-                (parent == null ? Nodes : parent.Nodes).Add(node);
+                owner.Add(node);
                 Fill(bookmark.Nodes, node);
             }
         }

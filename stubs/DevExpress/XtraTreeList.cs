@@ -60,7 +60,7 @@ namespace DevExpress.XtraTreeList.Columns
             {
                 foreach (TreeListColumn column in this)
                 {
-                    if (column.FieldName == fieldName)
+                    if (column.FieldName == fieldName || column.Caption == fieldName)
                     {
                         return column;
                     }
@@ -97,14 +97,18 @@ namespace DevExpress.XtraTreeList.Nodes
         internal TreeNode View;
         internal TreeList Owner;
 
-        internal TreeListNode(TreeList owner, TreeListNode parent)
+        // owner is the collection the node goes into.
+        public TreeListNode(int id, TreeListNodes owner)
         {
-            Owner = owner;
-            ParentNode = parent;
-            nodes = new TreeListNodes(owner, this);
+            Id = id;
+            Owner = owner.TreeList;
+            ParentNode = owner.ParentNode;
+            nodes = new TreeListNodes(Owner, this);
             View = new TreeNode();
             View.Tag = this;
         }
+
+        public int Id { get; private set; }
 
         public TreeListNodes Nodes { get { return nodes; } }
         public TreeListNode ParentNode { get; private set; }
@@ -206,6 +210,13 @@ namespace DevExpress.XtraTreeList.Nodes
             Owner.RefreshText(this);
         }
 
+        public TreeListNode LastNode { get { return nodes.Count == 0 ? null : nodes[nodes.Count - 1]; } }
+
+        public void ExpandAll()
+        {
+            View.ExpandAll();
+        }
+
         public string GetDisplayText(object column)
         {
             return Convert.ToString(GetValue(column));
@@ -229,6 +240,7 @@ namespace DevExpress.XtraTreeList.Nodes
         }
 
         public TreeListNode ParentNode { get { return parent; } }
+        public TreeList TreeList { get { return owner; } }
         public TreeListNode FirstNode { get { return Count == 0 ? null : this[0]; } }
 
         private TreeNodeCollection ViewNodes
@@ -272,7 +284,9 @@ namespace DevExpress.XtraTreeList.Nodes
 
 namespace DevExpress.XtraTreeList
 {
-    public enum HitInfoType { None, Empty, Button, Cell, SelectImage, StateImage }
+    public enum HitInfoType { None, Empty, Button, ExpandButton, Cell, Row, RowIndent, LastRow, FocusRect, Column, CustomizationForm, SelectImage, StateImage }
+
+    public enum TreeListState { Regular, Editing, ColumnDragging, NodeDragging }
 
     public class TreeListHitInfo
     {
@@ -349,6 +363,98 @@ namespace DevExpress.XtraTreeList
 
     public delegate void BeforeFocusNodeEventHandler(object sender, BeforeFocusNodeEventArgs e);
 
+    public class CreateCustomNodeEventArgs : EventArgs
+    {
+        public CreateCustomNodeEventArgs(int nodeID, TreeListNodes owner)
+        {
+            NodeID = nodeID;
+            Owner = owner;
+        }
+
+        public int NodeID { get; private set; }
+        public TreeListNodes Owner { get; private set; }
+        public TreeListNode Node { get; set; }
+    }
+
+    public delegate void CreateCustomNodeEventHandler(object sender, CreateCustomNodeEventArgs e);
+
+    public class GetCustomNodeCellStyleEventArgs : NodeEventArgs
+    {
+        private AppearanceObject appearance = new AppearanceObject();
+
+        public GetCustomNodeCellStyleEventArgs(TreeListNode node)
+            : base(node)
+        {
+        }
+
+        public AppearanceObject Appearance { get { return appearance; } }
+    }
+
+    public delegate void GetCustomNodeCellStyleEventHandler(object sender, GetCustomNodeCellStyleEventArgs e);
+
+    // Raised by a sorting tree list; this one keeps nodes in the order they were added.
+    public class CompareNodeValuesEventArgs : EventArgs
+    {
+        public TreeListNode Node1 { get; internal set; }
+        public TreeListNode Node2 { get; internal set; }
+        public SortOrder SortOrder { get; internal set; }
+        public int Result { get; set; }
+    }
+
+    public delegate void CompareNodeValuesEventHandler(object sender, CompareNodeValuesEventArgs e);
+
+    // The custom-draw events below are not raised: the tree view draws its nodes itself.
+    public class CustomDrawEmptyAreaEventArgs : EventArgs
+    {
+        public Graphics Graphics { get; internal set; }
+        public Rectangle Bounds { get; internal set; }
+        public bool Handled { get; set; }
+    }
+
+    public delegate void CustomDrawEmptyAreaEventHandler(object sender, CustomDrawEmptyAreaEventArgs e);
+
+    public class CustomDrawNodeCellEventArgs : NodeEventArgs
+    {
+        public CustomDrawNodeCellEventArgs(TreeListNode node)
+            : base(node)
+        {
+        }
+
+        public TreeListColumn Column { get; internal set; }
+        public Rectangle Bounds { get; internal set; }
+        public Graphics Graphics { get; internal set; }
+        public DevExpress.Utils.Drawing.GraphicsCache Cache { get; internal set; }
+        public AppearanceObject Appearance { get; internal set; }
+        public string CellText { get; internal set; }
+        public DevExpress.XtraEditors.ViewInfo.BaseEditViewInfo EditViewInfo { get; internal set; }
+        public bool Handled { get; set; }
+    }
+
+    public delegate void CustomDrawNodeCellEventHandler(object sender, CustomDrawNodeCellEventArgs e);
+
+    public class CustomDrawNodeCheckBoxEventArgs : NodeEventArgs
+    {
+        public CustomDrawNodeCheckBoxEventArgs(TreeListNode node)
+            : base(node)
+        {
+        }
+
+        public DevExpress.Utils.Drawing.ObjectInfoArgs ObjectArgs { get; internal set; }
+
+        public bool Handled { get; set; }
+    }
+
+    public delegate void CustomDrawNodeCheckBoxEventHandler(object sender, CustomDrawNodeCheckBoxEventArgs e);
+
+    public class TreeListMenuEventArgs : EventArgs
+    {
+        private DevExpress.Utils.Menu.DXPopupMenu menu = new DevExpress.Utils.Menu.DXPopupMenu();
+
+        public DevExpress.Utils.Menu.DXPopupMenu Menu { get { return menu; } }
+    }
+
+    public delegate void TreeListMenuEventHandler(object sender, TreeListMenuEventArgs e);
+
     public class TreeListOptionsView
     {
         private bool showCheckBoxes;
@@ -366,6 +472,8 @@ namespace DevExpress.XtraTreeList
         }
 
         public bool ShowButtons { get; set; }
+        public bool ShowColumns { get; set; }
+        public bool ShowFocusedFrame { get; set; }
         public bool ShowIndicator { get; set; }
         public bool ShowHorzLines { get; set; }
         public bool ShowVertLines { get; set; }
@@ -377,6 +485,10 @@ namespace DevExpress.XtraTreeList
     public class TreeListOptionsBehavior
     {
         public bool Editable { get; set; }
+        public bool ExpandNodeOnDrag { get; set; }
+        public bool ImmediateEditor { get; set; }
+        public bool KeepSelectedOnClick { get; set; }
+        public bool ResizeNodes { get; set; }
     }
 
     public class TreeListOptionsSelection
@@ -390,10 +502,14 @@ namespace DevExpress.XtraTreeList
         private AppearanceObject evenRow = new AppearanceObject();
         private AppearanceObject oddRow = new AppearanceObject();
         private AppearanceObject treeLine = new AppearanceObject();
+        private AppearanceObject horzLine = new AppearanceObject();
+        private AppearanceObject vertLine = new AppearanceObject();
 
         public AppearanceObject EvenRow { get { return evenRow; } }
         public AppearanceObject OddRow { get { return oddRow; } }
         public AppearanceObject TreeLine { get { return treeLine; } }
+        public AppearanceObject HorzLine { get { return horzLine; } }
+        public AppearanceObject VertLine { get { return vertLine; } }
     }
 
     // A tree view whose nodes show the values of the visible columns, with the tree list's events
@@ -409,6 +525,8 @@ namespace DevExpress.XtraTreeList
         private object selectImageList;
         private bool settingCheck;
         private TreeListNode lastFocused;
+        private int nextId;
+        private List<StyleFormatConditions.StyleFormatCondition> formatConditions = new List<StyleFormatConditions.StyleFormatCondition>();
 
         public TreeList()
         {
@@ -443,6 +561,23 @@ namespace DevExpress.XtraTreeList
             }
         }
 
+        public TreeListState State { get { return TreeListState.Regular; } }
+        public List<StyleFormatConditions.StyleFormatCondition> FormatConditions { get { return formatConditions; } }
+
+        public int TopVisibleNodeIndex
+        {
+            get
+            {
+                int index = 0;
+                for (TreeNode node = TopNode == null ? null : TopNode.PrevVisibleNode; node != null; node = node.PrevVisibleNode)
+                {
+                    index++;
+                }
+                return index;
+            }
+            set { }
+        }
+
         public TreeListNode FocusedNode
         {
             get { return SelectedNode == null ? null : SelectedNode.Tag as TreeListNode; }
@@ -456,14 +591,59 @@ namespace DevExpress.XtraTreeList
         public event BeforeFocusNodeEventHandler BeforeFocusNode;
         public event NodeEventHandler AfterFocusNode;
         public event FocusedNodeChangedEventHandler FocusedNodeChanged;
+        public event CreateCustomNodeEventHandler CreateCustomNode;
+        public event GetCustomNodeCellStyleEventHandler NodeCellStyle;
+        public event CompareNodeValuesEventHandler CompareNodeValues;
+        public event CustomDrawEmptyAreaEventHandler CustomDrawEmptyArea;
+        public event CustomDrawNodeCellEventHandler CustomDrawNodeCell;
+        public event CustomDrawNodeCheckBoxEventHandler CustomDrawNodeCheckBox;
+        public event TreeListMenuEventHandler ShowTreeListMenu;
 
         // data is the row of column values (an object array).
         public TreeListNode AppendNode(object data, TreeListNode parentNode)
         {
-            TreeListNode node = new TreeListNode(this, parentNode);
+            TreeListNodes owner = parentNode == null ? nodes : parentNode.Nodes;
+            CreateCustomNodeEventArgs args = new CreateCustomNodeEventArgs(nextId++, owner);
+            CreateCustomNode?.Invoke(this, args);
+            TreeListNode node = args.Node ?? new TreeListNode(args.NodeID, owner);
             node.SetValues(data as object[]);
-            (parentNode == null ? nodes : parentNode.Nodes).Add(node);
+            owner.Add(node);
             return node;
+        }
+
+        // The designer's form: the parent by its id, -1 for a root node.
+        public TreeListNode AppendNode(object data, int parentNodeId)
+        {
+            return AppendNode(data, FindNodeById(nodes, parentNodeId));
+        }
+
+        public TreeListNode AppendNode(object data, int parentNodeId, int imageIndex, int selectImageIndex, int stateImageIndex)
+        {
+            TreeListNode node = AppendNode(data, parentNodeId);
+            node.ImageIndex = imageIndex;
+            node.SelectImageIndex = selectImageIndex;
+            node.StateImageIndex = stateImageIndex;
+            return node;
+        }
+
+        public TreeListNode AppendNode(object data, int parentNodeId, int imageIndex, int selectImageIndex, int stateImageIndex, CheckState checkState)
+        {
+            TreeListNode node = AppendNode(data, parentNodeId, imageIndex, selectImageIndex, stateImageIndex);
+            node.CheckState = checkState;
+            return node;
+        }
+
+        private TreeListNode FindNodeById(TreeListNodes list, int id)
+        {
+            foreach (TreeListNode node in list)
+            {
+                TreeListNode found = node.Id == id ? node : FindNodeById(node.Nodes, id);
+                if (found != null)
+                {
+                    return found;
+                }
+            }
+            return null;
         }
 
         public void SetFocusedNode(TreeListNode node)
@@ -501,7 +681,7 @@ namespace DevExpress.XtraTreeList
             switch (hit.Location)
             {
                 case TreeViewHitTestLocations.PlusMinus:
-                    info.HitInfoType = HitInfoType.Button;
+                    info.HitInfoType = HitInfoType.ExpandButton;
                     break;
                 case TreeViewHitTestLocations.StateImage:
                     info.HitInfoType = HitInfoType.StateImage;
@@ -513,7 +693,7 @@ namespace DevExpress.XtraTreeList
                     info.HitInfoType = HitInfoType.Cell;
                     break;
                 default:
-                    info.HitInfoType = info.Node == null ? HitInfoType.Empty : HitInfoType.None;
+                    info.HitInfoType = info.Node == null ? HitInfoType.Empty : HitInfoType.Row;
                     break;
             }
             foreach (TreeListColumn column in VisibleColumns())
@@ -535,6 +715,10 @@ namespace DevExpress.XtraTreeList
         }
 
         public void BestFitColumns()
+        {
+        }
+
+        public void BestFitColumns(bool applyAutoWidth)
         {
         }
 
@@ -590,6 +774,12 @@ namespace DevExpress.XtraTreeList
                 texts.Add(node.GetDisplayText(column));
             }
             node.View.Text = string.Join("    ", texts.ToArray());
+            if (NodeCellStyle != null)
+            {
+                GetCustomNodeCellStyleEventArgs args = new GetCustomNodeCellStyleEventArgs(node);
+                NodeCellStyle(this, args);
+                node.View.NodeFont = args.Appearance.Font;
+            }
         }
 
         internal void RefreshTexts()
@@ -688,5 +878,12 @@ namespace DevExpress.XtraTreeList
             FocusedNodeChanged?.Invoke(this, new FocusedNodeChangedEventArgs(old, node));
             AfterFocusNode?.Invoke(this, new NodeEventArgs(node));
         }
+    }
+}
+
+namespace DevExpress.XtraTreeList.StyleFormatConditions
+{
+    public class StyleFormatCondition
+    {
     }
 }

@@ -66,6 +66,17 @@ namespace DevExpress.XtraWizard
 
     public class WizardButton : Button
     {
+        public WizardButton()
+        {
+        }
+
+        // A button of its own on the wizard's button bar.
+        public WizardButton(WizardControl owner)
+        {
+            Size = new Size(80, 26);
+            owner.Controls.Add(this);
+            BringToFront();
+        }
     }
 
     public class WizardPageCollection : Collection<BaseWizardPage>
@@ -372,7 +383,6 @@ namespace DevExpress.XtraWizard
             btnNext.Enabled = page != null && page.AllowNext;
             btnFinish.Visible = last;
             btnCancel.Enabled = page == null || page.AllowCancel;
-            CustomizeCommandButtons?.Invoke(this, new CustomizeCommandButtonsEventArgs(page, btnPrev));
         }
 
         protected override void OnLayout(LayoutEventArgs levent)
@@ -388,6 +398,17 @@ namespace DevExpress.XtraWizard
             {
                 selectedPage.Bounds = new Rectangle(0, HeaderHeight, Width, Math.Max(0, Height - HeaderHeight - ButtonBarHeight));
             }
+            CustomizeCommandButtons?.Invoke(this, new CustomizeCommandButtonsEventArgs(selectedPage, btnPrev));
+        }
+
+        internal Rectangle HeaderBounds
+        {
+            get { return new Rectangle(0, 0, Width, HeaderHeight); }
+        }
+
+        internal Rectangle PageBounds
+        {
+            get { return new Rectangle(0, HeaderHeight, Width, Math.Max(0, Height - HeaderHeight - ButtonBarHeight)); }
         }
 
         protected override void OnPaint(PaintEventArgs e)
@@ -409,6 +430,81 @@ namespace DevExpress.XtraWizard
                 }
                 e.Graphics.DrawString(page.DescriptionText ?? string.Empty, Font, SystemBrushes.WindowText, 20, 28);
             }
+        }
+    }
+}
+
+namespace DevExpress.XtraWizard.ViewInfo
+{
+    public static class AppearanceName
+    {
+        public const string AeroWizardTitle = "AeroWizardTitle";
+        public const string ExteriorPage = "ExteriorPage";
+        public const string ExteriorPageTitle = "ExteriorPageTitle";
+        public const string Page = "Page";
+        public const string PageTitle = "PageTitle";
+    }
+
+    public class WizardViewInfo
+    {
+        public WizardViewInfo(WizardControl wizard)
+        {
+            Wizard = wizard;
+        }
+
+        public WizardControl Wizard { get; private set; }
+    }
+
+    // The areas of a wizard as this stand-in lays it out: header on top, page below, buttons at
+    // the bottom. The wizard draws itself and does not ask the model.
+    public class Wizard97Model
+    {
+        public Wizard97Model(WizardViewInfo viewInfo)
+        {
+            ViewInfo = viewInfo;
+        }
+
+        public WizardViewInfo ViewInfo { get; private set; }
+        public WizardControl Wizard { get { return ViewInfo.Wizard; } }
+
+        public virtual DevExpress.Utils.AppearanceDefaultInfo[] GetAppearanceDefault()
+        {
+            return new DevExpress.Utils.AppearanceDefaultInfo[0];
+        }
+
+        public Rectangle GetClientRectangle()
+        {
+            return Wizard.ClientRectangle;
+        }
+
+        public Rectangle GetInteriorHeaderBounds()
+        {
+            return Wizard.HeaderBounds;
+        }
+
+        public Rectangle GetExteriorPageBounds(BaseWizardPage page)
+        {
+            return Wizard.PageBounds;
+        }
+
+        public virtual Rectangle GetInteriorPageBounds(BaseWizardPage page)
+        {
+            return Wizard.PageBounds;
+        }
+
+        public virtual Rectangle GetExteriorTitleBounds()
+        {
+            return Wizard.HeaderBounds;
+        }
+
+        public virtual Rectangle GetInteriorHeaderImageBounds()
+        {
+            return Wizard.HeaderBounds;
+        }
+
+        public virtual Rectangle GetExteriorImageBounds()
+        {
+            return Rectangle.Empty;
         }
     }
 }
