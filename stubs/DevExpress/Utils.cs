@@ -35,6 +35,14 @@ namespace DevExpress.Utils
         public ContentAlignment ImageAlign { get; set; }
         public AppearanceOptions Options { get { return options; } }
 
+        public void FillRectangle(DevExpress.Utils.Drawing.GraphicsCache cache, Rectangle bounds)
+        {
+            using (Brush brush = new SolidBrush(BackColor))
+            {
+                cache.Graphics.FillRectangle(brush, bounds);
+            }
+        }
+
         public StringFormat GetStringFormat()
         {
             StringFormat format = new StringFormat();

@@ -32,6 +32,8 @@ namespace DevExpress.XtraEditors
     {
         private AppearanceObject appearance = new AppearanceObject();
 
+        public new BorderStyles BorderStyle { get; set; }
+
         public AppearanceObject Appearance { get { return appearance; } }
         public object StyleController { get; set; }
 
@@ -725,9 +727,13 @@ namespace DevExpress.XtraEditors.DXErrorProvider
 
 namespace DevExpress.XtraEditors.ViewInfo
 {
-    public class BaseEditViewInfo
+    public class BaseControlViewInfo
     {
         public System.Drawing.Rectangle Bounds { get; internal set; }
+    }
+
+    public class BaseEditViewInfo : BaseControlViewInfo
+    {
     }
 }
 
@@ -735,7 +741,7 @@ namespace DevExpress.XtraEditors.Drawing
 {
     public class ControlGraphicsInfoArgs
     {
-        public ControlGraphicsInfoArgs(DevExpress.XtraEditors.ViewInfo.BaseEditViewInfo viewInfo, DevExpress.Utils.Drawing.GraphicsCache cache, System.Drawing.Rectangle bounds)
+        public ControlGraphicsInfoArgs(DevExpress.XtraEditors.ViewInfo.BaseControlViewInfo viewInfo, DevExpress.Utils.Drawing.GraphicsCache cache, System.Drawing.Rectangle bounds)
         {
         }
     }
