@@ -9,11 +9,11 @@ namespace DevExpress.Utils
 {
     public enum DefaultBoolean { Default, True, False }
 
-    public enum HorzAlignment { Default, Near, Center, Far }
+    public enum HorzAlignment { Default, Near }
 
     public enum Locations { Default, Left, Top, Right, Bottom }
 
-    public enum GroupElementLocation { Default, BeforeText, AfterText }
+    public enum GroupElementLocation { Default, AfterText }
 
     public class AppearanceOptions
     {
@@ -190,8 +190,6 @@ namespace DevExpress.Utils.Menu
         public string Caption { get; set; }
         public bool Visible { get; set; } = true;
         public bool Enabled { get; set; } = true;
-        public bool BeginGroup { get; set; }
-        public object Tag { get; set; }
 
         public event EventHandler Click;
 
@@ -246,7 +244,7 @@ namespace DevExpress.Utils.Menu
 
 namespace DevExpress.Utils.Drawing
 {
-    public enum ObjectState { Normal = 0, Hot = 1, Pressed = 2, Disabled = 4, Selected = 8 }
+    public enum ObjectState { Normal, Disabled }
 
     // Brushes made during one paint, disposed with it.
     public class GraphicsCache : IDisposable
@@ -313,7 +311,7 @@ namespace DevExpress.Utils.Drawing
 
 namespace DevExpress.LookAndFeel
 {
-    public enum ActiveLookAndFeelStyle { Flat, UltraFlat, Style3D, Office2003, WindowsXP, Skin }
+    public enum ActiveLookAndFeelStyle { Flat, Skin }
 
     public class UserLookAndFeel
     {

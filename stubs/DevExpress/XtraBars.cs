@@ -13,7 +13,6 @@ namespace DevExpress.XtraBars
         public bool Enabled { get; set; } = true;
         public int Id { get; set; }
         public int ImageIndex { get; set; } = -1;
-        public BarItemVisibility Visibility { get; set; }
         public object Tag { get; set; }
 
         public event ItemClickEventHandler ItemClick;
@@ -23,8 +22,6 @@ namespace DevExpress.XtraBars
             ItemClick?.Invoke(this, e);
         }
     }
-
-    public enum BarItemVisibility { Always, Never, OnlyInCustomizing, OnlyInRuntime }
 
     public class BarButtonItem : BarItem
     {
@@ -116,10 +113,6 @@ namespace DevExpress.XtraBars
             ContextMenuStrip strip = new ContextMenuStrip();
             foreach (BarItem item in links)
             {
-                if (item.Visibility == BarItemVisibility.Never)
-                {
-                    continue;
-                }
                 BarItem target = item;
                 ToolStripItem entry = strip.Items.Add(item.Caption, null, delegate
                 {

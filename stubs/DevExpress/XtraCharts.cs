@@ -8,9 +8,9 @@ using System.Windows.Forms;
 
 namespace DevExpress.XtraCharts
 {
-    public enum FillMode { Empty, Solid, Gradient, Hatch }
+    public enum FillMode { Empty, Solid }
 
-    public enum ScaleType { Qualitative, Numerical, DateTime, Auto }
+    public enum ScaleType { Qualitative, Numerical }
 
     public class FillStyle
     {

@@ -495,17 +495,17 @@ namespace DevExpress.XtraEditors
 
 namespace DevExpress.XtraEditors.Controls
 {
-    public enum BorderStyles { Default, NoBorder, Simple, Flat, HotFlat, UltraFlat, Style3D, Office2003 }
+    public enum BorderStyles { Default, NoBorder, Flat, Style3D }
 
-    public enum ButtonPredefines { Ellipsis, Close, Combo, Glyph }
+    public enum ButtonPredefines { Ellipsis, Close, Combo }
 
     public enum CheckStyles { Standard, Radio }
 
     public enum TextEditStyles { Standard, DisableTextEditor, HideTextEditor }
 
-    public enum ShowDropDown { SingleClick, DoubleClick, Never }
+    public enum ShowDropDown { SingleClick, Never }
 
-    public enum PictureSizeMode { Clip, Stretch, Zoom, Squeeze, StretchHorizontal, StretchVertical }
+    public enum PictureSizeMode { Clip, Squeeze }
 
     public class EditorButton
     {
@@ -597,7 +597,7 @@ namespace DevExpress.XtraEditors.Controls
         }
     }
 
-    public enum ExceptionMode { DisplayError, ThrowException, NoAction, Ignore }
+    public enum ExceptionMode { DisplayError, NoAction }
 
     public class BaseContainerValidateEditorEventArgs : EventArgs
     {
@@ -609,19 +609,12 @@ namespace DevExpress.XtraEditors.Controls
 
         public object Value { get; set; }
         public bool Valid { get; set; }
-        public string ErrorText { get; set; }
     }
 
     public delegate void BaseContainerValidateEditorEventHandler(object sender, BaseContainerValidateEditorEventArgs e);
 
     public class InvalidValueExceptionEventArgs : EventArgs
     {
-        public InvalidValueExceptionEventArgs(string errorText)
-        {
-            ErrorText = errorText;
-        }
-
-        public string ErrorText { get; set; }
         public ExceptionMode ExceptionMode { get; set; }
     }
 
@@ -655,7 +648,7 @@ namespace DevExpress.XtraEditors.Controls
 
 namespace DevExpress.XtraEditors.Mask
 {
-    public enum MaskType { None, Numeric, RegEx, Simple, Regular, DateTime }
+    public enum MaskType { None, Numeric, RegEx }
 
     public class MaskProperties
     {
@@ -667,7 +660,7 @@ namespace DevExpress.XtraEditors.Mask
 
 namespace DevExpress.XtraEditors.DXErrorProvider
 {
-    public enum ErrorType { None, Default, Information, Warning, Critical, User1 }
+    public enum ErrorType { None, Critical }
 
     // A Windows Forms error provider that also knows whether any error is set.
     public class DXErrorProvider : ErrorProvider

@@ -126,7 +126,7 @@ namespace DevExpress.XtraGrid.Columns
 
 namespace DevExpress.XtraGrid
 {
-    public enum ColumnSortMode { Default, Value, DisplayText, Custom }
+    public enum ColumnSortMode { Default, Custom }
 
     public class GridLevelNode
     {
@@ -637,13 +637,11 @@ namespace DevExpress.XtraGrid.Views.Base
 
     public class FocusedRowChangedEventArgs : EventArgs
     {
-        public FocusedRowChangedEventArgs(int prevFocusedRowHandle, int focusedRowHandle)
+        public FocusedRowChangedEventArgs(int focusedRowHandle)
         {
-            PrevFocusedRowHandle = prevFocusedRowHandle;
             FocusedRowHandle = focusedRowHandle;
         }
 
-        public int PrevFocusedRowHandle { get; private set; }
         public int FocusedRowHandle { get; private set; }
     }
 
@@ -736,7 +734,7 @@ namespace DevExpress.XtraGrid.Views.Base
         public event InvalidValueExceptionEventHandler InvalidValueException;
 
         // Asks ValidatingEditor about an edited value; a rejected one raises InvalidValueException,
-        // whose ExceptionMode says whether to show the error and keep the editor.
+        // whose ExceptionMode says whether to show an error.
         internal bool ValidateValue(object value)
         {
             BaseContainerValidateEditorEventArgs args = new BaseContainerValidateEditorEventArgs(value);
@@ -745,13 +743,13 @@ namespace DevExpress.XtraGrid.Views.Base
             {
                 return true;
             }
-            InvalidValueExceptionEventArgs invalid = new InvalidValueExceptionEventArgs(args.ErrorText);
+            InvalidValueExceptionEventArgs invalid = new InvalidValueExceptionEventArgs();
             InvalidValueException?.Invoke(this, invalid);
             if (invalid.ExceptionMode == ExceptionMode.DisplayError)
             {
-                MessageBox.Show(invalid.ErrorText);
+                MessageBox.Show("Invalid value");
             }
-            return invalid.ExceptionMode == ExceptionMode.Ignore;
+            return false;
         }
 
         internal List<GridColumn> ShownColumns()
@@ -779,7 +777,7 @@ namespace DevExpress.XtraGrid.Views.Base
             focusedRowHandle = rowHandle;
             if (prev != rowHandle)
             {
-                FocusedRowChanged?.Invoke(this, new FocusedRowChangedEventArgs(prev, rowHandle));
+                FocusedRowChanged?.Invoke(this, new FocusedRowChangedEventArgs(rowHandle));
             }
         }
 

@@ -10,7 +10,7 @@ using DevExpress.XtraLayout.Utils;
 
 namespace DevExpress.XtraLayout.Utils
 {
-    public enum LayoutVisibility { Always, Never, OnlyInCustomization, OnlyInRuntime }
+    public enum LayoutVisibility { Always, Never }
 
     public enum InsertLocation { Before, After }
 
@@ -40,7 +40,7 @@ namespace DevExpress.XtraLayout.Utils
 
 namespace DevExpress.XtraLayout
 {
-    public enum SizeConstraintsType { Default, SupportHorzAlignment, Custom }
+    public enum SizeConstraintsType { Default, Custom }
 
     public class BaseLayoutItem : Component, ISupportInitialize
     {
@@ -77,7 +77,7 @@ namespace DevExpress.XtraLayout
             set
             {
                 visibility = value;
-                SetHidden(value == LayoutVisibility.Never || value == LayoutVisibility.OnlyInCustomization);
+                SetHidden(value == LayoutVisibility.Never);
             }
         }
 

@@ -13,7 +13,7 @@ using DevExpress.XtraTreeList.Nodes;
 
 namespace DevExpress.XtraPrinting
 {
-    public enum CommandVisibility { None, Menu, Toolbar, All }
+    public enum CommandVisibility { None, All }
 
     public enum PrintingSystemCommand { ClosePreview }
 

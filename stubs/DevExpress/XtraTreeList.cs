@@ -24,7 +24,6 @@ namespace DevExpress.XtraTreeList.Columns
         public int Width { get; set; }
         public int MinWidth { get; set; }
         public int VisibleIndex { get; set; }
-        public int AbsoluteIndex { get { return TreeList == null ? -1 : TreeList.Columns.IndexOf(this); } }
 
         public bool Visible
         {
@@ -114,7 +113,6 @@ namespace DevExpress.XtraTreeList.Nodes
         public TreeListNode ParentNode { get; private set; }
         public TreeList TreeList { get { return Owner; } }
         public object Tag { get; set; }
-        public int Level { get { return ParentNode == null ? 0 : ParentNode.Level + 1; } }
 
         public int ImageIndex { get { return View.ImageIndex; } set { View.ImageIndex = value; } }
         public int SelectImageIndex { get { return View.SelectedImageIndex; } set { View.SelectedImageIndex = value; } }
@@ -241,7 +239,6 @@ namespace DevExpress.XtraTreeList.Nodes
 
         public TreeListNode ParentNode { get { return parent; } }
         public TreeList TreeList { get { return owner; } }
-        public TreeListNode FirstNode { get { return Count == 0 ? null : this[0]; } }
 
         private TreeNodeCollection ViewNodes
         {
@@ -286,7 +283,7 @@ namespace DevExpress.XtraTreeList
 {
     public enum HitInfoType { None, Empty, Button, ExpandButton, Cell, Row, RowIndent, LastRow, FocusRect, Column, CustomizationForm, SelectImage, StateImage }
 
-    public enum TreeListState { Regular, Editing, ColumnDragging, NodeDragging }
+    public enum TreeListState { Regular }
 
     public class TreeListHitInfo
     {
@@ -309,15 +306,13 @@ namespace DevExpress.XtraTreeList
 
     public class CheckNodeEventArgs : NodeEventArgs
     {
-        public CheckNodeEventArgs(TreeListNode node, CheckState prevState, CheckState state)
+        public CheckNodeEventArgs(TreeListNode node, CheckState state)
             : base(node)
         {
-            PrevState = prevState;
             State = state;
             CanCheck = true;
         }
 
-        public CheckState PrevState { get; private set; }
         public CheckState State { get; set; }
         public bool CanCheck { get; set; }
     }
@@ -329,36 +324,27 @@ namespace DevExpress.XtraTreeList
         public BeforeExpandEventArgs(TreeListNode node)
             : base(node)
         {
-            CanExpand = true;
         }
-
-        public bool CanExpand { get; set; }
     }
 
     public delegate void BeforeExpandEventHandler(object sender, BeforeExpandEventArgs e);
 
     public class FocusedNodeChangedEventArgs : NodeEventArgs
     {
-        public FocusedNodeChangedEventArgs(TreeListNode oldNode, TreeListNode node)
+        public FocusedNodeChangedEventArgs(TreeListNode node)
             : base(node)
         {
-            OldNode = oldNode;
         }
-
-        public TreeListNode OldNode { get; private set; }
     }
 
     public delegate void FocusedNodeChangedEventHandler(object sender, FocusedNodeChangedEventArgs e);
 
-    public class BeforeFocusNodeEventArgs : FocusedNodeChangedEventArgs
+    public class BeforeFocusNodeEventArgs : NodeEventArgs
     {
-        public BeforeFocusNodeEventArgs(TreeListNode oldNode, TreeListNode node)
-            : base(oldNode, node)
+        public BeforeFocusNodeEventArgs(TreeListNode node)
+            : base(node)
         {
-            CanFocus = true;
         }
-
-        public bool CanFocus { get; set; }
     }
 
     public delegate void BeforeFocusNodeEventHandler(object sender, BeforeFocusNodeEventArgs e);
@@ -524,7 +510,6 @@ namespace DevExpress.XtraTreeList
         private TreeListAppearanceCollection appearance = new TreeListAppearanceCollection();
         private object selectImageList;
         private bool settingCheck;
-        private TreeListNode lastFocused;
         private int nextId;
         private List<StyleFormatConditions.StyleFormatCondition> formatConditions = new List<StyleFormatConditions.StyleFormatCondition>();
 
@@ -817,7 +802,7 @@ namespace DevExpress.XtraTreeList
             {
                 return;
             }
-            CheckNodeEventArgs args = new CheckNodeEventArgs(node, node.CheckState, e.Node.Checked ? CheckState.Unchecked : CheckState.Checked);
+            CheckNodeEventArgs args = new CheckNodeEventArgs(node, e.Node.Checked ? CheckState.Unchecked : CheckState.Checked);
             BeforeCheckNode?.Invoke(this, args);
             e.Cancel = !args.CanCheck;
         }
@@ -848,7 +833,6 @@ namespace DevExpress.XtraTreeList
             BeforeExpandEventArgs args = new BeforeExpandEventArgs(node);
             BeforeExpand?.Invoke(this, args);
             TreeListNodes.RemovePlaceholders(e.Node.Nodes);
-            e.Cancel = !args.CanExpand;
         }
 
         protected override void OnAfterCollapse(TreeViewEventArgs e)
@@ -864,18 +848,14 @@ namespace DevExpress.XtraTreeList
         protected override void OnBeforeSelect(TreeViewCancelEventArgs e)
         {
             base.OnBeforeSelect(e);
-            BeforeFocusNodeEventArgs args = new BeforeFocusNodeEventArgs(FocusedNode, e.Node == null ? null : e.Node.Tag as TreeListNode);
-            BeforeFocusNode?.Invoke(this, args);
-            e.Cancel = !args.CanFocus;
+            BeforeFocusNode?.Invoke(this, new BeforeFocusNodeEventArgs(e.Node == null ? null : e.Node.Tag as TreeListNode));
         }
 
         protected override void OnAfterSelect(TreeViewEventArgs e)
         {
             base.OnAfterSelect(e);
             TreeListNode node = e.Node == null ? null : e.Node.Tag as TreeListNode;
-            TreeListNode old = lastFocused;
-            lastFocused = node;
-            FocusedNodeChanged?.Invoke(this, new FocusedNodeChangedEventArgs(old, node));
+            FocusedNodeChanged?.Invoke(this, new FocusedNodeChangedEventArgs(node));
             AfterFocusNode?.Invoke(this, new NodeEventArgs(node));
         }
     }

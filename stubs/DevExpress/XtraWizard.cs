@@ -43,10 +43,6 @@ namespace DevExpress.XtraWizard
         {
             WizardPageValidatingEventArgs e = new WizardPageValidatingEventArgs(direction);
             PageValidating?.Invoke(this, e);
-            if (!e.Valid && !string.IsNullOrEmpty(e.ErrorText))
-            {
-                MessageBox.Show(e.ErrorText, Text);
-            }
             return e.Valid;
         }
 
@@ -100,7 +96,6 @@ namespace DevExpress.XtraWizard
 
         public Direction Direction { get; private set; }
         public bool Valid { get; set; }
-        public string ErrorText { get; set; }
     }
 
     public delegate void WizardPageValidatingEventHandler(object sender, WizardPageValidatingEventArgs e);
