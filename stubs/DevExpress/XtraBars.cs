@@ -82,7 +82,7 @@ namespace DevExpress.XtraBars
     }
 
     // Shows its items as a context menu; a click raises ItemClick on the item and its manager.
-    public class PopupMenu : Component
+    public class PopupMenu : Component, ISupportInitialize
     {
         private List<BarItem> links = new List<BarItem>();
 
@@ -106,6 +106,14 @@ namespace DevExpress.XtraBars
         public void ClearLinks()
         {
             links.Clear();
+        }
+
+        public void BeginInit()
+        {
+        }
+
+        public void EndInit()
+        {
         }
 
         public void ShowPopup(Point screenPoint)

@@ -42,7 +42,6 @@ namespace DevExpress.XtraGrid.Columns
     public class GridColumn
     {
         private OptionsColumn optionsColumn = new OptionsColumn();
-        private bool visible = true;
 
         internal ColumnView View;
 
@@ -50,29 +49,28 @@ namespace DevExpress.XtraGrid.Columns
         public string Caption { get; set; }
         public string FieldName { get; set; }
         public int Width { get; set; }
-        public int VisibleIndex { get; set; }
+        public int VisibleIndex { get; set; } = -1;
         public RepositoryItem ColumnEdit { get; set; }
         public OptionsColumn OptionsColumn { get { return optionsColumn; } }
         public ColumnSortOrder SortOrder { get; set; }
         public ColumnSortMode SortMode { get; set; }
         public ShowButtonModeEnum ShowButtonMode { get; set; }
 
+        // A column is shown while its VisibleIndex is not negative; shown anew, it goes last.
         public bool Visible
         {
-            get { return visible; }
+            get { return VisibleIndex >= 0; }
             set
             {
-                visible = value;
-                if (value && VisibleIndex < 0)
+                if (!value)
                 {
-                    VisibleIndex = 0;
+                    VisibleIndex = -1;
+                }
+                else if (VisibleIndex < 0)
+                {
+                    VisibleIndex = View == null ? 0 : View.ShownColumns().Count;
                 }
             }
-        }
-
-        internal bool Shown
-        {
-            get { return visible && VisibleIndex >= 0; }
         }
     }
 
@@ -757,7 +755,7 @@ namespace DevExpress.XtraGrid.Views.Base
             List<GridColumn> list = new List<GridColumn>();
             foreach (GridColumn column in columns)
             {
-                if (column.Shown)
+                if (column.Visible)
                 {
                     list.Add(column);
                 }

@@ -134,7 +134,9 @@ namespace DevExpress.XtraPrinting.Native.WinControls
     {
         public BookmarkTreeView()
         {
-            Columns.Add(new TreeListColumn());
+            TreeListColumn column = new TreeListColumn();
+            column.VisibleIndex = 0;
+            Columns.Add(column);
         }
 
         internal void Fill(Document document)

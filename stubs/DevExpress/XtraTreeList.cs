@@ -14,7 +14,7 @@ namespace DevExpress.XtraTreeList.Columns
 {
     public class TreeListColumn
     {
-        private bool visible = true;
+        private int visibleIndex = -1;
 
         internal TreeList TreeList;
 
@@ -23,17 +23,32 @@ namespace DevExpress.XtraTreeList.Columns
         public string FieldName { get; set; }
         public int Width { get; set; }
         public int MinWidth { get; set; }
-        public int VisibleIndex { get; set; }
-
-        public bool Visible
+        public int VisibleIndex
         {
-            get { return visible; }
+            get { return visibleIndex; }
             set
             {
-                visible = value;
+                visibleIndex = value;
                 if (TreeList != null)
                 {
                     TreeList.RefreshTexts();
+                }
+            }
+        }
+
+        // A column is shown while its VisibleIndex is not negative; shown anew, it goes last.
+        public bool Visible
+        {
+            get { return visibleIndex >= 0; }
+            set
+            {
+                if (!value)
+                {
+                    VisibleIndex = -1;
+                }
+                else if (visibleIndex < 0)
+                {
+                    VisibleIndex = TreeList == null ? 0 : TreeList.VisibleColumns().Count;
                 }
             }
         }
@@ -116,7 +131,7 @@ namespace DevExpress.XtraTreeList.Nodes
 
         public int ImageIndex { get { return View.ImageIndex; } set { View.ImageIndex = value; } }
         public int SelectImageIndex { get { return View.SelectedImageIndex; } set { View.SelectedImageIndex = value; } }
-        public int StateImageIndex { get { return View.StateImageIndex; } set { View.StateImageIndex = value; } }
+        public int StateImageIndex { get; set; }
 
         public bool HasChildren
         {
@@ -737,12 +752,12 @@ namespace DevExpress.XtraTreeList
             return string.IsNullOrEmpty(name) ? 0 : -1;
         }
 
-        private List<TreeListColumn> VisibleColumns()
+        internal List<TreeListColumn> VisibleColumns()
         {
             List<TreeListColumn> list = new List<TreeListColumn>();
             foreach (TreeListColumn column in columns)
             {
-                if (column.Visible && column.VisibleIndex >= 0)
+                if (column.Visible)
                 {
                     list.Add(column);
                 }
