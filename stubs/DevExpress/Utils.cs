@@ -54,7 +54,7 @@ namespace DevExpress.Utils
 
     public class AppearanceDefaultInfo
     {
-        public AppearanceDefaultInfo(string name, AppearanceObject defaultAppearance)
+        internal AppearanceDefaultInfo(string name, AppearanceObject defaultAppearance)
         {
             Name = name;
             DefaultAppearance = defaultAppearance;
@@ -64,7 +64,7 @@ namespace DevExpress.Utils
         public AppearanceObject DefaultAppearance { get; private set; }
     }
 
-    public class ImageCollection : Component, ISupportInitialize
+    public class ImageCollection : Component
     {
         private ImageList list = new ImageList();
 
@@ -84,14 +84,6 @@ namespace DevExpress.Utils
         public void AddImage(Image image)
         {
             list.Images.Add(image);
-        }
-
-        public void BeginInit()
-        {
-        }
-
-        public void EndInit()
-        {
         }
     }
 
@@ -125,27 +117,16 @@ namespace DevExpress.Utils
         }
     }
 
+    // The controller raises no GetActiveObjectInfo here, so no info is ever shown.
     public class ToolTipControlInfo
     {
         public ToolTipControlInfo(object obj, string text)
         {
-            Object = obj;
-            Text = text;
         }
-
-        public object Object { get; set; }
-        public string Text { get; set; }
-        public SuperToolTip SuperTip { get; set; }
     }
 
     public class ToolTipControllerGetActiveObjectInfoEventArgs : EventArgs
     {
-        public ToolTipControllerGetActiveObjectInfoEventArgs(Control control, Point point)
-        {
-            SelectedControl = control;
-            ControlMousePosition = point;
-        }
-
         public Control SelectedControl { get; private set; }
         public Point ControlMousePosition { get; private set; }
         public ToolTipControlInfo Info { get; set; }
@@ -172,73 +153,20 @@ namespace DevExpress.Utils.Menu
 {
     public class DXMenuItem
     {
-        public DXMenuItem()
-        {
-        }
-
-        public DXMenuItem(string caption)
-        {
-            Caption = caption;
-        }
-
-        public DXMenuItem(string caption, EventHandler click)
-        {
-            Caption = caption;
-            Click += click;
-        }
-
         public string Caption { get; set; }
         public bool Visible { get; set; } = true;
-        public bool Enabled { get; set; } = true;
-
-        public event EventHandler Click;
-
-        internal void RaiseClick()
-        {
-            Click?.Invoke(this, EventArgs.Empty);
-        }
-    }
-
-    public class DXMenuItemCollection : List<DXMenuItem>
-    {
     }
 
     public class DXSubMenuItem : DXMenuItem
     {
-        private DXMenuItemCollection items = new DXMenuItemCollection();
+        private List<DXMenuItem> items = new List<DXMenuItem>();
 
-        public DXSubMenuItem()
-        {
-        }
-
-        public DXSubMenuItem(string caption) : base(caption)
-        {
-        }
-
-        public DXMenuItemCollection Items { get { return items; } }
+        public List<DXMenuItem> Items { get { return items; } }
     }
 
+    // The menu a grid or tree offers before its context menu opens; this one starts empty.
     public class DXPopupMenu : DXSubMenuItem
     {
-        // Shows the items as a context menu at a point of a control.
-        internal void Show(Control control, Point point)
-        {
-            ContextMenuStrip strip = new ContextMenuStrip();
-            foreach (DXMenuItem item in Items)
-            {
-                if (!item.Visible)
-                {
-                    continue;
-                }
-                DXMenuItem target = item;
-                ToolStripItem entry = strip.Items.Add(item.Caption, null, delegate { target.RaiseClick(); });
-                entry.Enabled = item.Enabled;
-            }
-            if (strip.Items.Count > 0)
-            {
-                strip.Show(control, point);
-            }
-        }
     }
 }
 

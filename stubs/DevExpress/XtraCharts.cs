@@ -24,7 +24,7 @@ namespace DevExpress.XtraCharts
 
     public class PaletteEntry
     {
-        public PaletteEntry(Color color)
+        internal PaletteEntry(Color color)
         {
             Color = color;
         }
@@ -85,7 +85,7 @@ namespace DevExpress.XtraCharts
 
     public class SeriesPoint
     {
-        public SeriesPoint(string argument, params double[] values)
+        internal SeriesPoint(string argument, params double[] values)
         {
             Argument = argument;
             Values = values;

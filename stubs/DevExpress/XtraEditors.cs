@@ -235,8 +235,14 @@ namespace DevExpress.XtraEditors
                     }
                 }
             }
+            bool changed = index != selectedIndex;
             selectedIndex = index;
             base.OnEditValueChanged();
+            if (changed)
+            {
+                SelectedIndexChanged?.Invoke(this, EventArgs.Empty);
+                SelectedValueChanged?.Invoke(this, EventArgs.Empty);
+            }
         }
 
         protected override void OnMouseClick(MouseEventArgs e)
@@ -551,10 +557,6 @@ namespace DevExpress.XtraEditors.Controls
 
     public class RadioGroupItem
     {
-        public RadioGroupItem()
-        {
-        }
-
         public RadioGroupItem(object value, string description)
         {
             Value = value;

@@ -238,7 +238,7 @@ namespace DevExpress.XtraGrid
             }
         }
 
-        public BaseView FocusedView { get { return mainView; } set { } }
+        public BaseView FocusedView { get { return mainView; } }
         public List<BaseView> ViewCollection { get { return viewCollection; } }
         public RepositoryItemCollection RepositoryItems { get { return repositoryItems; } }
         public GridLevelNode LevelTree { get { return levelTree; } }
@@ -721,7 +721,14 @@ namespace DevExpress.XtraGrid.Views.Base
         public GridColumn FocusedColumn
         {
             get { return GridControl == null || GridControl.CurrentCell == null ? null : GridControl.ColumnAt(GridControl.CurrentCell.ColumnIndex); }
-            set { }
+            set
+            {
+                int index = value == null ? -1 : ShownColumns().IndexOf(value);
+                if (index >= 0 && GridControl.CurrentCell != null)
+                {
+                    GridControl.CurrentCell = GridControl.Rows[GridControl.CurrentCell.RowIndex].Cells[index];
+                }
+            }
         }
 
         public event FocusedRowChangedEventHandler FocusedRowChanged;
@@ -1079,16 +1086,13 @@ namespace DevExpress.XtraGrid.Views.Grid
             return info;
         }
 
-        // A right click raises ShowGridMenu with an empty menu, which is shown if a handler fills it.
+        // A right click raises ShowGridMenu, whose handlers open their own popup menus.
         internal override void RaiseMouseUp(MouseEventArgs e)
         {
-            if (e.Button != MouseButtons.Right || ShowGridMenu == null)
+            if (e.Button == MouseButtons.Right && ShowGridMenu != null)
             {
-                return;
+                ShowGridMenu(this, new GridMenuEventArgs(CalcHitInfo(e.Location)));
             }
-            GridMenuEventArgs args = new GridMenuEventArgs(CalcHitInfo(e.Location));
-            ShowGridMenu(this, args);
-            args.Menu.Show(GridControl, e.Location);
         }
 
         internal override void RaiseEmptyForeground(Graphics graphics, Rectangle bounds)

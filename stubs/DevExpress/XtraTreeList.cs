@@ -575,7 +575,6 @@ namespace DevExpress.XtraTreeList
                 }
                 return index;
             }
-            set { }
         }
 
         public TreeListNode FocusedNode
