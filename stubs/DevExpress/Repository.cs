@@ -173,7 +173,19 @@ namespace DevExpress.XtraEditors.Repository
         }
 
         public CheckStyles CheckStyle { get; set; }
-        public int RadioGroupIndex { get { return radioGroupIndex; } set { radioGroupIndex = value; } }
+        public int RadioGroupIndex
+        {
+            get { return radioGroupIndex; }
+            set
+            {
+                radioGroupIndex = value;
+                CheckBox box = Owner as CheckBox;
+                if (box != null)
+                {
+                    box.AutoCheck = value < 0;
+                }
+            }
+        }
     }
 
     public class RepositoryItemPictureEdit : RepositoryItem

@@ -55,29 +55,33 @@ namespace DevExpress.XtraEditors
         public object StyleController { get; set; }
     }
 
+    // A group box whose caption can be hidden; Text keeps the caption meanwhile.
     public class GroupControl : GroupBox, ISupportInitialize
     {
         private AppearanceObject appearanceCaption = new AppearanceObject();
-        private string caption;
+        private string caption = string.Empty;
+        private bool showCaption = true;
 
         public AppearanceObject AppearanceCaption { get { return appearanceCaption; } }
         public BorderStyles BorderStyle { get; set; }
 
-        public bool ShowCaption
+        public override string Text
         {
-            get { return caption == null; }
+            get { return caption; }
             set
             {
-                if (value && caption != null)
-                {
-                    base.Text = caption;
-                    caption = null;
-                }
-                else if (!value && caption == null)
-                {
-                    caption = base.Text;
-                    base.Text = string.Empty;
-                }
+                caption = value ?? string.Empty;
+                base.Text = showCaption ? caption : string.Empty;
+            }
+        }
+
+        public bool ShowCaption
+        {
+            get { return showCaption; }
+            set
+            {
+                showCaption = value;
+                base.Text = value ? caption : string.Empty;
             }
         }
 
@@ -320,16 +324,14 @@ namespace DevExpress.XtraEditors
             base.OnCheckedChanged(e);
         }
 
+        // A radio-style check does not toggle: a click checks it.
         protected override void OnClick(EventArgs e)
         {
-            if (properties.RadioGroupIndex >= 0 && Checked)
-            {
-                // A radio-style check stays checked when clicked again.
-                base.OnClick(EventArgs.Empty);
-                Checked = true;
-                return;
-            }
             base.OnClick(e);
+            if (properties.RadioGroupIndex >= 0)
+            {
+                Checked = true;
+            }
         }
     }
 
