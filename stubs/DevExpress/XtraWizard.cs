@@ -32,9 +32,29 @@ namespace DevExpress.XtraWizard
             }
         }
 
-        public bool AllowNext { get; set; } = true;
-        public bool AllowBack { get; set; } = true;
-        public bool AllowCancel { get; set; } = true;
+        private bool allowNext = true;
+        private bool allowBack = true;
+        private bool allowCancel = true;
+
+        public bool AllowNext { get { return allowNext; } set { allowNext = value; UpdateWizard(); } }
+        public bool AllowBack { get { return allowBack; } set { allowBack = value; UpdateWizard(); } }
+        public bool AllowCancel { get { return allowCancel; } set { allowCancel = value; UpdateWizard(); } }
+
+        // Only the wizard's selected page shows.
+        protected override void SetVisibleCore(bool value)
+        {
+            WizardControl wizard = Parent as WizardControl;
+            base.SetVisibleCore(value && (wizard == null || wizard.ShownPage == this));
+        }
+
+        private void UpdateWizard()
+        {
+            WizardControl wizard = Parent as WizardControl;
+            if (wizard != null && wizard.SelectedPage == this)
+            {
+                wizard.UpdateButtons();
+            }
+        }
 
         public event WizardPageValidatingEventHandler PageValidating;
         public event EventHandler PageCommit;
@@ -212,7 +232,7 @@ namespace DevExpress.XtraWizard
                 }
                 return selectedPage;
             }
-            set { ChangePage(value, Direction.Forward, false); }
+            set { ChangePage(value, Direction.Forward); }
         }
 
         public int SelectedPageIndex
@@ -258,6 +278,17 @@ namespace DevExpress.XtraWizard
             }
         }
 
+        internal BaseWizardPage ShownPage { get { return selectedPage; } }
+
+        protected override void OnControlAdded(ControlEventArgs e)
+        {
+            base.OnControlAdded(e);
+            if (e.Control is BaseWizardPage && e.Control != selectedPage)
+            {
+                e.Control.Visible = false;
+            }
+        }
+
         private bool IsLastPage
         {
             get { return pages.IndexOf(SelectedPage) == pages.Count - 1; }
@@ -280,7 +311,7 @@ namespace DevExpress.XtraWizard
             int index = pages.IndexOf(page);
             if (index + 1 < pages.Count)
             {
-                ChangePage(pages[index + 1], Direction.Forward, true);
+                ChangePage(pages[index + 1], Direction.Forward);
             }
         }
 
@@ -298,7 +329,7 @@ namespace DevExpress.XtraWizard
             {
                 return;
             }
-            ChangePage(pages[index - 1], Direction.Backward, true);
+            ChangePage(pages[index - 1], Direction.Backward);
         }
 
         private void Finish()
@@ -329,9 +360,9 @@ namespace DevExpress.XtraWizard
             }
         }
 
-        // With raise set, the change goes through SelectedPageChanging, whose handler may cancel it
-        // or name another page.
-        private void ChangePage(BaseWizardPage page, Direction direction, bool raise)
+        // The change goes through SelectedPageChanging, whose handler may cancel it, name another
+        // page or select one itself.
+        private void ChangePage(BaseWizardPage page, Direction direction)
         {
             BaseWizardPage prev = selectedPage;
             if (page == null || page == prev)
@@ -340,7 +371,7 @@ namespace DevExpress.XtraWizard
             }
             WizardPageChangingEventArgs changing = new WizardPageChangingEventArgs(prev, page, direction);
             SelectedPageChanging?.Invoke(this, changing);
-            if (changing.Cancel || changing.Page == null)
+            if (changing.Cancel || changing.Page == null || selectedPage != prev)
             {
                 return;
             }
@@ -369,7 +400,7 @@ namespace DevExpress.XtraWizard
             Invalidate();
         }
 
-        private void UpdateButtons()
+        internal void UpdateButtons()
         {
             BaseWizardPage page = selectedPage;
             bool last = IsLastPage;
