@@ -605,7 +605,7 @@ namespace DevExpress.XtraEditors.Controls
 
     public class BaseContainerValidateEditorEventArgs : EventArgs
     {
-        public BaseContainerValidateEditorEventArgs(object value)
+        internal BaseContainerValidateEditorEventArgs(object value)
         {
             Value = value;
             Valid = true;
@@ -626,7 +626,7 @@ namespace DevExpress.XtraEditors.Controls
 
     public class OpenLinkEventArgs : EventArgs
     {
-        public OpenLinkEventArgs(object editValue)
+        internal OpenLinkEventArgs(object editValue)
         {
             EditValue = editValue;
         }
@@ -639,7 +639,7 @@ namespace DevExpress.XtraEditors.Controls
 
     public class ButtonPressedEventArgs : EventArgs
     {
-        public ButtonPressedEventArgs(EditorButton button)
+        internal ButtonPressedEventArgs(EditorButton button)
         {
             Button = button;
         }

@@ -635,7 +635,7 @@ namespace DevExpress.XtraGrid.Views.Base
 
     public class FocusedRowChangedEventArgs : EventArgs
     {
-        public FocusedRowChangedEventArgs(int focusedRowHandle)
+        internal FocusedRowChangedEventArgs(int focusedRowHandle)
         {
             FocusedRowHandle = focusedRowHandle;
         }
@@ -647,7 +647,7 @@ namespace DevExpress.XtraGrid.Views.Base
 
     public class CellValueChangedEventArgs : EventArgs
     {
-        public CellValueChangedEventArgs(int rowHandle, GridColumn column, object value)
+        internal CellValueChangedEventArgs(int rowHandle, GridColumn column, object value)
         {
             RowHandle = rowHandle;
             Column = column;
@@ -932,7 +932,7 @@ namespace DevExpress.XtraGrid.Views.Grid
     {
         private DevExpress.Utils.Menu.DXPopupMenu menu = new DevExpress.Utils.Menu.DXPopupMenu();
 
-        public GridMenuEventArgs(ViewInfo.GridHitInfo hitInfo)
+        internal GridMenuEventArgs(ViewInfo.GridHitInfo hitInfo)
         {
             HitInfo = hitInfo;
         }

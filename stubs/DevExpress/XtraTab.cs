@@ -39,7 +39,7 @@ namespace DevExpress.XtraTab
 
     public class TabPageChangedEventArgs : EventArgs
     {
-        public TabPageChangedEventArgs(XtraTabPage prevPage, XtraTabPage page)
+        internal TabPageChangedEventArgs(XtraTabPage prevPage, XtraTabPage page)
         {
             PrevPage = prevPage;
             Page = page;
@@ -53,7 +53,7 @@ namespace DevExpress.XtraTab
 
     public class TabPageChangingEventArgs : CancelEventArgs
     {
-        public TabPageChangingEventArgs(XtraTabPage prevPage, XtraTabPage page)
+        internal TabPageChangingEventArgs(XtraTabPage prevPage, XtraTabPage page)
         {
             PrevPage = prevPage;
             Page = page;

@@ -309,7 +309,7 @@ namespace DevExpress.XtraTreeList
 
     public class NodeEventArgs : EventArgs
     {
-        public NodeEventArgs(TreeListNode node)
+        internal NodeEventArgs(TreeListNode node)
         {
             Node = node;
         }
@@ -321,7 +321,7 @@ namespace DevExpress.XtraTreeList
 
     public class CheckNodeEventArgs : NodeEventArgs
     {
-        public CheckNodeEventArgs(TreeListNode node, CheckState state)
+        internal CheckNodeEventArgs(TreeListNode node, CheckState state)
             : base(node)
         {
             State = state;
@@ -336,7 +336,7 @@ namespace DevExpress.XtraTreeList
 
     public class BeforeExpandEventArgs : NodeEventArgs
     {
-        public BeforeExpandEventArgs(TreeListNode node)
+        internal BeforeExpandEventArgs(TreeListNode node)
             : base(node)
         {
         }
@@ -346,7 +346,7 @@ namespace DevExpress.XtraTreeList
 
     public class FocusedNodeChangedEventArgs : NodeEventArgs
     {
-        public FocusedNodeChangedEventArgs(TreeListNode node)
+        internal FocusedNodeChangedEventArgs(TreeListNode node)
             : base(node)
         {
         }
@@ -356,7 +356,7 @@ namespace DevExpress.XtraTreeList
 
     public class BeforeFocusNodeEventArgs : NodeEventArgs
     {
-        public BeforeFocusNodeEventArgs(TreeListNode node)
+        internal BeforeFocusNodeEventArgs(TreeListNode node)
             : base(node)
         {
         }
@@ -366,7 +366,7 @@ namespace DevExpress.XtraTreeList
 
     public class CreateCustomNodeEventArgs : EventArgs
     {
-        public CreateCustomNodeEventArgs(int nodeID, TreeListNodes owner)
+        internal CreateCustomNodeEventArgs(int nodeID, TreeListNodes owner)
         {
             NodeID = nodeID;
             Owner = owner;
@@ -383,7 +383,7 @@ namespace DevExpress.XtraTreeList
     {
         private AppearanceObject appearance = new AppearanceObject();
 
-        public GetCustomNodeCellStyleEventArgs(TreeListNode node)
+        internal GetCustomNodeCellStyleEventArgs(TreeListNode node)
             : base(node)
         {
         }
@@ -416,7 +416,7 @@ namespace DevExpress.XtraTreeList
 
     public class CustomDrawNodeCellEventArgs : NodeEventArgs
     {
-        public CustomDrawNodeCellEventArgs(TreeListNode node)
+        internal CustomDrawNodeCellEventArgs(TreeListNode node)
             : base(node)
         {
         }
@@ -435,7 +435,7 @@ namespace DevExpress.XtraTreeList
 
     public class CustomDrawNodeCheckBoxEventArgs : NodeEventArgs
     {
-        public CustomDrawNodeCheckBoxEventArgs(TreeListNode node)
+        internal CustomDrawNodeCheckBoxEventArgs(TreeListNode node)
             : base(node)
         {
         }

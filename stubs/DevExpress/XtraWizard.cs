@@ -108,7 +108,7 @@ namespace DevExpress.XtraWizard
 
     public class WizardPageValidatingEventArgs : EventArgs
     {
-        public WizardPageValidatingEventArgs(Direction direction)
+        internal WizardPageValidatingEventArgs(Direction direction)
         {
             Direction = direction;
             Valid = true;
@@ -122,7 +122,7 @@ namespace DevExpress.XtraWizard
 
     public class WizardPageChangingEventArgs : CancelEventArgs
     {
-        public WizardPageChangingEventArgs(BaseWizardPage prevPage, BaseWizardPage page, Direction direction)
+        internal WizardPageChangingEventArgs(BaseWizardPage prevPage, BaseWizardPage page, Direction direction)
         {
             PrevPage = prevPage;
             Page = page;
@@ -138,7 +138,7 @@ namespace DevExpress.XtraWizard
 
     public class WizardPageChangedEventArgs : EventArgs
     {
-        public WizardPageChangedEventArgs(BaseWizardPage prevPage, BaseWizardPage page, Direction direction)
+        internal WizardPageChangedEventArgs(BaseWizardPage prevPage, BaseWizardPage page, Direction direction)
         {
             PrevPage = prevPage;
             Page = page;
@@ -154,7 +154,7 @@ namespace DevExpress.XtraWizard
 
     public class WizardCommandButtonClickEventArgs : EventArgs
     {
-        public WizardCommandButtonClickEventArgs(BaseWizardPage page)
+        internal WizardCommandButtonClickEventArgs(BaseWizardPage page)
         {
             Page = page;
         }
@@ -167,7 +167,7 @@ namespace DevExpress.XtraWizard
 
     public class CustomizeCommandButtonsEventArgs : EventArgs
     {
-        public CustomizeCommandButtonsEventArgs(BaseWizardPage page, WizardButton prevButton)
+        internal CustomizeCommandButtonsEventArgs(BaseWizardPage page, WizardButton prevButton)
         {
             Page = page;
             PrevButton = prevButton;
