@@ -426,7 +426,7 @@ namespace DevExpress.XtraTreeList
         public Graphics Graphics { get; internal set; }
         public DevExpress.Utils.Drawing.GraphicsCache Cache { get; internal set; }
         public AppearanceObject Appearance { get; internal set; }
-        public string CellText { get; internal set; }
+        public string CellText { get; set; }
         public DevExpress.XtraEditors.ViewInfo.BaseEditViewInfo EditViewInfo { get; internal set; }
         public bool Handled { get; set; }
     }
