@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Drawing;
 using System.IO;
 using DevExpress.XtraPrinting;
 using GaldaLor.SnapManager;
@@ -8,24 +7,20 @@ using GaldaLor.SnapManager;
 namespace SnapMgrCoreClient
 {
     /// <summary>
-    /// The report document SMReportForm shows: for each host its name, then the text of its
-    /// report file. Live reports update a host's text as the file grows.
+    /// The report document SMReportForm shows: a page per host holding the text of its report
+    /// file, and a bookmark per host. Live reports update a host's text as the file grows.
     /// </summary>
-    public class SMReportLayout : Link
+    public class SMReportLayout
     {
-        private ReportEnum reportEnum;
+        private PrintingSystem printingSystem = new PrintingSystem();
         private string reportName;
         private List<SmReport> reports;
-        private SMReportForm reportForm;
         private Dictionary<string, string> reportTexts = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
 
         public SMReportLayout(ReportEnum reportEnum, string reportName, List<SmReport> reports, SMReportForm reportForm)
-            : base(new PrintingSystem())
         {
-            this.reportEnum = reportEnum;
             this.reportName = reportName;
             this.reports = reports ?? new List<SmReport>();
-            this.reportForm = reportForm;
             foreach (SmReport report in this.reports)
             {
                 try
@@ -39,33 +34,29 @@ namespace SnapMgrCoreClient
             }
         }
 
+        public PrintingSystem PrintingSystem
+        {
+            get { return printingSystem; }
+        }
+
         public void UpdateReportText(string hostname, string reportTxt)
         {
             reportTexts[hostname] = reportTxt;
         }
 
-        protected override void CreateDetailArea(BrickGraphics graph)
+        /// <summary>
+        /// Builds the pages and bookmarks again from the texts held now.
+        /// </summary>
+        public void CreateDocument()
         {
-            float width = graph.ClientPageSize.Width;
-            float y = 0;
-            using (Font bold = new Font("Tahoma", 9, FontStyle.Bold))
+            printingSystem.ClearContent();
+            foreach (SmReport report in reports)
             {
-                graph.Font = bold;
-                graph.DrawString(reportName, Color.Black, new RectangleF(0, y, width, 20), BorderSide.None);
-                y += 24;
-                foreach (SmReport report in reports)
-                {
-                    graph.Font = bold;
-                    graph.DrawString(report.Host, Color.Black, new RectangleF(0, y, width, 20), BorderSide.None);
-                    y += 20;
-                    string text;
-                    reportTexts.TryGetValue(report.Host, out text);
-                    text = text ?? string.Empty;
-                    float height = 14 * (text.Split('\n').Length + 1);
-                    graph.Font = reportForm.Font;
-                    graph.DrawString(text, Color.Black, new RectangleF(0, y, width, height), BorderSide.None);
-                    y += height;
-                }
+                string text;
+                reportTexts.TryGetValue(report.Host, out text);
+                Page page = new Page(printingSystem.Document.Pages.Count, reportName + " - " + report.Host + Environment.NewLine + text);
+                printingSystem.Document.Pages.Add(page);
+                printingSystem.Document.BookmarkNodes.Add(new BookmarkNode(report.Host, page));
             }
         }
     }

@@ -5,8 +5,6 @@ using DevExpress.Utils;
 using DevExpress.Utils.Drawing;
 using DevExpress.XtraEditors;
 using DevExpress.XtraWizard;
-using DevExpress.XtraWizard.Controls;
-using DevExpress.XtraWizard.WizardViewInfo;
 using DevExpress.XtraWizard.ViewInfo;
 
 namespace SnapMgrCoreClient

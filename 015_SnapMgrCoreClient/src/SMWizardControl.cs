@@ -29,6 +29,14 @@ namespace SnapMgrCoreClient
         }
 
         /// <summary>
+        /// The panel down the left side that holds the page list.
+        /// </summary>
+        public PanelControl NavBarControl
+        {
+            get { return navBar; }
+        }
+
+        /// <summary>
         /// Whether the page list shows, and whether it shows as enabled.
         /// </summary>
         public ItemsVisibility ItemsVisible
