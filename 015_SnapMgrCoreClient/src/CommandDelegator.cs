@@ -247,6 +247,7 @@ namespace SnapMgrCoreClient
         public string PGId { get; set; }
         public string PGName { get; set; }
         public string VmId { get; set; }
+        public string Host { get; set; }
         public bool bDetailedReport { get; set; }
         public SmReportInfo reportInfo { get; private set; }
 
@@ -276,6 +277,10 @@ namespace SnapMgrCoreClient
             if (!string.IsNullOrEmpty(VmId))
             {
                 request.Filter[SmKeys._vm_id, Types._str] = VmId;
+            }
+            if (!string.IsNullOrEmpty(Host))
+            {
+                request.Filter[SmKeys._host_name, Types._str] = Host;
             }
             if (bDetailedReport)
             {
