@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using GaldaLor.SnapManager;
 using DevExpress.XtraTreeList.Columns;
 using DevExpress.XtraTreeList.Nodes;
-using DevExpress.XtraBars;
 using SnapMgrCoreResource;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraEditors.Drawing;
@@ -15,8 +14,6 @@ using DevExpress.XtraEditors.ViewInfo;
 
 namespace SnapMgrCoreClient
 {
-    public delegate void TreeSelectionChanged(TreeListNode node);
-    public delegate void TreeBeforeExpand(TreeListNode node);
 
     public partial class HostGroupCtrl : DevExpress.XtraEditors.XtraUserControl, INonQueueOperation
     {
@@ -406,7 +403,7 @@ namespace SnapMgrCoreClient
                             // The children of a protection group are fetched in the background.
                             // The results arrive later through SetOperationStatus, which finds the
                             // node again by the host name and the group name.
-                            case GaldaLor.SnapManager.ApplicationTypeConstants.PROTECTION_GROUP:
+                            case string type when type == GaldaLor.SnapManager.ApplicationTypeConstants.PROTECTION_GROUP:
                                 string pgname = TreeListNodeHelper.NodeText(GroupTreeList, e.Node, "HostName");
                                 string hostname = TreeListNodeHelper.NodeText(GroupTreeList, e.Node.ParentNode, "HostName");
                                 SmMgmtGroup mgmtGroupName = new SmMgmtGroup();
@@ -599,7 +596,7 @@ namespace SnapMgrCoreClient
                             obj.Type = ApplicationTypeConstants.PROTECTION_GROUP;
                             obj.Name = SnapMgrCoreResource.MessageConstants.IDS_UN_PROTECTED_PROTECTION_GROUP;
                             newNode.Tag = obj;
-                            ApplyNodeImage(newNode, SMOperationStatus.NOT_QUEUED); //default.
+                            ApplyNodeImage(newNode, SMOperationStatus.OperationNotStarted); //default.
                             // Set so the expand arrow shows; the real children are loaded only on
                             // expand.
                             newNode.HasChildren = true;
@@ -744,7 +741,7 @@ namespace SnapMgrCoreClient
                     szHostConfigureStatus = string.Empty;
                 node = GroupTreeList.AppendNode(new object[] { grp.Name, grp.Type, szHostConfigureStatus }, nodeParent);
                 node.Tag = grp;
-                ApplyNodeImage(node, SMOperationStatus.NOT_QUEUED);
+                ApplyNodeImage(node, SMOperationStatus.OperationNotStarted);
 
                 node.HasChildren = false;
 
@@ -891,11 +888,11 @@ namespace SnapMgrCoreClient
                     SmHost host = smObj as SmHost;
                     if (host.SMCoreConfigured == true)
                     {
-                       imageindex = ApplicationControlImages.HOST3;
+                       imageindex = ApplicationControlImages.HOST;
                     }
                     else
                     {
-                        imageindex = ApplicationControlImages.HOST3;
+                        imageindex = ApplicationControlImages.HOST;
                     }
                     node.SelectImageIndex = imageindex;
                     node.ImageIndex = imageindex;
@@ -922,7 +919,7 @@ namespace SnapMgrCoreClient
 
                 if (String.Compare(smObj.Type, GaldaLor.SnapManager.ApplicationTypeConstants.PROTECTION_GROUP, true) == 0)
                 {
-                    if(status == SMOperationStatus.IN_PROGRESS || status == SMOperationStatus.QUEUED)
+                    if(status == SMOperationStatus.OperationStarted || status == SMOperationStatus.OperationProgress)
                     {
                         node.SelectImageIndex = ApplicationControlImages.BUSY;
                         node.ImageIndex = ApplicationControlImages.BUSY;
@@ -1003,13 +1000,13 @@ namespace SnapMgrCoreClient
             {
                 if (op is ResourceEnumOperation)
                 {
-                    if (op.OperationStatus == SMOperationStatus.COMPLETED)
+                    if (op.OperationStatus == SMOperationStatus.OperationDone)
                     {
                         UpdateResourceData(op as ResourceEnumOperation);
                     }
                     SetOperationIcon(op as ResourceEnumOperation);
                 }
-                else if ((op is HostStatusRefreshOperation) && (op.OperationStatus == SMOperationStatus.COMPLETED))
+                else if ((op is HostStatusRefreshOperation) && (op.OperationStatus == SMOperationStatus.OperationDone))
                 {
                     HostStatusRefreshOperation mgmtgrprefreh = (HostStatusRefreshOperation)op as HostStatusRefreshOperation;
                     if (mgmtgrprefreh != null)
@@ -1056,7 +1053,7 @@ namespace SnapMgrCoreClient
                 TreeListNode node = null;
                 node = GroupTreeList.AppendNode(new object[] {copyobj.Name, ApplicationTypeConstants.HYPERV_VM, ""}, rootNode);
                 node.Tag = (object)(hypervobj == null ? copyobj : hypervobj);
-                ApplyNodeImage(node, SMOperationStatus.NOT_QUEUED);
+                ApplyNodeImage(node, SMOperationStatus.OperationNotStarted);
             }
         }
 
