@@ -19,6 +19,10 @@ namespace DevExpress.XtraEditors
         private UserLookAndFeel lookAndFeel = new UserLookAndFeel();
 
         public UserLookAndFeel LookAndFeel { get { return lookAndFeel; } }
+
+        public virtual bool AllowFormSkin { get { return true; } }
+
+        public AppearanceObject Appearance { get; } = new AppearanceObject();
     }
 
     public class XtraUserControl : UserControl

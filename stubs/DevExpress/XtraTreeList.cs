@@ -599,6 +599,11 @@ namespace DevExpress.XtraTreeList
         public event TreeListMenuEventHandler ShowTreeListMenu;
 
         // data is the row of column values (an object array).
+        public void MakeNodeVisible(TreeListNode node)
+        {
+            node.View.EnsureVisible();
+        }
+
         public TreeListNode AppendNode(object data, TreeListNode parentNode)
         {
             TreeListNodes owner = parentNode == null ? nodes : parentNode.Nodes;
