@@ -38,7 +38,7 @@ namespace DevExpress.XtraEditors
         public object StyleController { get; set; }
 
         // Vertical and None keep the designer's width; Horizontal sizes the label to its text.
-        public new LabelAutoSizeMode AutoSizeMode
+        public LabelAutoSizeMode AutoSizeMode
         {
             get { return AutoSize ? LabelAutoSizeMode.Horizontal : LabelAutoSizeMode.None; }
             set { AutoSize = value == LabelAutoSizeMode.Horizontal || value == LabelAutoSizeMode.Default; }

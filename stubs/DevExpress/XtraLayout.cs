@@ -1,5 +1,4 @@
 // Stand-in for the DevExpress layout control: the designer's controls keep their places, item captions and group frames are drawn.
-using System;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Drawing;
