@@ -680,7 +680,10 @@ namespace DevExpress.XtraTreeList
             switch (hit.Location)
             {
                 case TreeViewHitTestLocations.PlusMinus:
-                    info.HitInfoType = HitInfoType.ExpandButton;
+                    info.HitInfoType = HitInfoType.Button;
+                    break;
+                case TreeViewHitTestLocations.Indent:
+                    info.HitInfoType = HitInfoType.RowIndent;
                     break;
                 case TreeViewHitTestLocations.StateImage:
                     info.HitInfoType = HitInfoType.StateImage;
@@ -689,6 +692,7 @@ namespace DevExpress.XtraTreeList
                     info.HitInfoType = HitInfoType.SelectImage;
                     break;
                 case TreeViewHitTestLocations.Label:
+                case TreeViewHitTestLocations.RightOfLabel:
                     info.HitInfoType = HitInfoType.Cell;
                     break;
                 default:
