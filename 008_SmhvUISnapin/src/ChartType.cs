@@ -4,8 +4,6 @@ using DevExpress.XtraCharts;
 using System.Drawing.Drawing2D;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Columns;
-using DevExpress.Utils.Paint;
-using DevExpress.XtraCharts.Native;
 using DevExpress.LookAndFeel;
 using SnapMgrCoreResource;
 

@@ -27,9 +27,7 @@ using DevExpress.XtraLayout.Customization;
 using System.Drawing;
 using System.ServiceProcess;
 
-using DevExpress.XtraEditors.Popup;
 using DevExpress.XtraEditors.Repository;
-using DevExpress.XtraEditors.Filtering;
 using DevExpress.XtraEditors.Controls;
 
 using DevExpress.XtraTreeList;

@@ -4,7 +4,6 @@ using GaldaLor.SnapManager;
 using Microsoft.ManagementConsole;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraCharts;
-using DevExpress.XtraGrid.Menu;
 using System.ComponentModel;
 
 

@@ -18,7 +18,6 @@ using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using DevExpress.XtraGrid;
 using SnapMgrHelper;
 using SnapMgrCoreClient;
-using DevExpress.XtraGrid.Menu;
 using DevExpress.XtraTab;
 
 

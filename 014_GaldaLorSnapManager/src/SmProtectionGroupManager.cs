@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Management.Instrumentation;
 using System.Security;
 using System.Security.Cryptography;
 using System.IO;
