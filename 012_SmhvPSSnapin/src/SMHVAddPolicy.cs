@@ -604,8 +604,8 @@ namespace SmhvPSSnapin
             {
                 switch (operation.OperationStatus)
                 {
-                    case SMOperationStatus.Failed:
-                    case SMOperationStatus.Success:
+                    case SMOperationStatus.OperationFailed:
+                    case SMOperationStatus.OperationDone:
                         manualEvent.Set();
                         return;
                 }

@@ -321,7 +321,7 @@ namespace SmhvPSSnapin
                 }
                 else if (this.snStorageType.ToUpper() == SmhvPSSnapin.StorageType.NAS.ToString())
                 {
-                    stType = SnapInfoStorageType.CIFS;
+                    stType = SnapInfoStorageType.CIFSShare;
                     LogUtility.WriteLog("Storage Type is CIFS/SMB");
                 }
             }
@@ -742,7 +742,7 @@ namespace SmhvPSSnapin
             // success status releases the waiting ConfigureHost.
             if (operation is SMConfigurationOperation)
             {
-                if (operation.OperationStatus == SMOperationStatus.SMOperationSuccess)
+                if (operation.OperationStatus == SMOperationStatus.OperationDone)
                 {
                     manualEvent.Set();
                 }

@@ -586,13 +586,13 @@ namespace SmhvPSSnapin
             GaldaLor.SnapManager.LogUtility.WriteLog("SetOperationStatus  in Deletebackup " + op.OperationStatus);
             // PASSED and FAILED/CANCELED both mark completion, differing only in StatusOK. Any
             // other status leaves pData unchanged but still signals.
-            if (op.OperationStatus == GaldaLor.SnapManager.SMOperationStatus.PASSED)
+            if (op.OperationStatus == GaldaLor.SnapManager.SMOperationStatus.OperationDone)
             {
                 pData.Completed = true;
                 pData.StatusOK = true;
             }
-            else if (op.OperationStatus == GaldaLor.SnapManager.SMOperationStatus.FAILED
-                || op.OperationStatus == GaldaLor.SnapManager.SMOperationStatus.CANCELED)
+            else if (op.OperationStatus == GaldaLor.SnapManager.SMOperationStatus.OperationFailed
+                || op.OperationStatus == GaldaLor.SnapManager.SMOperationStatus.OperationAborted)
             {
                 pData.Completed = true;
                 pData.StatusOK = false;

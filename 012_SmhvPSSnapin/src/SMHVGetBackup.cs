@@ -724,12 +724,12 @@ namespace SmhvPSSnapin
         {
             // Complete, failed and canceled all mark the progress as finished, and only complete
             // counts as OK. Any other state leaves pData unchanged.
-            if (op.OperationStatus == SMOperationStatus.SM_STATE_COMPLETE)
+            if (op.OperationStatus == SMOperationStatus.OperationDone)
             {
                 pData.Completed = true;
                 pData.StatusOK = true;
             }
-            else if (op.OperationStatus == SMOperationStatus.SM_STATE_FAILED || op.OperationStatus == SMOperationStatus.SM_STATE_CANCELED)
+            else if (op.OperationStatus == SMOperationStatus.OperationFailed || op.OperationStatus == SMOperationStatus.OperationAborted)
             {
                 pData.Completed = true;
                 pData.StatusOK = false;

@@ -138,7 +138,7 @@ namespace SmhvPSSnapin
             {
                 // The port is looked up per server name, so a remote server can be reached on a
                 // port other than the local one.
-                int port = PortHelper.GetPortHelper().GetPort(server);
+                string port = PortHelper.GetPortHelper().GetPort(server);
                 SnapManagerServer clientInfo = new SnapManagerServer(server, port);
                 
                 SMGetVMsFromBackupCommand command = new SMGetVMsFromBackupCommand(clientInfo);
@@ -277,12 +277,12 @@ namespace SmhvPSSnapin
         /// </summary>
         public void SetOperationStatus(SMOperation op)
         {
-            if (op.OperationStatus == SMOperationStatus.CompletedSuccessful)
+            if (op.OperationStatus == SMOperationStatus.OperationDone)
             {
                 pData.Completed = true;
                 pData.StatusOK = true;
             }
-            else if (op.OperationStatus == SMOperationStatus.CompletedError || op.OperationStatus == SMOperationStatus.CompletedWarning)
+            else if (op.OperationStatus == SMOperationStatus.OperationFailed || op.OperationStatus == SMOperationStatus.OperationAborted)
             {
                 pData.Completed = true;
                 pData.StatusOK = false;

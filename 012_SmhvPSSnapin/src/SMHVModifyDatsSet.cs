@@ -275,7 +275,7 @@ namespace SmhvPSSnapin
 
                 manualEvent = new ManualResetEvent(false);
 
-                SnapMgrCoreClient.ProtectionCreateOperation protectionCreateOperation = new SnapMgrCoreClient.ProtectionCreateOperation("localhost", this.m_group, SnapMgrCoreClient.enumProtectionGroupOperation.eGroupModify);
+                SnapMgrCoreClient.ProtectionCreateOperation protectionCreateOperation = new SnapMgrCoreClient.ProtectionCreateOperation("localhost", this.m_group, SnapMgrCoreClient.enumProtectionGroupOperation.PGModifyOperation);
 
                 // Start the delegator.
                 SnapMgrCoreClient.ProtectionGroupCreateDelegator protectionGroupCreateDelegator = new SnapMgrCoreClient.ProtectionGroupCreateDelegator(this, protectionCreateOperation);
@@ -405,7 +405,7 @@ namespace SmhvPSSnapin
         {
             if (op is SnapMgrCoreClient.ProtectionCreateOperation)
             {
-                if (op.OperationStatus == GaldaLor.SnapManager.SMOperationStatus.eSuccess)
+                if (op.OperationStatus == GaldaLor.SnapManager.SMOperationStatus.OperationDone)
                 {
                     manualEvent.Set();
                 }
@@ -416,7 +416,7 @@ namespace SmhvPSSnapin
                 SnapMgrCoreClient.ResourceEnumOperation enumOp = (SnapMgrCoreClient.ResourceEnumOperation)op;
                 List<GaldaLor.SnapManager.SmObject> usrSpecVM2Add = new List<GaldaLor.SnapManager.SmObject>();//new object to add
                 
-                if (op.OperationStatus == GaldaLor.SnapManager.SMOperationStatus.eSuccess)
+                if (op.OperationStatus == GaldaLor.SnapManager.SMOperationStatus.OperationDone)
                 {
                     // Runs before the null check; it adds dataset VMs absent from the enumeration
                     // back into the list so they stay in the dataset.

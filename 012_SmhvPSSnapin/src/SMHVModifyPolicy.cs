@@ -403,7 +403,7 @@ namespace SmhvPSSnapin
                     PolicyInfo.AddTriggers(retentionType,datetime,hour,minute,daysinterval,daysOfTheWeek,daysoftheMonth,monthofTheYear,ref operation);
                 }
 
-                operation.OperationMode = enumProtectionGroupOperation.ProtectionGroupModify;
+                operation.OperationMode = enumProtectionGroupOperation.PolicyModifyOperation;
                 PolicyMgmtDelegator policyThread = new PolicyMgmtDelegator(this, operation);
                 // The event must exist before policyThread.Start, because SetOperationStatus calls
                 // Set on it from the worker's callback; created later, that callback would hit a
@@ -631,8 +631,8 @@ namespace SmhvPSSnapin
             // this interface are ignored.
             if (operation is PolicyMgmtOperation)
             {
-                if (operation.OperationStatus == SMOperationStatus.COMPLETED
-                    || operation.OperationStatus == SMOperationStatus.ABORTED)
+                if (operation.OperationStatus == SMOperationStatus.OperationDone
+                    || operation.OperationStatus == SMOperationStatus.OperationAborted)
                 {
                     manualEvent.Set();
                 }

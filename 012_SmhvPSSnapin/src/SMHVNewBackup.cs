@@ -990,12 +990,12 @@ namespace SmhvPSSnapin
         {
             // Only Completed, Aborted and Failed end the wait. Any other status just wakes the
             // progress reporter.
-            if (op.OperationStatus == GaldaLor.SnapManager.SMOperationStatus.Completed)
+            if (op.OperationStatus == GaldaLor.SnapManager.SMOperationStatus.OperationDone)
             {
                 pData.Completed = true;
                 pData.StatusOK = true;
             }
-            else if (op.OperationStatus == GaldaLor.SnapManager.SMOperationStatus.Aborted || op.OperationStatus == GaldaLor.SnapManager.SMOperationStatus.Failed)
+            else if (op.OperationStatus == GaldaLor.SnapManager.SMOperationStatus.OperationAborted || op.OperationStatus == GaldaLor.SnapManager.SMOperationStatus.OperationFailed)
             {
                 pData.Completed = true;
                 pData.StatusOK = false;

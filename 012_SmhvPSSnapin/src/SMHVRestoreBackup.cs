@@ -762,12 +762,12 @@ namespace SmhvPSSnapin
         /// </summary>
         public void SetOperationStatus(SMOperation op)
         {
-            if (op.OperationStatus == SMOperationStatus.Success)
+            if (op.OperationStatus == SMOperationStatus.OperationDone)
             {
                 pData.Completed = true;
                 pData.StatusOK = true;
             }
-            else if (op.OperationStatus == SMOperationStatus.Canceled || op.OperationStatus == SMOperationStatus.Failed)
+            else if (op.OperationStatus == SMOperationStatus.OperationAborted || op.OperationStatus == SMOperationStatus.OperationFailed)
             {
                 pData.Completed = true;
                 pData.StatusOK = false;

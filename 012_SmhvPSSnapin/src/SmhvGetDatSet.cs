@@ -709,7 +709,7 @@ namespace SmhvPSSnapin
             // counter, so a failed operation leaves the caller waiting.
             if (op is ProtectionCreateOperation)
             {
-                if (op.OperationStatus == SMOperationStatus.Success)
+                if (op.OperationStatus == SMOperationStatus.OperationDone)
                 {
                     manualEvent.Set();
                 }
@@ -719,7 +719,7 @@ namespace SmhvPSSnapin
             {
                 ResourceEnumOperation enumOp = (ResourceEnumOperation)op;
                 List<SmObject> childObjects = new List<SmObject>();
-                if (op.OperationStatus == SMOperationStatus.Success)
+                if (op.OperationStatus == SMOperationStatus.OperationDone)
                 {                     
                     // This runs before the null check. It adds to the enumeration list any virtual
                     // machine the group already lists for this host but that the host no longer
