@@ -714,7 +714,7 @@ namespace GaldaLor.SnapManager
 
                 string szMessage = string.Format("An error occurred in the backup process.[Host: {0}]", strHost);
                 smException = new SmException(ex, szMessage);
-                LogManager.LogReport(smException, context);
+                LogManager.LogReport(smException.Message, context);
             }
             catch
             {
@@ -722,7 +722,7 @@ namespace GaldaLor.SnapManager
 
                 string szMessage = string.Format("An unknown error occurred in the backup process.[Host: {0}]", strHost);
                 smException = new SmException(szMessage);
-                LogManager.LogReport(smException, context);
+                LogManager.LogReport(smException.Message, context);
             }
             finally
             {
@@ -877,7 +877,7 @@ namespace GaldaLor.SnapManager
         /// <summary>
         /// Returns 2 when the resource is null or the property cannot be read.
         /// </summary>
-        public static uint GetVMShutdownAction(SnapDriveProxy.SMClusterResource vmRes)
+        public static uint GetVMShutdownAction(SMClusterResource vmRes)
         {
             uint action = 2;
 
@@ -895,7 +895,7 @@ namespace GaldaLor.SnapManager
             return action;
         }
 
-        public static void SaveClusteredVM(SnapDriveProxy.SMClusterResource vmRes, string strHost)
+        public static void SaveClusteredVM(SMClusterResource vmRes, string strHost)
         {
             try
             {

@@ -9,17 +9,18 @@ namespace DevExpress.Utils
 {
     public enum DefaultBoolean { Default, True, False }
 
-    public enum HorzAlignment { Default, Near, Center, Far }
+    public enum HorzAlignment { Default, Near }
 
     public enum Locations { Default, Left, Top, Right, Bottom }
 
-    public enum GroupElementLocation { Default, BeforeText, AfterText }
+    public enum GroupElementLocation { Default, AfterText }
 
     public class AppearanceOptions
     {
         public bool UseFont { get; set; }
         public bool UseForeColor { get; set; }
         public bool UseBackColor { get; set; }
+        public bool UseBorderColor { get; set; }
     }
 
     public class AppearanceObject
@@ -29,13 +30,31 @@ namespace DevExpress.Utils
         public Font Font { get; set; }
         public Color ForeColor { get; set; }
         public Color BackColor { get; set; }
+        public Color BackColor2 { get; set; }
+        public Color BorderColor { get; set; }
         public ContentAlignment ImageAlign { get; set; }
         public AppearanceOptions Options { get { return options; } }
+
+        public void FillRectangle(DevExpress.Utils.Drawing.GraphicsCache cache, Rectangle bounds)
+        {
+            using (Brush brush = new SolidBrush(BackColor))
+            {
+                cache.Graphics.FillRectangle(brush, bounds);
+            }
+        }
+
+        public StringFormat GetStringFormat()
+        {
+            StringFormat format = new StringFormat();
+            format.LineAlignment = StringAlignment.Center;
+            format.Trimming = StringTrimming.EllipsisCharacter;
+            return format;
+        }
     }
 
     public class AppearanceDefaultInfo
     {
-        public AppearanceDefaultInfo(string name, AppearanceObject defaultAppearance)
+        internal AppearanceDefaultInfo(string name, AppearanceObject defaultAppearance)
         {
             Name = name;
             DefaultAppearance = defaultAppearance;
@@ -45,7 +64,7 @@ namespace DevExpress.Utils
         public AppearanceObject DefaultAppearance { get; private set; }
     }
 
-    public class ImageCollection : Component, ISupportInitialize
+    public class ImageCollection : Component
     {
         private ImageList list = new ImageList();
 
@@ -66,49 +85,48 @@ namespace DevExpress.Utils
         {
             list.Images.Add(image);
         }
-
-        public void BeginInit()
-        {
-        }
-
-        public void EndInit()
-        {
-        }
     }
 
     public class ToolTipItem
     {
+        private AppearanceObject appearance = new AppearanceObject();
+
         public string Text { get; set; }
+        public AppearanceObject Appearance { get { return appearance; } }
+    }
+
+    public class SuperToolTipSetupArgs
+    {
+        private ToolTipItem title = new ToolTipItem();
+        private ToolTipItem contents = new ToolTipItem();
+
+        public DefaultBoolean AllowHtmlText { get; set; }
+        public ToolTipItem Title { get { return title; } }
+        public ToolTipItem Contents { get { return contents; } }
     }
 
     public class SuperToolTip
     {
-        private List<ToolTipItem> items = new List<ToolTipItem>();
+        internal string Title;
+        internal string Text;
 
-        public List<ToolTipItem> Items { get { return items; } }
+        public void Setup(SuperToolTipSetupArgs args)
+        {
+            Title = args.Title.Text;
+            Text = args.Contents.Text;
+        }
     }
 
+    // The controller raises no GetActiveObjectInfo here, so no info is ever shown.
     public class ToolTipControlInfo
     {
         public ToolTipControlInfo(object obj, string text)
         {
-            Object = obj;
-            Text = text;
         }
-
-        public object Object { get; set; }
-        public string Text { get; set; }
-        public SuperToolTip SuperTip { get; set; }
     }
 
     public class ToolTipControllerGetActiveObjectInfoEventArgs : EventArgs
     {
-        public ToolTipControllerGetActiveObjectInfoEventArgs(Control control, Point point)
-        {
-            SelectedControl = control;
-            ControlMousePosition = point;
-        }
-
         public Control SelectedControl { get; private set; }
         public Point ControlMousePosition { get; private set; }
         public ToolTipControlInfo Info { get; set; }
@@ -135,85 +153,94 @@ namespace DevExpress.Utils.Menu
 {
     public class DXMenuItem
     {
-        public DXMenuItem()
-        {
-        }
-
-        public DXMenuItem(string caption)
-        {
-            Caption = caption;
-        }
-
-        public DXMenuItem(string caption, EventHandler click)
-        {
-            Caption = caption;
-            Click += click;
-        }
-
         public string Caption { get; set; }
         public bool Visible { get; set; } = true;
-        public bool Enabled { get; set; } = true;
-        public bool BeginGroup { get; set; }
-        public object Tag { get; set; }
-
-        public event EventHandler Click;
-
-        internal void RaiseClick()
-        {
-            Click?.Invoke(this, EventArgs.Empty);
-        }
-    }
-
-    public class DXMenuItemCollection : List<DXMenuItem>
-    {
     }
 
     public class DXSubMenuItem : DXMenuItem
     {
-        private DXMenuItemCollection items = new DXMenuItemCollection();
+        private List<DXMenuItem> items = new List<DXMenuItem>();
 
-        public DXSubMenuItem()
-        {
-        }
-
-        public DXSubMenuItem(string caption) : base(caption)
-        {
-        }
-
-        public DXMenuItemCollection Items { get { return items; } }
+        public List<DXMenuItem> Items { get { return items; } }
     }
 
+    // The menu a grid or tree offers before its context menu opens; this one starts empty.
     public class DXPopupMenu : DXSubMenuItem
     {
-        // Shows the items as a context menu at a point of a control.
-        internal void Show(Control control, Point point)
-        {
-            ContextMenuStrip strip = new ContextMenuStrip();
-            foreach (DXMenuItem item in Items)
-            {
-                if (!item.Visible)
-                {
-                    continue;
-                }
-                DXMenuItem target = item;
-                ToolStripItem entry = strip.Items.Add(item.Caption, null, delegate { target.RaiseClick(); });
-                entry.Enabled = item.Enabled;
-            }
-            if (strip.Items.Count > 0)
-            {
-                strip.Show(control, point);
-            }
-        }
     }
 }
 
 namespace DevExpress.Utils.Drawing
 {
-    public enum ObjectState { Normal = 0, Hot = 1, Pressed = 2, Disabled = 4, Selected = 8 }
+    public enum ObjectState { Normal, Disabled }
+
+    // Brushes made during one paint, disposed with it.
+    public class GraphicsCache : IDisposable
+    {
+        private List<Brush> brushes = new List<Brush>();
+
+        public GraphicsCache(PaintEventArgs e)
+        {
+            Graphics = e.Graphics;
+        }
+
+        public Graphics Graphics { get; private set; }
+
+        public Brush GetSolidBrush(Color color)
+        {
+            Brush brush = new SolidBrush(color);
+            brushes.Add(brush);
+            return brush;
+        }
+
+        public void FillRectangle(Brush brush, Rectangle rect)
+        {
+            Graphics.FillRectangle(brush, rect);
+        }
+
+        public void Dispose()
+        {
+            foreach (Brush brush in brushes)
+            {
+                brush.Dispose();
+            }
+            brushes.Clear();
+        }
+    }
+
+    public class ObjectInfoArgs
+    {
+        public ObjectState State { get; set; }
+    }
+
+    public class BorderObjectInfoArgs : ObjectInfoArgs
+    {
+        public BorderObjectInfoArgs(GraphicsCache cache, Rectangle bounds, AppearanceObject appearance)
+        {
+            Bounds = bounds;
+        }
+
+        public Rectangle Bounds { get; private set; }
+    }
+
+    public class ObjectPainter
+    {
+        // Draws a plain border; skins are not drawn.
+        public static void DrawObject(GraphicsCache cache, ObjectPainter painter, ObjectInfoArgs args)
+        {
+            BorderObjectInfoArgs border = args as BorderObjectInfoArgs;
+            if (border != null)
+            {
+                ControlPaint.DrawBorder3D(cache.Graphics, border.Bounds, Border3DStyle.RaisedInner);
+            }
+        }
+    }
 }
 
 namespace DevExpress.LookAndFeel
 {
+    public enum ActiveLookAndFeelStyle { Flat, Skin }
+
     public class UserLookAndFeel
     {
         private static UserLookAndFeel defaultLookAndFeel = new UserLookAndFeel();
@@ -222,6 +249,19 @@ namespace DevExpress.LookAndFeel
 
         public string SkinName { get; set; }
         public bool UseDefaultLookAndFeel { get; set; } = true;
+        public bool UseWindowsXPTheme { get; set; }
+
+        // Skins are not drawn: the active style is always a plain one.
+        public UserLookAndFeel ActiveLookAndFeel { get { return this; } }
+        public ActiveLookAndFeelStyle ActiveStyle { get { return ActiveLookAndFeelStyle.Flat; } }
+    }
+
+    public static class LookAndFeelHelper
+    {
+        public static Color GetSystemColor(UserLookAndFeel lookAndFeel, Color color)
+        {
+            return color;
+        }
     }
 
     public class DefaultLookAndFeel : Component
@@ -236,5 +276,15 @@ namespace DevExpress.LookAndFeel
         }
 
         public UserLookAndFeel LookAndFeel { get { return UserLookAndFeel.Default; } }
+    }
+}
+
+namespace DevExpress.Skins
+{
+    public class SkinTextBorderPainter : DevExpress.Utils.Drawing.ObjectPainter
+    {
+        public SkinTextBorderPainter(DevExpress.LookAndFeel.UserLookAndFeel lookAndFeel)
+        {
+        }
     }
 }

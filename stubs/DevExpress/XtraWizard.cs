@@ -32,9 +32,29 @@ namespace DevExpress.XtraWizard
             }
         }
 
-        public bool AllowNext { get; set; } = true;
-        public bool AllowBack { get; set; } = true;
-        public bool AllowCancel { get; set; } = true;
+        private bool allowNext = true;
+        private bool allowBack = true;
+        private bool allowCancel = true;
+
+        public bool AllowNext { get { return allowNext; } set { allowNext = value; UpdateWizard(); } }
+        public bool AllowBack { get { return allowBack; } set { allowBack = value; UpdateWizard(); } }
+        public bool AllowCancel { get { return allowCancel; } set { allowCancel = value; UpdateWizard(); } }
+
+        // Only the wizard's selected page shows.
+        protected override void SetVisibleCore(bool value)
+        {
+            WizardControl wizard = Parent as WizardControl;
+            base.SetVisibleCore(value && (wizard == null || wizard.ShownPage == this));
+        }
+
+        private void UpdateWizard()
+        {
+            WizardControl wizard = Parent as WizardControl;
+            if (wizard != null && wizard.SelectedPage == this)
+            {
+                wizard.UpdateButtons();
+            }
+        }
 
         public event WizardPageValidatingEventHandler PageValidating;
         public event EventHandler PageCommit;
@@ -43,10 +63,6 @@ namespace DevExpress.XtraWizard
         {
             WizardPageValidatingEventArgs e = new WizardPageValidatingEventArgs(direction);
             PageValidating?.Invoke(this, e);
-            if (!e.Valid && !string.IsNullOrEmpty(e.ErrorText))
-            {
-                MessageBox.Show(e.ErrorText, Text);
-            }
             return e.Valid;
         }
 
@@ -66,6 +82,17 @@ namespace DevExpress.XtraWizard
 
     public class WizardButton : Button
     {
+        public WizardButton()
+        {
+        }
+
+        // A button of its own on the wizard's button bar.
+        public WizardButton(WizardControl owner)
+        {
+            Size = new Size(80, 26);
+            owner.Controls.Add(this);
+            BringToFront();
+        }
     }
 
     public class WizardPageCollection : Collection<BaseWizardPage>
@@ -81,7 +108,7 @@ namespace DevExpress.XtraWizard
 
     public class WizardPageValidatingEventArgs : EventArgs
     {
-        public WizardPageValidatingEventArgs(Direction direction)
+        internal WizardPageValidatingEventArgs(Direction direction)
         {
             Direction = direction;
             Valid = true;
@@ -89,14 +116,13 @@ namespace DevExpress.XtraWizard
 
         public Direction Direction { get; private set; }
         public bool Valid { get; set; }
-        public string ErrorText { get; set; }
     }
 
     public delegate void WizardPageValidatingEventHandler(object sender, WizardPageValidatingEventArgs e);
 
     public class WizardPageChangingEventArgs : CancelEventArgs
     {
-        public WizardPageChangingEventArgs(BaseWizardPage prevPage, BaseWizardPage page, Direction direction)
+        internal WizardPageChangingEventArgs(BaseWizardPage prevPage, BaseWizardPage page, Direction direction)
         {
             PrevPage = prevPage;
             Page = page;
@@ -112,7 +138,7 @@ namespace DevExpress.XtraWizard
 
     public class WizardPageChangedEventArgs : EventArgs
     {
-        public WizardPageChangedEventArgs(BaseWizardPage prevPage, BaseWizardPage page, Direction direction)
+        internal WizardPageChangedEventArgs(BaseWizardPage prevPage, BaseWizardPage page, Direction direction)
         {
             PrevPage = prevPage;
             Page = page;
@@ -128,7 +154,7 @@ namespace DevExpress.XtraWizard
 
     public class WizardCommandButtonClickEventArgs : EventArgs
     {
-        public WizardCommandButtonClickEventArgs(BaseWizardPage page)
+        internal WizardCommandButtonClickEventArgs(BaseWizardPage page)
         {
             Page = page;
         }
@@ -141,7 +167,7 @@ namespace DevExpress.XtraWizard
 
     public class CustomizeCommandButtonsEventArgs : EventArgs
     {
-        public CustomizeCommandButtonsEventArgs(BaseWizardPage page, WizardButton prevButton)
+        internal CustomizeCommandButtonsEventArgs(BaseWizardPage page, WizardButton prevButton)
         {
             Page = page;
             PrevButton = prevButton;
@@ -206,7 +232,7 @@ namespace DevExpress.XtraWizard
                 }
                 return selectedPage;
             }
-            set { ChangePage(value, Direction.Forward, false); }
+            set { ChangePage(value, Direction.Forward); }
         }
 
         public int SelectedPageIndex
@@ -252,6 +278,17 @@ namespace DevExpress.XtraWizard
             }
         }
 
+        internal BaseWizardPage ShownPage { get { return selectedPage; } }
+
+        protected override void OnControlAdded(ControlEventArgs e)
+        {
+            base.OnControlAdded(e);
+            if (e.Control is BaseWizardPage && e.Control != selectedPage)
+            {
+                e.Control.Visible = false;
+            }
+        }
+
         private bool IsLastPage
         {
             get { return pages.IndexOf(SelectedPage) == pages.Count - 1; }
@@ -274,7 +311,7 @@ namespace DevExpress.XtraWizard
             int index = pages.IndexOf(page);
             if (index + 1 < pages.Count)
             {
-                ChangePage(pages[index + 1], Direction.Forward, true);
+                ChangePage(pages[index + 1], Direction.Forward);
             }
         }
 
@@ -292,7 +329,7 @@ namespace DevExpress.XtraWizard
             {
                 return;
             }
-            ChangePage(pages[index - 1], Direction.Backward, true);
+            ChangePage(pages[index - 1], Direction.Backward);
         }
 
         private void Finish()
@@ -323,9 +360,9 @@ namespace DevExpress.XtraWizard
             }
         }
 
-        // With raise set, the change goes through SelectedPageChanging, whose handler may cancel it
-        // or name another page.
-        private void ChangePage(BaseWizardPage page, Direction direction, bool raise)
+        // The change goes through SelectedPageChanging, whose handler may cancel it, name another
+        // page or select one itself.
+        private void ChangePage(BaseWizardPage page, Direction direction)
         {
             BaseWizardPage prev = selectedPage;
             if (page == null || page == prev)
@@ -334,7 +371,7 @@ namespace DevExpress.XtraWizard
             }
             WizardPageChangingEventArgs changing = new WizardPageChangingEventArgs(prev, page, direction);
             SelectedPageChanging?.Invoke(this, changing);
-            if (changing.Cancel || changing.Page == null)
+            if (changing.Cancel || changing.Page == null || selectedPage != prev)
             {
                 return;
             }
@@ -363,7 +400,7 @@ namespace DevExpress.XtraWizard
             Invalidate();
         }
 
-        private void UpdateButtons()
+        internal void UpdateButtons()
         {
             BaseWizardPage page = selectedPage;
             bool last = IsLastPage;
@@ -372,7 +409,6 @@ namespace DevExpress.XtraWizard
             btnNext.Enabled = page != null && page.AllowNext;
             btnFinish.Visible = last;
             btnCancel.Enabled = page == null || page.AllowCancel;
-            CustomizeCommandButtons?.Invoke(this, new CustomizeCommandButtonsEventArgs(page, btnPrev));
         }
 
         protected override void OnLayout(LayoutEventArgs levent)
@@ -388,6 +424,17 @@ namespace DevExpress.XtraWizard
             {
                 selectedPage.Bounds = new Rectangle(0, HeaderHeight, Width, Math.Max(0, Height - HeaderHeight - ButtonBarHeight));
             }
+            CustomizeCommandButtons?.Invoke(this, new CustomizeCommandButtonsEventArgs(selectedPage, btnPrev));
+        }
+
+        internal Rectangle HeaderBounds
+        {
+            get { return new Rectangle(0, 0, Width, HeaderHeight); }
+        }
+
+        internal Rectangle PageBounds
+        {
+            get { return new Rectangle(0, HeaderHeight, Width, Math.Max(0, Height - HeaderHeight - ButtonBarHeight)); }
         }
 
         protected override void OnPaint(PaintEventArgs e)
@@ -409,6 +456,81 @@ namespace DevExpress.XtraWizard
                 }
                 e.Graphics.DrawString(page.DescriptionText ?? string.Empty, Font, SystemBrushes.WindowText, 20, 28);
             }
+        }
+    }
+}
+
+namespace DevExpress.XtraWizard.ViewInfo
+{
+    public static class AppearanceName
+    {
+        public const string AeroWizardTitle = "AeroWizardTitle";
+        public const string ExteriorPage = "ExteriorPage";
+        public const string ExteriorPageTitle = "ExteriorPageTitle";
+        public const string Page = "Page";
+        public const string PageTitle = "PageTitle";
+    }
+
+    public class WizardViewInfo
+    {
+        public WizardViewInfo(WizardControl wizard)
+        {
+            Wizard = wizard;
+        }
+
+        public WizardControl Wizard { get; private set; }
+    }
+
+    // The areas of a wizard as this stand-in lays it out: header on top, page below, buttons at
+    // the bottom. The wizard draws itself and does not ask the model.
+    public class Wizard97Model
+    {
+        public Wizard97Model(WizardViewInfo viewInfo)
+        {
+            ViewInfo = viewInfo;
+        }
+
+        public WizardViewInfo ViewInfo { get; private set; }
+        public WizardControl Wizard { get { return ViewInfo.Wizard; } }
+
+        public virtual DevExpress.Utils.AppearanceDefaultInfo[] GetAppearanceDefault()
+        {
+            return new DevExpress.Utils.AppearanceDefaultInfo[0];
+        }
+
+        public Rectangle GetClientRectangle()
+        {
+            return Wizard.ClientRectangle;
+        }
+
+        public Rectangle GetInteriorHeaderBounds()
+        {
+            return Wizard.HeaderBounds;
+        }
+
+        public Rectangle GetExteriorPageBounds(BaseWizardPage page)
+        {
+            return Wizard.PageBounds;
+        }
+
+        public virtual Rectangle GetInteriorPageBounds(BaseWizardPage page)
+        {
+            return Wizard.PageBounds;
+        }
+
+        public virtual Rectangle GetExteriorTitleBounds()
+        {
+            return Wizard.HeaderBounds;
+        }
+
+        public virtual Rectangle GetInteriorHeaderImageBounds()
+        {
+            return Wizard.HeaderBounds;
+        }
+
+        public virtual Rectangle GetExteriorImageBounds()
+        {
+            return Rectangle.Empty;
         }
     }
 }

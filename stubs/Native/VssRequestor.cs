@@ -1,8 +1,8 @@
 // Stands in for the VSS requestor server and the Hyper-V VSS writer, answering from the host model's VMs.
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
+using System.Management;
 using System.Xml.Linq;
 
 namespace SnapMgrAdaptor
@@ -13,6 +13,14 @@ namespace SnapMgrAdaptor
         const int COMPONENT_NOT_FOUND = unchecked((int)0xc1010102);
         const int COMP_NOT_BACKED_UP = unchecked((int)0xc101010d);
         const int WRITER_PARTIAL_FAILURE = unchecked((int)0xc1010124);
+
+        // The requestor's message table, for the codes this stand-in returns.
+        public static readonly Dictionary<int, string> Messages = new Dictionary<int, string>
+        {
+            { COMPONENT_NOT_FOUND, "No VSS component directly underneath this logical volume is found or it is not writable." },
+            { COMP_NOT_BACKED_UP, "This component was not backed up during the specified snapshot." },
+            { WRITER_PARTIAL_FAILURE, "Some VSS writer failed during backup." }
+        };
 
         class Vm
         {
@@ -27,32 +35,31 @@ namespace SnapMgrAdaptor
 
             public List<string> Volumes
             {
-                get { return new[] { ConfigPath }.Concat(Vhds).Select(VolumeOf).Distinct(StringComparer.OrdinalIgnoreCase).ToList(); }
+                get { return new[] { ConfigPath }.Concat(Vhds).Select(Module1.VolumeOf).Distinct(StringComparer.OrdinalIgnoreCase).ToList(); }
             }
         }
 
-        // A drive path lies on its drive root, a UNC path on its share root.
-        static string VolumeOf(string path)
+        // The Hyper-V writer reports the VMs the WMI stand-in's host model holds now.
+        static List<ManagementBaseObject> Query(string wql)
         {
-            if (!path.StartsWith(@"\\"))
-                return path.Substring(0, 3);
-            string[] parts = path.Split('\\');
-            return string.Format(@"\\{0}\{1}\", parts[2], parts[3]);
+            using (ManagementObjectSearcher searcher = new ManagementObjectSearcher(@"root\virtualization\v2", wql))
+                return searcher.Get().Cast<ManagementBaseObject>().ToList();
         }
 
         static List<Vm> LoadVms()
         {
-            string file = Path.Combine(Path.GetDirectoryName(typeof(VssRequestor).Assembly.Location), "HyperVModel.xml");
-            if (!File.Exists(file))
-                return new List<Vm>();
-            return XDocument.Load(file).Descendants("VM").Select(e => new Vm
+            List<ManagementBaseObject> settings = Query("select * from Msvm_VirtualSystemSettingData where VirtualSystemType = 'Microsoft:Hyper-V:System:Realized'");
+            List<ManagementBaseObject> disks = Query("select * from Msvm_StorageAllocationSettingData where ResourceSubType = 'Microsoft:Hyper-V:Virtual Hard Disk'");
+            return Query("select * from Msvm_ComputerSystem where Caption = 'Virtual Machine'").Select(o => new Vm
             {
-                Guid = (string)e.Attribute("Guid"),
-                Name = (string)e.Attribute("Name"),
-                ConfigPath = (string)e.Attribute("ConfigPath"),
-                Running = (int)e.Attribute("EnabledState") == 2,
-                Vhds = e.Elements("VHD").Select(v => (string)v.Attribute("Path")).ToList()
-            }).ToList();
+                Guid = (string)o["Name"],
+                Name = (string)o["ElementName"],
+                Running = Convert.ToInt32(o["EnabledState"]) == 2,
+                ConfigPath = settings.Where(v => string.Equals((string)v["VirtualSystemIdentifier"], (string)o["Name"], StringComparison.OrdinalIgnoreCase))
+                    .Select(v => (string)v["ConfigurationDataRoot"]).FirstOrDefault(),
+                Vhds = disks.Where(d => ((string)d["InstanceID"]).StartsWith("Microsoft:" + o["Name"] + "\\", StringComparison.OrdinalIgnoreCase))
+                    .SelectMany(d => (string[])d["HostResource"] ?? new string[0]).ToList()
+            }).Where(v => v.ConfigPath != null).ToList();
         }
 
         static Vm Find(List<Vm> vms, string componentPath)
