@@ -136,7 +136,7 @@ namespace GaldaLor.SnapManager
                 {
                     // Local storage has no shared path the other host can reach, so explicit
                     // alternate paths are required. CSV storage may proceed without them.
-                    if ((storageType == ResourceStorageType.LOCAL)
+                    if ((storageType == ResourceStorageType.SAN)
                         &&
                         ((request.AlternatePaths == null) ||
                         (request.AlternatePaths.Count == 0)))
@@ -201,7 +201,7 @@ namespace GaldaLor.SnapManager
                 bool bIs7mtt = false;
                 // A 7-Mode transitioned backup bypasses the product license check entirely. The
                 // check at line 183 only fails when the license is missing and this flag is off.
-                if((request.Data != null) && request.Data[SnapMgrContracts.SmKeys._restore_7Mode_Transitioned_Backup, Types._bool] == "true") 
+                if((request.Data != null) && request.Data[SmKeys._restore_7Mode_Transitioned_Backup, Types._bool] == "true") 
                 {
                     bIs7mtt = true;
                     LogManager.Log(" Restoring from 7mtt transitioned backup enabled.");

@@ -19,6 +19,10 @@ namespace DevExpress.XtraEditors
         private UserLookAndFeel lookAndFeel = new UserLookAndFeel();
 
         public UserLookAndFeel LookAndFeel { get { return lookAndFeel; } }
+
+        public virtual bool AllowFormSkin { get { return true; } }
+
+        public AppearanceObject Appearance { get; } = new AppearanceObject();
     }
 
     public class XtraUserControl : UserControl
@@ -32,11 +36,13 @@ namespace DevExpress.XtraEditors
     {
         private AppearanceObject appearance = new AppearanceObject();
 
+        public new BorderStyles BorderStyle { get; set; }
+
         public AppearanceObject Appearance { get { return appearance; } }
         public object StyleController { get; set; }
 
         // Vertical and None keep the designer's width; Horizontal sizes the label to its text.
-        public new LabelAutoSizeMode AutoSizeMode
+        public LabelAutoSizeMode AutoSizeMode
         {
             get { return AutoSize ? LabelAutoSizeMode.Horizontal : LabelAutoSizeMode.None; }
             set { AutoSize = value == LabelAutoSizeMode.Horizontal || value == LabelAutoSizeMode.Default; }
@@ -53,29 +59,33 @@ namespace DevExpress.XtraEditors
         public object StyleController { get; set; }
     }
 
+    // A group box whose caption can be hidden; Text keeps the caption meanwhile.
     public class GroupControl : GroupBox, ISupportInitialize
     {
         private AppearanceObject appearanceCaption = new AppearanceObject();
-        private string caption;
+        private string caption = string.Empty;
+        private bool showCaption = true;
 
         public AppearanceObject AppearanceCaption { get { return appearanceCaption; } }
         public BorderStyles BorderStyle { get; set; }
 
-        public bool ShowCaption
+        public override string Text
         {
-            get { return caption == null; }
+            get { return caption; }
             set
             {
-                if (value && caption != null)
-                {
-                    base.Text = caption;
-                    caption = null;
-                }
-                else if (!value && caption == null)
-                {
-                    caption = base.Text;
-                    base.Text = string.Empty;
-                }
+                caption = value ?? string.Empty;
+                base.Text = showCaption ? caption : string.Empty;
+            }
+        }
+
+        public bool ShowCaption
+        {
+            get { return showCaption; }
+            set
+            {
+                showCaption = value;
+                base.Text = value ? caption : string.Empty;
             }
         }
 
@@ -108,9 +118,12 @@ namespace DevExpress.XtraEditors
     // A text box whose EditValue and Text stay in step.
     public class TextEdit : TextBox
     {
+        private static ToolTip toolTip = new ToolTip();
+
         private RepositoryItemTextEdit properties;
         private object editValue;
         private bool settingValue;
+        private SuperToolTip superTip;
 
         public TextEdit()
         {
@@ -125,6 +138,18 @@ namespace DevExpress.XtraEditors
 
         public RepositoryItemTextEdit Properties { get { return properties; } }
         public object StyleController { get; set; }
+        public DefaultBoolean AllowHtmlTextInToolTip { get; set; }
+
+        // Shown as a plain tool tip: the title over the text.
+        public SuperToolTip SuperTip
+        {
+            get { return superTip; }
+            set
+            {
+                superTip = value;
+                toolTip.SetToolTip(this, value == null ? null : value.Title + Environment.NewLine + value.Text);
+            }
+        }
 
         public virtual object EditValue
         {
@@ -218,8 +243,14 @@ namespace DevExpress.XtraEditors
                     }
                 }
             }
+            bool changed = index != selectedIndex;
             selectedIndex = index;
             base.OnEditValueChanged();
+            if (changed)
+            {
+                SelectedIndexChanged?.Invoke(this, EventArgs.Empty);
+                SelectedValueChanged?.Invoke(this, EventArgs.Empty);
+            }
         }
 
         protected override void OnMouseClick(MouseEventArgs e)
@@ -297,16 +328,14 @@ namespace DevExpress.XtraEditors
             base.OnCheckedChanged(e);
         }
 
+        // A radio-style check does not toggle: a click checks it.
         protected override void OnClick(EventArgs e)
         {
-            if (properties.RadioGroupIndex >= 0 && Checked)
-            {
-                // A radio-style check stays checked when clicked again.
-                base.OnClick(EventArgs.Empty);
-                Checked = true;
-                return;
-            }
             base.OnClick(e);
+            if (properties.RadioGroupIndex >= 0)
+            {
+                Checked = true;
+            }
         }
     }
 
@@ -478,15 +507,17 @@ namespace DevExpress.XtraEditors
 
 namespace DevExpress.XtraEditors.Controls
 {
-    public enum BorderStyles { Default, NoBorder, Simple, Flat, HotFlat, UltraFlat, Style3D, Office2003 }
+    public enum BorderStyles { Default, NoBorder, Flat, Style3D }
 
-    public enum ButtonPredefines { Ellipsis, Close, Combo, Glyph }
+    public enum ButtonPredefines { Ellipsis, Close, Combo }
 
     public enum CheckStyles { Standard, Radio }
 
     public enum TextEditStyles { Standard, DisableTextEditor, HideTextEditor }
 
-    public enum ShowDropDown { SingleClick, DoubleClick, Never }
+    public enum ShowDropDown { SingleClick, Never }
+
+    public enum PictureSizeMode { Clip, Squeeze }
 
     public class EditorButton
     {
@@ -500,6 +531,7 @@ namespace DevExpress.XtraEditors.Controls
         }
 
         public ButtonPredefines Kind { get; set; }
+        public string Caption { get; set; }
     }
 
     public class EditorButtonCollection : List<EditorButton>
@@ -531,10 +563,6 @@ namespace DevExpress.XtraEditors.Controls
 
     public class RadioGroupItem
     {
-        public RadioGroupItem()
-        {
-        }
-
         public RadioGroupItem(object value, string description)
         {
             Value = value;
@@ -543,6 +571,7 @@ namespace DevExpress.XtraEditors.Controls
 
         public object Value { get; set; }
         public string Description { get; set; }
+        public bool Enabled { get; set; } = true;
     }
 
     public class RadioGroupItemCollection : Collection<RadioGroupItem>
@@ -576,9 +605,32 @@ namespace DevExpress.XtraEditors.Controls
         }
     }
 
+    public enum ExceptionMode { DisplayError, NoAction }
+
+    public class BaseContainerValidateEditorEventArgs : EventArgs
+    {
+        internal BaseContainerValidateEditorEventArgs(object value)
+        {
+            Value = value;
+            Valid = true;
+        }
+
+        public object Value { get; set; }
+        public bool Valid { get; set; }
+    }
+
+    public delegate void BaseContainerValidateEditorEventHandler(object sender, BaseContainerValidateEditorEventArgs e);
+
+    public class InvalidValueExceptionEventArgs : EventArgs
+    {
+        public ExceptionMode ExceptionMode { get; set; }
+    }
+
+    public delegate void InvalidValueExceptionEventHandler(object sender, InvalidValueExceptionEventArgs e);
+
     public class OpenLinkEventArgs : EventArgs
     {
-        public OpenLinkEventArgs(object editValue)
+        internal OpenLinkEventArgs(object editValue)
         {
             EditValue = editValue;
         }
@@ -591,7 +643,7 @@ namespace DevExpress.XtraEditors.Controls
 
     public class ButtonPressedEventArgs : EventArgs
     {
-        public ButtonPressedEventArgs(EditorButton button)
+        internal ButtonPressedEventArgs(EditorButton button)
         {
             Button = button;
         }
@@ -604,7 +656,7 @@ namespace DevExpress.XtraEditors.Controls
 
 namespace DevExpress.XtraEditors.Mask
 {
-    public enum MaskType { None, Numeric, RegEx, Simple, Regular, DateTime }
+    public enum MaskType { None, Numeric, RegEx }
 
     public class MaskProperties
     {
@@ -616,7 +668,7 @@ namespace DevExpress.XtraEditors.Mask
 
 namespace DevExpress.XtraEditors.DXErrorProvider
 {
-    public enum ErrorType { None, Default, Information, Warning, Critical, User1 }
+    public enum ErrorType { None, Critical }
 
     // A Windows Forms error provider that also knows whether any error is set.
     public class DXErrorProvider : ErrorProvider
@@ -670,6 +722,28 @@ namespace DevExpress.XtraEditors.DXErrorProvider
         {
             errors.Clear();
             base.Clear();
+        }
+    }
+}
+
+namespace DevExpress.XtraEditors.ViewInfo
+{
+    public class BaseControlViewInfo
+    {
+        public System.Drawing.Rectangle Bounds { get; internal set; }
+    }
+
+    public class BaseEditViewInfo : BaseControlViewInfo
+    {
+    }
+}
+
+namespace DevExpress.XtraEditors.Drawing
+{
+    public class ControlGraphicsInfoArgs
+    {
+        public ControlGraphicsInfoArgs(DevExpress.XtraEditors.ViewInfo.BaseControlViewInfo viewInfo, DevExpress.Utils.Drawing.GraphicsCache cache, System.Drawing.Rectangle bounds)
+        {
         }
     }
 }
