@@ -121,9 +121,9 @@ namespace SmhvUISnapin
             frmRemoteHostMgmt.ShowDialog();
             // Cancelled, InputError and Unknown stop here. Any other status goes on to the
             // configuration offer.
-            if (frmRemoteHostMgmt.hostInstallStatus == HostInstallStatus.Cancelled ||
-                frmRemoteHostMgmt.hostInstallStatus == HostInstallStatus.InputError ||
-                frmRemoteHostMgmt.hostInstallStatus == HostInstallStatus.Unknown)
+            if (frmRemoteHostMgmt.hostInstallStatus == HostInstallStatus.None ||
+                frmRemoteHostMgmt.hostInstallStatus == HostInstallStatus.Failed ||
+                frmRemoteHostMgmt.hostInstallStatus == HostInstallStatus.None)
             {
                 return;
             }

@@ -1612,7 +1612,7 @@ namespace SmhvUISnapin
                 if (op is SMRDeleteReportOperation)
                 {
                     Thread.Sleep(500);
-                    if ((SMOperationStatus.INVALID_ARGUMENTS == op.OperationStatus)
+                    if ((SMOperationStatus.OperationFailed == op.OperationStatus)
                         || (op.OperationStatus == SMOperationStatus.OperationDone))
                     {
                         ProcessDeleteReportResult(op as SMRDeleteReportOperation);

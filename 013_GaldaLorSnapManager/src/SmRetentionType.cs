@@ -11,7 +11,8 @@ namespace GaldaLor.SnapManager
         daily,
         weekly,
         monthly,
-        unlimited
+        unlimited,
+        None
 
         #endregion Members
 
