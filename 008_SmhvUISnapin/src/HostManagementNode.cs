@@ -117,13 +117,13 @@ namespace SmhvUISnapin
         //  This method enabled add host action item
         private void actionItem_Triggered(object sender, Microsoft.ManagementConsole.ActionEventArgs e)
         {
-            RemoteHostMgmtWizard frmRemoteHostMgmt = new RemoteHostMgmtWizard(HostMode.ADD);
+            RemoteHostMgmtWizard frmRemoteHostMgmt = new RemoteHostMgmtWizard(HostMode.AddHost);
             frmRemoteHostMgmt.ShowDialog();
             // Cancelled, InputError and Unknown stop here. Any other status goes on to the
             // configuration offer.
-            if (frmRemoteHostMgmt.hostInstallStatus == HostInstallStatus.Cancelled ||
-                frmRemoteHostMgmt.hostInstallStatus == HostInstallStatus.InputError ||
-                frmRemoteHostMgmt.hostInstallStatus == HostInstallStatus.Unknown)
+            if (frmRemoteHostMgmt.hostInstallStatus == HostInstallStatus.None ||
+                frmRemoteHostMgmt.hostInstallStatus == HostInstallStatus.Failed ||
+                frmRemoteHostMgmt.hostInstallStatus == HostInstallStatus.None)
             {
                 return;
             }

@@ -6,11 +6,9 @@ using Microsoft.ManagementConsole;
 using DevExpress;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Nodes;
-using DevExpress.Skins;
 using DevExpress.XtraTreeList.Columns;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
-using DevExpress.XtraGrid.Views.Card;
 using DevExpress.XtraBars;
 using DevExpress.XtraCharts;
 using DevExpress.LookAndFeel;
@@ -20,9 +18,7 @@ using SnapMgrCoreClient;
 using SnapMgrCoreResource;
 using DevExpress.XtraEditors;
 using DevExpress.Utils;
-using DevExpress.XtraGrid.Views.Bands;
 using System.Drawing.Drawing2D;
-using DevExpress.XtraEditors.Drawing;
 using System.Security;
 using SnapMgrHelper;
 using Action = Microsoft.ManagementConsole.Action;
@@ -328,7 +324,7 @@ namespace SmhvUISnapin
 
             bool bProceedRestore = false;
 
-            if (opd.OperationStatus == SMOperationStatus.Failed)
+            if (opd.OperationStatus == SMOperationStatus.OperationFailed)
             {
                 LogUtility.WriteLog("SMRSimulateRecoveryCommand Failed");
                 string message = opd.OperationResult.Message;
@@ -828,6 +824,49 @@ namespace SmhvUISnapin
         {
 
         }
+
+        /// <summary>
+        /// Results come back from the delegators' worker threads and are handled on the UI
+        /// thread: a simulated recovery goes to ProcessBackup, backups to the selection grid and
+        /// enumerated resources to the tree.
+        /// </summary>
+        public void SetOperationStatus(SMOperation op)
+        {
+            if (this.InvokeRequired)
+            {
+                SetOperationStatusDelegate d = new SetOperationStatusDelegate(SetOperationStatus);
+                object[] args = { op };
+                this.Invoke(d, args);
+                return;
+            }
+            if (op is ResourceEnumOperation)
+            {
+                RecoveryViewCtrl1.SetOperationStatus(op);
+                return;
+            }
+            // Only a finished operation carries a result.
+            if (op.OperationStatus != SMOperationStatus.OperationDone && op.OperationStatus != SMOperationStatus.OperationFailed)
+            {
+                return;
+            }
+            if (op is SMRSimulateRecoveryOperation)
+            {
+                ProcessBackup(op as SMRSimulateRecoveryOperation);
+            }
+            else if (op is BackupEnumOperation)
+            {
+                List<SmBackupList> backups = (op as BackupEnumOperation).Backup;
+                if (op.OperationStatus == SMOperationStatus.OperationDone && backups != null)
+                {
+                    SetSelectionGridBackups(backups);
+                }
+                else if (op.OperationResult != null)
+                {
+                    LogUtility.WriteLog("BackupEnumOperation failed = " + op.OperationResult.Message);
+                }
+            }
+        }
+
         public void RemoveProgressNode(SMOperation op)
         {
         }

@@ -14,7 +14,7 @@ namespace DevExpress.XtraTreeList.Columns
 {
     public class TreeListColumn
     {
-        private bool visible = true;
+        private int visibleIndex = -1;
 
         internal TreeList TreeList;
 
@@ -23,18 +23,32 @@ namespace DevExpress.XtraTreeList.Columns
         public string FieldName { get; set; }
         public int Width { get; set; }
         public int MinWidth { get; set; }
-        public int VisibleIndex { get; set; }
-        public int AbsoluteIndex { get { return TreeList == null ? -1 : TreeList.Columns.IndexOf(this); } }
-
-        public bool Visible
+        public int VisibleIndex
         {
-            get { return visible; }
+            get { return visibleIndex; }
             set
             {
-                visible = value;
+                visibleIndex = value;
                 if (TreeList != null)
                 {
                     TreeList.RefreshTexts();
+                }
+            }
+        }
+
+        // A column is shown while its VisibleIndex is not negative; shown anew, it goes last.
+        public bool Visible
+        {
+            get { return visibleIndex >= 0; }
+            set
+            {
+                if (!value)
+                {
+                    VisibleIndex = -1;
+                }
+                else if (visibleIndex < 0)
+                {
+                    VisibleIndex = TreeList == null ? 0 : TreeList.VisibleColumns().Count;
                 }
             }
         }
@@ -60,7 +74,7 @@ namespace DevExpress.XtraTreeList.Columns
             {
                 foreach (TreeListColumn column in this)
                 {
-                    if (column.FieldName == fieldName)
+                    if (column.FieldName == fieldName || column.Caption == fieldName)
                     {
                         return column;
                     }
@@ -97,24 +111,27 @@ namespace DevExpress.XtraTreeList.Nodes
         internal TreeNode View;
         internal TreeList Owner;
 
-        internal TreeListNode(TreeList owner, TreeListNode parent)
+        // owner is the collection the node goes into.
+        public TreeListNode(int id, TreeListNodes owner)
         {
-            Owner = owner;
-            ParentNode = parent;
-            nodes = new TreeListNodes(owner, this);
+            Id = id;
+            Owner = owner.TreeList;
+            ParentNode = owner.ParentNode;
+            nodes = new TreeListNodes(Owner, this);
             View = new TreeNode();
             View.Tag = this;
         }
+
+        public int Id { get; private set; }
 
         public TreeListNodes Nodes { get { return nodes; } }
         public TreeListNode ParentNode { get; private set; }
         public TreeList TreeList { get { return Owner; } }
         public object Tag { get; set; }
-        public int Level { get { return ParentNode == null ? 0 : ParentNode.Level + 1; } }
 
         public int ImageIndex { get { return View.ImageIndex; } set { View.ImageIndex = value; } }
         public int SelectImageIndex { get { return View.SelectedImageIndex; } set { View.SelectedImageIndex = value; } }
-        public int StateImageIndex { get { return View.StateImageIndex; } set { View.StateImageIndex = value; } }
+        public int StateImageIndex { get; set; }
 
         public bool HasChildren
         {
@@ -206,6 +223,13 @@ namespace DevExpress.XtraTreeList.Nodes
             Owner.RefreshText(this);
         }
 
+        public TreeListNode LastNode { get { return nodes.Count == 0 ? null : nodes[nodes.Count - 1]; } }
+
+        public void ExpandAll()
+        {
+            View.ExpandAll();
+        }
+
         public string GetDisplayText(object column)
         {
             return Convert.ToString(GetValue(column));
@@ -229,7 +253,7 @@ namespace DevExpress.XtraTreeList.Nodes
         }
 
         public TreeListNode ParentNode { get { return parent; } }
-        public TreeListNode FirstNode { get { return Count == 0 ? null : this[0]; } }
+        public TreeList TreeList { get { return owner; } }
 
         private TreeNodeCollection ViewNodes
         {
@@ -272,7 +296,9 @@ namespace DevExpress.XtraTreeList.Nodes
 
 namespace DevExpress.XtraTreeList
 {
-    public enum HitInfoType { None, Empty, Button, Cell, SelectImage, StateImage }
+    public enum HitInfoType { None, Empty, Button, ExpandButton, Cell, Row, RowIndent, LastRow, FocusRect, Column, CustomizationForm, SelectImage, StateImage }
+
+    public enum TreeListState { Regular }
 
     public class TreeListHitInfo
     {
@@ -283,7 +309,7 @@ namespace DevExpress.XtraTreeList
 
     public class NodeEventArgs : EventArgs
     {
-        public NodeEventArgs(TreeListNode node)
+        internal NodeEventArgs(TreeListNode node)
         {
             Node = node;
         }
@@ -295,15 +321,13 @@ namespace DevExpress.XtraTreeList
 
     public class CheckNodeEventArgs : NodeEventArgs
     {
-        public CheckNodeEventArgs(TreeListNode node, CheckState prevState, CheckState state)
+        internal CheckNodeEventArgs(TreeListNode node, CheckState state)
             : base(node)
         {
-            PrevState = prevState;
             State = state;
             CanCheck = true;
         }
 
-        public CheckState PrevState { get; private set; }
         public CheckState State { get; set; }
         public bool CanCheck { get; set; }
     }
@@ -312,42 +336,125 @@ namespace DevExpress.XtraTreeList
 
     public class BeforeExpandEventArgs : NodeEventArgs
     {
-        public BeforeExpandEventArgs(TreeListNode node)
+        internal BeforeExpandEventArgs(TreeListNode node)
             : base(node)
         {
-            CanExpand = true;
         }
-
-        public bool CanExpand { get; set; }
     }
 
     public delegate void BeforeExpandEventHandler(object sender, BeforeExpandEventArgs e);
 
     public class FocusedNodeChangedEventArgs : NodeEventArgs
     {
-        public FocusedNodeChangedEventArgs(TreeListNode oldNode, TreeListNode node)
+        internal FocusedNodeChangedEventArgs(TreeListNode node)
             : base(node)
         {
-            OldNode = oldNode;
         }
-
-        public TreeListNode OldNode { get; private set; }
     }
 
     public delegate void FocusedNodeChangedEventHandler(object sender, FocusedNodeChangedEventArgs e);
 
-    public class BeforeFocusNodeEventArgs : FocusedNodeChangedEventArgs
+    public class BeforeFocusNodeEventArgs : NodeEventArgs
     {
-        public BeforeFocusNodeEventArgs(TreeListNode oldNode, TreeListNode node)
-            : base(oldNode, node)
+        internal BeforeFocusNodeEventArgs(TreeListNode node)
+            : base(node)
         {
-            CanFocus = true;
         }
-
-        public bool CanFocus { get; set; }
     }
 
     public delegate void BeforeFocusNodeEventHandler(object sender, BeforeFocusNodeEventArgs e);
+
+    public class CreateCustomNodeEventArgs : EventArgs
+    {
+        internal CreateCustomNodeEventArgs(int nodeID, TreeListNodes owner)
+        {
+            NodeID = nodeID;
+            Owner = owner;
+        }
+
+        public int NodeID { get; private set; }
+        public TreeListNodes Owner { get; private set; }
+        public TreeListNode Node { get; set; }
+    }
+
+    public delegate void CreateCustomNodeEventHandler(object sender, CreateCustomNodeEventArgs e);
+
+    public class GetCustomNodeCellStyleEventArgs : NodeEventArgs
+    {
+        private AppearanceObject appearance = new AppearanceObject();
+
+        internal GetCustomNodeCellStyleEventArgs(TreeListNode node)
+            : base(node)
+        {
+        }
+
+        public AppearanceObject Appearance { get { return appearance; } }
+    }
+
+    public delegate void GetCustomNodeCellStyleEventHandler(object sender, GetCustomNodeCellStyleEventArgs e);
+
+    // Raised by a sorting tree list; this one keeps nodes in the order they were added.
+    public class CompareNodeValuesEventArgs : EventArgs
+    {
+        public TreeListNode Node1 { get; internal set; }
+        public TreeListNode Node2 { get; internal set; }
+        public SortOrder SortOrder { get; internal set; }
+        public int Result { get; set; }
+    }
+
+    public delegate void CompareNodeValuesEventHandler(object sender, CompareNodeValuesEventArgs e);
+
+    // The custom-draw events below are not raised: the tree view draws its nodes itself.
+    public class CustomDrawEmptyAreaEventArgs : EventArgs
+    {
+        public Graphics Graphics { get; internal set; }
+        public Rectangle Bounds { get; internal set; }
+        public bool Handled { get; set; }
+    }
+
+    public delegate void CustomDrawEmptyAreaEventHandler(object sender, CustomDrawEmptyAreaEventArgs e);
+
+    public class CustomDrawNodeCellEventArgs : NodeEventArgs
+    {
+        internal CustomDrawNodeCellEventArgs(TreeListNode node)
+            : base(node)
+        {
+        }
+
+        public TreeListColumn Column { get; internal set; }
+        public Rectangle Bounds { get; internal set; }
+        public Graphics Graphics { get; internal set; }
+        public DevExpress.Utils.Drawing.GraphicsCache Cache { get; internal set; }
+        public AppearanceObject Appearance { get; internal set; }
+        public string CellText { get; set; }
+        public DevExpress.XtraEditors.ViewInfo.BaseEditViewInfo EditViewInfo { get; internal set; }
+        public bool Handled { get; set; }
+    }
+
+    public delegate void CustomDrawNodeCellEventHandler(object sender, CustomDrawNodeCellEventArgs e);
+
+    public class CustomDrawNodeCheckBoxEventArgs : NodeEventArgs
+    {
+        internal CustomDrawNodeCheckBoxEventArgs(TreeListNode node)
+            : base(node)
+        {
+        }
+
+        public DevExpress.Utils.Drawing.ObjectInfoArgs ObjectArgs { get; internal set; }
+
+        public bool Handled { get; set; }
+    }
+
+    public delegate void CustomDrawNodeCheckBoxEventHandler(object sender, CustomDrawNodeCheckBoxEventArgs e);
+
+    public class TreeListMenuEventArgs : EventArgs
+    {
+        private DevExpress.Utils.Menu.DXPopupMenu menu = new DevExpress.Utils.Menu.DXPopupMenu();
+
+        public DevExpress.Utils.Menu.DXPopupMenu Menu { get { return menu; } }
+    }
+
+    public delegate void TreeListMenuEventHandler(object sender, TreeListMenuEventArgs e);
 
     public class TreeListOptionsView
     {
@@ -366,6 +473,8 @@ namespace DevExpress.XtraTreeList
         }
 
         public bool ShowButtons { get; set; }
+        public bool ShowColumns { get; set; }
+        public bool ShowFocusedFrame { get; set; }
         public bool ShowIndicator { get; set; }
         public bool ShowHorzLines { get; set; }
         public bool ShowVertLines { get; set; }
@@ -377,6 +486,10 @@ namespace DevExpress.XtraTreeList
     public class TreeListOptionsBehavior
     {
         public bool Editable { get; set; }
+        public bool ExpandNodeOnDrag { get; set; }
+        public bool ImmediateEditor { get; set; }
+        public bool KeepSelectedOnClick { get; set; }
+        public bool ResizeNodes { get; set; }
     }
 
     public class TreeListOptionsSelection
@@ -390,10 +503,14 @@ namespace DevExpress.XtraTreeList
         private AppearanceObject evenRow = new AppearanceObject();
         private AppearanceObject oddRow = new AppearanceObject();
         private AppearanceObject treeLine = new AppearanceObject();
+        private AppearanceObject horzLine = new AppearanceObject();
+        private AppearanceObject vertLine = new AppearanceObject();
 
         public AppearanceObject EvenRow { get { return evenRow; } }
         public AppearanceObject OddRow { get { return oddRow; } }
         public AppearanceObject TreeLine { get { return treeLine; } }
+        public AppearanceObject HorzLine { get { return horzLine; } }
+        public AppearanceObject VertLine { get { return vertLine; } }
     }
 
     // A tree view whose nodes show the values of the visible columns, with the tree list's events
@@ -408,7 +525,8 @@ namespace DevExpress.XtraTreeList
         private TreeListAppearanceCollection appearance = new TreeListAppearanceCollection();
         private object selectImageList;
         private bool settingCheck;
-        private TreeListNode lastFocused;
+        private int nextId;
+        private List<StyleFormatConditions.StyleFormatCondition> formatConditions = new List<StyleFormatConditions.StyleFormatCondition>();
 
         public TreeList()
         {
@@ -443,6 +561,22 @@ namespace DevExpress.XtraTreeList
             }
         }
 
+        public TreeListState State { get { return TreeListState.Regular; } }
+        public List<StyleFormatConditions.StyleFormatCondition> FormatConditions { get { return formatConditions; } }
+
+        public int TopVisibleNodeIndex
+        {
+            get
+            {
+                int index = 0;
+                for (TreeNode node = TopNode == null ? null : TopNode.PrevVisibleNode; node != null; node = node.PrevVisibleNode)
+                {
+                    index++;
+                }
+                return index;
+            }
+        }
+
         public TreeListNode FocusedNode
         {
             get { return SelectedNode == null ? null : SelectedNode.Tag as TreeListNode; }
@@ -456,14 +590,64 @@ namespace DevExpress.XtraTreeList
         public event BeforeFocusNodeEventHandler BeforeFocusNode;
         public event NodeEventHandler AfterFocusNode;
         public event FocusedNodeChangedEventHandler FocusedNodeChanged;
+        public event CreateCustomNodeEventHandler CreateCustomNode;
+        public event GetCustomNodeCellStyleEventHandler NodeCellStyle;
+        public event CompareNodeValuesEventHandler CompareNodeValues;
+        public event CustomDrawEmptyAreaEventHandler CustomDrawEmptyArea;
+        public event CustomDrawNodeCellEventHandler CustomDrawNodeCell;
+        public event CustomDrawNodeCheckBoxEventHandler CustomDrawNodeCheckBox;
+        public event TreeListMenuEventHandler ShowTreeListMenu;
 
         // data is the row of column values (an object array).
+        public void MakeNodeVisible(TreeListNode node)
+        {
+            node.View.EnsureVisible();
+        }
+
         public TreeListNode AppendNode(object data, TreeListNode parentNode)
         {
-            TreeListNode node = new TreeListNode(this, parentNode);
+            TreeListNodes owner = parentNode == null ? nodes : parentNode.Nodes;
+            CreateCustomNodeEventArgs args = new CreateCustomNodeEventArgs(nextId++, owner);
+            CreateCustomNode?.Invoke(this, args);
+            TreeListNode node = args.Node ?? new TreeListNode(args.NodeID, owner);
             node.SetValues(data as object[]);
-            (parentNode == null ? nodes : parentNode.Nodes).Add(node);
+            owner.Add(node);
             return node;
+        }
+
+        // The designer's form: the parent by its id, -1 for a root node.
+        public TreeListNode AppendNode(object data, int parentNodeId)
+        {
+            return AppendNode(data, FindNodeById(nodes, parentNodeId));
+        }
+
+        public TreeListNode AppendNode(object data, int parentNodeId, int imageIndex, int selectImageIndex, int stateImageIndex)
+        {
+            TreeListNode node = AppendNode(data, parentNodeId);
+            node.ImageIndex = imageIndex;
+            node.SelectImageIndex = selectImageIndex;
+            node.StateImageIndex = stateImageIndex;
+            return node;
+        }
+
+        public TreeListNode AppendNode(object data, int parentNodeId, int imageIndex, int selectImageIndex, int stateImageIndex, CheckState checkState)
+        {
+            TreeListNode node = AppendNode(data, parentNodeId, imageIndex, selectImageIndex, stateImageIndex);
+            node.CheckState = checkState;
+            return node;
+        }
+
+        private TreeListNode FindNodeById(TreeListNodes list, int id)
+        {
+            foreach (TreeListNode node in list)
+            {
+                TreeListNode found = node.Id == id ? node : FindNodeById(node.Nodes, id);
+                if (found != null)
+                {
+                    return found;
+                }
+            }
+            return null;
         }
 
         public void SetFocusedNode(TreeListNode node)
@@ -503,6 +687,9 @@ namespace DevExpress.XtraTreeList
                 case TreeViewHitTestLocations.PlusMinus:
                     info.HitInfoType = HitInfoType.Button;
                     break;
+                case TreeViewHitTestLocations.Indent:
+                    info.HitInfoType = HitInfoType.RowIndent;
+                    break;
                 case TreeViewHitTestLocations.StateImage:
                     info.HitInfoType = HitInfoType.StateImage;
                     break;
@@ -510,10 +697,11 @@ namespace DevExpress.XtraTreeList
                     info.HitInfoType = HitInfoType.SelectImage;
                     break;
                 case TreeViewHitTestLocations.Label:
+                case TreeViewHitTestLocations.RightOfLabel:
                     info.HitInfoType = HitInfoType.Cell;
                     break;
                 default:
-                    info.HitInfoType = info.Node == null ? HitInfoType.Empty : HitInfoType.None;
+                    info.HitInfoType = info.Node == null ? HitInfoType.Empty : HitInfoType.Row;
                     break;
             }
             foreach (TreeListColumn column in VisibleColumns())
@@ -535,6 +723,10 @@ namespace DevExpress.XtraTreeList
         }
 
         public void BestFitColumns()
+        {
+        }
+
+        public void BestFitColumns(bool applyAutoWidth)
         {
         }
 
@@ -568,12 +760,12 @@ namespace DevExpress.XtraTreeList
             return string.IsNullOrEmpty(name) ? 0 : -1;
         }
 
-        private List<TreeListColumn> VisibleColumns()
+        internal List<TreeListColumn> VisibleColumns()
         {
             List<TreeListColumn> list = new List<TreeListColumn>();
             foreach (TreeListColumn column in columns)
             {
-                if (column.Visible && column.VisibleIndex >= 0)
+                if (column.Visible)
                 {
                     list.Add(column);
                 }
@@ -590,6 +782,12 @@ namespace DevExpress.XtraTreeList
                 texts.Add(node.GetDisplayText(column));
             }
             node.View.Text = string.Join("    ", texts.ToArray());
+            if (NodeCellStyle != null)
+            {
+                GetCustomNodeCellStyleEventArgs args = new GetCustomNodeCellStyleEventArgs(node);
+                NodeCellStyle(this, args);
+                node.View.NodeFont = args.Appearance.Font;
+            }
         }
 
         internal void RefreshTexts()
@@ -627,7 +825,7 @@ namespace DevExpress.XtraTreeList
             {
                 return;
             }
-            CheckNodeEventArgs args = new CheckNodeEventArgs(node, node.CheckState, e.Node.Checked ? CheckState.Unchecked : CheckState.Checked);
+            CheckNodeEventArgs args = new CheckNodeEventArgs(node, e.Node.Checked ? CheckState.Unchecked : CheckState.Checked);
             BeforeCheckNode?.Invoke(this, args);
             e.Cancel = !args.CanCheck;
         }
@@ -658,7 +856,6 @@ namespace DevExpress.XtraTreeList
             BeforeExpandEventArgs args = new BeforeExpandEventArgs(node);
             BeforeExpand?.Invoke(this, args);
             TreeListNodes.RemovePlaceholders(e.Node.Nodes);
-            e.Cancel = !args.CanExpand;
         }
 
         protected override void OnAfterCollapse(TreeViewEventArgs e)
@@ -674,19 +871,22 @@ namespace DevExpress.XtraTreeList
         protected override void OnBeforeSelect(TreeViewCancelEventArgs e)
         {
             base.OnBeforeSelect(e);
-            BeforeFocusNodeEventArgs args = new BeforeFocusNodeEventArgs(FocusedNode, e.Node == null ? null : e.Node.Tag as TreeListNode);
-            BeforeFocusNode?.Invoke(this, args);
-            e.Cancel = !args.CanFocus;
+            BeforeFocusNode?.Invoke(this, new BeforeFocusNodeEventArgs(e.Node == null ? null : e.Node.Tag as TreeListNode));
         }
 
         protected override void OnAfterSelect(TreeViewEventArgs e)
         {
             base.OnAfterSelect(e);
             TreeListNode node = e.Node == null ? null : e.Node.Tag as TreeListNode;
-            TreeListNode old = lastFocused;
-            lastFocused = node;
-            FocusedNodeChanged?.Invoke(this, new FocusedNodeChangedEventArgs(old, node));
+            FocusedNodeChanged?.Invoke(this, new FocusedNodeChangedEventArgs(node));
             AfterFocusNode?.Invoke(this, new NodeEventArgs(node));
         }
+    }
+}
+
+namespace DevExpress.XtraTreeList.StyleFormatConditions
+{
+    public class StyleFormatCondition
+    {
     }
 }
