@@ -1,32 +1,30 @@
-using System;
 using GaldaLor.SnapManager;
 using Xunit;
 
 namespace SnapManager.Tests
 {
+    [Collection("service")]
     public class ServiceStartTests
     {
+        private readonly ServiceFixture service;
+
+        public ServiceStartTests(ServiceFixture service)
+        {
+            this.service = service;
+        }
+
         /// <summary>
-        /// Starts a service as SnapMgrServiceHost.OnStart does, from the service's App.config, and
-        /// calls it through its 001 client on localhost.
+        /// The services OnStart hosts answer their 001 clients on localhost.
         /// </summary>
         [Fact]
-        public void ApplicationManagementServiceAnswersItsClient()
+        public void StartedServicesAnswerTheirClients()
         {
-            SmAppManagementService service = new SmAppManagementService();
-            service.Start(null);
-            try
-            {
-                SnapManagerServer server = new SnapManagerServer(PortConstants.LOCALHOST, PortConstants.DEFAULTPORT);
-                SmGetApplicationsResponse response = AppMgmtServiceClientFactory.CreateInstance(server).channel.GetApplicationsSupported(new SmGetApplicationsRequest());
+            SmGetApplicationsResponse response = AppMgmtServiceClientFactory.CreateInstance(service.Server).channel.GetApplicationsSupported(new SmGetApplicationsRequest());
+            Assert.Equal(ApplicationTypeConstants.HYPERV_ROOT, response.SmAppTypelist[0].Name);
+            Assert.Equal(ApplicationTypeConstants.HYPERV_VM, response.SmAppTypelist[0].AppObjectTypes[0].Type);
 
-                Assert.Equal(ApplicationTypeConstants.HYPERV_ROOT, response.SmAppTypelist[0].Name);
-                Assert.Equal(ApplicationTypeConstants.HYPERV_VM, response.SmAppTypelist[0].AppObjectTypes[0].Type);
-            }
-            finally
-            {
-                service.Stop(null, TimeSpan.FromSeconds(5));
-            }
+            SmGetRegisteredHostsResponse hosts = HostRegistrationMgmtServiceClientFactory.CreateInstance(service.Server).channel.GetRegisteredHosts(new SmGetRegisteredHostsRequest());
+            Assert.Empty(hosts.HostInfo.Hosts);
         }
     }
 }

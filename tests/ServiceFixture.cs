@@ -1,0 +1,71 @@
+using System;
+using System.IO;
+using System.Reflection;
+using GaldaLor.SnapManager;
+using Xunit;
+
+namespace SnapManager.Tests
+{
+    /// <summary>
+    /// The whole service, started in this process as SnapMgrServiceHost.OnStart starts it, on a
+    /// fresh registry and fresh stand-in data; stopped by OnStop.
+    /// </summary>
+    public sealed class ServiceFixture : IDisposable
+    {
+        public static readonly string DataDirectory = Path.Combine(Path.GetTempPath(), "smtests-" + Guid.NewGuid().ToString("N"));
+
+        private readonly SnapMgrServiceHost host = new SnapMgrServiceHost();
+
+        public ServiceFixture()
+        {
+            Call("OnStart", new object[] { new string[0] });
+        }
+
+        public SnapManagerServer Server
+        {
+            get { return new SnapManagerServer(PortConstants.LOCALHOST, PortConstants.DEFAULTPORT); }
+        }
+
+        public void Dispose()
+        {
+            Call("OnStop", null);
+        }
+
+        private void Call(string method, object[] args)
+        {
+            typeof(SnapMgrServiceHost).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(host, args);
+        }
+
+        /// <summary>
+        /// Runs before any test touches the registry or the stand-ins: both get folders of their own.
+        /// </summary>
+        internal static void Initialize()
+        {
+            Directory.CreateDirectory(DataDirectory);
+            Environment.SetEnvironmentVariable("SNAPMANAGER_STUB_DATA", Path.Combine(DataDirectory, "stubdata"));
+            Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(DataDirectory, "registry"));
+        }
+    }
+
+    [CollectionDefinition("service")]
+    public class ServiceCollection : ICollectionFixture<ServiceFixture>
+    {
+    }
+
+    internal static class ModuleSetup
+    {
+        [System.Runtime.CompilerServices.ModuleInitializer]
+        internal static void Run()
+        {
+            ServiceFixture.Initialize();
+        }
+    }
+}
+
+namespace System.Runtime.CompilerServices
+{
+    [AttributeUsage(AttributeTargets.Method)]
+    internal sealed class ModuleInitializerAttribute : Attribute
+    {
+    }
+}
