@@ -171,6 +171,7 @@ namespace GaldaLor.SnapManager
             string[] pathOnDevice = fileSystem.FileSystemIdentifier.Split(':');
             SDStorageResource parent = fileSystem.parents[0];
             SDStorageFootprint footprint = new SDStorageFootprint();
+            DAPISecurityStyle style;
             if (parent.ResourceType == ResourceType.SDSMBShare)
             {
                 footprint.HostResource = new SDCIFSShare { ResourceType = ResourceType.SDSMBShare, ResourceName = parent.ResourceName, VServer = pathOnDevice[0] };
@@ -196,7 +197,7 @@ namespace GaldaLor.SnapManager
                 {
                     StorageSystemId = new SDNetworkResourceId { Name = pathOnDevice[1] },
                     LunPath = "/vol/" + pathOnDevice[2],
-                    Volume = new SDStorageSystemVolume { FullPath = "/vol/" + pathOnDevice[2] }
+                    Volume = new SDStorageSystemVolume { FullPath = "/vol/" + pathOnDevice[2], VolumeSecurityStyle = Enum.TryParse(pathOnDevice[0], true, out style) ? (int?)style : null }
                 };
             }
             return footprint;

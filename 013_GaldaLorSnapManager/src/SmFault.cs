@@ -9,6 +9,7 @@ namespace GaldaLor.SnapManager
 	/// so a caught error can be rebuilt on the client side.
 	/// </summary>
 	[DataContract(Namespace = SmGlobals.NS_SM)]
+	[KnownType(typeof(SmBackupResponse))]
 	public class SmFault
 	{
 		protected int nErrorCode;

@@ -588,7 +588,10 @@ namespace GaldaLor.SnapManager
                 Directory.CreateDirectory(sReportDirectory);
             }
 
-            
+            if (DoesShareExist(Environment.MachineName, ReportConstants._reportShare))
+            {
+                return;
+            }
             LogManager.Log("DoesShareExist returned false, so creating the share");
             LogManager.Log("SMNativeSystemAdaptor::CreateShare called");
             SnapMgrAdaptor.SMNativeSystemAdaptor systemAdaptor = new SnapMgrAdaptor.SMNativeSystemAdaptor();
