@@ -21,7 +21,9 @@ namespace TaskScheduler
             {
                 root = Path.Combine(Path.GetDirectoryName(typeof(ScheduledTasks).Assembly.Location), "stubdata");
             }
-            folder = Path.Combine(root, "tasks", computer.TrimStart('\\').ToLowerInvariant());
+            // This machine's scheduler is the same under "localhost" and under its own name.
+            string name = computer.TrimStart('\\').ToLowerInvariant();
+            folder = Path.Combine(root, "tasks", name == "localhost" ? Environment.MachineName.ToLowerInvariant() : name);
         }
 
         public string[] GetTaskNames()

@@ -1,0 +1,132 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Management.Automation;
+using System.Management.Automation.Runspaces;
+using GaldaLor.SnapManager;
+using Microsoft.Win32;
+using Xunit;
+
+namespace SnapManager.Tests
+{
+    /// <summary>
+    /// Backup (on demand and scheduled), the backup list and restore, from the cmdlet lines and the
+    /// job launcher, against the service hosted in-process. No licence is stored: a backup ends at
+    /// the product's licence check.
+    /// </summary>
+    [Collection("service")]
+    public class BackupRestoreTests
+    {
+        private const string NotLicensed = "SnapManager for Hyper-V is not licensed on the host or in the Storage System, backup is aborted";
+        private static string policyId;
+        private readonly Runspace runspace;
+
+        public BackupRestoreTests(ServiceFixture service)
+        {
+            RunspaceConfiguration configuration = RunspaceConfiguration.Create();
+            PSSnapInException warning;
+            configuration.AddPSSnapIn("SM for Hyper-V Production Service", out warning);
+            runspace = RunspaceFactory.CreateRunspace(configuration);
+            runspace.Open();
+            lock (typeof(BackupRestoreTests))
+            {
+                if (policyId == null)
+                {
+                    policyId = Prepare(service);
+                }
+            }
+        }
+
+        /// <summary>
+        /// This host registered and configured (SnapInfo on the stand-in's LUN E:), dataset ds1 with
+        /// vm1 and a policy p1 with a daily schedule.
+        /// </summary>
+        private string Prepare(ServiceFixture service)
+        {
+            // What the installer writes: the server key that the configuration lives under.
+            Registry.LocalMachine.CreateSubKey(string.Format(RegistryConstants.REG_KEY_SNAPMANAGER_HYPER_V, SnapManagerServer.GALDALOR_STR)).Close();
+            RegistryManager.SMRegistryPath = RegistryManager.GetSMServerRegistryPath(RegistryConstants.REG_KEY_SNAPMANAGER_HYPER_V);
+            Run("Add-SMHVHost -HostName localhost");
+            Run("Add-SMHVDataSet -DataSetName ds1 -VMs @{Host='localhost'; Names='vm1'}");
+            Console.SetIn(new StringReader("secret\n"));
+            Run("Add-SMHVPolicy -PolicyName p1 -DatasetName ds1 -RetentionType Daily -EnableScheduler true -SchedulerJobName j1 -Hour 3 -Minute 0 -DaysInterval 1 -Credentials user1");
+            SmSetSnapInfoSettingsRequest snapInfo = new SmSetSnapInfoSettingsRequest();
+            snapInfo.Host = "localhost";
+            snapInfo.SnapInfoDirectory = @"E:\SnapInfo";
+            ConfigMgmtServiceClientFactory.CreateInstance(service.Server).channel.SetSnapInfoSettings(snapInfo);
+            return ((SmhvPSSnapin.PolicyInfo)Run("Get-SMHVPolicy -DatasetName ds1").Single().BaseObject).PolicyId;
+        }
+
+        private Pipeline pipeline;
+
+        private PSObject[] Run(string line)
+        {
+            pipeline = runspace.CreatePipeline(line);
+            return pipeline.Invoke().ToArray();
+        }
+
+        private string Refusal(string line)
+        {
+            RuntimeException refused = Assert.ThrowsAny<RuntimeException>(() => Run(line));
+            return refused.ErrorRecord.Exception.Message;
+        }
+
+        private string Progress()
+        {
+            return string.Join("\n", pipeline.Records.Where(r => r.Key == "VERBOSE").Select(r => r.Value.ToString()).ToArray());
+        }
+
+        /// <summary>
+        /// New-Backup reaches the engine's licence check and is refused with its message; the
+        /// cmdlet writes the progress it received and ends with an error. A dataset that does not
+        /// exist is refused by the cmdlet.
+        /// </summary>
+        [Fact]
+        public void OnDemandBackupIsRefusedByTheLicenceCheck()
+        {
+            Assert.Contains("create backup  operation failed", Refusal("New-Backup -Server localhost -Dataset ds1 -PolicyId " + policyId + " -BackupName b -Verbose"));
+            Assert.Contains("Preparing for backup", Progress());
+            Assert.Contains(NotLicensed, Progress());
+
+            Assert.Contains("'nods' is not found in the Dataset list", Refusal("New-Backup -Server localhost -Dataset nods -PolicyId " + policyId));
+        }
+
+        /// <summary>
+        /// The task Add-SMHVPolicy saved runs as the scheduler runs it and ends at the licence check:
+        /// SmJobLauncher exits -1 and writes the failed job to the event log.
+        /// </summary>
+        [Fact]
+        public void ScheduledBackupRunsTheSavedTask()
+        {
+            string task = File.ReadAllText(Path.Combine(Environment.GetEnvironmentVariable("SNAPMANAGER_STUB_DATA"), "tasks", Environment.MachineName.ToLowerInvariant(), "j1.job"));
+            string arguments = task.Substring(task.IndexOf("<Parameters>") + 12, task.IndexOf("</Parameters>") - task.IndexOf("<Parameters>") - 12);
+            Assert.StartsWith(" new-backup -ds 'ds1' -pid", arguments);
+            string launcher = Path.Combine(Path.GetDirectoryName(typeof(SnapMgrServiceHost).Assembly.Location), "SmJobLauncher.exe");
+            string eventLog = Path.Combine(ServiceFixture.DataDirectory, "eventlog");
+            ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + launcher + "\"" + arguments);
+            start.UseShellExecute = false;
+            start.EnvironmentVariables["MONO_EVENTLOG_TYPE"] = "local:" + eventLog;
+            using (Process process = Process.Start(start))
+            {
+                Assert.True(process.WaitForExit(300000));
+                Assert.Equal(255, process.ExitCode);
+            }
+            string entries = string.Concat(Directory.GetFiles(eventLog, "*.log", SearchOption.AllDirectories).Select(File.ReadAllText).ToArray());
+            Assert.Contains("An error occured while executing SnapManager backup job.", entries);
+            Assert.Contains("create backup  operation failed", entries);
+        }
+
+        /// <summary>
+        /// With no backup made: Get-Backup of the dataset writes nothing, Restore-Backup and
+        /// Delete-Backup refuse with their messages.
+        /// </summary>
+        [Fact]
+        public void BackupListAndRestoreWithNoBackups()
+        {
+            Assert.Empty(Run("Get-Backup -Server localhost -Dataset ds1"));
+            Assert.Contains("Could not find the specified backup", Refusal("Restore-Backup -Server localhost -ResourceName vm1 -BackupName nob"));
+            Assert.Contains("Invalid Input for Dataset or VM name or ID", Refusal("Delete-Backup -Server localhost -Backup nob"));
+        }
+    }
+}
