@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Management.Automation;
 using System.Management.Automation.Runspaces;
+using System.Security;
 using GaldaLor.SnapManager;
 using Microsoft.Win32;
 using Xunit;
@@ -49,8 +50,11 @@ namespace SnapManager.Tests
             RegistryManager.SMRegistryPath = RegistryManager.GetSMServerRegistryPath(RegistryConstants.REG_KEY_SNAPMANAGER_HYPER_V);
             Run("Add-SMHVHost -HostName localhost");
             Run("Add-SMHVDataSet -DataSetName ds1 -VMs @{Host='localhost'; Names='vm1'}");
-            Console.SetIn(new StringReader("secret\n"));
-            Run("Add-SMHVPolicy -PolicyName p1 -DatasetName ds1 -RetentionType Daily -EnableScheduler true -SchedulerJobName j1 -Hour 3 -Minute 0 -DaysInterval 1 -Credentials user1");
+            pipeline = runspace.CreatePipeline("Add-SMHVPolicy -PolicyName p1 -DatasetName ds1 -RetentionType Daily -EnableScheduler true -SchedulerJobName j1 -Hour 3 -Minute 0 -DaysInterval 1");
+            SecureString password = new SecureString();
+            password.AppendChar('p');
+            pipeline.Commands[0].Parameters.Add("Credentials", new PSCredential("user1", password));
+            pipeline.Invoke();
             SmSetSnapInfoSettingsRequest snapInfo = new SmSetSnapInfoSettingsRequest();
             snapInfo.Host = "localhost";
             snapInfo.SnapInfoDirectory = @"E:\SnapInfo";
@@ -107,14 +111,23 @@ namespace SnapManager.Tests
             ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + launcher + "\"" + arguments);
             start.UseShellExecute = false;
             start.EnvironmentVariables["MONO_EVENTLOG_TYPE"] = "local:" + eventLog;
+            bool exited;
             using (Process process = Process.Start(start))
             {
-                Assert.True(process.WaitForExit(300000));
-                Assert.Equal(255, process.ExitCode);
+                exited = process.WaitForExit(300000);
+                if (!exited)
+                {
+                    process.Kill();
+                }
+                else
+                {
+                    Assert.Equal(255, process.ExitCode);
+                }
             }
             string entries = string.Concat(Directory.GetFiles(eventLog, "*.log", SearchOption.AllDirectories).Select(File.ReadAllText).ToArray());
             Assert.Contains("An error occured while executing SnapManager backup job.", entries);
             Assert.Contains("create backup  operation failed", entries);
+            Assert.True(exited, "SmJobLauncher wrote its result but did not end");
         }
 
         /// <summary>
