@@ -68,7 +68,8 @@ namespace GaldaLor.SnapManager
                     }
                     else
                     {
-                        newClient.CloseServiceChannel();
+                        // Closed off the lock and this thread: a duplex close can wait out its whole timeout (Mono's always does).
+                        System.Threading.ThreadPool.QueueUserWorkItem(delegate { newClient.CloseServiceChannel(); });
                     }
                 }
                 return client;

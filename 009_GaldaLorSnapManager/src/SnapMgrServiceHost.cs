@@ -57,6 +57,12 @@ namespace GaldaLor.SnapManager
                     RegistryManager.SetParametersValue(RegistryConstants.REG_KEY_SMHV_SERVICE, "ImagePath", Assembly.GetExecutingAssembly().Location);
                     RegistryManager.SMHVInstalledPath = RegistryManager.GetSMHVInstalledPath();
                 }
+                // Nor the product's Server key, under which the configuration keeps each host's settings.
+                if (string.IsNullOrEmpty(RegistryManager.SMRegistryPath))
+                {
+                    RegistryManager.CreateRegistryKey(Microsoft.Win32.Registry.LocalMachine, RegistryConstants.REG_KEY_SNAPMANAGER_HYPER_V_GALDALOR_SVR);
+                    RegistryManager.SMRegistryPath = RegistryManager.GetSMServerRegistryPath(RegistryConstants.REG_KEY_SNAPMANAGER_HYPER_V);
+                }
                 string hostsFile = Path.Combine(Path.GetDirectoryName(RegistryManager.SMHVInstalledPath), HostRegistrationData._host_reg_info);
                 if (!File.Exists(hostsFile))
                 {

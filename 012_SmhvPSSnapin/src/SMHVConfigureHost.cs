@@ -645,6 +645,10 @@ namespace SmhvPSSnapin
                 // set only when the configuration operation reports SMOperationSuccess, so the
                 // host details below are written only after a successful run.
                 manualEvent.WaitOne();
+                if (operation.OperationStatus == SMOperationStatus.OperationFailed)
+                {
+                    throw new Exception(operation.OperationResult.Message);
+                }
                 // operation.ConfigurationHost is read after the wait, once the operation has
                 // completed.
                 WriteObject(HostInfo.GetHostInfo(operation.ConfigurationHost));
@@ -742,7 +746,7 @@ namespace SmhvPSSnapin
             // success status releases the waiting ConfigureHost.
             if (operation is SMConfigurationOperation)
             {
-                if (operation.OperationStatus == SMOperationStatus.OperationDone)
+                if (operation.OperationStatus == SMOperationStatus.OperationDone || operation.OperationStatus == SMOperationStatus.OperationFailed)
                 {
                     manualEvent.Set();
                 }

@@ -241,7 +241,11 @@ namespace GaldaLor.SnapManager
                 if (request.SnapInfoSettingsRequest != null && !string.IsNullOrEmpty(request.SnapInfoSettingsRequest.Host))
                 {
                     LogUtility.WriteLog("Retrieving the registered host for setting in the SetconfigurationSetting response");
-                    SmHost host = SmHostRegistrationManager.GetRegisteredHost(request.SnapInfoSettingsRequest.Host, true);
+                    // Asked of the manager in this process, not through this service's own localhost session:
+                    // Mono serves a session's calls one at a time, so the calls nested in that one never returned.
+                    SmGetRegisteredHostsRequest hostsRequest = new SmGetRegisteredHostsRequest();
+                    hostsRequest.CheckSMCoreConfigured = true;
+                    SmHost host = SmHostRegistrationManager.GetHostRegistrationMgr().GetRegisteredHosts(hostsRequest).HostInfo.Hosts.Find(h => h.Name.ToLower() == request.SnapInfoSettingsRequest.Host.ToLower());
                     if (host != null)
                     {
                         LogUtility.WriteLog("Retrieving the registered host done and now setting in the response");

@@ -223,6 +223,8 @@ namespace System.Management.Automation.Runspaces
                 cmdlet = (Cmdlet)Activator.CreateInstance(type);
                 cmdlet.pipeline = this;
                 cmdlet.MyInvocation = new InvocationInfo(attribute.VerbName + "-" + attribute.NounName);
+                // $ConfirmPreference is High: a cmdlet of high impact asks unless -Confirm:$false.
+                cmdlet.confirm = attribute.ConfirmImpact >= ConfirmImpact.High;
                 Bind(cmdlet, command);
                 cmdlet.BeginProcessing();
                 cmdlet.ProcessRecord();
