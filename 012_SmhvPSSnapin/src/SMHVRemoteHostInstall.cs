@@ -354,7 +354,7 @@ namespace SmhvPSSnapin
                     // This loop spins on the pipeline thread until PerformSMHVRemoteInstall sets
                     // InstallCompleted. It is the only place queued progress records reach
                     // WriteProgress, so it must keep running while the worker threads install.
-                    while (!InstallCompleted)
+                    while (!InstallCompleted || Queue.Count() > 0)
                     {
                         if (Queue != null && Queue.Count() > 0)
                         {

@@ -206,7 +206,7 @@ namespace SmhvPSSnapin
                 // Busy-waits until the second uninstall stage sets InstallCompleted, draining
                 // queued progress records on the calling thread because WriteProgress must be
                 // called from the pipeline thread.
-                while (InstallCompleted != true)
+                while (InstallCompleted != true || Queue.Count() > 0)
                 {
                     if (Queue != null && Queue.Count() > 0)
                     {

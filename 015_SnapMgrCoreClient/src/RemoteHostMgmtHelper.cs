@@ -249,13 +249,21 @@ namespace SnapMgrCoreClient
         {
             string user = string.IsNullOrEmpty(domain) ? userName : domain + "/" + userName;
             LogUtility.WriteLog("VerifyAndSetUserstoGroups host = " + hostName + " user = " + user);
-            using (DirectoryEntry group = new DirectoryEntry("WinNT://" + hostName + "/Administrators,group"))
+            try
             {
-                string path = "WinNT://" + user;
-                if (!(bool)group.Invoke("IsMember", new object[] { path }))
+                using (DirectoryEntry group = new DirectoryEntry("WinNT://" + hostName + "/Administrators,group"))
                 {
-                    group.Invoke("Add", new object[] { path });
+                    string path = "WinNT://" + user;
+                    if (!(bool)group.Invoke("IsMember", new object[] { path }))
+                    {
+                        group.Invoke("Add", new object[] { path });
+                    }
                 }
+            }
+            catch (Exception ex)
+            {
+                // The install goes on; the installer reports whether the user may install.
+                LogUtility.WriteLog("VerifyAndSetUserstoGroups could not check the Administrators group of " + hostName + ": " + ex.Message);
             }
         }
 

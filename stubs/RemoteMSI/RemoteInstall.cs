@@ -86,7 +86,7 @@ namespace RemoteMSI
             Report(host, StatusEnum.InProgress, 0, "Resolving the host " + host + ".");
             try
             {
-                Dns.GetHostAddresses(host);
+                Dns.GetHostAddresses(host.TrimEnd('.'));
                 return true;
             }
             catch (Exception ex)
