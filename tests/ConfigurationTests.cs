@@ -1,0 +1,195 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Management.Automation;
+using System.Management.Automation.Runspaces;
+using System.Security;
+using System.Windows.Forms;
+using DevExpress.XtraEditors;
+using GaldaLor.SnapManager;
+using SmhvUISnapin;
+using SnapMgrCoreClient;
+using SnapMgrHelper;
+using Xunit;
+
+namespace SnapManager.Tests
+{
+    [Collection("service")]
+    public class ConfigurationTests
+    {
+        private readonly ServiceFixture service;
+
+        public ConfigurationTests(ServiceFixture service)
+        {
+            this.service = service;
+        }
+
+        /// <summary>
+        /// The host's licence form: no key stored reads as null status; a typed key is stored and
+        /// reads back as not licensed.
+        /// </summary>
+        [Fact]
+        public void LicenceFormStoresATypedKeyThatReadsNotLicensed()
+        {
+            ISmConfigManagement config = ConfigMgmtServiceClientFactory.CreateInstance(service.Server).channel;
+            Assert.Null(config.GetLicenseStatus(new SmGetLicenseStatusRequest()).Status);
+
+            SMLicenseForm form = new SMLicenseForm("localhost");
+            Find<TextEdit>(form).Single().Text = "TYPED-KEY";
+            ClickOk(form);
+
+            LicenseStatus status = config.GetLicenseStatus(new SmGetLicenseStatusRequest()).Status.Single();
+            Assert.Equal("TYPED-KEY", status.LicenseKey);
+            Assert.Equal(ModuleLicenseStatus.eModuleNotLicensed, status.Status);
+            Assert.False(SmConfigurationManager.GetConfigurationManager().IsProductLicensed());
+        }
+
+        /// <summary>
+        /// The wizard's export writes the datasets to a file; importing it brings back a dataset
+        /// whose file is missing.
+        /// </summary>
+        [Fact]
+        public void ExportedDatasetIsImportedBack()
+        {
+            SmCreateProtectionGroupRequest create = new SmCreateProtectionGroupRequest();
+            create.ProtectionGroup = new SmMgmtGroup();
+            create.ProtectionGroup.Name = "exported";
+            ProtectionGroupManagementClientFactory.CreateInstance(service.Server).channel.CreateProtectionGroup(create);
+            string file = Path.Combine(ServiceFixture.DataDirectory, SmImportExportManager.SMHVConfig);
+            Assert.Equal(SMOperationStatus.OperationDone, ImportExport(enumImportExportOperation.ExportOperation, file).OperationStatus);
+
+            string dataset = Path.Combine(Path.GetDirectoryName(typeof(SmImportExportManager).Assembly.Location), SmProtectionGroupManager._protection_group_dir, "exported.pg");
+            File.Delete(dataset);
+            Assert.Equal(SMOperationStatus.OperationDone, ImportExport(enumImportExportOperation.ImportOperation, file).OperationStatus);
+            Assert.Equal("exported", SmSerializer.DeSerialize<SmMgmtGroup>(dataset).Name);
+        }
+
+        /// <summary>
+        /// Remote install per storage system goes on without keys: the cluster check finds no
+        /// cluster and the installer's steps come back as progress.
+        /// </summary>
+        [Fact]
+        public void RemoteInstallPerStorageReportsEachStep()
+        {
+            foreach (ProductCode code in new[] { ProductCode.SDW, ProductCode.SMHV })
+            {
+                File.WriteAllText(Util.GetLocalMsiPath(code), string.Empty);
+            }
+            Pipeline pipeline = RemoteInstall(false);
+            pipeline.Invoke();
+
+            List<string> progress = pipeline.Records.Select(r => ((ProgressRecord)r.Value).StatusDescription).ToList();
+            Assert.Contains(progress, p => p.Contains("SDW.msi were checked"));
+            Assert.Contains(progress, p => p.Contains("SMHV.msi were checked"));
+        }
+
+        /// <summary>
+        /// This host is no cluster: the cluster service says so and the wrapper's callers get the
+        /// not-a-cluster answers.
+        /// </summary>
+        [Fact]
+        public void ClusterQueriesAnswerNotACluster()
+        {
+            SMWMIClusterWrapper wrapper = new SMWMIClusterWrapper(PortConstants.LOCALHOST);
+            string name;
+            List<string> nodes;
+            Assert.False(wrapper.IsClusterSystem(out name, out nodes));
+            Assert.Empty(nodes);
+            List<SmHost> members;
+            wrapper.GetClusterMembers(out members);
+            Assert.Empty(members);
+        }
+
+        /// <summary>
+        /// The storage connection form adds a connection, lists it with its password and removes it;
+        /// the storage service keeps the password encrypted.
+        /// </summary>
+        [Fact]
+        public void StorageConnectionIsAddedListedAndRemoved()
+        {
+            SmHost host = new SmHost();
+            host.Name = PortConstants.LOCALHOST;
+            StorageConnectionSettingsForm form = new StorageConnectionSettingsForm(host);
+            Find<StorageConnectionControl>(form).Single().StorageData.Rows.Add("filer1", "admin", "Secret1", "Https", "443");
+            ClickOk(form);
+
+            form = new StorageConnectionSettingsForm(host);
+            StorageConnectionControl control = Find<StorageConnectionControl>(form).Single();
+            Assert.Equal(new object[] { "filer1", "admin", "Secret1", "Https", "443" }, control.StorageData.Rows[0].ItemArray);
+            Assert.DoesNotContain("Secret1", File.ReadAllText(Path.Combine(Environment.GetEnvironmentVariable("SNAPMANAGER_STUB_DATA"), "StorageState.xml")));
+            control.StorageData.Rows.RemoveAt(0);
+            ClickOk(form);
+
+            Assert.Equal(0, Find<StorageConnectionControl>(new StorageConnectionSettingsForm(host)).Single().StorageData.Rows.Count);
+        }
+
+        /// <summary>
+        /// Refusals with the code's messages: a file that is no export, a licence key at remote
+        /// install, a host name that does not resolve.
+        /// </summary>
+        [Fact]
+        public void RefusalsCarryTheCodesMessages()
+        {
+            string bad = Path.Combine(ServiceFixture.DataDirectory, "not-an-export.xml");
+            File.WriteAllText(bad, "<other/>");
+            SMOperation import = ImportExport(enumImportExportOperation.ImportOperation, bad);
+            Assert.Equal(SMOperationStatus.OperationFailed, import.OperationStatus);
+            Assert.StartsWith("An error occured while de-serializing object of type: GaldaLor.SnapManager.SmHostDataset", import.OperationResult.Message);
+
+            Assert.Equal("Remote intall failed:", Assert.Throws<RuntimeException>(() => RemoteInstall(true).Invoke()).Message);
+            Pipeline unresolved = RemoteInstall(false);
+            unresolved.Commands[0].Parameters[0] = new CommandParameter("Host", "nosuchhost.invalid");
+            Assert.Equal("Remote intall failed:", Assert.Throws<RuntimeException>(() => unresolved.Invoke()).Message);
+        }
+
+        private static SMOperation ImportExport(enumImportExportOperation mode, string file)
+        {
+            SmImExFilePath path = new SmImExFilePath();
+            path.FilePath = file;
+            ImportExportOperation operation = new ImportExportOperation(mode, path, PortConstants.LOCALHOST);
+            new ImportExportDelegator(new ImportExportWizard(), operation).Run();
+            return operation;
+        }
+
+        private static Pipeline RemoteInstall(bool withKeys)
+        {
+            RunspaceConfiguration configuration = RunspaceConfiguration.Create();
+            PSSnapInException warning;
+            configuration.AddPSSnapIn("SM for Hyper-V Production Service", out warning);
+            Runspace runspace = RunspaceFactory.CreateRunspace(configuration);
+            runspace.Open();
+            SecureString password = new SecureString();
+            password.AppendChar('p');
+            Command command = new Command("Invoke-SMHVRemoteHostInstall");
+            command.Parameters.Add("Host", PortConstants.LOCALHOST);
+            command.Parameters.Add("Credential", new PSCredential(@"dom\admin", password));
+            command.Parameters.Add(withKeys ? "SDWLicensekey" : "InstallPerStorage", withKeys ? (object)"SDW-KEY" : true);
+            command.Parameters.Add("SMHVLicensekey", "SMHV-KEY");
+            Pipeline pipeline = runspace.CreatePipeline();
+            pipeline.Commands.Add(command);
+            return pipeline;
+        }
+
+        private static IEnumerable<T> Find<T>(Control parent) where T : Control
+        {
+            foreach (Control child in parent.Controls)
+            {
+                if (child is T)
+                {
+                    yield return (T)child;
+                }
+                foreach (T found in Find<T>(child))
+                {
+                    yield return found;
+                }
+            }
+        }
+
+        private static void ClickOk(Form form)
+        {
+            form.Show();
+            Find<SimpleButton>(form).Single(b => b.Text == "OK").PerformClick();
+        }
+    }
+}
