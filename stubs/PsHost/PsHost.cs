@@ -14,7 +14,15 @@ namespace PsHost
     /// </summary>
     public static class Program
     {
+        /// <summary>Ends the process as a shell's exit does, whatever calls the snap-in's background threads still wait on.</summary>
         public static int Main(string[] args)
+        {
+            int exitCode = Start(args);
+            Environment.Exit(exitCode);
+            return exitCode;
+        }
+
+        private static int Start(string[] args)
         {
             int first = 0;
             RunspaceConfiguration configuration = RunspaceConfiguration.Create();
