@@ -280,7 +280,7 @@ namespace SmhvPSSnapin
                 // Start the delegator.
                 SnapMgrCoreClient.ProtectionGroupCreateDelegator protectionGroupCreateDelegator = new SnapMgrCoreClient.ProtectionGroupCreateDelegator(this, protectionCreateOperation);
                 protectionGroupCreateDelegator.Start();
-                // Released only on a successful modify; any other status leaves this wait blocked.
+                // Released when the modify is done or has failed.
                 manualEvent.WaitOne();
                 base.WriteObject(DataSet.CreateDataSet(m_group)); 
             }
@@ -405,7 +405,7 @@ namespace SmhvPSSnapin
         {
             if (op is SnapMgrCoreClient.ProtectionCreateOperation)
             {
-                if (op.OperationStatus == GaldaLor.SnapManager.SMOperationStatus.OperationDone)
+                if (op.OperationStatus == GaldaLor.SnapManager.SMOperationStatus.OperationDone || op.OperationStatus == GaldaLor.SnapManager.SMOperationStatus.OperationFailed)
                 {
                     manualEvent.Set();
                 }

@@ -430,8 +430,7 @@ namespace SmhvPSSnapin
                 }
 
                 policyThread.Start();
-                // Blocks until SetOperationStatus sees the policy operation reach COMPLETED or
-                // ABORTED; any other final status leaves this call waiting with no timeout.
+                // Blocks until SetOperationStatus sees the policy operation done, aborted or failed.
                 manualEvent.WaitOne();
 
                 WriteObject(PolicyInfo.GetPolicyDetails(m_group, m_policy));
@@ -632,7 +631,8 @@ namespace SmhvPSSnapin
             if (operation is PolicyMgmtOperation)
             {
                 if (operation.OperationStatus == SMOperationStatus.OperationDone
-                    || operation.OperationStatus == SMOperationStatus.OperationAborted)
+                    || operation.OperationStatus == SMOperationStatus.OperationAborted
+                    || operation.OperationStatus == SMOperationStatus.OperationFailed)
                 {
                     manualEvent.Set();
                 }

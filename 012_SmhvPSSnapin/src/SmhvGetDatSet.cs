@@ -551,8 +551,7 @@ namespace SmhvPSSnapin
                 AddResourcetoProtectionGroup();
 
                 // The event is created before the create operation starts, because
-                // SetOperationStatus calls Set on it when the operation reports success. Any other
-                // status never sets it, so WaitOne keeps waiting.
+                // SetOperationStatus calls Set on it when the operation is done or has failed.
                 manualEvent = new ManualResetEvent(false);               
                 ProtectionCreateOperation snapshotOp = new ProtectionCreateOperation("localhost", m_group);
                 ProtectionGroupCreateDelegator snapshotThread = new ProtectionGroupCreateDelegator(this, snapshotOp);
@@ -705,11 +704,11 @@ namespace SmhvPSSnapin
         /// <param name="op"></param>
         public void SetOperationStatus(SMOperation op)
         {
-            // Called back for both operation kinds. Only success sets the event or lowers the
-            // counter, so a failed operation leaves the caller waiting.
+            // Called back for both operation kinds. Done or failed sets the event; only success
+            // lowers the counter, so a failed enumeration leaves the caller waiting.
             if (op is ProtectionCreateOperation)
             {
-                if (op.OperationStatus == SMOperationStatus.OperationDone)
+                if (op.OperationStatus == SMOperationStatus.OperationDone || op.OperationStatus == SMOperationStatus.OperationFailed)
                 {
                     manualEvent.Set();
                 }

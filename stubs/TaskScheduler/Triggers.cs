@@ -96,17 +96,17 @@ namespace TaskScheduler
     public class WeeklyTrigger : Trigger
     {
         [DataMember]
-        private DaysOfTheWeek days;
+        private int days;
 
         public WeeklyTrigger(short hour, short minutes, DaysOfTheWeek daysOfTheWeek)
             : base(hour, minutes)
         {
-            days = daysOfTheWeek;
+            days = (int)daysOfTheWeek;
         }
 
         protected override bool DueOn(DateTime day)
         {
-            return (days & (DaysOfTheWeek)(1 << (int)day.DayOfWeek)) != 0;
+            return (days & (1 << (int)day.DayOfWeek)) != 0;
         }
     }
 
@@ -116,18 +116,18 @@ namespace TaskScheduler
         [DataMember]
         private int[] days;
         [DataMember]
-        private MonthsOfTheYear months;
+        private int months;
 
         public MonthlyTrigger(short hour, short minutes, int[] daysOfTheMonth, MonthsOfTheYear months)
             : base(hour, minutes)
         {
             days = daysOfTheMonth;
-            this.months = months;
+            this.months = (int)months;
         }
 
         protected override bool DueOn(DateTime day)
         {
-            return (months & (MonthsOfTheYear)(1 << (day.Month - 1))) != 0 && Array.IndexOf(days, day.Day) >= 0;
+            return (months & (1 << (day.Month - 1))) != 0 && Array.IndexOf(days, day.Day) >= 0;
         }
     }
 }
