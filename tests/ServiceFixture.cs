@@ -18,6 +18,7 @@ namespace SnapManager.Tests
 
         public ServiceFixture()
         {
+            ConfigManager.Initialize();
             Call("OnStart", new object[] { new string[0] });
         }
 
