@@ -52,7 +52,6 @@ namespace SnapManager.Tests
         [Fact]
         public void HostVmsAndUnprotectedOnesAreListed()
         {
-            try { Run("Add-SMHVHost -HostName " + Machine); } catch (RuntimeException) { }
             SmhvGetHyperVVMDetailsRespone details = HyperVManagementClientFactory.CreateInstance(service.Server).channel.GetHyperVVMDetails(new SmhvGetHyperVVMDetailsRequest());
             Assert.Equal(new[] { "vm1", "vm2", "vm3" }, details.VMDetails.Select(d => d.szName).OrderBy(n => n));
 
@@ -60,6 +59,7 @@ namespace SnapManager.Tests
             request.SmHostInfo = new SmHost { Name = Machine };
             SmGetUnProtectedResourceResponse unprotected = SmResourceManager.GetResourceManager().GetUnProtectedResourcesInfo(request);
             Assert.Contains(unprotected.ResourceInfo, r => r.Name == "vm2");
+            try { Run("Add-SMHVHost -HostName " + Machine); } catch (RuntimeException) { }
         }
 
         [Fact]
