@@ -202,7 +202,7 @@ namespace SnapMgrCoreClient
                 LogUtility.WriteLog("RemoteRegistryKeyExist could not open the registry of " + task.HostName + ": " + ex.Message);
             }
 
-            host.SMHVProductInfo = new ProductInfo { LocalProductBase = LocalProductBase.NONE };
+            host.SMHVProductInfo = new ProductInfo { LocalProductBase = LocalProductBase.NONE, InstallationNeeded = hklm == null };
             if (hklm != null)
             {
                 if (ReadProduct(hklm, RegistryConstants.REG_KEY_SNAPMANAGER_HYPER_V_GALDALOR_SVR, host.SMHVProductInfo))
@@ -214,7 +214,7 @@ namespace SnapMgrCoreClient
                     host.SMHVProductInfo.LocalProductBase = LocalProductBase.IBM;
                 }
             }
-            host.SDWProductInfo = new ProductInfo { LocalProductBase = host.SMHVProductInfo.LocalProductBase };
+            host.SDWProductInfo = new ProductInfo { LocalProductBase = host.SMHVProductInfo.LocalProductBase, InstallationNeeded = hklm == null };
             if (hklm != null)
             {
                 ReadProduct(hklm, RegistryConstants.REG_KEY_SWSVC_SERVICE, host.SDWProductInfo);
