@@ -202,7 +202,7 @@ namespace SnapMgrCoreClient
                 LogUtility.WriteLog("RemoteRegistryKeyExist could not open the registry of " + task.HostName + ": " + ex.Message);
             }
 
-            host.SMHVProductInfo = new ProductInfo { LocalProductBase = LocalProductBase.NONE };
+            host.SMHVProductInfo = new ProductInfo { LocalProductBase = LocalProductBase.NONE, InstallationNeeded = hklm == null };
             if (hklm != null)
             {
                 if (ReadProduct(hklm, RegistryConstants.REG_KEY_SNAPMANAGER_HYPER_V_GALDALOR_SVR, host.SMHVProductInfo))
@@ -214,7 +214,7 @@ namespace SnapMgrCoreClient
                     host.SMHVProductInfo.LocalProductBase = LocalProductBase.IBM;
                 }
             }
-            host.SDWProductInfo = new ProductInfo { LocalProductBase = host.SMHVProductInfo.LocalProductBase };
+            host.SDWProductInfo = new ProductInfo { LocalProductBase = host.SMHVProductInfo.LocalProductBase, InstallationNeeded = hklm == null };
             if (hklm != null)
             {
                 ReadProduct(hklm, RegistryConstants.REG_KEY_SWSVC_SERVICE, host.SDWProductInfo);
@@ -249,13 +249,21 @@ namespace SnapMgrCoreClient
         {
             string user = string.IsNullOrEmpty(domain) ? userName : domain + "/" + userName;
             LogUtility.WriteLog("VerifyAndSetUserstoGroups host = " + hostName + " user = " + user);
-            using (DirectoryEntry group = new DirectoryEntry("WinNT://" + hostName + "/Administrators,group"))
+            try
             {
-                string path = "WinNT://" + user;
-                if (!(bool)group.Invoke("IsMember", new object[] { path }))
+                using (DirectoryEntry group = new DirectoryEntry("WinNT://" + hostName + "/Administrators,group"))
                 {
-                    group.Invoke("Add", new object[] { path });
+                    string path = "WinNT://" + user;
+                    if (!(bool)group.Invoke("IsMember", new object[] { path }))
+                    {
+                        group.Invoke("Add", new object[] { path });
+                    }
                 }
+            }
+            catch (Exception ex)
+            {
+                // The install goes on; the installer reports whether the user may install.
+                LogUtility.WriteLog("VerifyAndSetUserstoGroups could not check the Administrators group of " + hostName + ": " + ex.Message);
             }
         }
 
