@@ -20,6 +20,7 @@ namespace SnapManager.Tests
     public class BackupRestoreTests
     {
         private const string NotLicensed = "SnapManager for Hyper-V is not licensed on the host or in the Storage System, backup is aborted";
+        private static readonly string Machine = Environment.MachineName;
         private static string policyId;
         private readonly Runspace runspace;
 
@@ -40,7 +41,7 @@ namespace SnapManager.Tests
         }
 
         /// <summary>
-        /// This host registered and configured (SnapInfo on the stand-in's LUN E:), dataset ds1 with
+        /// This host registered and configured (SnapInfo on the stand-in's LUN E:), dataset bkds with
         /// vm1 and a policy p1 with a daily schedule.
         /// </summary>
         private string Prepare(ServiceFixture service)
@@ -48,18 +49,18 @@ namespace SnapManager.Tests
             // What the installer writes: the server key that the configuration lives under.
             Registry.LocalMachine.CreateSubKey(string.Format(RegistryConstants.REG_KEY_SNAPMANAGER_HYPER_V, SnapManagerServer.GALDALOR_STR)).Close();
             RegistryManager.SMRegistryPath = RegistryManager.GetSMServerRegistryPath(RegistryConstants.REG_KEY_SNAPMANAGER_HYPER_V);
-            Run("Add-SMHVHost -HostName localhost");
-            Run("Add-SMHVDataSet -DataSetName ds1 -VMs @{Host='localhost'; Names='vm1'}");
-            pipeline = runspace.CreatePipeline("Add-SMHVPolicy -PolicyName p1 -DatasetName ds1 -RetentionType Daily -EnableScheduler true -SchedulerJobName j1 -Hour 3 -Minute 0 -DaysInterval 1");
+            try { Run("Add-SMHVHost -HostName " + Machine); } catch (RuntimeException) { }
+            Run("Add-SMHVDataSet -DataSetName bkds -VMs @{Host='" + Machine + "'; Names='vm1'}");
+            pipeline = runspace.CreatePipeline("Add-SMHVPolicy -PolicyName bkp1 -DatasetName bkds -RetentionType Daily -EnableScheduler true -SchedulerJobName bkjob -Hour 3 -Minute 0 -DaysInterval 1");
             SecureString password = new SecureString();
             password.AppendChar('p');
             pipeline.Commands[0].Parameters.Add("Credentials", new PSCredential("user1", password));
             pipeline.Invoke();
             SmSetSnapInfoSettingsRequest snapInfo = new SmSetSnapInfoSettingsRequest();
-            snapInfo.Host = "localhost";
+            snapInfo.Host = Machine;
             snapInfo.SnapInfoDirectory = @"E:\SnapInfo";
             ConfigMgmtServiceClientFactory.CreateInstance(service.Server).channel.SetSnapInfoSettings(snapInfo);
-            return ((SmhvPSSnapin.PolicyInfo)Run("Get-SMHVPolicy -DatasetName ds1").Single().BaseObject).PolicyId;
+            return ((SmhvPSSnapin.PolicyInfo)Run("Get-SMHVPolicy -DatasetName bkds").Single().BaseObject).PolicyId;
         }
 
         private Pipeline pipeline;
@@ -89,11 +90,11 @@ namespace SnapManager.Tests
         [Fact]
         public void OnDemandBackupIsRefusedByTheLicenceCheck()
         {
-            Assert.Contains("create backup  operation failed", Refusal("New-Backup -Server localhost -Dataset ds1 -PolicyId " + policyId + " -BackupName b -Verbose"));
+            Assert.Contains("create backup  operation failed", Refusal("New-Backup -Server " + Machine + " -Dataset bkds -PolicyId " + policyId + " -BackupName b -Verbose"));
             Assert.Contains("Preparing for backup", Progress());
             Assert.Contains(NotLicensed, Progress());
 
-            Assert.Contains("'nods' is not found in the Dataset list", Refusal("New-Backup -Server localhost -Dataset nods -PolicyId " + policyId));
+            Assert.Contains("'nods' is not found in the Dataset list", Refusal("New-Backup -Server " + Machine + " -Dataset nods -PolicyId " + policyId));
         }
 
         /// <summary>
@@ -103,9 +104,9 @@ namespace SnapManager.Tests
         [Fact]
         public void ScheduledBackupRunsTheSavedTask()
         {
-            string task = File.ReadAllText(Path.Combine(Environment.GetEnvironmentVariable("SNAPMANAGER_STUB_DATA"), "tasks", Environment.MachineName.ToLowerInvariant(), "j1.job"));
+            string task = File.ReadAllText(Path.Combine(Environment.GetEnvironmentVariable("SNAPMANAGER_STUB_DATA"), "tasks", Environment.MachineName.ToLowerInvariant(), "bkjob.job"));
             string arguments = task.Substring(task.IndexOf("<Parameters>") + 12, task.IndexOf("</Parameters>") - task.IndexOf("<Parameters>") - 12);
-            Assert.StartsWith(" new-backup -ds 'ds1' -pid", arguments);
+            Assert.StartsWith(" new-backup -ds 'bkds' -pid", arguments);
             string launcher = Path.Combine(Path.GetDirectoryName(typeof(SnapMgrServiceHost).Assembly.Location), "SmJobLauncher.exe");
             string eventLog = Path.Combine(ServiceFixture.DataDirectory, "eventlog");
             ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + launcher + "\"" + arguments);
@@ -137,9 +138,9 @@ namespace SnapManager.Tests
         [Fact]
         public void BackupListAndRestoreWithNoBackups()
         {
-            Assert.Empty(Run("Get-Backup -Server localhost -Dataset ds1"));
-            Assert.Contains("Could not find the specified backup", Refusal("Restore-Backup -Server localhost -ResourceName vm1 -BackupName nob"));
-            Assert.Contains("Invalid Input for Dataset or VM name or ID", Refusal("Delete-Backup -Server localhost -Backup nob"));
+            Assert.Empty(Run("Get-Backup -Server " + Machine + " -Dataset bkds"));
+            Assert.Contains("Could not find the specified backup", Refusal("Restore-Backup -Server " + Machine + " -ResourceName vm1 -BackupName nob"));
+            Assert.Contains("Invalid Input for Dataset or VM name or ID", Refusal("Delete-Backup -Server " + Machine + " -Backup nob"));
         }
     }
 }
