@@ -20,7 +20,7 @@ namespace SnapManager.Tests
     public class BackupRestoreTests
     {
         private const string NotLicensed = "SnapManager for Hyper-V is not licensed on the host or in the Storage System, backup is aborted";
-        // Run in-process, the setup stopped before this host was registered (07:47 UTC, 12/14); the same
+        // Run in-process, Add-SMHVHost (the first setup line) does not return; the same
         // cmdlet lines against SmService through PsHost reach the licence check. Unskip once mended.
         private const string Hangs = "in-process setup does not end";
         private static readonly string Machine = Environment.MachineName;
