@@ -1,0 +1,117 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using GaldaLor.SnapManager;
+using SnapMgrCoreResource;
+using Xunit;
+
+namespace SnapManager.Tests
+{
+    /// <summary>
+    /// Cmdlet lines run by the PowerShell stand-in's shell in a process of its own, as a user runs
+    /// them: in this process its clients would share the service's own cached localhost clients,
+    /// and Mono serves one call at a time per session, so a call the service nests in the
+    /// cmdlet's would never return.
+    /// </summary>
+    [Collection("service")]
+    public class HostTests
+    {
+        private static readonly string PsHost = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "out", "PsHost.exe"));
+        private static readonly string Name = Environment.MachineName;
+        private readonly ServiceFixture service;
+
+        public HostTests(ServiceFixture service)
+        {
+            this.service = service;
+        }
+
+        /// <summary>Runs one line; returns what it wrote (errors after output) and whether it succeeded.</summary>
+        private static string Run(string line, out bool ok, string input = "")
+        {
+            ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + PsHost + "\" \"" + line + "\"");
+            start.UseShellExecute = false;
+            start.RedirectStandardInput = true;
+            start.RedirectStandardOutput = true;
+            start.RedirectStandardError = true;
+            using (Process shell = Process.Start(start))
+            {
+                shell.StandardInput.Write(input);
+                shell.StandardInput.Close();
+                string error = shell.StandardError.ReadToEndAsync().Result;
+                string written = shell.StandardOutput.ReadToEnd() + error;
+                shell.WaitForExit();
+                ok = shell.ExitCode == 0;
+                return written;
+            }
+        }
+
+        private static string Run(string line)
+        {
+            bool ok;
+            string written = Run(line, out ok);
+            Assert.True(ok, written);
+            return written;
+        }
+
+        /// <summary>
+        /// Add-SMHVHost registers this machine, Get-SMHVHost lists it with its status, and
+        /// Remove-SMHVHost unregisters it once its confirmation is answered.
+        /// </summary>
+        [Fact]
+        public void HostIsAddedListedAndRemovedAfterConfirmation()
+        {
+            Assert.Contains("Name       : " + Name, Run("Add-SMHVHost -HostName " + Name));
+            Assert.Contains("Status     : eHostUp", Run("Get-SMHVHost -HostName " + Name));
+            bool ok;
+            Assert.Contains("Are you sure", Run("Remove-SMHVHost -HostName " + Name, out ok, "Y\n"));
+            Assert.DoesNotContain(Name, Run("Get-SMHVHost"));
+        }
+
+        /// <summary>
+        /// Invoke-SMHVConfigureHost refuses an invalid SnapInfo path with the code's message, and
+        /// stores SnapInfo, report and notification settings that the configuration service's Get
+        /// operations give back.
+        /// </summary>
+        [Fact]
+        public void ConfiguredSettingsAreReadBack()
+        {
+            Run("Add-SMHVHost -HostName " + Name);
+            try
+            {
+                bool ok;
+                string refused = Run("Invoke-SMHVConfigureHost -HostName " + Name + " -SnapInfoDirectoryPath Q", out ok);
+                Assert.False(ok);
+                Assert.Contains(SnapMgrResourceAccessor.GetString(MessageConstants.IDS_CMDLET_SNAPINFODIRECTORY), refused);
+
+                Assert.Contains("Configured : True", Run("Invoke-SMHVConfigureHost -HostName " + Name + @" -SnapInfoDirectoryPath E:\SnapInfo -ReportDirectoryPath C:\SMReports"
+                    + " -EnableEmailNotifications true -SMTPServer localhost -From a@example.com -To b@example.com -Subject done"));
+
+                ISmConfigManagement config = ConfigMgmtServiceClientFactory.CreateInstance(service.Server).channel as ISmConfigManagement;
+                SmGetSnapInfoSettingsRequest snapInfo = new SmGetSnapInfoSettingsRequest();
+                snapInfo.Host = Name;
+                Assert.Equal(@"E:\SnapInfo", config.GetSnapInfoSettings(snapInfo).SnapInfoDirectory);
+                Assert.Equal(@"C:\SMReports", config.GetReportSettings(new SmGetReportSettingsRequest()).ReportDirectory);
+                SmNotifyInfo notify = config.GetNotificationSettings(new SmGetNotificationRequest()).NotifyInfo;
+                Assert.True(notify.EnableSMTP);
+                Assert.Equal("localhost", notify.SmtpServer);
+                Assert.Equal("b@example.com", notify.ToAddress);
+            }
+            finally
+            {
+                Run("Remove-SMHVHost -HostName " + Name + " -Confirm:$false");
+            }
+        }
+
+        /// <summary>
+        /// A name that does not resolve is refused before anything is registered.
+        /// </summary>
+        [Fact]
+        public void UnresolvedNameIsRefused()
+        {
+            bool ok;
+            Assert.Contains("Add-SMHVHost : ", Run("Add-SMHVHost -HostName nosuchhost.invalid", out ok));
+            Assert.False(ok);
+            Assert.Empty(HostRegistrationMgmtServiceClientFactory.CreateInstance(service.Server).channel.GetRegisteredHosts(new SmGetRegisteredHostsRequest()).HostInfo.Hosts);
+        }
+    }
+}
