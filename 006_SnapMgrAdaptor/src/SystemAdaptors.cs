@@ -52,8 +52,7 @@ namespace SnapMgrAdaptor
             {
                 error = Module1.NetShareAdd(nativeServer.wszString, nativeShare.wszString, nativePath.wszString, nativeRemark.wszString);
             }
-            // 2118 (NERR_DuplicateShare): the share is there already; its callers share the report folder on every save.
-            if (error != 0 && error != 2118)
+            if (error != 0)
             {
                 throw new Exception(string.Format("Creating share {0} for {1} on {2} failed with error {3}.", shareName, path, server, error));
             }
