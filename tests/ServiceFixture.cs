@@ -45,6 +45,17 @@ namespace SnapManager.Tests
             Directory.CreateDirectory(DataDirectory);
             Environment.SetEnvironmentVariable("SNAPMANAGER_STUB_DATA", Path.Combine(DataDirectory, "stubdata"));
             Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(DataDirectory, "registry"));
+            // Plain log files, by the product's own setting.
+            using (Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(LogContstants.LOGFILEKEY))
+            {
+                key.SetValue(LogContstants.LOGFILESCRAMBLE, 0);
+            }
+            // The datasets lie beside the library: a run starts with none.
+            string datasets = Path.Combine(Path.GetDirectoryName(typeof(SmProtectionGroupManager).Assembly.Location), SmProtectionGroupManager._protection_group_dir);
+            if (Directory.Exists(datasets))
+            {
+                Directory.Delete(datasets, true);
+            }
         }
     }
 
