@@ -43,7 +43,7 @@ namespace SnapDrive.Proxy
             lock (Gate)
             {
                 StorageModel model = new StorageModel();
-                string shipped = Path.Combine(Path.GetDirectoryName(new Uri(typeof(StorageModel).Assembly.CodeBase).LocalPath), "StorageModel.xml");
+                string shipped = Path.Combine(Path.GetDirectoryName(typeof(StorageModel).Assembly.Location), "StorageModel.xml");
                 model.topology = XElement.Load(shipped);
                 model.state = File.Exists(StateFile) ? XElement.Load(StateFile) : model.topology.Element("State");
                 T result = request(model);
