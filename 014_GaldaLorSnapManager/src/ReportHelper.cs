@@ -266,8 +266,8 @@ namespace GaldaLor.SnapManager
                         continue;
                     }
                     
-                    // Reports are read from the \\host\SMReports\<type> share on each host.
-                    string directory = String.Format(@"\\{0}\SMReports\{1}", strHost, strType);
+                    // Reports are read from the \\host\SMReports\<Type> share on each host, the folder named as the writers name it.
+                    string directory = String.Format(@"\\{0}\SMReports\{1}{2}", strHost, strType.Substring(0, 1).ToUpper(), strType.Substring(1));
                     string[] lstReports = null;
 
                     try
@@ -390,7 +390,7 @@ namespace GaldaLor.SnapManager
 
                     try
                     {
-                        string directory = String.Format(@"\\{0}\SMReports\{1}", strHost, strType);
+                        string directory = String.Format(@"\\{0}\SMReports\{1}{2}", strHost, strType.Substring(0, 1).ToUpper(), strType.Substring(1));
 
                         // Only files whose names begin with the group name followed by an
                         // underscore are listed. An empty name gives the pattern "_*".
@@ -470,7 +470,7 @@ namespace GaldaLor.SnapManager
                         continue;
                     }
 
-                    string directory = String.Format(@"\\{0}\SMReports\{1}", strHost, strType);
+                    string directory = String.Format(@"\\{0}\SMReports\{1}{2}", strHost, strType.Substring(0, 1).ToUpper(), strType.Substring(1));
 
                     // Bind to type of backup also
                     List<string> prefixlist = new List<string>();
