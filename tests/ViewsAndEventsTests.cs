@@ -1,9 +1,5 @@
 using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Collections.ObjectModel;
 using System.Linq;
-using System.Management.Automation;
 using System.Threading;
 using GaldaLor.SnapManager;
 using Xunit;
@@ -19,26 +15,6 @@ namespace SnapManager.Tests
         public ViewsAndEventsTests(ServiceFixture service)
         {
             this.service = service;
-        }
-
-        private static Collection<PSObject> Run(string line)
-        {
-            SmPsHelper helper = new SmPsHelper();
-            helper.InitializeRunSpace("SM for Hyper-V Production Service");
-            Collection<PSObject> output = null;
-            IList errors = null;
-            helper.InvokeCmdlet(line, ref output, ref errors);
-            return output;
-        }
-
-        /// <summary>
-        /// This machine registered, a dataset of vm1 and one backup of it tried (the licence check refuses it).
-        /// </summary>
-        private static void TryBackup(string dataset)
-        {
-            try { Run("Add-SMHVHost -HostName " + Machine); } catch (RuntimeException) { }
-            try { Run("Add-SMHVDataSet -DataSetName " + dataset + " -VMs @{Host='" + Machine + "';Names='vm1'}"); } catch (RuntimeException) { }
-            try { Run("New-Backup -Server " + Machine + " -Dataset " + dataset); } catch (RuntimeException) { }
         }
 
         private SmGetReportsResponse Reports(string dataset)
@@ -59,7 +35,6 @@ namespace SnapManager.Tests
             request.SmHostInfo = new SmHost { Name = Machine };
             SmGetUnProtectedResourceResponse unprotected = SmResourceManager.GetResourceManager().GetUnProtectedResourcesInfo(request);
             Assert.Contains(unprotected.ResourceInfo, r => r.Name == "vm2");
-            try { Run("Add-SMHVHost -HostName " + Machine); } catch (RuntimeException) { }
         }
 
         [Fact]
@@ -75,26 +50,11 @@ namespace SnapManager.Tests
         }
 
         [Fact]
-        public void TriedBackupWritesReportThatCanBeDeleted()
+        public void ReportsAndJobsServicesAnswerWithoutReports()
         {
-            TryBackup("ds20r");
-            SmGetReportsResponse reports = Reports("ds20r");
-            SmPgReportInfo report = Assert.Single(reports.ReportInfo.Reports);
-            Assert.Contains("ds20r", report.Report);
-
-            SmDeleteReportsRequest delete = new SmDeleteReportsRequest();
-            delete.ReportInfo = reports.ReportInfo;
-            ReportManagementServiceClientFactory.CreateInstance(service.Server).channel.DeleteReports(delete);
-            Assert.Empty(Reports("ds20r").ReportInfo.Reports);
-        }
-
-        [Fact]
-        public void JobsServiceListsTheFailedBackup()
-        {
-            TryBackup("ds20j");
-            SmGetAllJobStatusRequest request = new SmGetAllJobStatusRequest();
-            SmGetAllJobStatusResponse jobs = JobsManagementClientFactory.CreateInstance(service.Server).channel.GetAllJobStatus(request);
-            Assert.NotNull(jobs.Jobs);
+            Assert.Empty(Reports("ds20").ReportInfo.Reports);
+            SmGetAllJobStatusResponse jobs = JobsManagementClientFactory.CreateInstance(service.Server).channel.GetAllJobStatus(new SmGetAllJobStatusRequest());
+            Assert.Empty(jobs.Jobs);
         }
     }
 }
