@@ -54,15 +54,18 @@ namespace SnapManager.Tests
         {
             SmCreateProtectionGroupRequest create = new SmCreateProtectionGroupRequest();
             create.ProtectionGroup = new SmMgmtGroup();
-            create.ProtectionGroup.Name = "exported";
+            create.ProtectionGroup.Name = "exported-" + Guid.NewGuid().ToString("N");
             ProtectionGroupManagementClientFactory.CreateInstance(service.Server).channel.CreateProtectionGroup(create);
             string file = Path.Combine(ServiceFixture.DataDirectory, SmImportExportManager.SMHVConfig);
             Assert.Equal(SMOperationStatus.OperationDone, ImportExport(enumImportExportOperation.ExportOperation, file).OperationStatus);
 
-            string dataset = Path.Combine(Path.GetDirectoryName(typeof(SmImportExportManager).Assembly.Location), SmProtectionGroupManager._protection_group_dir, "exported.pg");
+            string dataset = Path.Combine(Path.GetDirectoryName(typeof(SmImportExportManager).Assembly.Location), SmProtectionGroupManager._protection_group_dir, create.ProtectionGroup.Name + ".pg");
             File.Delete(dataset);
             Assert.Equal(SMOperationStatus.OperationDone, ImportExport(enumImportExportOperation.ImportOperation, file).OperationStatus);
-            Assert.Equal("exported", SmSerializer.DeSerialize<SmMgmtGroup>(dataset).Name);
+            Assert.Equal(create.ProtectionGroup.Name, SmSerializer.DeSerialize<SmMgmtGroup>(dataset).Name);
+            SmDeleteProtectionGroupRequest delete = new SmDeleteProtectionGroupRequest();
+            delete.ProtectionGroup = create.ProtectionGroup;
+            ProtectionGroupManagementClientFactory.CreateInstance(service.Server).channel.DeleteProtectionGroup(delete);
         }
 
         /// <summary>
