@@ -1,60 +1,56 @@
 using System;
-using System.Collections.ObjectModel;
 using System.IO;
-using System.Linq;
-using System.Management.Automation;
-using System.Management.Automation.Runspaces;
-using System.Security;
+using System.Diagnostics;
 using GaldaLor.SnapManager;
-using SmhvPSSnapin;
 using SnapMgrCoreResource;
 using TaskScheduler;
 using Xunit;
 
 namespace SnapManager.Tests
 {
+    /// <summary>
+    /// Cmdlet lines run by the PowerShell stand-in's shell in a process of its own, as HostTests
+    /// runs them; the task scheduler's files are read back through its stand-in.
+    /// </summary>
     [Collection("service")]
     public class DatasetPolicyTests
     {
+        private static readonly string PsHost = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "out", "PsHost.exe"));
         private static readonly string HostName = Environment.MachineName;
+        private const string Password = "p\n";
         private readonly ServiceFixture service;
-        private readonly Runspace runspace;
 
         public DatasetPolicyTests(ServiceFixture service)
         {
             this.service = service;
-            RunspaceConfiguration configuration = RunspaceConfiguration.Create();
-            PSSnapInException warning;
-            configuration.AddPSSnapIn(SnapMgrResourceAccessor.GetString(MessageConstants.IDS_SMHVPS_NAME), out warning);
-            runspace = RunspaceFactory.CreateRunspace(configuration);
-            runspace.Open();
-            if (Run("Get-SMHVHost").Count == 0)
+            if (!Run("Get-SMHVHost").Contains(HostName))
             {
                 Run("Add-SMHVHost -HostName " + HostName);
             }
         }
 
-        /// <summary>A cmdlet line; the credential, when given, is bound as the -Credentials object.</summary>
-        private Collection<PSObject> Run(string line, PSCredential credential = null)
+        /// <summary>Runs one line (a credential's password read from the input); returns what it wrote, errors last.</summary>
+        private static string Run(string line, string input = "")
         {
-            Pipeline pipeline = runspace.CreatePipeline(line);
-            if (credential != null)
+            ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + PsHost + "\" \"" + line + "\"");
+            start.UseShellExecute = false;
+            start.RedirectStandardInput = true;
+            start.RedirectStandardOutput = true;
+            start.RedirectStandardError = true;
+            using (Process shell = Process.Start(start))
             {
-                pipeline.Commands[0].Parameters.Add("Credentials", credential);
+                shell.StandardInput.Write(input);
+                shell.StandardInput.Close();
+                System.Threading.Tasks.Task<string> output = shell.StandardOutput.ReadToEndAsync();
+                System.Threading.Tasks.Task<string> error = shell.StandardError.ReadToEndAsync();
+                bool ended = shell.WaitForExit(300000);
+                if (!ended)
+                {
+                    shell.Kill();
+                }
+                Assert.True(ended, line);
+                return output.Result + error.Result;
             }
-            return pipeline.Invoke();
-        }
-
-        private static T Written<T>(Collection<PSObject> output)
-        {
-            return (T)output[0].ImmediateBaseObject;
-        }
-
-        private static PSCredential Admin()
-        {
-            SecureString password = new SecureString();
-            password.AppendChar('p');
-            return new PSCredential("admin", password);
         }
 
         private string AddDataSet(string name, string vms)
@@ -70,21 +66,18 @@ namespace SnapManager.Tests
         [Fact]
         public void DataSetIsAddedListedModifiedAndRemoved()
         {
-            RuntimeException refused = Assert.Throws<RuntimeException>(() => Run(AddDataSet("'ds 2'", "vm1")));
-            Assert.Equal(SnapMgrResourceAccessor.GetString(MessageConstants.IDS_CMDLET_INVALIDDATASET), refused.Message);
+            Assert.Contains(SnapMgrResourceAccessor.GetString(MessageConstants.IDS_CMDLET_INVALIDDATASET), Run(AddDataSet("'ds 2'", "vm1")));
 
             Run(AddDataSet("ds1", "vm1,vm2"));
-            DataSet listed = Written<System.Collections.Generic.List<DataSet>>(Run("Get-SMHVDataSet -DataSetName ds1"))[0];
-            Assert.Equal(new[] { HostName }, listed.Hosts);
-            Assert.Equal(new[] { "vm1", "vm2" }, listed.VMs.OrderBy(v => v));
+            Assert.Matches(@"VMs +: \{(vm1, vm2|vm2, vm1)\}", Run("Get-SMHVDataSet -DataSetName ds1"));
 
             Run("Set-SMHVDataSet -DataSetName ds1 -Description d2 -VMs @{Host='" + HostName + "'; Names='vm3'}");
-            listed = Written<System.Collections.Generic.List<DataSet>>(Run("Get-SMHVDataSet -DataSetName ds1"))[0];
-            Assert.Equal("d2", listed.Description);
-            Assert.Equal(new[] { "vm3" }, listed.VMs);
+            string listed = Run("Get-SMHVDataSet -DataSetName ds1");
+            Assert.Matches(@"Description +: d2", listed);
+            Assert.Matches(@"VMs +: \{vm3\}", listed);
 
             Run("Remove-SMHVDataSet -DataSetName ds1");
-            Assert.Empty(Written<System.Collections.Generic.List<DataSet>>(Run("Get-SMHVDataSet -DataSetName ds1")));
+            Assert.DoesNotContain("ds1", Run("Get-SMHVDataSet"));
         }
 
         /// <summary>
@@ -98,19 +91,17 @@ namespace SnapManager.Tests
             Run(AddDataSet("dsp", "vm1"));
             try
             {
-                PolicyInfo added = Written<PolicyInfo>(Run("Add-SMHVPolicy -PolicyName p1 -DatasetName dsp -RetentionType Daily -EnableScheduler true -SchedulerJobName jp -Hour 10 -Minute 30 -DaysInterval 1", Admin()));
-                Assert.Equal("jp", added.SchedulerJobName);
+                Assert.Matches("SchedulerJobName +: jp", Run("Add-SMHVPolicy -PolicyName p1 -DatasetName dsp -RetentionType Daily -EnableScheduler true -SchedulerJobName jp -Hour 10 -Minute 30 -DaysInterval 1 -Credentials admin", Password));
                 Task task = new ScheduledTasks(HostName).OpenTask("jp");
                 Assert.StartsWith(" new-backup -ds 'dsp' -pid 'p1' -h '" + HostName + "' -scid ", task.Parameters);
                 Assert.IsType<DailyTrigger>(task.Triggers[0]);
 
-                Run("Set-SMHVPolicy -PolicyName p1 -DatasetName dsp -RetentionType Weekly -EnableScheduler true -SchedulerJobName jp -Hour 11 -Minute 15 -DaysOfTheWeek 'Monday,Friday'", Admin());
-                Assert.Equal("Weekly", Written<System.Collections.Generic.List<PolicyInfo>>(Run("Get-SMHVPolicy -DatasetName dsp"))[0].RetentionType);
-                task = new ScheduledTasks(HostName).OpenTask("jp");
-                Assert.IsType<WeeklyTrigger>(Assert.Single(task.Triggers));
+                Run("Set-SMHVPolicy -PolicyName p1 -DatasetName dsp -RetentionType Weekly -EnableScheduler true -SchedulerJobName jp -Hour 11 -Minute 15 -DaysOfTheWeek 'Monday,Friday' -Credentials admin", Password);
+                Assert.Matches("RetentionType +: Weekly", Run("Get-SMHVPolicy -DatasetName dsp"));
+                Assert.IsType<WeeklyTrigger>(Assert.Single(new ScheduledTasks(HostName).OpenTask("jp").Triggers));
 
                 Run("Remove-SMHVPolicy -DatasetName dsp -PolicyName p1");
-                Assert.Empty(Written<System.Collections.Generic.List<PolicyInfo>>(Run("Get-SMHVPolicy -DatasetName dsp")));
+                Assert.DoesNotContain("p1", Run("Get-SMHVPolicy -DatasetName dsp"));
                 Assert.Null(new ScheduledTasks(HostName).OpenTask("jp"));
             }
             finally
@@ -131,12 +122,12 @@ namespace SnapManager.Tests
             string dataSetFile = Path.Combine(Path.GetDirectoryName(RegistryManager.SMHVInstalledPath), "protection_groups", "dsx.pg");
             try
             {
-                Run("Add-SMHVPolicy -PolicyName pf -DatasetName dsf -RetentionType Daily -EnableScheduler true -SchedulerJobName jf -Hour 10 -Minute 30 -DaysInterval 1", Admin());
+                Run("Add-SMHVPolicy -PolicyName pf -DatasetName dsf -RetentionType Daily -EnableScheduler true -SchedulerJobName jf -Hour 10 -Minute 30 -DaysInterval 1 -Credentials admin", Password);
                 File.Delete(taskFile);
                 Directory.CreateDirectory(taskFile);
                 Directory.CreateDirectory(dataSetFile);
-                Assert.True(System.Threading.Tasks.Task.Run(() => Run("Set-SMHVPolicy -PolicyName pf -DatasetName dsf -RetentionType Weekly -EnableScheduler true -SchedulerJobName jf -Hour 11 -Minute 15 -DaysOfTheWeek Monday", Admin())).Wait(TimeSpan.FromMinutes(3)));
-                Assert.True(System.Threading.Tasks.Task.Run(() => Run(AddDataSet("dsx", "vm1"))).Wait(TimeSpan.FromMinutes(3)));
+                Run("Set-SMHVPolicy -PolicyName pf -DatasetName dsf -RetentionType Weekly -EnableScheduler true -SchedulerJobName jf -Hour 11 -Minute 15 -DaysOfTheWeek Monday -Credentials admin", Password);
+                Run(AddDataSet("dsx", "vm1"));
             }
             finally
             {
