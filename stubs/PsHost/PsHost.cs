@@ -51,7 +51,8 @@ namespace PsHost
             runspace.Open();
             if (args.Length > first)
             {
-                return Run(runspace, JoinArguments(args, first)) ? 0 : 1;
+                // Exit, as closing the shell does, though a cmdlet's operation thread still waits.
+                Environment.Exit(Run(runspace, JoinArguments(args, first)) ? 0 : 1);
             }
             bool ok = true;
             string line;
@@ -62,7 +63,8 @@ namespace PsHost
                     ok &= Run(runspace, line);
                 }
             }
-            return ok ? 0 : 1;
+            Environment.Exit(ok ? 0 : 1);
+            return 0;
         }
 
         private static string JoinArguments(string[] args, int first)
