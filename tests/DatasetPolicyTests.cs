@@ -1,0 +1,140 @@
+using System;
+using System.IO;
+using System.Diagnostics;
+using GaldaLor.SnapManager;
+using SnapMgrCoreResource;
+using TaskScheduler;
+using Xunit;
+
+namespace SnapManager.Tests
+{
+    /// <summary>
+    /// Cmdlet lines run by the PowerShell stand-in's shell in a process of its own, as HostTests
+    /// runs them; the task scheduler's files are read back through its stand-in.
+    /// </summary>
+    [Collection("service")]
+    public class DatasetPolicyTests
+    {
+        private static readonly string PsHost = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "out", "PsHost.exe"));
+        private static readonly string HostName = Environment.MachineName;
+        private const string Password = "p\n";
+        private readonly ServiceFixture service;
+
+        public DatasetPolicyTests(ServiceFixture service)
+        {
+            this.service = service;
+            if (!Run("Get-SMHVHost").Contains(HostName))
+            {
+                Run("Add-SMHVHost -HostName " + HostName);
+            }
+        }
+
+        /// <summary>Runs one line (a credential's password read from the input); returns what it wrote, errors last.</summary>
+        private static string Run(string line, string input = "")
+        {
+            ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + PsHost + "\" \"" + line + "\"");
+            start.UseShellExecute = false;
+            start.RedirectStandardInput = true;
+            start.RedirectStandardOutput = true;
+            start.RedirectStandardError = true;
+            using (Process shell = Process.Start(start))
+            {
+                shell.StandardInput.Write(input);
+                shell.StandardInput.Close();
+                System.Threading.Tasks.Task<string> output = shell.StandardOutput.ReadToEndAsync();
+                System.Threading.Tasks.Task<string> error = shell.StandardError.ReadToEndAsync();
+                bool ended = shell.WaitForExit(300000);
+                if (!ended)
+                {
+                    shell.Kill();
+                }
+                Assert.True(ended, line);
+                return output.Result + error.Result;
+            }
+        }
+
+        private string AddDataSet(string name, string vms)
+        {
+            return "Add-SMHVDataSet -DataSetName " + name + " -Description d -VMs @{Host='" + HostName + "'; Names='" + vms + "'}";
+        }
+
+        /// <summary>
+        /// Add-SMHVDataSet creates a dataset of the host's VMs it names, Get-SMHVDataSet lists it,
+        /// Set-SMHVDataSet changes its description and VMs, Remove-SMHVDataSet deletes it; a
+        /// name that is not alphanumeric is refused with the code's message.
+        /// </summary>
+        [Fact]
+        public void DataSetIsAddedListedModifiedAndRemoved()
+        {
+            Assert.Contains(SnapMgrResourceAccessor.GetString(MessageConstants.IDS_CMDLET_INVALIDDATASET), Run(AddDataSet("'ds 2'", "vm1")));
+
+            Run(AddDataSet("ds1", "vm1,vm2"));
+            Assert.Matches(@"VMs +: \{(vm1, vm2|vm2, vm1)\}", Run("Get-SMHVDataSet -DataSetName ds1"));
+
+            Run("Set-SMHVDataSet -DataSetName ds1 -Description d2 -VMs @{Host='" + HostName + "'; Names='vm3'}");
+            string listed = Run("Get-SMHVDataSet -DataSetName ds1");
+            Assert.Matches(@"Description +: d2", listed);
+            Assert.Matches(@"VMs +: \{vm3\}", listed);
+
+            Run("Remove-SMHVDataSet -DataSetName ds1");
+            Assert.DoesNotContain("ds1", Run("Get-SMHVDataSet"));
+        }
+
+        /// <summary>
+        /// Add-SMHVPolicy with a schedule saves a task that runs SmJobLauncher's new-backup for
+        /// the dataset and policy; Set-SMHVPolicy replaces it with the new schedule and
+        /// Remove-SMHVPolicy deletes it with the policy.
+        /// </summary>
+        [Fact]
+        public void ScheduledPolicyIsAddedModifiedAndRemovedWithItsTask()
+        {
+            Run(AddDataSet("dsp", "vm1"));
+            try
+            {
+                Assert.Matches("SchedulerJobName +: jp", Run("Add-SMHVPolicy -PolicyName p1 -DatasetName dsp -RetentionType Daily -EnableScheduler true -SchedulerJobName jp -Hour 10 -Minute 30 -DaysInterval 1 -Credentials admin", Password));
+                Task task = new ScheduledTasks(HostName).OpenTask("jp");
+                Assert.StartsWith(" new-backup -ds 'dsp' -pid 'p1' -h '" + HostName + "' -scid ", task.Parameters);
+                Assert.IsType<DailyTrigger>(task.Triggers[0]);
+
+                Run("Set-SMHVPolicy -PolicyName p1 -DatasetName dsp -RetentionType Weekly -EnableScheduler true -SchedulerJobName jp -Hour 11 -Minute 15 -DaysOfTheWeek 'Monday,Friday' -Credentials admin", Password);
+                Assert.Matches("RetentionType +: Weekly", Run("Get-SMHVPolicy -DatasetName dsp"));
+                Assert.IsType<WeeklyTrigger>(Assert.Single(new ScheduledTasks(HostName).OpenTask("jp").Triggers));
+
+                Run("Remove-SMHVPolicy -DatasetName dsp -PolicyName p1");
+                Assert.DoesNotContain("p1", Run("Get-SMHVPolicy -DatasetName dsp"));
+                Assert.Null(new ScheduledTasks(HostName).OpenTask("jp"));
+            }
+            finally
+            {
+                Run("Remove-SMHVDataSet -DataSetName dsp");
+            }
+        }
+
+        /// <summary>
+        /// A policy or dataset operation that fails (the task or the dataset file cannot be
+        /// saved) ends the cmdlet that waits for it.
+        /// </summary>
+        [Fact]
+        public void FailedOperationsEndTheirCmdlets()
+        {
+            Run(AddDataSet("dsf", "vm1"));
+            string taskFile = Path.Combine(Environment.GetEnvironmentVariable("SNAPMANAGER_STUB_DATA"), "tasks", HostName.ToLowerInvariant(), "jf.job");
+            string dataSetFile = Path.Combine(Path.GetDirectoryName(RegistryManager.SMHVInstalledPath), "protection_groups", "dsx.pg");
+            try
+            {
+                Run("Add-SMHVPolicy -PolicyName pf -DatasetName dsf -RetentionType Daily -EnableScheduler true -SchedulerJobName jf -Hour 10 -Minute 30 -DaysInterval 1 -Credentials admin", Password);
+                File.Delete(taskFile);
+                Directory.CreateDirectory(taskFile);
+                Directory.CreateDirectory(dataSetFile);
+                Run("Set-SMHVPolicy -PolicyName pf -DatasetName dsf -RetentionType Weekly -EnableScheduler true -SchedulerJobName jf -Hour 11 -Minute 15 -DaysOfTheWeek Monday -Credentials admin", Password);
+                Run(AddDataSet("dsx", "vm1"));
+            }
+            finally
+            {
+                Directory.Delete(taskFile);
+                Directory.Delete(dataSetFile);
+                Run("Remove-SMHVDataSet -DataSetName dsf");
+            }
+        }
+    }
+}
