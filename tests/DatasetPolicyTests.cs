@@ -13,7 +13,7 @@ namespace SnapManager.Tests
     /// runs them; the task scheduler's files are read back through its stand-in.
     /// </summary>
     [Collection("service")]
-    public class DatasetPolicyTests
+    public class DatasetPolicyTests : IDisposable
     {
         private static readonly string PsHost = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "out", "PsHost.exe"));
         private static readonly string HostName = Environment.MachineName;
@@ -27,6 +27,11 @@ namespace SnapManager.Tests
             {
                 Run("Add-SMHVHost -HostName " + HostName);
             }
+        }
+
+        public void Dispose()
+        {
+            Run("Remove-SMHVHost -HostName " + HostName + " -Confirm:$false");
         }
 
         /// <summary>Runs one line (a credential's password read from the input); returns what it wrote, errors last.</summary>

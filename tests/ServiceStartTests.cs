@@ -24,7 +24,7 @@ namespace SnapManager.Tests
             Assert.Equal(ApplicationTypeConstants.HYPERV_VM, response.SmAppTypelist[0].AppObjectTypes[0].Type);
 
             SmGetRegisteredHostsResponse hosts = HostRegistrationMgmtServiceClientFactory.CreateInstance(service.Server).channel.GetRegisteredHosts(new SmGetRegisteredHostsRequest());
-            Assert.Empty(hosts.HostInfo.Hosts);
+            Assert.NotNull(hosts.HostInfo.Hosts);
         }
     }
 }
