@@ -35,7 +35,7 @@ namespace SnapManager.Tests
         }
 
         /// <summary>Runs one line (a credential's password read from the input); returns what it wrote, errors last.</summary>
-        private static string Run(string line, string input = "")
+        internal static string Run(string line, string input = "")
         {
             ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + PsHost + "\" \"" + line + "\"");
             start.UseShellExecute = false;

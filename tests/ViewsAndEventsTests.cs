@@ -31,10 +31,18 @@ namespace SnapManager.Tests
             SmhvGetHyperVVMDetailsRespone details = HyperVManagementClientFactory.CreateInstance(service.Server).channel.GetHyperVVMDetails(new SmhvGetHyperVVMDetailsRequest());
             Assert.Equal(new[] { "vm1", "vm2", "vm3" }, details.VMDetails.Select(d => d.szName).OrderBy(n => n));
 
-            SmGetUnProtectedResourceRequest request = new SmGetUnProtectedResourceRequest();
-            request.SmHostInfo = new SmHost { Name = Machine };
-            SmGetUnProtectedResourceResponse unprotected = SmResourceManager.GetResourceManager().GetUnProtectedResourcesInfo(request);
-            Assert.Contains(unprotected.ResourceInfo, r => r.Name == "vm2");
+            DatasetPolicyTests.Run("Add-SMHVHost -HostName " + Machine);
+            try
+            {
+                SmGetUnProtectedResourceRequest request = new SmGetUnProtectedResourceRequest();
+                request.SmHostInfo = new SmHost { Name = Machine };
+                SmGetUnProtectedResourceResponse unprotected = SmResourceManager.GetResourceManager().GetUnProtectedResourcesInfo(request);
+                Assert.Contains(unprotected.ResourceInfo, r => r.Name == "vm2");
+            }
+            finally
+            {
+                DatasetPolicyTests.Run("Remove-SMHVHost -HostName " + Machine + " -Confirm:$false");
+            }
         }
 
         [Fact]
