@@ -641,9 +641,9 @@ namespace SmhvPSSnapin
                 SMConfigurationDelegator delegator = new SMConfigurationDelegator(this, operation);
 
                 delegator.Start();
-                // Blocks the pipeline thread until SetOperationStatus sets the event. The event is
-                // set only when the configuration operation reports SMOperationSuccess, so the
-                // host details below are written only after a successful run.
+                // Blocks the pipeline thread until SetOperationStatus sets the event, when the
+                // configuration operation is done or has failed; a failure ends the cmdlet with
+                // its message, so the host details below are written only after a successful run.
                 manualEvent.WaitOne();
                 if (operation.OperationStatus == SMOperationStatus.OperationFailed)
                 {
@@ -742,8 +742,8 @@ namespace SmhvPSSnapin
         #region INonQueueOperation
         public void SetOperationStatus(SMOperation operation)
         {
-            // Status reports for any other operation type are ignored, and for this type only the
-            // success status releases the waiting ConfigureHost.
+            // Status reports for any other operation type are ignored, and for this type the done
+            // or failed status releases the waiting ConfigureHost.
             if (operation is SMConfigurationOperation)
             {
                 if (operation.OperationStatus == SMOperationStatus.OperationDone || operation.OperationStatus == SMOperationStatus.OperationFailed)
