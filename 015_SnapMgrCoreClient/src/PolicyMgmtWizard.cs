@@ -397,7 +397,7 @@ namespace SnapMgrCoreClient
 
             var operationData = new SmOperationData(m_policyMetaData.Data.Data);
 
-            if (operationData[SmBackupMetadata.BackupType, Types._str] != null)
+            if (!string.IsNullOrEmpty(operationData[SmBackupMetadata.BackupType, Types._str]))
             {
                 backupType = operationData[SmBackupMetadata.BackupType, Types._str];
             }
