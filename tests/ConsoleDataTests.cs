@@ -71,7 +71,7 @@ namespace SnapManager.Tests
             }
         }
 
-        /// <summary>Presses Next until the status page, then waits for the status line wanted.</summary>
+        /// <summary>Presses Next until the status page, then waits for the status line wanted and the operation's end.</summary>
         private static string RunToStatus(Form wizard, string expected, int seconds)
         {
             WizardControl control = (WizardControl)Field(wizard, "SMWizardControl1");
@@ -82,7 +82,8 @@ namespace SnapManager.Tests
             }
             TreeList status = (TreeList)Field(Field(wizard, "operationStatusControl1"), "statusTree");
             string lines = "";
-            for (int i = 0; i < seconds * 5 && !lines.Contains(expected); i++)
+            Control running = (Control)Field(Field(wizard, "operationStatusControl1"), "progressBar");
+            for (int i = 0; i < seconds * 5 && (!lines.Contains(expected) || running.Visible); i++)
             {
                 Pump(200);
                 lines = string.Join("\n", status.Nodes.Cast<TreeListNode>().SelectMany(n => new[] { n }.Concat(n.Nodes.Cast<TreeListNode>())).Select(n => n.GetDisplayText(0)).ToArray());
@@ -164,7 +165,7 @@ namespace SnapManager.Tests
         {
             BackUpMgmtWizard wizard = new BackUpMgmtWizard(DataSet());
             wizard.Show();
-            Assert.Contains("An error occured while creating the hyper-V backup.", RunToStatus(wizard, "An error occured while creating the hyper-V backup.", 120));
+            Assert.Contains("An error occured while creating the hyper-V backup.", RunToStatus(wizard, "An error occured while creating the hyper-V backup.", 180));
         }
     }
 }
