@@ -57,10 +57,12 @@ namespace GaldaLor.SnapManager
                     RegistryManager.SetParametersValue(RegistryConstants.REG_KEY_SMHV_SERVICE, "ImagePath", Assembly.GetExecutingAssembly().Location);
                     RegistryManager.SMHVInstalledPath = RegistryManager.GetSMHVInstalledPath();
                 }
-                // Nor the product's Server key, under which the configuration keeps each host's settings.
+                // Nor the product's Server key, under which the configuration keeps each host's settings,
+                // with the version and folder the remote host wizard reads to see the product installed.
                 if (string.IsNullOrEmpty(RegistryManager.SMRegistryPath))
                 {
-                    RegistryManager.CreateRegistryKey(Microsoft.Win32.Registry.LocalMachine, RegistryConstants.REG_KEY_SNAPMANAGER_HYPER_V_GALDALOR_SVR);
+                    RegistryManager.SetParametersValue(RegistryConstants.REG_KEY_SNAPMANAGER_HYPER_V_GALDALOR_SVR, "Version", typeof(RegistryManager).Assembly.GetName().Version.ToString());
+                    RegistryManager.SetParametersValue(RegistryConstants.REG_KEY_SNAPMANAGER_HYPER_V_GALDALOR_SVR, "InstallPath", Path.GetDirectoryName(RegistryManager.SMHVInstalledPath));
                     RegistryManager.SMRegistryPath = RegistryManager.GetSMServerRegistryPath(RegistryConstants.REG_KEY_SNAPMANAGER_HYPER_V);
                 }
                 string hostsFile = Path.Combine(Path.GetDirectoryName(RegistryManager.SMHVInstalledPath), HostRegistrationData._host_reg_info);

@@ -418,11 +418,11 @@ namespace SnapMgrCoreClient
 
                 if (this.hostMode == HostMode.AddHost)
                 {
-                    // The host is added to unprotected resources only when its latest status
-                    // reports that it is already installed.
+                    // The host is added to unprotected resources unless its latest status
+                    // reports it down; a host not registered yet has no status but unknown.
                     SmHost smHostInterface = CreateHost();
                     SmHostStatus hostStatus = GetLatestHostStatus(smHostInterface);
-                    if (hostStatus == SmHostStatus.eHostUp)
+                    if (hostStatus != SmHostStatus.eHostDown)
                     {
                         AddHostToUnProtectedResource();
                     }
