@@ -4,9 +4,12 @@ using System.IO;
 using System.Linq;
 using System.Management.Automation;
 using System.Management.Automation.Runspaces;
+using System.Reflection;
 using System.Security;
+using System.Threading;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
+using DevExpress.XtraWizard;
 using GaldaLor.SnapManager;
 using SmhvUISnapin;
 using SnapMgrCoreClient;
@@ -46,8 +49,8 @@ namespace SnapManager.Tests
         }
 
         /// <summary>
-        /// The wizard's export writes the datasets to a file; importing it brings back a dataset
-        /// whose file is missing.
+        /// The console's import/export wizard, driven through its pages, exports the datasets to a
+        /// file; importing it brings back a dataset whose file is missing.
         /// </summary>
         [Fact]
         public void ExportedDatasetIsImportedBack()
@@ -57,11 +60,11 @@ namespace SnapManager.Tests
             create.ProtectionGroup.Name = "exported-" + Guid.NewGuid().ToString("N");
             ProtectionGroupManagementClientFactory.CreateInstance(service.Server).channel.CreateProtectionGroup(create);
             string file = Path.Combine(ServiceFixture.DataDirectory, SmImportExportManager.SMHVConfig);
-            Assert.Equal(SMOperationStatus.OperationDone, ImportExport(enumImportExportOperation.ExportOperation, file).OperationStatus);
+            RunImportExportWizard("radioButtonExport", file, "Export completed.");
 
             string dataset = Path.Combine(Path.GetDirectoryName(typeof(SmImportExportManager).Assembly.Location), SmProtectionGroupManager._protection_group_dir, create.ProtectionGroup.Name + ".pg");
             File.Delete(dataset);
-            Assert.Equal(SMOperationStatus.OperationDone, ImportExport(enumImportExportOperation.ImportOperation, file).OperationStatus);
+            RunImportExportWizard("radioButtonImport", file, "Import completed.");
             Assert.Equal(create.ProtectionGroup.Name, SmSerializer.DeSerialize<SmMgmtGroup>(dataset).Name);
             SmDeleteProtectionGroupRequest delete = new SmDeleteProtectionGroupRequest();
             delete.ProtectionGroup = create.ProtectionGroup;
@@ -85,6 +88,38 @@ namespace SnapManager.Tests
             List<string> progress = pipeline.Records.Select(r => ((ProgressRecord)r.Value).StatusDescription).ToList();
             Assert.Contains(progress, p => p.Contains("SDW.msi were checked"));
             Assert.Contains(progress, p => p.Contains("SMHV.msi were checked"));
+        }
+
+        /// <summary>
+        /// The console's Remote Install wizard refuses typed licence keys on its host page; per
+        /// storage system it goes on and shows each installer step for the host.
+        /// </summary>
+        [Fact]
+        public void RemoteInstallWizardRefusesKeysAndInstallsPerStorage()
+        {
+            foreach (ProductCode code in new[] { ProductCode.SDW, ProductCode.SMHV })
+            {
+                File.WriteAllText(Util.GetLocalMsiPath(code), string.Empty);
+            }
+            RemoteHostMgmtWizard wizard = new RemoteHostMgmtWizard();
+            wizard.Show();
+            Next(wizard);
+            Field<TextEdit>(wizard, "textHostName").Text = PortConstants.LOCALHOST;
+            Field<TextEdit>(wizard, "txtUserName").Text = @"dom\admin";
+            Field<TextEdit>(wizard, "txtPassword").Text = "pw";
+            Field<TextEdit>(wizard, "txtConfirmPassword").Text = "pw";
+            Field<RadioGroup>(wizard, "radioGroupStorgeLicense").SelectedIndex = 0;
+            Field<TextEdit>(wizard, "txtSMHVLicense").Text = "SMHV-KEY";
+            Field<TextEdit>(wizard, "txtSDWLicense").Text = "SDW-KEY";
+            Next(wizard);
+            Assert.Equal(SnapMgrCoreResource.SnapMgrResourceAccessor.GetString(SnapMgrCoreResource.MessageConstants.IDS_REMOTEINSTALL_VALID_SMHVLICENSE),
+                Field<ErrorProvider>(wizard, "ErrorProvider").GetError(Field<Control>(wizard, "txtSMHVLicense")));
+
+            Field<RadioGroup>(wizard, "radioGroupStorgeLicense").SelectedIndex = 1;
+            Next(wizard);
+            Next(wizard);
+            Until(() => StatusTexts(wizard).Count(t => t.Contains(".msi were checked")) == 2);
+            wizard.Close();
         }
 
         /// <summary>
@@ -174,6 +209,63 @@ namespace SnapManager.Tests
             return pipeline;
         }
 
+        private static void RunImportExportWizard(string mode, string file, string done)
+        {
+            ImportExportWizard wizard = new ImportExportWizard();
+            wizard.Show();
+            Next(wizard);
+            Field<RadioButton>(wizard, mode).Checked = true;
+            Next(wizard);
+            Field<TextEdit>(wizard, "FileLocationTextEdit").Text = file;
+            Next(wizard);
+            Next(wizard);
+            Until(() => StatusTexts(wizard).Any(text => text.Contains(done)));
+            wizard.Close();
+        }
+
+        /// <summary>Presses the wizard's Next (Finish on its summary page) once its page allows it.</summary>
+        internal static void Next(Form wizard)
+        {
+            WizardButton next = null;
+            Until(() => (next = Find<WizardButton>(wizard).FirstOrDefault(b => b.Visible && b.Enabled && (b.Text == "&Next >" || b.Text == "&Finish"))) != null);
+            next.PerformClick();
+        }
+
+        /// <summary>Runs the window's messages, as the console's loop does, until the condition holds.</summary>
+        internal static void Until(Func<bool> condition)
+        {
+            for (int i = 0; i < 1200 && !condition(); i++)
+            {
+                Application.DoEvents();
+                Thread.Sleep(50);
+            }
+            Assert.True(condition());
+        }
+
+        /// <summary>The texts of every tree's entries in the window: the wizards' status pages.</summary>
+        private static IEnumerable<string> StatusTexts(Control parent)
+        {
+            return Find<TreeView>(parent).SelectMany(tree => Texts(tree.Nodes));
+        }
+
+        private static IEnumerable<string> Texts(TreeNodeCollection nodes)
+        {
+            return nodes.Cast<TreeNode>().SelectMany(node => new[] { node.Text }.Concat(Texts(node.Nodes)));
+        }
+
+        internal static T Field<T>(object owner, string name)
+        {
+            for (Type type = owner.GetType(); type != null; type = type.BaseType)
+            {
+                FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic);
+                if (field != null)
+                {
+                    return (T)field.GetValue(owner);
+                }
+            }
+            throw new MissingFieldException(owner.GetType().Name, name);
+        }
+
         private static IEnumerable<T> Find<T>(Control parent) where T : Control
         {
             foreach (Control child in parent.Controls)
@@ -189,7 +281,7 @@ namespace SnapManager.Tests
             }
         }
 
-        private static void ClickOk(Form form)
+        internal static void ClickOk(Form form)
         {
             form.Show();
             Find<SimpleButton>(form).Single(b => b.Text == "OK").PerformClick();

@@ -1,9 +1,14 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Windows.Forms;
+using DevExpress.XtraEditors;
 using GaldaLor.SnapManager;
+using SmhvUISnapin;
+using SnapMgrCoreClient;
 using SnapMgrCoreResource;
 using Xunit;
+using static SnapManager.Tests.ConfigurationTests;
 
 namespace SnapManager.Tests
 {
@@ -95,6 +100,51 @@ namespace SnapManager.Tests
                 Assert.True(notify.EnableSMTP);
                 Assert.Equal("localhost", notify.SmtpServer);
                 Assert.Equal("b@example.com", notify.ToAddress);
+            }
+            finally
+            {
+                Run("Remove-SMHVHost -HostName " + Name + " -Confirm:$false");
+            }
+        }
+
+        /// <summary>
+        /// The host's report, notification and SnapInfo settings forms in the console store what is
+        /// typed in them; the configuration service reads it back and the forms show it again.
+        /// </summary>
+        [Fact]
+        public void SettingsFormsStoreAndShowTheSettings()
+        {
+            Run("Add-SMHVHost -HostName " + Name);
+            // Named as the console's add wizard names hosts: in this one process the forms must not
+            // share the client the service uses under the name the host was added with.
+            SmHost host = new SmHost();
+            host.Name = Name.ToUpper();
+            string[] boxes = { "ReportFolderTextEdit", "ToTextEdit", "SnapInfoFolderTextEdit" };
+            string[] typed = { @"C:\FormReports", "form@example.com", @"E:\FormInfo" };
+            try
+            {
+                for (int pass = 0; pass < 2; pass++)
+                {
+                    Form[] forms = { new ReportSettingsForm(host), new NotificationSettingsForm(host), new SnapInfoSettingsForm(host) };
+                    for (int i = 0; i < forms.Length; i++)
+                    {
+                        TextEdit box = Field<TextEdit>(forms[i].Controls[0], boxes[i]);
+                        if (pass == 1)
+                        {
+                            Assert.Equal(typed[i], box.Text);
+                            continue;
+                        }
+                        box.Text = typed[i];
+                        ClickOk(forms[i]);
+                        Assert.Equal(DialogResult.OK, forms[i].DialogResult);
+                    }
+                }
+                ISmConfigManagement config = ConfigMgmtServiceClientFactory.CreateInstance(service.Server).channel;
+                SmGetSnapInfoSettingsRequest snapInfo = new SmGetSnapInfoSettingsRequest();
+                snapInfo.Host = Name;
+                Assert.Equal(typed[0], config.GetReportSettings(new SmGetReportSettingsRequest()).ReportDirectory);
+                Assert.Equal(typed[1], config.GetNotificationSettings(new SmGetNotificationRequest()).NotifyInfo.ToAddress);
+                Assert.Equal(typed[2], config.GetSnapInfoSettings(snapInfo).SnapInfoDirectory);
             }
             finally
             {
