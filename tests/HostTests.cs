@@ -1,11 +1,11 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using GaldaLor.SnapManager;
 using SmhvUISnapin;
-using SnapMgrCoreClient;
 using SnapMgrCoreResource;
 using Xunit;
 using static SnapManager.Tests.ConfigurationTests;
@@ -121,24 +121,17 @@ namespace SnapManager.Tests
             host.Name = Name.ToUpper();
             string[] boxes = { "ReportFolderTextEdit", "ToTextEdit", "SnapInfoFolderTextEdit" };
             string[] typed = { @"C:\FormReports", "form@example.com", @"E:\FormInfo" };
+            Func<Form[]> open = () => new Form[] { new ReportSettingsForm(host), new NotificationSettingsForm(host), new SnapInfoSettingsForm(host) };
             try
             {
-                for (int pass = 0; pass < 2; pass++)
+                Form[] forms = open();
+                for (int i = 0; i < forms.Length; i++)
                 {
-                    Form[] forms = { new ReportSettingsForm(host), new NotificationSettingsForm(host), new SnapInfoSettingsForm(host) };
-                    for (int i = 0; i < forms.Length; i++)
-                    {
-                        TextEdit box = Field<TextEdit>(forms[i].Controls[0], boxes[i]);
-                        if (pass == 1)
-                        {
-                            Assert.Equal(typed[i], box.Text);
-                            continue;
-                        }
-                        box.Text = typed[i];
-                        ClickOk(forms[i]);
-                        Assert.Equal(DialogResult.OK, forms[i].DialogResult);
-                    }
+                    Field<TextEdit>(forms[i].Controls[0], boxes[i]).Text = typed[i];
+                    ClickOk(forms[i]);
+                    Assert.Equal(DialogResult.OK, forms[i].DialogResult);
                 }
+                Assert.Equal(typed, open().Select((form, i) => Field<TextEdit>(form.Controls[0], boxes[i]).Text));
                 ISmConfigManagement config = ConfigMgmtServiceClientFactory.CreateInstance(service.Server).channel;
                 SmGetSnapInfoSettingsRequest snapInfo = new SmGetSnapInfoSettingsRequest();
                 snapInfo.Host = Name;
