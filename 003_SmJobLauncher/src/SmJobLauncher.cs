@@ -72,8 +72,19 @@ namespace SmJobLauncher
             ForceMinimized = 11
         }
 
+        /// <summary>
+        /// Ends the process with the job's exit code, as .NET does on return from Main. Mono would wait
+        /// for the backup worker, still in its unsubscribe call, whose reply no thread reads any more.
+        /// </summary>
         [STAThread]
         static int Main()
+        {
+            int exitCode = Launch();
+            Environment.Exit(exitCode);
+            return exitCode;
+        }
+
+        static int Launch()
         {
             // Both calls must come before any window is created. SetCompatibleTextRenderingDefault
             // throws once a window exists.
