@@ -157,10 +157,10 @@ namespace GaldaLor.SnapManager
             LogUtility.WriteLog(eLogLevel.Verbose, "CloseServiceChannel for Protection Service is now called");
             try
             {
-                // Close the channel
+                // Close the channel (Mono's duplex Close ends the session, then waits out its whole timeout; Abort ends it alike)
                 if (channel.State == System.ServiceModel.CommunicationState.Opened)
                 {
-                    channel.Close();
+                    channel.Abort();
                 }
 
                 // The channel factory is closed after its channel.
