@@ -14,6 +14,7 @@ namespace SnapManager.Tests
     [Collection("service")]
     public class LauncherTests
     {
+        private static readonly string Launcher = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "out", "SmJobLauncher.exe"));
         private static readonly string HostName = Environment.MachineName;
 
         public LauncherTests(ServiceFixture service)
@@ -34,8 +35,7 @@ namespace SnapManager.Tests
             try
             {
                 DatasetPolicyTests.Run("Add-SMHVPolicy -PolicyName pl -DatasetName dsl -RetentionType Daily -EnableScheduler true -SchedulerJobName jl -Hour 3 -Minute 0 -DaysInterval 1 -Credentials admin", "p\n");
-                string launcher = Path.Combine(Path.GetDirectoryName(typeof(GaldaLor.SnapManager.SnapMgrServiceHost).Assembly.Location), "SmJobLauncher.exe");
-                ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + launcher + "\"" + new ScheduledTasks(HostName).OpenTask("jl").Parameters);
+                ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + Launcher + "\"" + new ScheduledTasks(HostName).OpenTask("jl").Parameters);
                 start.UseShellExecute = false;
                 start.EnvironmentVariables["MONO_EVENTLOG_TYPE"] = "local:" + eventLog;
                 using (Process job = Process.Start(start))
