@@ -169,7 +169,7 @@ namespace GaldaLor.SnapManager
                 // SMHVInstalledPath ends in a backslash, so GetDirectoryName gives that same
                 // directory. For example, "C:\Dir\" becomes "C:\Dir".
                 strimagePath = Path.GetDirectoryName(strimagePath);
-                string strdllName = "SnapMgrHelper.dll";
+                string strdllName = "SnapManager.dll";
                 strimagePath = Path.Combine(strimagePath, strdllName);
 
                 Assembly assembly = Assembly.LoadFrom(strimagePath);
