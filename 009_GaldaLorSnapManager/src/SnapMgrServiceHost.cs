@@ -178,6 +178,10 @@ namespace GaldaLor.SnapManager
             // Reported before any stop call runs. A Stop that throws ends OnStop before the
             // remaining stops.
             EventLogManager.GetEventLogManager().ReportEvent(EventLogEntryType.Information, 1, 102, "SnapManager Service Stopped");
+            // The host cache is stopped first: its poll calls the host registration service, and under Mono a
+            // call to a host already closed is never answered, which kept the process up.
+            HostCacheManager hostCacheMgr = HostCacheManager.GetUniqueInstance(SMCacheConstants.HostCacheManager);
+            hostCacheMgr.StopCache();
             // Each field is null-checked because OnStart may have failed partway, leaving the
             // services after that point unassigned.
             if (hvService != null)
@@ -290,10 +294,6 @@ namespace GaldaLor.SnapManager
                 }
                 snapmgrPublishServiceHost = null;
             }
-
-            // The host cache is stopped last, after both endpoints have closed.
-            HostCacheManager hostCacheMgr = HostCacheManager.GetUniqueInstance(SMCacheConstants.HostCacheManager);
-            hostCacheMgr.StopCache();
         }
 
         /// <summary>
