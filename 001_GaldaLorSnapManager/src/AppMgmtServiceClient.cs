@@ -170,7 +170,7 @@ namespace GaldaLor.SnapManager
                 // factory is never closed.
                 if (this.channel.State == CommunicationState.Opened)
                 {
-                    this.channel.Close();
+                    this.channel.Abort(); // Mono's Close waits out its whole timeout after ending the session; Abort ends it alike
                 }
             }
             catch (Exception ex)

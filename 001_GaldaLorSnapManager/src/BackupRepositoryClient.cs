@@ -183,7 +183,7 @@ namespace GaldaLor.SnapManager
                 // NullReferenceException then becomes a failed result.
                 if (channel.State == System.ServiceModel.CommunicationState.Opened)
                 {
-                    channel.Close();
+                    channel.Abort(); // Mono's Close waits out its whole timeout after ending the session; Abort ends it alike
                 }
             }
             catch (Exception e)

@@ -579,7 +579,7 @@ namespace GaldaLor.SnapManager
             {
                 // Only an Opened channel is closed. A faulted channel is left as it is.
                 if (channel.State == CommunicationState.Opened)
-                    channel.Close();
+                    channel.Abort(); // Mono's Close waits out its whole timeout after ending the session; Abort ends it alike
             }
             catch (Exception ex)
             {

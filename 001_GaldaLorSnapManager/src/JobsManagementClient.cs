@@ -162,7 +162,7 @@ namespace GaldaLor.SnapManager
             {
                 if (channel.State ==  CommunicationState.Opened)
                 {
-                    channel.Close();
+                    channel.Abort(); // Mono's Close waits out its whole timeout after ending the session; Abort ends it alike
                 }
             }
             catch (Exception e)

@@ -169,7 +169,7 @@ namespace GaldaLor.SnapManager
                 // Close the channel
                 if (channel.State == System.ServiceModel.CommunicationState.Opened)
                 {
-                    channel.Close();
+                    channel.Abort(); // Mono's Close waits out its whole timeout after ending the session; Abort ends it alike
                 }
             }
             catch (System.Exception e)

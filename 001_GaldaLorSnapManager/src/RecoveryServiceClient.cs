@@ -377,7 +377,7 @@ namespace GaldaLor.SnapManager
 				// Close is attempted only from Opened, so calling this on a faulted or already
 				// closed channel has no effect.
 				if(this.channel.State == System.ServiceModel.CommunicationState.Opened)
-					this.channel.Close();
+					this.channel.Abort(); // Mono's Close waits out its whole timeout after ending the session; Abort ends it alike
 			}
 			catch(Exception e)
 			{

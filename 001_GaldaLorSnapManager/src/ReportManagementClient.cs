@@ -371,7 +371,7 @@ namespace GaldaLor.SnapManager
             {
                 // Close runs only from Opened; any other state is skipped without error.
                 if (this.channel.State == System.ServiceModel.CommunicationState.Opened)
-                    this.channel.Close();
+                    this.channel.Abort(); // Mono's Close waits out its whole timeout after ending the session; Abort ends it alike
             }
             catch (Exception e)
             {

@@ -308,7 +308,7 @@ namespace GaldaLor.SnapManager
                 // Only Opened channels are closed. Any exception is reported in the returned
                 // SMResult, not thrown.
                 if (channel.State == CommunicationState.Opened)
-                    channel.Close();
+                    channel.Abort(); // Mono's Close waits out its whole timeout after ending the session; Abort ends it alike
             }
             catch (Exception ex)
             {

@@ -338,7 +338,7 @@ namespace GaldaLor.SnapManager
                 // reported as success.
                 if (channel.State == CommunicationState.Opened)
                 {
-                    channel.Close();
+                    channel.Abort(); // Mono's Close waits out its whole timeout after ending the session; Abort ends it alike
                 }
             }
             catch (Exception ex)
