@@ -32,6 +32,8 @@ namespace GaldaLor.SnapManager
             SmBackupResponse response = null;
             try
             {
+                request.InitializeReportSettings(ReportHelper.GetHostForReport(request));
+                ReportHelper.Report(request);
                 // Validation runs first so a bad request never reaches the engine.
                 ValidateRequest(request);
 
