@@ -86,6 +86,7 @@ namespace GaldaLor.SnapManager
                 {
                     EventLogManager.GetEventLogManager().ReportEvent(EventLogEntryType.Error, 3u, 106u, message);
                 }
+                SendEmailNotification(false);
             }
             catch (Exception e)
             {
@@ -108,6 +109,10 @@ namespace GaldaLor.SnapManager
             {
                 String EventMessage_local = FormatFinalMessage(System.String.Empty, false);
                 EventLogManager.GetEventLogManager().ReportEvent(EventLogEntryType.Information, 3u, 105u, EventMessage_local);
+                if (!SnapMgrHelper.SMConfigData.NotificationOnlyWhenOPFails)
+                {
+                    SendEmailNotification(true);
+                }
                 SendAutoSupport(String.Empty, false);
             }
             catch (Exception e)
