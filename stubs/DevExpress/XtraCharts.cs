@@ -98,8 +98,22 @@ namespace DevExpress.XtraCharts
     public class Series
     {
         private List<string> valueDataMembers = new List<string>();
+        private object dataSource;
+        internal Control Owner;
 
-        public object DataSource { get; set; }
+        // New data redraws the chart that shows the series.
+        public object DataSource
+        {
+            get { return dataSource; }
+            set
+            {
+                dataSource = value;
+                if (Owner != null)
+                {
+                    Owner.Invalidate();
+                }
+            }
+        }
         public string ArgumentDataMember { get; set; }
         public ScaleType ValueScaleType { get; set; }
         public List<string> ValueDataMembers { get { return valueDataMembers; } }
@@ -127,6 +141,22 @@ namespace DevExpress.XtraCharts
                 points.Add(new SeriesPoint(Convert.ToString(argument.GetValue(row)), number));
             }
             return points;
+        }
+    }
+
+    public class SeriesCollection : System.Collections.ObjectModel.Collection<Series>
+    {
+        private readonly Control owner;
+
+        internal SeriesCollection(Control owner)
+        {
+            this.owner = owner;
+        }
+
+        protected override void InsertItem(int index, Series item)
+        {
+            item.Owner = owner;
+            base.InsertItem(index, item);
         }
     }
 
@@ -169,7 +199,7 @@ namespace DevExpress.XtraCharts
     // raises ObjectSelected with its series and point.
     public class ChartControl : Control, ISupportInitialize
     {
-        private List<Series> series = new List<Series>();
+        private SeriesCollection series;
         private List<ChartTitle> titles = new List<ChartTitle>();
         private FillStyle fillStyle = new FillStyle();
         private PaletteRepository paletteRepository = new PaletteRepository();
@@ -177,11 +207,12 @@ namespace DevExpress.XtraCharts
 
         public ChartControl()
         {
+            series = new SeriesCollection(this);
             SetStyle(ControlStyles.ResizeRedraw | ControlStyles.OptimizedDoubleBuffer, true);
             BackColor = SystemColors.Window;
         }
 
-        public List<Series> Series { get { return series; } }
+        public SeriesCollection Series { get { return series; } }
         public List<ChartTitle> Titles { get { return titles; } }
         public FillStyle FillStyle { get { return fillStyle; } }
         public PaletteRepository PaletteRepository { get { return paletteRepository; } }
