@@ -45,6 +45,7 @@ namespace SnapManager.Tests
             Directory.CreateDirectory(DataDirectory);
             Environment.SetEnvironmentVariable("SNAPMANAGER_STUB_DATA", Path.Combine(DataDirectory, "stubdata"));
             Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(DataDirectory, "registry"));
+            Environment.SetEnvironmentVariable("MONO_EVENTLOG_TYPE", "local:" + Path.Combine(DataDirectory, "eventlog"));
             // Plain log files, by the product's own setting.
             using (Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(LogContstants.LOGFILEKEY))
             {

@@ -4,6 +4,7 @@ using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 
 [assembly: InternalsVisibleTo("MmcHost")]
+[assembly: InternalsVisibleTo("SnapManager.Tests")]
 
 namespace Microsoft.ManagementConsole
 {
