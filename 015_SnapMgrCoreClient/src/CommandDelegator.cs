@@ -354,6 +354,7 @@ namespace SnapMgrCoreClient
             }
             SmValidateReportPathRequest request = new SmValidateReportPathRequest();
             request.ReportPath = settings.ReportDirectory;
+            request.SmReportOwnerNode = new SmHost { Name = Environment.MachineName, Port = PortHelper.GetPortHelper().GetPort(Environment.MachineName) };
             client.channel.ValidateReportPath(request);
         }
     }
