@@ -251,7 +251,7 @@ namespace SnapManager.Tests
             new SMRDeleteReportDelegator(new Receiver(), new SMRDeleteReportOperation("localhost") { ReportInfo = listed }).Run();
             Assert.False(File.Exists(path));
             Assert.Empty(Reports("ds20", 1).ReportInfo.Reports);
-            Shown(() => Assert.Null(SMReportForm.ReadReportFile(path)), f => { text = AllText(f); f.Close(); });
+            Shown(() => new SMReportForm(ReportEnum.BackupReport, report).Dispose(), f => { text = AllText(f); f.Close(); });
             Assert.Contains("SMHV could not find the file = " + path + " in the report directory", text);
         }
 

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using DevExpress.XtraPrinting;
 using GaldaLor.SnapManager;
 
@@ -21,15 +20,14 @@ namespace SnapMgrCoreClient
         {
             this.reportName = reportName;
             this.reports = reports ?? new List<SmReport>();
+            // Read as the form's polling reads: a finished report under its final name, a
+            // missing one answered with a message.
             foreach (SmReport report in this.reports)
             {
-                try
+                byte[] text = SMReportForm.ReadReportFile(report.Path);
+                if (text != null)
                 {
-                    reportTexts[report.Host] = File.ReadAllText(report.Path);
-                }
-                catch (Exception ex)
-                {
-                    LogUtility.WriteLog("SMReportLayout could not read " + report.Path + " reason = " + ex.Message);
+                    reportTexts[report.Host] = System.Text.Encoding.Default.GetString(text);
                 }
             }
         }
