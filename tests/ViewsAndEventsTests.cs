@@ -166,6 +166,13 @@ namespace SnapManager.Tests
             return view;
         }
 
+        private static void Close(FormView view)
+        {
+            Form console = view.Control.FindForm();
+            view.Shutdown();
+            console.Close();
+        }
+
         [Fact]
         public void HostVmsAndUnprotectedOnesAreListed()
         {
@@ -227,7 +234,7 @@ namespace SnapManager.Tests
             MmcAction modify = view.SelectionData.ActionsPaneItems.Single();
             Form wizard = Shown(() => view.DoSelectionAction(modify), f => f.Close());
             Assert.IsType<PolicyMgmtWizard>(wizard);
-            view.Shutdown();
+            Close(view);
         }
 
         /// <summary>
@@ -293,7 +300,7 @@ namespace SnapManager.Tests
             Assert.Equal(30, SnapMgrHelper.SMConfigData.RefreshDuration);
             SnapMgrHelper.SMConfigData.RecentJobDays = days;
             SnapMgrHelper.SMConfigData.RefreshDuration = refresh;
-            view.Shutdown();
+            Close(view);
         }
     }
 }
