@@ -26,6 +26,9 @@ namespace SnapManager.Tests
         public BackupRestoreTests(ServiceFixture service)
         {
             this.service = service;
+            // Under MONO_IOMAP file streams take E:\SnapInfo\x as E:/SnapInfo/x, directory calls literally: one folder for both.
+            Directory.CreateDirectory("E:/SnapInfo");
+            symlink("E:/SnapInfo", @"E:\SnapInfo");
             Run("Add-SMHVHost -HostName " + Host);
             Run("Invoke-SMHVConfigureHost -HostName " + Host + @" -SnapInfoDirectoryPath E:\SnapInfo -ReportDirectoryPath C:\SMReports");
             Run("Add-SMHVDataSet -DataSetName bkds -Description d -VMs @{Host='" + Host + "'; Names='vm1'}");
@@ -36,7 +39,15 @@ namespace SnapManager.Tests
         {
             Run("Remove-SMHVDataSet -DataSetName bkds");
             Run("Remove-SMHVHost -HostName " + Host + " -Confirm:$false");
+            Directory.Delete("E:", true);
+            unlink(@"E:\SnapInfo");
         }
+
+        [System.Runtime.InteropServices.DllImport("libc")]
+        private static extern int symlink(string target, string link);
+
+        [System.Runtime.InteropServices.DllImport("libc")]
+        private static extern int unlink(string link);
 
         private static string Run(string line)
         {
@@ -64,6 +75,83 @@ namespace SnapManager.Tests
             Assert.Empty(RunningJobManager.GetRunningJobManager().GetRunningJobsList());
 
             Assert.Contains("'nods' is not found in the Dataset list", Run("New-Backup -Server " + Host + " -Dataset nods -PolicyId " + policyId));
+        }
+
+        /// <summary>
+        /// Registers a backup of vm1 in dataset bkds through the repository service, as another
+        /// node's engine registers what it made, with its snapshot on vm1's LUN; returns the snapshot name.
+        /// </summary>
+        private string Register(string name, DateTime time)
+        {
+            HyperVVMInfoDetail vm = new NextGenVMEnumerator(Host).EnumerateVirtualMachinesWithStorageFootprint(false).Single(v => v.szName == "vm1");
+            SmBackup backup = new SmBackup();
+            backup.AppInstance = new SmAppInstance(Host, "smhv");
+            backup.AppObject = new SmObject();
+            backup.AppObject.Id = vm.szGUID;
+            backup.AppObject.Name = vm.szName;
+            backup.AppObject.Type = ApplicationTypeConstants.HYPERV_VM;
+            backup.BackupId = Guid.NewGuid().ToString();
+            backup.BackupName = name;
+            backup.BackupTime = time;
+            backup.BackupType = BackupTypes._appconsistent;
+            backup.InitializeBasicMetadata();
+            string snapshot = "bkds_" + name + "_backup";
+            backup.Metadata[SmBackupMetadata.pg_name, Types._str] = "bkds";
+            backup.Metadata[SmBackupMetadata.pg_id, Types._str] = SmProtectionGroupManager.GetProtectionGroupMgr().GetProtectionGroups(new SmGetProtectionGroupsRequest()).ProtectionGroups.Single(g => g.Name == "bkds").Id;
+            backup.Metadata[SmhvBackupMetadata.HyperVVMInfo, Types._str] = SnapMgrHelper.SmSerializer.Serialize<HyperVVMInfoDetail>(vm);
+            backup.Metadata[SmBackupMetadata.has_compressed_data, Types._bool] = "true";
+            backup.Metadata[SmhvBackupMetadata.HyperVVMListInfo, Types._str] = HvBackupHelper.GetVMInfo(new HvVMInfo(new List<HyperVVMInfoDetail> { vm }));
+            backup.Metadata[SmBackupMetadata.snapname, Types._str] = snapshot;
+            backup.Metadata[SmBackupOptionsTags._backupIdentificationTag, Types._str] = "Daily";
+
+            SmCreateSnapRequest create = new SmCreateSnapRequest();
+            create.SnapName = snapshot;
+            create.Resources = new List<SMStorageResource> { new SMStorageResource() };
+            create.Resources[0].resourceName = SnapMgrHelper.SMConfigData.GetSnapInfoVolumeGuid(Host);
+            create.Resources[0].resourceType = ResourceType.SAN;
+            Assert.False(new SnapManagementService(Host).CreateSnapshot(create).Result.Failed());
+
+            SmRegisterBackupsRequest register = new SmRegisterBackupsRequest();
+            register.BackupInfos = new List<SmBackupRegistrationInfo> { new SmBackupRegistrationInfo() };
+            register.BackupInfos[0].Backup = backup;
+            Assert.Empty(BackupRepositoryClientFactory.CreateInstance(service.Server).channel.RegisterBackups(register).FailedVMs);
+            return snapshot;
+        }
+
+        private static string Snapshots()
+        {
+            return File.ReadAllText(Path.Combine(Environment.GetEnvironmentVariable("SNAPMANAGER_STUB_DATA"), "StorageState.xml"));
+        }
+
+        /// <summary>
+        /// With no backup, Get-Backup and Get-VMsFromBackup write nothing and Delete-Backup does
+        /// not find it. Registered backups are listed (the latest alone with -LatestBackup 1),
+        /// their VM is listed, and Delete-Backup removes one with its snapshot.
+        /// </summary>
+        [Fact]
+        public void RegisteredBackupsAreListedAndDeletedWithTheirSnapshots()
+        {
+            Assert.Equal(string.Empty, Run("Get-Backup -Server " + Host + " -dataset bkds").Trim());
+            Assert.Equal(string.Empty, Run("Get-VMsFromBackup -Server " + Host).Trim());
+            Assert.Contains("Could not find the specified backup", Run("Delete-Backup -Server " + Host + " -dataset bkds -backup older"));
+
+            string older = Register("older", new DateTime(2026, 12, 1, 2, 0, 0));
+            string newer = Register("newer", new DateTime(2026, 12, 2, 2, 0, 0));
+            Assert.Contains(older, Snapshots());
+            string listed = Run("Get-Backup -Server " + Host + " -dataset bkds");
+            Assert.Matches("BackupName +: older", listed);
+            Assert.Matches("BackupName +: newer", listed);
+            string latest = Run("Get-Backup -Server " + Host + " -ResourceName vm1 -LatestBackup 1");
+            Assert.Matches("BackupName +: newer", latest);
+            Assert.DoesNotContain("older", latest);
+            Assert.Contains("vm1", Run("Get-VMsFromBackup -Server " + Host));
+
+            Run("Delete-Backup -Server " + Host + " -dataset bkds -backup older");
+            Assert.DoesNotContain("older", Run("Get-Backup -Server " + Host + " -dataset bkds"));
+            Assert.DoesNotContain(older, Snapshots());
+            Assert.Contains(newer, Snapshots());
+            Run("Delete-Backup -Server " + Host + " -dataset bkds -backup newer");
+            Assert.DoesNotContain(newer, Snapshots());
         }
     }
 }
