@@ -18,6 +18,7 @@ namespace SnapManager.Tests
     public class BackupRestoreTests : IDisposable
     {
         private const string NotLicensed = "SnapManager for Hyper-V is not licensed on the host or in the Storage System";
+        private const string NotLicensedRestore = "License check failed. SnapManager for Hyper-V should be licensed on the Host or in the Storage System";
         private static readonly string Host = Environment.MachineName;
         private readonly ServiceFixture service;
         private readonly string policyId;
@@ -49,6 +50,14 @@ namespace SnapManager.Tests
         [System.Runtime.InteropServices.DllImport("libc")]
         private static extern int unlink(string link);
 
+        /// <summary>The report files the report service lists for one kind of operation, in the host's report share.</summary>
+        private string[] Reports(string operation, string folder)
+        {
+            SmGetReportsRequest request = new SmGetReportsRequest();
+            request.Filter[SmKeys._op_type, Types._str] = operation;
+            return ReportManagementServiceClientFactory.CreateInstance(service.Server).channel.GetReports(request).ReportInfo.Reports.Select(r => string.Format(@"\\{0}\SMReports\{1}\{2}", Host, folder, r.Report)).ToArray();
+        }
+
         private static string Run(string line)
         {
             return DatasetPolicyTests.Run(line);
@@ -62,16 +71,16 @@ namespace SnapManager.Tests
         [Fact]
         public void OnDemandBackupIsRefusedByTheLicenceCheckAndReported()
         {
+            string[] before = Reports(SmOpTypes._backup, "Backup");
             string written = Run("New-Backup -Server " + Host + " -Dataset bkds -PolicyId " + policyId + " -BackupName b -Verbose");
             Assert.Contains("VERBOSE: " + Host + ":Preparing for backup", written);
             Assert.Contains(NotLicensed, written);
             Assert.Contains("create backup  operation failed", written);
 
-            SmGetReportsRequest reports = new SmGetReportsRequest();
-            reports.Filter[SmBackupMetadata.pg_name, Types._str] = "bkds";
-            reports.Filter[SmKeys._op_type, Types._str] = SmOpTypes._backup;
-            SmPgReportInfo report = ReportManagementServiceClientFactory.CreateInstance(service.Server).channel.GetReports(reports).ReportInfo.Reports.Single();
-            Assert.EndsWith("_Failed.txt", report.Report);
+            string report = Assert.Single(Reports(SmOpTypes._backup, "Backup").Except(before));
+            Assert.EndsWith("_Failed.txt", report);
+            Assert.Contains(NotLicensed, File.ReadAllText(report));
+            File.Delete(report);
             Assert.Empty(RunningJobManager.GetRunningJobManager().GetRunningJobsList());
 
             Assert.Contains("'nods' is not found in the Dataset list", Run("New-Backup -Server " + Host + " -Dataset nods -PolicyId " + policyId));
@@ -79,9 +88,9 @@ namespace SnapManager.Tests
 
         /// <summary>
         /// Registers a backup of vm1 in dataset bkds through the repository service, as another
-        /// node's engine registers what it made, with its snapshot on vm1's LUN; returns the snapshot name.
+        /// node's engine registers what it made, with its snapshot on vm1's LUN.
         /// </summary>
-        private string Register(string name, DateTime time)
+        private SmBackup Register(string name, DateTime time)
         {
             HyperVVMInfoDetail vm = new NextGenVMEnumerator(Host).EnumerateVirtualMachinesWithStorageFootprint(false).Single(v => v.szName == "vm1");
             SmBackup backup = new SmBackup();
@@ -102,6 +111,12 @@ namespace SnapManager.Tests
             backup.Metadata[SmBackupMetadata.has_compressed_data, Types._bool] = "true";
             backup.Metadata[SmhvBackupMetadata.HyperVVMListInfo, Types._str] = HvBackupHelper.GetVMInfo(new HvVMInfo(new List<HyperVVMInfoDetail> { vm }));
             backup.Metadata[SmBackupMetadata.snapname, Types._str] = snapshot;
+            VssBackupInfo vss = new VssBackupInfo();
+            vss.BackedUpComponentsList = new List<VssComponentInfo> { new VssComponentInfo() };
+            vss.BackedUpComponentsList[0].sFullPath = HyperVVssHelper.GetVSSComponentName(vm.szGUID);
+            vss.BackedUpComponentsList[0].sWriterClassId = HyperVVssHelper.strHyperVWriterId;
+            vss.BackedUpComponentsList[0].AffectedVolumesList = new List<string> { @"E:\" };
+            backup.Metadata[SmBackupMetadata.Vss_Metadata, Types._str] = SnapMgrHelper.SmSerializer.Serialize<VssBackupInfo>(vss);
             backup.Metadata[SmBackupOptionsTags._backupIdentificationTag, Types._str] = "Daily";
 
             SmCreateSnapRequest create = new SmCreateSnapRequest();
@@ -115,7 +130,7 @@ namespace SnapManager.Tests
             register.BackupInfos = new List<SmBackupRegistrationInfo> { new SmBackupRegistrationInfo() };
             register.BackupInfos[0].Backup = backup;
             Assert.Empty(BackupRepositoryClientFactory.CreateInstance(service.Server).channel.RegisterBackups(register).FailedVMs);
-            return snapshot;
+            return backup;
         }
 
         private static string Snapshots()
@@ -135,8 +150,8 @@ namespace SnapManager.Tests
             Assert.Equal(string.Empty, Run("Get-VMsFromBackup -Server " + Host).Trim());
             Assert.Contains("Could not find the specified backup", Run("Delete-Backup -Server " + Host + " -dataset bkds -backup older"));
 
-            string older = Register("older", new DateTime(2026, 12, 1, 2, 0, 0));
-            string newer = Register("newer", new DateTime(2026, 12, 2, 2, 0, 0));
+            string older = Register("older", new DateTime(2026, 12, 1, 2, 0, 0)).Metadata[SmBackupMetadata.snapname, Types._str];
+            string newer = Register("newer", new DateTime(2026, 12, 2, 2, 0, 0)).Metadata[SmBackupMetadata.snapname, Types._str];
             Assert.Contains(older, Snapshots());
             string listed = Run("Get-Backup -Server " + Host + " -dataset bkds");
             Assert.Matches("BackupName +: older", listed);
@@ -152,6 +167,37 @@ namespace SnapManager.Tests
             Assert.Contains(newer, Snapshots());
             Run("Delete-Backup -Server " + Host + " -dataset bkds -backup newer");
             Assert.DoesNotContain(newer, Snapshots());
+        }
+
+        /// <summary>
+        /// The restore check of a registered backup answers from the host model (restore here, the
+        /// VM's configuration agrees); Restore-Backup is refused by the licence check, its report
+        /// finalised as failed, and the backup stays.
+        /// </summary>
+        [Fact]
+        public void RestoreIsRefusedByTheLicenceCheckAfterTheRestoreCheck()
+        {
+            SmBackup backup = Register("restorable", new DateTime(2026, 12, 3, 2, 0, 0));
+            SmSimulateRecoveryRequest check = new SmSimulateRecoveryRequest();
+            check.AppInstance = new SmAppInstance(Host, ApplicationTypeConstants.APPLICATION_SMHV);
+            check.Backup = backup;
+            check.AppObject = backup.AppObject;
+            check.Data = new SmOperationData();
+            check.Data[OperationDataConstants.START_VM] = new SmKeyValue(OperationDataConstants.START_VM, "true", Types._bool);
+            check.Data[OperationDataConstants.VERIFY_VM_CONFIG] = new SmKeyValue(OperationDataConstants.VERIFY_VM_CONFIG, "true", Types._bool);
+            SmSimulateRecoveryResponse answer = RecoveryServiceClientFactory.CreateInstance(service.Server).channel.SimulateRecovery(check);
+            Assert.Equal(Host, answer.RestoreHost);
+            Assert.Empty(answer.ConfigVerificationMsg);
+
+            string[] before = Reports(SmOpTypes._restore, "Restore");
+            Assert.Contains(NotLicensedRestore, Run("Restore-Backup -Server " + Host + " -ResourceName vm1 -BackupName restorable -Verbose"));
+            string report = Assert.Single(Reports(SmOpTypes._restore, "Restore").Except(before));
+            Assert.EndsWith("_Failed.txt", report);
+            Assert.Contains(NotLicensedRestore, File.ReadAllText(report));
+            File.Delete(report);
+            Assert.Contains("restorable", Run("Get-Backup -Server " + Host + " -ResourceName vm1"));
+            Run("Delete-Backup -Server " + Host + " -dataset bkds -backup restorable");
+            Assert.DoesNotContain(backup.Metadata[SmBackupMetadata.snapname, Types._str], Snapshots());
         }
     }
 }

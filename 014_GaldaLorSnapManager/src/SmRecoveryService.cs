@@ -10,6 +10,9 @@ namespace GaldaLor.SnapManager
     {
         public SmRecoveryResponse RecoverAppObject(SmRecoveryRequest request)
         {
+            // The restore gets its job id and writes its report on this host, as RecoveryService expects.
+            request.Initialize();
+            request.InitializeReportSettings(System.Environment.MachineName);
             return SmRecoveryManager.GetRecoveryMgr().RecoverAppObject(request);
         }
 
