@@ -6,6 +6,7 @@ using System.Text.RegularExpressions;
 using GaldaLor.SnapManager;
 using SnapDrive.Nsf.Interfaces;
 using Xunit;
+using static SnapManager.Tests.DatasetPolicyTests;
 
 namespace SnapManager.Tests
 {
@@ -56,11 +57,6 @@ namespace SnapManager.Tests
             SmGetReportsRequest request = new SmGetReportsRequest();
             request.Filter[SmKeys._op_type, Types._str] = operation;
             return ReportManagementServiceClientFactory.CreateInstance(service.Server).channel.GetReports(request).ReportInfo.Reports.Select(r => string.Format(@"\\{0}\SMReports\{1}\{2}", Host, folder, r.Report)).ToArray();
-        }
-
-        private static string Run(string line)
-        {
-            return DatasetPolicyTests.Run(line);
         }
 
         /// <summary>
