@@ -88,7 +88,28 @@ namespace SnapManager.Tests
         /// </summary>
         private SmBackup Register(string name, DateTime time)
         {
-            HyperVVMInfoDetail vm = new NextGenVMEnumerator(Host).EnumerateVirtualMachinesWithStorageFootprint(false).Single(v => v.szName == "vm1");
+            SmBackup backup = Record(name, time, "vm1");
+            SmCreateSnapRequest create = new SmCreateSnapRequest();
+            create.SnapName = backup.Metadata[SmBackupMetadata.snapname, Types._str];
+            create.Resources = new List<SMStorageResource> { new SMStorageResource() };
+            create.Resources[0].resourceName = SnapMgrHelper.SMConfigData.GetSnapInfoVolumeGuid(Host);
+            create.Resources[0].resourceType = ResourceType.SAN;
+            Assert.False(new SnapManagementService(Host).CreateSnapshot(create).Result.Failed());
+            Assert.Empty(RegisterBackups(backup).FailedVMs);
+            return backup;
+        }
+
+        private SmRegisterBackupsResponse RegisterBackups(params SmBackup[] backups)
+        {
+            SmRegisterBackupsRequest register = new SmRegisterBackupsRequest();
+            register.BackupInfos = backups.Select(b => new SmBackupRegistrationInfo { Backup = b }).ToList();
+            return BackupRepositoryClientFactory.CreateInstance(service.Server).channel.RegisterBackups(register);
+        }
+
+        /// <summary>A backup record of a VM of the host model in dataset bkds, as the engine writes it.</summary>
+        private static SmBackup Record(string name, DateTime time, string vmName)
+        {
+            HyperVVMInfoDetail vm = new NextGenVMEnumerator(Host).EnumerateVirtualMachinesWithStorageFootprint(false).Single(v => v.szName == vmName);
             SmBackup backup = new SmBackup();
             backup.AppInstance = new SmAppInstance(Host, "smhv");
             backup.AppObject = new SmObject();
@@ -100,13 +121,12 @@ namespace SnapManager.Tests
             backup.BackupTime = time;
             backup.BackupType = BackupTypes._appconsistent;
             backup.InitializeBasicMetadata();
-            string snapshot = "bkds_" + name + "_backup";
             backup.Metadata[SmBackupMetadata.pg_name, Types._str] = "bkds";
             backup.Metadata[SmBackupMetadata.pg_id, Types._str] = SmProtectionGroupManager.GetProtectionGroupMgr().GetProtectionGroups(new SmGetProtectionGroupsRequest()).ProtectionGroups.Single(g => g.Name == "bkds").Id;
             backup.Metadata[SmhvBackupMetadata.HyperVVMInfo, Types._str] = SnapMgrHelper.SmSerializer.Serialize<HyperVVMInfoDetail>(vm);
             backup.Metadata[SmBackupMetadata.has_compressed_data, Types._bool] = "true";
             backup.Metadata[SmhvBackupMetadata.HyperVVMListInfo, Types._str] = HvBackupHelper.GetVMInfo(new HvVMInfo(new List<HyperVVMInfoDetail> { vm }));
-            backup.Metadata[SmBackupMetadata.snapname, Types._str] = snapshot;
+            backup.Metadata[SmBackupMetadata.snapname, Types._str] = "bkds_" + name + "_backup";
             VssBackupInfo vss = new VssBackupInfo();
             vss.BackedUpComponentsList = new List<VssComponentInfo> { new VssComponentInfo() };
             vss.BackedUpComponentsList[0].sFullPath = HyperVVssHelper.GetVSSComponentName(vm.szGUID);
@@ -114,18 +134,6 @@ namespace SnapManager.Tests
             vss.BackedUpComponentsList[0].AffectedVolumesList = new List<string> { @"E:\" };
             backup.Metadata[SmBackupMetadata.Vss_Metadata, Types._str] = SnapMgrHelper.SmSerializer.Serialize<VssBackupInfo>(vss);
             backup.Metadata[SmBackupOptionsTags._backupIdentificationTag, Types._str] = "Daily";
-
-            SmCreateSnapRequest create = new SmCreateSnapRequest();
-            create.SnapName = snapshot;
-            create.Resources = new List<SMStorageResource> { new SMStorageResource() };
-            create.Resources[0].resourceName = SnapMgrHelper.SMConfigData.GetSnapInfoVolumeGuid(Host);
-            create.Resources[0].resourceType = ResourceType.SAN;
-            Assert.False(new SnapManagementService(Host).CreateSnapshot(create).Result.Failed());
-
-            SmRegisterBackupsRequest register = new SmRegisterBackupsRequest();
-            register.BackupInfos = new List<SmBackupRegistrationInfo> { new SmBackupRegistrationInfo() };
-            register.BackupInfos[0].Backup = backup;
-            Assert.Empty(BackupRepositoryClientFactory.CreateInstance(service.Server).channel.RegisterBackups(register).FailedVMs);
             return backup;
         }
 
@@ -194,6 +202,19 @@ namespace SnapManager.Tests
             Assert.Contains("restorable", Run("Get-Backup -Server " + Host + " -ResourceName vm1"));
             Run("Delete-Backup -Server " + Host + " -dataset bkds -backup restorable");
             Assert.DoesNotContain(backup.Metadata[SmBackupMetadata.snapname, Types._str], Snapshots());
+        }
+
+        /// <summary>
+        /// A registration batch in which one record cannot be stored (its SnapInfo folder is taken
+        /// by a file) stores the others and names the VM that failed.
+        /// </summary>
+        [Fact]
+        public void RegistrationNamesTheVmWhoseRecordCannotBeStored()
+        {
+            SmBackup blocked = Record("blocked", new DateTime(2026, 12, 4, 2, 0, 0), "vm2");
+            File.WriteAllText("E:/SnapInfo/" + ApplicationTypeConstants.HYPERV_VM + "__" + blocked.AppObject.Id, string.Empty);
+            Assert.Equal("vm2", Assert.Single(RegisterBackups(Record("stored", new DateTime(2026, 12, 4, 2, 0, 0), "vm1"), blocked).FailedVMs).Name);
+            Assert.Matches("BackupName +: stored", Run("Get-Backup -Server " + Host + " -ResourceName vm1"));
         }
     }
 }

@@ -99,7 +99,7 @@ namespace GaldaLor.SnapManager
 
         /// <summary>
         /// Plain text replacement of "{0}", "{1}" and so on; unlike string.Format, unmatched braces
-        /// pass through unchanged. A null entry in pa throws on ToString.
+        /// pass through unchanged. A null entry in pa gives an empty string, as string.Format does.
         /// </summary>
         private static string RepalceParams(string str, params object[] pa)
         {
@@ -109,7 +109,7 @@ namespace GaldaLor.SnapManager
                 {
                     // "{1}" is replaced before "{10}" is reached, so with ten or more arguments
                     // "{10}" is first turned into pa[1] followed by "0".
-                    str = str.Replace("{" + index + "}", pa[index].ToString());
+                    str = str.Replace("{" + index + "}", Convert.ToString(pa[index]));
                 }
             }
             return str;
