@@ -10,11 +10,6 @@ namespace GaldaLor.SnapManager
     {
         public SmBackupResponse CreateBackup(SmBackupRequest request)
         {
-            // A host's part of a dataset backup writes the report that the engine finalises.
-            if (!request.IsPgBackupRequest())
-            {
-                request.InitializeReportSettings(null);
-            }
             return ProtectionServiceManager.GetProtectionServiceManager().CreateBackup(request);
         }
 

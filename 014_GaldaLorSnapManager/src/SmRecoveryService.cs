@@ -13,6 +13,7 @@ namespace GaldaLor.SnapManager
             // The restore gets its job id and writes its report on this host, as RecoveryService expects.
             request.Initialize();
             request.InitializeReportSettings(System.Environment.MachineName);
+            ReportHelper.Report(request);
             return SmRecoveryManager.GetRecoveryMgr().RecoverAppObject(request);
         }
 
