@@ -1,149 +1,220 @@
 using System;
-using System.Diagnostics;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Management.Automation;
-using System.Management.Automation.Runspaces;
-using System.Security;
+using System.Text.RegularExpressions;
 using GaldaLor.SnapManager;
-using Microsoft.Win32;
+using SnapDrive.Nsf.Interfaces;
 using Xunit;
+using static SnapManager.Tests.DatasetPolicyTests;
 
 namespace SnapManager.Tests
 {
     /// <summary>
-    /// Backup (on demand and scheduled), the backup list and restore, from the cmdlet lines and the
-    /// job launcher, against the service hosted in-process. No licence is stored: a backup ends at
-    /// the product's licence check.
+    /// Backup, the backup list and restore from their cmdlet lines (PsHost processes, as
+    /// DatasetPolicyTests runs them). No licence is stored: a backup or restore ends at the
+    /// product's licence check. Backups to list are registered as another node's engine would.
     /// </summary>
     [Collection("service")]
-    public class BackupRestoreTests
+    public class BackupRestoreTests : IDisposable
     {
-        private const string NotLicensed = "SnapManager for Hyper-V is not licensed on the host or in the Storage System, backup is aborted";
-        // Run in-process, Add-SMHVHost (the first setup line) does not return; the same
-        // cmdlet lines against SmService through PsHost reach the licence check. Unskip once mended.
-        private const string Hangs = "in-process setup does not end";
-        private static readonly string Machine = Environment.MachineName;
-        private static string policyId;
-        private readonly Runspace runspace;
+        private const string NotLicensed = "SnapManager for Hyper-V is not licensed on the host or in the Storage System";
+        private const string NotLicensedRestore = "License check failed. SnapManager for Hyper-V should be licensed on the Host or in the Storage System";
+        private static readonly string Host = Environment.MachineName;
+        private readonly ServiceFixture service;
+        private readonly string policyId;
 
+        /// <summary>This host with SnapInfo on the stand-in's LUN E:, dataset bkds of vm1 and its policy.</summary>
         public BackupRestoreTests(ServiceFixture service)
         {
-            RunspaceConfiguration configuration = RunspaceConfiguration.Create();
-            PSSnapInException warning;
-            configuration.AddPSSnapIn("SM for Hyper-V Production Service", out warning);
-            runspace = RunspaceFactory.CreateRunspace(configuration);
-            runspace.Open();
-            lock (typeof(BackupRestoreTests))
-            {
-                if (policyId == null)
-                {
-                    policyId = Prepare(service);
-                }
-            }
+            this.service = service;
+            // Under MONO_IOMAP file streams take E:\SnapInfo\x as E:/SnapInfo/x, directory calls literally: one folder for both.
+            Directory.CreateDirectory("E:/SnapInfo");
+            symlink("E:/SnapInfo", @"E:\SnapInfo");
+            Run("Add-SMHVHost -HostName " + Host);
+            Run("Invoke-SMHVConfigureHost -HostName " + Host + @" -SnapInfoDirectoryPath E:\SnapInfo -ReportDirectoryPath C:\SMReports");
+            Run("Add-SMHVDataSet -DataSetName bkds -Description d -VMs @{Host='" + Host + "'; Names='vm1'}");
+            policyId = Regex.Match(Run("Add-SMHVPolicy -PolicyName bkp -DatasetName bkds -RetentionType Daily"), @"PolicyId +: (\S+)").Groups[1].Value;
         }
 
-        /// <summary>
-        /// This host registered and configured (SnapInfo on the stand-in's LUN E:), dataset bkds with
-        /// vm1 and a policy p1 with a daily schedule.
-        /// </summary>
-        private string Prepare(ServiceFixture service)
+        public void Dispose()
         {
-            // What the installer writes: the server key that the configuration lives under.
-            Registry.LocalMachine.CreateSubKey(string.Format(RegistryConstants.REG_KEY_SNAPMANAGER_HYPER_V, SnapManagerServer.GALDALOR_STR)).Close();
-            RegistryManager.SMRegistryPath = RegistryManager.GetSMServerRegistryPath(RegistryConstants.REG_KEY_SNAPMANAGER_HYPER_V);
-            try { Run("Add-SMHVHost -HostName " + Machine); } catch (RuntimeException) { }
-            Run("Add-SMHVDataSet -DataSetName bkds -VMs @{Host='" + Machine + "'; Names='vm1'}");
-            pipeline = runspace.CreatePipeline("Add-SMHVPolicy -PolicyName bkp1 -DatasetName bkds -RetentionType Daily -EnableScheduler true -SchedulerJobName bkjob -Hour 3 -Minute 0 -DaysInterval 1");
-            SecureString password = new SecureString();
-            password.AppendChar('p');
-            pipeline.Commands[0].Parameters.Add("Credentials", new PSCredential("user1", password));
-            pipeline.Invoke();
-            SmSetSnapInfoSettingsRequest snapInfo = new SmSetSnapInfoSettingsRequest();
-            snapInfo.Host = Machine;
-            snapInfo.SnapInfoDirectory = @"E:\SnapInfo";
-            ConfigMgmtServiceClientFactory.CreateInstance(service.Server).channel.SetSnapInfoSettings(snapInfo);
-            return ((SmhvPSSnapin.PolicyInfo)Run("Get-SMHVPolicy -DatasetName bkds").Single().BaseObject).PolicyId;
+            Run("Remove-SMHVDataSet -DataSetName bkds");
+            Run("Remove-SMHVHost -HostName " + Host + " -Confirm:$false");
+            Directory.Delete("E:", true);
+            unlink(@"E:\SnapInfo");
         }
 
-        private Pipeline pipeline;
+        [System.Runtime.InteropServices.DllImport("libc")]
+        private static extern int symlink(string target, string link);
 
-        private PSObject[] Run(string line)
-        {
-            pipeline = runspace.CreatePipeline(line);
-            return pipeline.Invoke().ToArray();
-        }
+        [System.Runtime.InteropServices.DllImport("libc")]
+        private static extern int unlink(string link);
 
-        private string Refusal(string line)
+        /// <summary>The report files the report service lists for one kind of operation, in the host's report share.</summary>
+        private string[] Reports(string operation, string folder)
         {
-            RuntimeException refused = Assert.ThrowsAny<RuntimeException>(() => Run(line));
-            return refused.ErrorRecord.Exception.Message;
-        }
-
-        private string Progress()
-        {
-            return string.Join("\n", pipeline.Records.Where(r => r.Key == "VERBOSE").Select(r => r.Value.ToString()).ToArray());
+            SmGetReportsRequest request = new SmGetReportsRequest();
+            request.Filter[SmKeys._op_type, Types._str] = operation;
+            return ReportManagementServiceClientFactory.CreateInstance(service.Server).channel.GetReports(request).ReportInfo.Reports.Select(r => string.Format(@"\\{0}\SMReports\{1}\{2}", Host, folder, r.Report)).ToArray();
         }
 
         /// <summary>
         /// New-Backup reaches the engine's licence check and is refused with its message; the
-        /// cmdlet writes the progress it received and ends with an error. A dataset that does not
-        /// exist is refused by the cmdlet.
+        /// cmdlet writes the progress it received, the report is finalised as failed and the
+        /// job no longer runs. A dataset that does not exist is refused by the cmdlet.
         /// </summary>
-        [Fact(Skip = Hangs)]
-        public void OnDemandBackupIsRefusedByTheLicenceCheck()
+        [Fact]
+        public void OnDemandBackupIsRefusedByTheLicenceCheckAndReported()
         {
-            Assert.Contains("create backup  operation failed", Refusal("New-Backup -Server " + Machine + " -Dataset bkds -PolicyId " + policyId + " -BackupName b -Verbose"));
-            Assert.Contains("Preparing for backup", Progress());
-            Assert.Contains(NotLicensed, Progress());
+            string[] before = Reports(SmOpTypes._backup, "Backup");
+            string written = Run("New-Backup -Server " + Host + " -Dataset bkds -PolicyId " + policyId + " -BackupName b -Verbose");
+            Assert.Contains("VERBOSE: " + Host + ":Preparing for backup", written);
+            Assert.Contains(NotLicensed, written);
+            Assert.Contains("create backup  operation failed", written);
 
-            Assert.Contains("'nods' is not found in the Dataset list", Refusal("New-Backup -Server " + Machine + " -Dataset nods -PolicyId " + policyId));
+            string report = Assert.Single(Reports(SmOpTypes._backup, "Backup").Except(before));
+            Assert.EndsWith("_Failed.txt", report);
+            Assert.Contains(NotLicensed, File.ReadAllText(report));
+            File.Delete(report);
+            Assert.Empty(RunningJobManager.GetRunningJobManager().GetRunningJobsList());
+
+            Assert.Contains("'nods' is not found in the Dataset list", Run("New-Backup -Server " + Host + " -Dataset nods -PolicyId " + policyId));
         }
 
         /// <summary>
-        /// The task Add-SMHVPolicy saved runs as the scheduler runs it and ends at the licence check:
-        /// SmJobLauncher exits -1 and writes the failed job to the event log.
+        /// Registers a backup of vm1 in dataset bkds through the repository service, as another
+        /// node's engine registers what it made, with its snapshot on vm1's LUN.
         /// </summary>
-        [Fact(Skip = Hangs)]
-        public void ScheduledBackupRunsTheSavedTask()
+        private SmBackup Register(string name, DateTime time)
         {
-            string task = File.ReadAllText(Path.Combine(Environment.GetEnvironmentVariable("SNAPMANAGER_STUB_DATA"), "tasks", Environment.MachineName.ToLowerInvariant(), "bkjob.job"));
-            string arguments = task.Substring(task.IndexOf("<Parameters>") + 12, task.IndexOf("</Parameters>") - task.IndexOf("<Parameters>") - 12);
-            Assert.StartsWith(" new-backup -ds 'bkds' -pid", arguments);
-            string launcher = Path.Combine(Path.GetDirectoryName(typeof(SnapMgrServiceHost).Assembly.Location), "SmJobLauncher.exe");
-            string eventLog = Path.Combine(ServiceFixture.DataDirectory, "eventlog");
-            ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + launcher + "\"" + arguments);
-            start.UseShellExecute = false;
-            start.EnvironmentVariables["MONO_EVENTLOG_TYPE"] = "local:" + eventLog;
-            bool exited;
-            using (Process process = Process.Start(start))
-            {
-                exited = process.WaitForExit(300000);
-                if (!exited)
-                {
-                    process.Kill();
-                }
-                else
-                {
-                    Assert.Equal(255, process.ExitCode);
-                }
-            }
-            string entries = string.Concat(Directory.GetFiles(eventLog, "*.log", SearchOption.AllDirectories).Select(File.ReadAllText).ToArray());
-            Assert.Contains("An error occured while executing SnapManager backup job.", entries);
-            Assert.Contains("create backup  operation failed", entries);
-            Assert.True(exited, "SmJobLauncher wrote its result but did not end");
+            SmBackup backup = Record(name, time, "vm1");
+            SmCreateSnapRequest create = new SmCreateSnapRequest();
+            create.SnapName = backup.Metadata[SmBackupMetadata.snapname, Types._str];
+            create.Resources = new List<SMStorageResource> { new SMStorageResource() };
+            create.Resources[0].resourceName = SnapMgrHelper.SMConfigData.GetSnapInfoVolumeGuid(Host);
+            create.Resources[0].resourceType = ResourceType.SAN;
+            Assert.False(new SnapManagementService(Host).CreateSnapshot(create).Result.Failed());
+            Assert.Empty(RegisterBackups(backup).FailedVMs);
+            return backup;
+        }
+
+        private SmRegisterBackupsResponse RegisterBackups(params SmBackup[] backups)
+        {
+            SmRegisterBackupsRequest register = new SmRegisterBackupsRequest();
+            register.BackupInfos = backups.Select(b => new SmBackupRegistrationInfo { Backup = b }).ToList();
+            return BackupRepositoryClientFactory.CreateInstance(service.Server).channel.RegisterBackups(register);
+        }
+
+        /// <summary>A backup record of a VM of the host model in dataset bkds, as the engine writes it.</summary>
+        private static SmBackup Record(string name, DateTime time, string vmName)
+        {
+            HyperVVMInfoDetail vm = new NextGenVMEnumerator(Host).EnumerateVirtualMachinesWithStorageFootprint(false).Single(v => v.szName == vmName);
+            SmBackup backup = new SmBackup();
+            backup.AppInstance = new SmAppInstance(Host, "smhv");
+            backup.AppObject = new SmObject();
+            backup.AppObject.Id = vm.szGUID;
+            backup.AppObject.Name = vm.szName;
+            backup.AppObject.Type = ApplicationTypeConstants.HYPERV_VM;
+            backup.BackupId = Guid.NewGuid().ToString();
+            backup.BackupName = name;
+            backup.BackupTime = time;
+            backup.BackupType = BackupTypes._appconsistent;
+            backup.InitializeBasicMetadata();
+            backup.Metadata[SmBackupMetadata.pg_name, Types._str] = "bkds";
+            backup.Metadata[SmBackupMetadata.pg_id, Types._str] = SmProtectionGroupManager.GetProtectionGroupMgr().GetProtectionGroups(new SmGetProtectionGroupsRequest()).ProtectionGroups.Single(g => g.Name == "bkds").Id;
+            backup.Metadata[SmhvBackupMetadata.HyperVVMInfo, Types._str] = SnapMgrHelper.SmSerializer.Serialize<HyperVVMInfoDetail>(vm);
+            backup.Metadata[SmBackupMetadata.has_compressed_data, Types._bool] = "true";
+            backup.Metadata[SmhvBackupMetadata.HyperVVMListInfo, Types._str] = HvBackupHelper.GetVMInfo(new HvVMInfo(new List<HyperVVMInfoDetail> { vm }));
+            backup.Metadata[SmBackupMetadata.snapname, Types._str] = "bkds_" + name + "_backup";
+            VssBackupInfo vss = new VssBackupInfo();
+            vss.BackedUpComponentsList = new List<VssComponentInfo> { new VssComponentInfo() };
+            vss.BackedUpComponentsList[0].sFullPath = HyperVVssHelper.GetVSSComponentName(vm.szGUID);
+            vss.BackedUpComponentsList[0].sWriterClassId = HyperVVssHelper.strHyperVWriterId;
+            vss.BackedUpComponentsList[0].AffectedVolumesList = new List<string> { @"E:\" };
+            backup.Metadata[SmBackupMetadata.Vss_Metadata, Types._str] = SnapMgrHelper.SmSerializer.Serialize<VssBackupInfo>(vss);
+            backup.Metadata[SmBackupOptionsTags._backupIdentificationTag, Types._str] = "Daily";
+            return backup;
+        }
+
+        private static string Snapshots()
+        {
+            return File.ReadAllText(Path.Combine(Environment.GetEnvironmentVariable("SNAPMANAGER_STUB_DATA"), "StorageState.xml"));
         }
 
         /// <summary>
-        /// With no backup made: Get-Backup of the dataset writes nothing, Restore-Backup and
-        /// Delete-Backup refuse with their messages.
+        /// With no backup, Get-Backup and Get-VMsFromBackup write nothing and Delete-Backup does
+        /// not find it. Registered backups are listed (the latest alone with -LatestBackup 1),
+        /// their VM is listed, and Delete-Backup removes one with its snapshot.
         /// </summary>
-        [Fact(Skip = Hangs)]
-        public void BackupListAndRestoreWithNoBackups()
+        [Fact]
+        public void RegisteredBackupsAreListedAndDeletedWithTheirSnapshots()
         {
-            Assert.Empty(Run("Get-Backup -Server " + Machine + " -Dataset bkds"));
-            Assert.Contains("Could not find the specified backup", Refusal("Restore-Backup -Server " + Machine + " -ResourceName vm1 -BackupName nob"));
-            Assert.Contains("Invalid Input for Dataset or VM name or ID", Refusal("Delete-Backup -Server " + Machine + " -Backup nob"));
+            Assert.Equal(string.Empty, Run("Get-Backup -Server " + Host + " -dataset bkds").Trim());
+            Assert.Equal(string.Empty, Run("Get-VMsFromBackup -Server " + Host).Trim());
+            Assert.Contains("Could not find the specified backup", Run("Delete-Backup -Server " + Host + " -dataset bkds -backup older"));
+
+            string older = Register("older", new DateTime(2026, 12, 1, 2, 0, 0)).Metadata[SmBackupMetadata.snapname, Types._str];
+            string newer = Register("newer", new DateTime(2026, 12, 2, 2, 0, 0)).Metadata[SmBackupMetadata.snapname, Types._str];
+            Assert.Contains(older, Snapshots());
+            string listed = Run("Get-Backup -Server " + Host + " -dataset bkds");
+            Assert.Matches("BackupName +: older", listed);
+            Assert.Matches("BackupName +: newer", listed);
+            string latest = Run("Get-Backup -Server " + Host + " -ResourceName vm1 -LatestBackup 1");
+            Assert.Matches("BackupName +: newer", latest);
+            Assert.DoesNotContain("older", latest);
+            Assert.Contains("vm1", Run("Get-VMsFromBackup -Server " + Host));
+
+            Run("Delete-Backup -Server " + Host + " -dataset bkds -backup older");
+            Assert.DoesNotContain("older", Run("Get-Backup -Server " + Host + " -dataset bkds"));
+            Assert.DoesNotContain(older, Snapshots());
+            Assert.Contains(newer, Snapshots());
+            Run("Delete-Backup -Server " + Host + " -dataset bkds -backup newer");
+            Assert.DoesNotContain(newer, Snapshots());
+        }
+
+        /// <summary>
+        /// The restore check of a registered backup answers from the host model (restore here, the
+        /// VM's configuration agrees); Restore-Backup is refused by the licence check, its report
+        /// finalised as failed, and the backup stays.
+        /// </summary>
+        [Fact]
+        public void RestoreIsRefusedByTheLicenceCheckAfterTheRestoreCheck()
+        {
+            SmBackup backup = Register("restorable", new DateTime(2026, 12, 3, 2, 0, 0));
+            SmSimulateRecoveryRequest check = new SmSimulateRecoveryRequest();
+            check.AppInstance = new SmAppInstance(Host, ApplicationTypeConstants.APPLICATION_SMHV);
+            check.Backup = backup;
+            check.AppObject = backup.AppObject;
+            check.Data = new SmOperationData();
+            check.Data[OperationDataConstants.START_VM] = new SmKeyValue(OperationDataConstants.START_VM, "true", Types._bool);
+            check.Data[OperationDataConstants.VERIFY_VM_CONFIG] = new SmKeyValue(OperationDataConstants.VERIFY_VM_CONFIG, "true", Types._bool);
+            SmSimulateRecoveryResponse answer = RecoveryServiceClientFactory.CreateInstance(service.Server).channel.SimulateRecovery(check);
+            Assert.Equal(Host, answer.RestoreHost);
+            Assert.Empty(answer.ConfigVerificationMsg);
+
+            string[] before = Reports(SmOpTypes._restore, "Restore");
+            Assert.Contains(NotLicensedRestore, Run("Restore-Backup -Server " + Host + " -ResourceName vm1 -BackupName restorable -Verbose"));
+            string report = Assert.Single(Reports(SmOpTypes._restore, "Restore").Except(before));
+            Assert.EndsWith("_Failed.txt", report);
+            Assert.Contains(NotLicensedRestore, File.ReadAllText(report));
+            File.Delete(report);
+            Assert.Contains("restorable", Run("Get-Backup -Server " + Host + " -ResourceName vm1"));
+            Run("Delete-Backup -Server " + Host + " -dataset bkds -backup restorable");
+            Assert.DoesNotContain(backup.Metadata[SmBackupMetadata.snapname, Types._str], Snapshots());
+        }
+
+        /// <summary>
+        /// A registration batch in which one record cannot be stored (its SnapInfo folder is taken
+        /// by a file) stores the others and names the VM that failed.
+        /// </summary>
+        [Fact]
+        public void RegistrationNamesTheVmWhoseRecordCannotBeStored()
+        {
+            SmBackup blocked = Record("blocked", new DateTime(2026, 12, 4, 2, 0, 0), "vm2");
+            File.WriteAllText("E:/SnapInfo/" + ApplicationTypeConstants.HYPERV_VM + "__" + blocked.AppObject.Id, string.Empty);
+            Assert.Equal("vm2", Assert.Single(RegisterBackups(Record("stored", new DateTime(2026, 12, 4, 2, 0, 0), "vm1"), blocked).FailedVMs).Name);
+            Assert.Matches("BackupName +: stored", Run("Get-Backup -Server " + Host + " -ResourceName vm1"));
         }
     }
 }

@@ -57,10 +57,12 @@ namespace GaldaLor.SnapManager
                     RegistryManager.SetParametersValue(RegistryConstants.REG_KEY_SMHV_SERVICE, "ImagePath", Assembly.GetExecutingAssembly().Location);
                     RegistryManager.SMHVInstalledPath = RegistryManager.GetSMHVInstalledPath();
                 }
-                // Nor the product's Server key, under which the configuration keeps each host's settings.
+                // Nor the product's Server key, under which the configuration keeps each host's settings,
+                // with the version and folder the remote host wizard reads to see the product installed.
                 if (string.IsNullOrEmpty(RegistryManager.SMRegistryPath))
                 {
-                    RegistryManager.CreateRegistryKey(Microsoft.Win32.Registry.LocalMachine, RegistryConstants.REG_KEY_SNAPMANAGER_HYPER_V_GALDALOR_SVR);
+                    RegistryManager.SetParametersValue(RegistryConstants.REG_KEY_SNAPMANAGER_HYPER_V_GALDALOR_SVR, "Version", typeof(RegistryManager).Assembly.GetName().Version.ToString());
+                    RegistryManager.SetParametersValue(RegistryConstants.REG_KEY_SNAPMANAGER_HYPER_V_GALDALOR_SVR, "InstallPath", Path.GetDirectoryName(RegistryManager.SMHVInstalledPath));
                     RegistryManager.SMRegistryPath = RegistryManager.GetSMServerRegistryPath(RegistryConstants.REG_KEY_SNAPMANAGER_HYPER_V);
                 }
                 string hostsFile = Path.Combine(Path.GetDirectoryName(RegistryManager.SMHVInstalledPath), HostRegistrationData._host_reg_info);
@@ -178,6 +180,10 @@ namespace GaldaLor.SnapManager
             // Reported before any stop call runs. A Stop that throws ends OnStop before the
             // remaining stops.
             EventLogManager.GetEventLogManager().ReportEvent(EventLogEntryType.Information, 1, 102, "SnapManager Service Stopped");
+            // The host cache is stopped first: its poll calls the host registration service, and under Mono a
+            // call to a host already closed is never answered, which kept the process up.
+            HostCacheManager hostCacheMgr = HostCacheManager.GetUniqueInstance(SMCacheConstants.HostCacheManager);
+            hostCacheMgr.StopCache();
             // Each field is null-checked because OnStart may have failed partway, leaving the
             // services after that point unassigned.
             if (hvService != null)
@@ -290,10 +296,6 @@ namespace GaldaLor.SnapManager
                 }
                 snapmgrPublishServiceHost = null;
             }
-
-            // The host cache is stopped last, after both endpoints have closed.
-            HostCacheManager hostCacheMgr = HostCacheManager.GetUniqueInstance(SMCacheConstants.HostCacheManager);
-            hostCacheMgr.StopCache();
         }
 
         /// <summary>
