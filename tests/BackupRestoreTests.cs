@@ -69,7 +69,7 @@ namespace SnapManager.Tests
         {
             string[] before = Reports(SmOpTypes._backup, "Backup");
             string written = Run("New-Backup -Server " + Host + " -Dataset bkds -PolicyId " + policyId + " -BackupName b -Verbose");
-            Assert.Contains("VERBOSE: " + Host + ":Preparing for backup", written);
+            Assert.Contains("VERBOSE: " + Host + ":Validating backup request", written);
             Assert.Contains(NotLicensed, written);
             Assert.Contains("create backup  operation failed", written);
 
