@@ -46,10 +46,10 @@ namespace SnapManager.Tests
         }
 
         [System.Runtime.InteropServices.DllImport("libc")]
-        private static extern int symlink(string target, string link);
+        internal static extern int symlink(string target, string link);
 
         [System.Runtime.InteropServices.DllImport("libc")]
-        private static extern int unlink(string link);
+        internal static extern int unlink(string link);
 
         /// <summary>The report files the report service lists for one kind of operation, in the host's report share.</summary>
         private string[] Reports(string operation, string folder)
@@ -86,7 +86,7 @@ namespace SnapManager.Tests
         /// Registers a backup of vm1 in dataset bkds through the repository service, as another
         /// node's engine registers what it made, with its snapshot on vm1's LUN.
         /// </summary>
-        private SmBackup Register(string name, DateTime time)
+        internal static SmBackup Register(SnapManagerServer server, string name, DateTime time)
         {
             SmBackup backup = Record(name, time, "vm1");
             SmCreateSnapRequest create = new SmCreateSnapRequest();
@@ -95,15 +95,15 @@ namespace SnapManager.Tests
             create.Resources[0].resourceName = SnapMgrHelper.SMConfigData.GetSnapInfoVolumeGuid(Host);
             create.Resources[0].resourceType = ResourceType.SAN;
             Assert.False(new SnapManagementService(Host).CreateSnapshot(create).Result.Failed());
-            Assert.Empty(RegisterBackups(backup).FailedVMs);
+            Assert.Empty(RegisterBackups(server, backup).FailedVMs);
             return backup;
         }
 
-        private SmRegisterBackupsResponse RegisterBackups(params SmBackup[] backups)
+        private static SmRegisterBackupsResponse RegisterBackups(SnapManagerServer server, params SmBackup[] backups)
         {
             SmRegisterBackupsRequest register = new SmRegisterBackupsRequest();
             register.BackupInfos = backups.Select(b => new SmBackupRegistrationInfo { Backup = b }).ToList();
-            return BackupRepositoryClientFactory.CreateInstance(service.Server).channel.RegisterBackups(register);
+            return BackupRepositoryClientFactory.CreateInstance(server).channel.RegisterBackups(register);
         }
 
         /// <summary>A backup record of a VM of the host model in dataset bkds, as the engine writes it.</summary>
@@ -137,7 +137,7 @@ namespace SnapManager.Tests
             return backup;
         }
 
-        private static string Snapshots()
+        internal static string Snapshots()
         {
             return File.ReadAllText(Path.Combine(Environment.GetEnvironmentVariable("SNAPMANAGER_STUB_DATA"), "StorageState.xml"));
         }
@@ -154,8 +154,8 @@ namespace SnapManager.Tests
             Assert.Equal(string.Empty, Run("Get-VMsFromBackup -Server " + Host).Trim());
             Assert.Contains("Could not find the specified backup", Run("Delete-Backup -Server " + Host + " -dataset bkds -backup older"));
 
-            string older = Register("older", new DateTime(2026, 12, 1, 2, 0, 0)).Metadata[SmBackupMetadata.snapname, Types._str];
-            string newer = Register("newer", new DateTime(2026, 12, 2, 2, 0, 0)).Metadata[SmBackupMetadata.snapname, Types._str];
+            string older = Register(service.Server, "older", new DateTime(2026, 12, 1, 2, 0, 0)).Metadata[SmBackupMetadata.snapname, Types._str];
+            string newer = Register(service.Server, "newer", new DateTime(2026, 12, 2, 2, 0, 0)).Metadata[SmBackupMetadata.snapname, Types._str];
             Assert.Contains(older, Snapshots());
             string listed = Run("Get-Backup -Server " + Host + " -dataset bkds");
             Assert.Matches("BackupName +: older", listed);
@@ -181,7 +181,7 @@ namespace SnapManager.Tests
         [Fact]
         public void RestoreIsRefusedByTheLicenceCheckAfterTheRestoreCheck()
         {
-            SmBackup backup = Register("restorable", new DateTime(2026, 12, 3, 2, 0, 0));
+            SmBackup backup = Register(service.Server, "restorable", new DateTime(2026, 12, 3, 2, 0, 0));
             SmSimulateRecoveryRequest check = new SmSimulateRecoveryRequest();
             check.AppInstance = new SmAppInstance(Host, ApplicationTypeConstants.APPLICATION_SMHV);
             check.Backup = backup;
@@ -213,7 +213,7 @@ namespace SnapManager.Tests
         {
             SmBackup blocked = Record("blocked", new DateTime(2026, 12, 4, 2, 0, 0), "vm2");
             File.WriteAllText("E:/SnapInfo/" + ApplicationTypeConstants.HYPERV_VM + "__" + blocked.AppObject.Id, string.Empty);
-            Assert.Equal("vm2", Assert.Single(RegisterBackups(Record("stored", new DateTime(2026, 12, 4, 2, 0, 0), "vm1"), blocked).FailedVMs).Name);
+            Assert.Equal("vm2", Assert.Single(RegisterBackups(service.Server, Record("stored", new DateTime(2026, 12, 4, 2, 0, 0), "vm1"), blocked).FailedVMs).Name);
             Assert.Matches("BackupName +: stored", Run("Get-Backup -Server " + Host + " -ResourceName vm1"));
         }
     }

@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -23,9 +25,11 @@ namespace SnapManager.Tests
     {
         private const BindingFlags Private = BindingFlags.Instance | BindingFlags.NonPublic;
         private static readonly string Machine = Environment.MachineName;
+        private readonly ServiceFixture service;
 
         public ConsoleDataTests(ServiceFixture service)
         {
+            this.service = service;
             // The dataset wizard lists the configured hosts only.
             DatasetPolicyTests.Run("Add-SMHVHost -HostName " + Machine);
             DatasetPolicyTests.Run("Invoke-SMHVConfigureHost -HostName " + Machine + @" -SnapInfoDirectoryPath E:\SnapInfo -ReportDirectoryPath C:\SMReports");
@@ -166,6 +170,79 @@ namespace SnapManager.Tests
             BackUpMgmtWizard wizard = new BackUpMgmtWizard(DataSet());
             wizard.Show();
             Assert.Contains("An error occured while creating the hyper-V backup.", RunToStatus(wizard, "An error occured while creating the hyper-V backup.", 180));
+        }
+
+        /// <summary>
+        /// In the Recovery view, a registered backup of vm1 gets a new retention type through
+        /// ModifyRetentionTypeForm and SMModifyBackupCommand; deleting it through BackupDeleteForm
+        /// and the progress form removes its record and its snapshot.
+        /// </summary>
+        [Fact]
+        public void RecoveryViewChangesRetentionAndDeletesBackup()
+        {
+            Directory.CreateDirectory("E:/SnapInfo");
+            BackupRestoreTests.symlink("E:/SnapInfo", @"E:\SnapInfo");
+            try
+            {
+                DatasetPolicyTests.Run("Add-SMHVDataSet -DataSetName bkds -Description d -VMs @{Host='" + Machine + "'; Names='vm1'}");
+                string snapshot = BackupRestoreTests.Register(service.Server, "cb", new DateTime(2026, 12, 5, 2, 0, 0)).Metadata[SmBackupMetadata.snapname, Types._str];
+                Assert.Contains(snapshot, BackupRestoreTests.Snapshots());
+                InConsole(ChangeRetentionAndDelete);
+                Assert.DoesNotContain(snapshot, BackupRestoreTests.Snapshots());
+            }
+            finally
+            {
+                DatasetPolicyTests.Run("Remove-SMHVDataSet -DataSetName bkds");
+                Directory.Delete("E:", true);
+                BackupRestoreTests.unlink(@"E:\SnapInfo");
+            }
+        }
+
+        private static List<SmBackup> Backups(SnapManagerServer server, SmObject vm)
+        {
+            SMBackupEnumCommand list = new SMBackupEnumCommand(server) { Host = Machine, SmObj = vm };
+            Assert.True(list.Execute(), list.ErrStr);
+            return list.Backup.SelectMany(l => l.Backups).ToList();
+        }
+
+        private static void ChangeRetentionAndDelete()
+        {
+            SnapManagerServer server = new SnapManagerServer(Machine, PortHelper.GetPortHelper().GetPort(Machine));
+            // The Recovery view's selection: vm1 under dataset bkds.
+            SmMgmtGroup dataSet = SmhvUISnapin.HostManagementNode.GetProtectionGroups().Single(g => g.Name == "bkds");
+            SmObject vm = dataSet.Children.Single().Children.Single();
+            SmBackup backup = Backups(server, vm).Single();
+            SmhvUISnapin.ModifyRetentionTypeForm retention = new SmhvUISnapin.ModifyRetentionTypeForm(vm, backup);
+            retention.Show();
+            ((DevExpress.XtraEditors.ComboBoxEdit)Field(retention, "RetentionComboBoxEdit")).SelectedItem = "weekly";
+            ((Button)Field(retention, "OKButton")).PerformClick();
+            Assert.Equal(DialogResult.OK, retention.DialogResult);
+            // As the Recovery view's ModifyRetentionType sends it.
+            backup.Metadata[SmBackupOptionsTags._backupIdentificationTag, Types._str] = retention.RetentionTypeName;
+            SMModifyBackupCommand modify = new SMModifyBackupCommand(server) { smb = backup, Host = Machine };
+            Assert.True(modify.Execute(), modify.ErrorMessage);
+            Assert.Equal("weekly", Backups(server, vm).Single().Metadata[SmBackupOptionsTags._backupIdentificationTag].Value);
+
+            BackupDeleteForm confirm = new BackupDeleteForm(vm, backup, dataSet);
+            confirm.Show();
+            ((Button)Field(confirm, "OkBtn")).PerformClick();
+            Assert.Equal(DialogResult.OK, confirm.DialogResult);
+            Assert.False(confirm.GetAllInstancesInDS());
+            // As the Recovery view's DeleteBackups runs it.
+            DeleteBackupOperation delete = new DeleteBackupOperation(Machine);
+            delete.AppObjects = new List<SmObject> { backup.AppObject };
+            delete.BackupID = backup.BackupId;
+            delete.BackupName = backup.BackupName;
+            delete.Host = Machine;
+            SmhvUISnapin.OperationProgressForm progress = new SmhvUISnapin.OperationProgressForm(delete);
+            progress.Show();
+            for (int i = 0; i < 300 && !((Control)Field(progress, "CloseButton")).Enabled; i++)
+            {
+                Pump(200);
+            }
+            Assert.Contains("Operation completed", string.Join("\n", ((ListBox)Field(progress, "MessageListBox")).Items.Cast<object>()));
+            progress.Close();
+            Assert.Empty(Backups(server, vm));
         }
     }
 }
