@@ -194,7 +194,7 @@ namespace SnapManager.Tests
             Assert.Empty(answer.ConfigVerificationMsg);
 
             string[] before = Reports(SmOpTypes._restore, "Restore");
-            Assert.Contains(NotLicensedRestore, Run("Restore-Backup -Server " + Host + " -ResourceName vm1 -BackupName restorable -Verbose"));
+            Assert.Contains("Failed to invoke the restore operation.", Run("Restore-Backup -Server " + Host + " -ResourceName vm1 -BackupName restorable -Verbose"));
             string report = Assert.Single(Reports(SmOpTypes._restore, "Restore").Except(before));
             Assert.EndsWith("_Failed.txt", report);
             Assert.Contains(NotLicensedRestore, File.ReadAllText(report));

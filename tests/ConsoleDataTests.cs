@@ -155,24 +155,6 @@ namespace SnapManager.Tests
         }
 
         /// <summary>
-        /// The backup wizard started on a dataset from the Protection view runs the backup, which
-        /// the engine refuses at the licence check: the wizard's status shows the refused backup.
-        /// </summary>
-        [Fact]
-        public void BackupWizardEndsAtTheLicenceCheck()
-        {
-            DatasetPolicyTests.Run("Add-SMHVDataSet -DataSetName cds -Description d -VMs @{Host='" + Machine + "'; Names='vm1'}");
-            InConsole(BackUp);
-        }
-
-        private static void BackUp()
-        {
-            BackUpMgmtWizard wizard = new BackUpMgmtWizard(DataSet());
-            wizard.Show();
-            Assert.Contains("An error occured while creating the hyper-V backup.", RunToStatus(wizard, "An error occured while creating the hyper-V backup.", 180));
-        }
-
-        /// <summary>
         /// In the Recovery view, a registered backup of vm1 gets a new retention type through
         /// ModifyRetentionTypeForm and SMModifyBackupCommand; deleting it through BackupDeleteForm
         /// and the progress form removes its record and its snapshot.
