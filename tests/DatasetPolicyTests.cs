@@ -37,6 +37,13 @@ namespace SnapManager.Tests
         /// <summary>Runs one line (a credential's password read from the input); returns what it wrote, errors last.</summary>
         internal static string Run(string line, string input = "")
         {
+            bool ok;
+            return Run(line, out ok, input);
+        }
+
+        /// <summary>Runs one line as above; ok tells whether the shell ended with exit code 0.</summary>
+        internal static string Run(string line, out bool ok, string input = "")
+        {
             ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + PsHost + "\" \"" + line + "\"");
             start.UseShellExecute = false;
             start.RedirectStandardInput = true;
@@ -54,6 +61,7 @@ namespace SnapManager.Tests
                     shell.Kill();
                 }
                 Assert.True(ended, line);
+                ok = shell.ExitCode == 0;
                 return output.Result + error.Result;
             }
         }

@@ -1,6 +1,4 @@
 using System;
-using System.Diagnostics;
-using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
@@ -21,7 +19,6 @@ namespace SnapManager.Tests
     [Collection("service")]
     public class HostTests
     {
-        private static readonly string PsHost = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "out", "PsHost.exe"));
         private static readonly string Name = Environment.MachineName;
         private readonly ServiceFixture service;
 
@@ -30,30 +27,10 @@ namespace SnapManager.Tests
             this.service = service;
         }
 
-        /// <summary>Runs one line; returns what it wrote (errors after output) and whether it succeeded.</summary>
-        private static string Run(string line, out bool ok, string input = "")
-        {
-            ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + PsHost + "\" \"" + line + "\"");
-            start.UseShellExecute = false;
-            start.RedirectStandardInput = true;
-            start.RedirectStandardOutput = true;
-            start.RedirectStandardError = true;
-            using (Process shell = Process.Start(start))
-            {
-                shell.StandardInput.Write(input);
-                shell.StandardInput.Close();
-                string error = shell.StandardError.ReadToEndAsync().Result;
-                string written = shell.StandardOutput.ReadToEnd() + error;
-                shell.WaitForExit();
-                ok = shell.ExitCode == 0;
-                return written;
-            }
-        }
-
         private static string Run(string line)
         {
             bool ok;
-            string written = Run(line, out ok);
+            string written = DatasetPolicyTests.Run(line, out ok);
             Assert.True(ok, written);
             return written;
         }
@@ -68,7 +45,7 @@ namespace SnapManager.Tests
             Assert.Contains("Name       : " + Name, Run("Add-SMHVHost -HostName " + Name));
             Assert.Contains("Status     : eHostUp", Run("Get-SMHVHost -HostName " + Name));
             bool ok;
-            Assert.Contains("Are you sure", Run("Remove-SMHVHost -HostName " + Name, out ok, "Y\n"));
+            Assert.Contains("Are you sure", DatasetPolicyTests.Run("Remove-SMHVHost -HostName " + Name, out ok, "Y\n"));
             Assert.DoesNotContain(Name, Run("Get-SMHVHost"));
         }
 
@@ -84,7 +61,7 @@ namespace SnapManager.Tests
             try
             {
                 bool ok;
-                string refused = Run("Invoke-SMHVConfigureHost -HostName " + Name + " -SnapInfoDirectoryPath Q", out ok);
+                string refused = DatasetPolicyTests.Run("Invoke-SMHVConfigureHost -HostName " + Name + " -SnapInfoDirectoryPath Q", out ok);
                 Assert.False(ok);
                 Assert.Contains(SnapMgrResourceAccessor.GetString(MessageConstants.IDS_CMDLET_SNAPINFODIRECTORY), refused);
 
@@ -152,7 +129,7 @@ namespace SnapManager.Tests
         public void UnresolvedNameIsRefused()
         {
             bool ok;
-            Assert.Contains("Add-SMHVHost : ", Run("Add-SMHVHost -HostName nosuchhost.invalid", out ok));
+            Assert.Contains("Add-SMHVHost : ", DatasetPolicyTests.Run("Add-SMHVHost -HostName nosuchhost.invalid", out ok));
             Assert.False(ok);
             Assert.Empty(HostRegistrationMgmtServiceClientFactory.CreateInstance(service.Server).channel.GetRegisteredHosts(new SmGetRegisteredHostsRequest()).HostInfo.Hosts);
         }
