@@ -37,24 +37,39 @@ namespace SnapManager.Tests
         {
             ISmConfigManagement config = ConfigMgmtServiceClientFactory.CreateInstance(service.Server).channel;
             Assert.Null(config.GetLicenseStatus(new SmGetLicenseStatusRequest()).Status);
+            try
+            {
+                SMLicenseForm form = new SMLicenseForm("localhost");
+                Find<TextEdit>(form).Single().Text = "TYPED-KEY";
+                ClickOk(form);
 
-            SMLicenseForm form = new SMLicenseForm("localhost");
-            Find<TextEdit>(form).Single().Text = "TYPED-KEY";
-            ClickOk(form);
-
-            LicenseStatus status = config.GetLicenseStatus(new SmGetLicenseStatusRequest()).Status.Single();
-            Assert.Equal("TYPED-KEY", status.LicenseKey);
-            Assert.Equal(ModuleLicenseStatus.eModuleNotLicensed, status.Status);
-            Assert.False(SmConfigurationManager.GetConfigurationManager().IsProductLicensed());
+                LicenseStatus status = config.GetLicenseStatus(new SmGetLicenseStatusRequest()).Status.Single();
+                Assert.Equal("TYPED-KEY", status.LicenseKey);
+                Assert.Equal(ModuleLicenseStatus.eModuleNotLicensed, status.Status);
+            }
+            finally
+            {
+                using (Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(RegistryConstants.REG_KEY_LICENSES, true))
+                {
+                    key?.DeleteValue(RegistryConstants.REG_VALUE_SMHV_LICENSE, false);
+                }
+            }
         }
 
         /// <summary>
         /// The console's import/export wizard, driven through its pages, exports the datasets to a
-        /// file; importing it brings back a dataset whose file is missing.
+        /// file; importing it brings back a dataset whose file is missing. A file that is no
+        /// export is refused with the code's message.
         /// </summary>
         [Fact]
         public void ExportedDatasetIsImportedBack()
         {
+            string bad = Path.Combine(ServiceFixture.DataDirectory, "not-an-export.xml");
+            File.WriteAllText(bad, "<other/>");
+            SMOperation import = ImportExport(enumImportExportOperation.ImportOperation, bad);
+            Assert.Equal(SMOperationStatus.OperationFailed, import.OperationStatus);
+            Assert.StartsWith("An error occured while de-serializing object of type: GaldaLor.SnapManager.SmHostDataset", import.OperationResult.Message);
+
             SmCreateProtectionGroupRequest create = new SmCreateProtectionGroupRequest();
             create.ProtectionGroup = new SmMgmtGroup();
             create.ProtectionGroup.Name = "exported-" + Guid.NewGuid().ToString("N");
@@ -72,12 +87,21 @@ namespace SnapManager.Tests
         }
 
         /// <summary>
-        /// Remote install per storage system goes on without keys: the cluster check finds no
-        /// cluster and the installer's steps come back as progress.
+        /// Remote install refuses licence keys that do not decode as licensed and a host name
+        /// that does not resolve, each with the code's message; per storage system it goes on
+        /// without keys: the cluster check finds no cluster and the installer's steps come back
+        /// as progress.
         /// </summary>
         [Fact]
         public void RemoteInstallPerStorageReportsEachStep()
         {
+            Assert.Equal(SnapMgrCoreResource.SnapMgrResourceAccessor.GetString(SnapMgrCoreResource.MessageConstants.IDS_REMOTEINSTALL_VALID_SDWLICENSE), Assert.Throws<RuntimeException>(() => RemoteInstall(true).Invoke()).Message);
+            Pipeline unresolved = RemoteInstall(false);
+            unresolved.Commands[0].Parameters[0] = new CommandParameter("Host", "nosuchhost.invalid");
+            RuntimeException refused = Assert.Throws<RuntimeException>(() => unresolved.Invoke());
+            Assert.Equal(SnapMgrCoreResource.SnapMgrResourceAccessor.GetString(SnapMgrCoreResource.MessageConstants.IDS_REMOTEINSTALL_VALID_HOSTNAME), refused.ErrorRecord.FullyQualifiedErrorId);
+            Assert.Equal(RemoteHostMgmtHelper.GetHostName("nosuchhost.invalid").ErrorMessage, refused.Message);
+
             foreach (ProductCode code in new[] { ProductCode.SDW, ProductCode.SMHV })
             {
                 File.WriteAllText(Util.GetLocalMsiPath(code), string.Empty);
@@ -123,20 +147,17 @@ namespace SnapManager.Tests
         }
 
         /// <summary>
-        /// This host is no cluster: the cluster service says so and the wrapper's callers get the
-        /// not-a-cluster answers.
+        /// This host is no cluster: the cluster service, through the client the wrapper uses,
+        /// answers so without failing.
         /// </summary>
         [Fact]
         public void ClusterQueriesAnswerNotACluster()
         {
-            SMWMIClusterWrapper wrapper = new SMWMIClusterWrapper(PortConstants.LOCALHOST);
-            string name;
-            List<string> nodes;
-            Assert.False(wrapper.IsClusterSystem(out name, out nodes));
-            Assert.Empty(nodes);
-            List<SmHost> members;
-            wrapper.GetClusterMembers(out members);
-            Assert.Empty(members);
+            ISmWindowsClusterManagementService cluster = WindowsClusterMgmtServiceClientFactory.CreateInstance(service.Server).channel;
+            SmGetWindowsClusterInfoResponse info = cluster.GetWindowsClusterInfo(new SmGetWindowsClusterInfoRequest());
+            Assert.False(info.Result.Failed());
+            Assert.False(info.IsCluster);
+            Assert.Empty(info.Nodes);
         }
 
         /// <summary>
@@ -160,25 +181,6 @@ namespace SnapManager.Tests
             ClickOk(form);
 
             Assert.Equal(0, Find<StorageConnectionControl>(new StorageConnectionSettingsForm(host)).Single().StorageData.Rows.Count);
-        }
-
-        /// <summary>
-        /// Refusals with the code's messages: a file that is no export, a licence key at remote
-        /// install, a host name that does not resolve.
-        /// </summary>
-        [Fact]
-        public void RefusalsCarryTheCodesMessages()
-        {
-            string bad = Path.Combine(ServiceFixture.DataDirectory, "not-an-export.xml");
-            File.WriteAllText(bad, "<other/>");
-            SMOperation import = ImportExport(enumImportExportOperation.ImportOperation, bad);
-            Assert.Equal(SMOperationStatus.OperationFailed, import.OperationStatus);
-            Assert.StartsWith("An error occured while de-serializing object of type: GaldaLor.SnapManager.SmHostDataset", import.OperationResult.Message);
-
-            Assert.Equal("Remote intall failed:", Assert.Throws<RuntimeException>(() => RemoteInstall(true).Invoke()).Message);
-            Pipeline unresolved = RemoteInstall(false);
-            unresolved.Commands[0].Parameters[0] = new CommandParameter("Host", "nosuchhost.invalid");
-            Assert.Equal("Remote intall failed:", Assert.Throws<RuntimeException>(() => unresolved.Invoke()).Message);
         }
 
         private static SMOperation ImportExport(enumImportExportOperation mode, string file)

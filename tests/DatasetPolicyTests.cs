@@ -16,6 +16,7 @@ namespace SnapManager.Tests
     public class DatasetPolicyTests : IDisposable
     {
         private static readonly string PsHost = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "out", "PsHost.exe"));
+        internal static readonly string MmcHost = Path.Combine(Path.GetDirectoryName(PsHost), "MmcHost.exe");
         private static readonly string HostName = Environment.MachineName;
         private const string Password = "p\n";
         private readonly ServiceFixture service;
@@ -41,10 +42,13 @@ namespace SnapManager.Tests
             return Run(line, out ok, input);
         }
 
-        /// <summary>Runs one line as above; ok tells whether the shell ended with exit code 0.</summary>
-        internal static string Run(string line, out bool ok, string input = "")
+        /// <summary>
+        /// Runs one line as above; ok tells whether the shell ended with exit code 0. Given a
+        /// console (MmcHost), the line is its arguments instead.
+        /// </summary>
+        internal static string Run(string line, out bool ok, string input = "", string console = null)
         {
-            ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + PsHost + "\" \"" + line + "\"");
+            ProcessStartInfo start = new ProcessStartInfo("mono", console == null ? "\"" + PsHost + "\" \"" + line + "\"" : "\"" + console + "\" " + line);
             start.UseShellExecute = false;
             start.RedirectStandardInput = true;
             start.RedirectStandardOutput = true;
@@ -125,7 +129,8 @@ namespace SnapManager.Tests
 
         /// <summary>
         /// A policy or dataset operation that fails (the task or the dataset file cannot be
-        /// saved) ends the cmdlet that waits for it.
+        /// saved) ends the cmdlet that waits for it, changes nothing and leaves the code's
+        /// message in the cmdlets' log.
         /// </summary>
         [Fact]
         public void FailedOperationsEndTheirCmdlets()
@@ -133,6 +138,7 @@ namespace SnapManager.Tests
             Run(AddDataSet("dsf", "vm1"));
             string taskFile = Path.Combine(Environment.GetEnvironmentVariable("SNAPMANAGER_STUB_DATA"), "tasks", HostName.ToLowerInvariant(), "jf.job");
             string dataSetFile = Path.Combine(Path.GetDirectoryName(RegistryManager.SMHVInstalledPath), "protection_groups", "dsx.pg");
+            string log = Path.Combine(Path.GetDirectoryName(PsHost), "SMHVPSSnapIn.log");
             try
             {
                 Run("Add-SMHVPolicy -PolicyName pf -DatasetName dsf -RetentionType Daily -EnableScheduler true -SchedulerJobName jf -Hour 10 -Minute 30 -DaysInterval 1 -Credentials admin", Password);
@@ -140,12 +146,17 @@ namespace SnapManager.Tests
                 Directory.CreateDirectory(taskFile);
                 Directory.CreateDirectory(dataSetFile);
                 Run("Set-SMHVPolicy -PolicyName pf -DatasetName dsf -RetentionType Weekly -EnableScheduler true -SchedulerJobName jf -Hour 11 -Minute 15 -DaysOfTheWeek Monday -Credentials admin", Password);
+                Assert.Matches("RetentionType +: Daily", Run("Get-SMHVPolicy -DatasetName dsf"));
+                Assert.Contains("An error occurred while executing the Modify schedule jobs operation, reason : CreateJob thrown an exception. Reason = An error occurred while executing the CreateJob operation on host : ", File.ReadAllText(log));
                 Run(AddDataSet("dsx", "vm1"));
+                Assert.DoesNotContain("dsx", Run("Get-SMHVDataSet"));
+                Assert.Matches("An error occured while serializing object of type: .*SmMgmtGroup\r?\n.*" + System.Text.RegularExpressions.Regex.Escape(dataSetFile), File.ReadAllText(log));
             }
             finally
             {
                 Directory.Delete(taskFile);
                 Directory.Delete(dataSetFile);
+                Run("Remove-SMHVPolicy -DatasetName dsf -PolicyName pf");
                 Run("Remove-SMHVDataSet -DataSetName dsf");
             }
         }

@@ -123,13 +123,18 @@ namespace SnapManager.Tests
         }
 
         /// <summary>
-        /// A name that does not resolve is refused before anything is registered.
+        /// A name that does not resolve is refused with the resolution's message before anything
+        /// is registered.
         /// </summary>
         [Fact]
         public void UnresolvedNameIsRefused()
         {
             bool ok;
-            Assert.Contains("Add-SMHVHost : ", DatasetPolicyTests.Run("Add-SMHVHost -HostName nosuchhost.invalid", out ok));
+            string message = string.Empty;
+            System.Net.Sockets.SocketError error = System.Net.Sockets.SocketError.Success;
+            SnapMgrCoreClient.RemoteHostMgmtHelper.GetHostName("nosuchhost.invalid", ref message, ref error);
+            Assert.NotEmpty(message);
+            Assert.Contains("Add-SMHVHost : " + message, DatasetPolicyTests.Run("Add-SMHVHost -HostName nosuchhost.invalid", out ok));
             Assert.False(ok);
             Assert.Empty(HostRegistrationMgmtServiceClientFactory.CreateInstance(service.Server).channel.GetRegisteredHosts(new SmGetRegisteredHostsRequest()).HostInfo.Hosts);
         }

@@ -23,8 +23,8 @@ namespace SnapManager.Tests
             Assert.Equal(ApplicationTypeConstants.HYPERV_ROOT, response.SmAppTypelist[0].Name);
             Assert.Equal(ApplicationTypeConstants.HYPERV_VM, response.SmAppTypelist[0].AppObjectTypes[0].Type);
 
-            SmGetRegisteredHostsResponse hosts = HostRegistrationMgmtServiceClientFactory.CreateInstance(service.Server).channel.GetRegisteredHosts(new SmGetRegisteredHostsRequest());
-            Assert.NotNull(hosts.HostInfo.Hosts);
+            SmGetHostDrivesResponse drives = HostRegistrationMgmtServiceClientFactory.CreateInstance(service.Server).channel.GetHostDrives(new SmGetHostDrivesRequest());
+            Assert.Contains("C:", drives.Drives);
         }
     }
 }

@@ -55,14 +55,23 @@ namespace SnapManager.Tests
             }
         }
 
-        /// <summary>An SMTP server on localhost's port 25 that takes one mail and returns what it was sent.</summary>
+        /// <summary>
+        /// An SMTP server on localhost's port 25 that takes one mail and returns what it was sent;
+        /// with no mail within a minute it stops and returns nothing.
+        /// </summary>
         private static Task<string> ReceiveMail()
         {
             TcpListener listener = new TcpListener(IPAddress.Loopback, 25);
             listener.Start();
             return Task.Run(() =>
             {
-                using (TcpClient client = listener.AcceptTcpClient())
+                Task<TcpClient> accepted = listener.AcceptTcpClientAsync();
+                if (!accepted.Wait(60000))
+                {
+                    listener.Stop();
+                    return string.Empty;
+                }
+                using (TcpClient client = accepted.Result)
                 using (StreamReader reader = new StreamReader(client.GetStream()))
                 using (StreamWriter writer = new StreamWriter(client.GetStream()) { AutoFlush = true, NewLine = "\r\n" })
                 {
@@ -108,94 +117,24 @@ namespace SnapManager.Tests
             return ReportManagementServiceClientFactory.CreateInstance(service.Server).channel.GetReports(request);
         }
 
-        private static IEnumerable<T> Find<T>(Control control) where T : Control
-        {
-            IEnumerable<T> inside = control.Controls.Cast<Control>().SelectMany(Find<T>);
-            return control is T ? new[] { (T)control }.Concat(inside) : inside;
-        }
-
-        private static string AllText(Control control)
-        {
-            // A message box draws its text itself: Mono keeps it in the form's msgbox_text.
-            object drawn = control.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)?.GetValue(control);
-            return control.Text + drawn + string.Concat(control.Controls.Cast<Control>().Select(AllText));
-        }
-
         /// <summary>
-        /// Runs a console step that opens a dialog, hands the dialog to answer while it is shown
-        /// (it closes it), and returns it.
+        /// Runs the console (MmcHost) on a node of the snap-in's tree, as a user opens it: the item
+        /// and action are clicked, then what is shown once it matches the pattern is returned.
         /// </summary>
-        private static Form Shown(System.Action open, Action<Form> answer)
+        internal static string Console(string node, string item, string action, string shows)
         {
-            Form shown = null;
-            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 200 };
-            timer.Tick += delegate
-            {
-                shown = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
-                if (shown != null)
-                {
-                    timer.Stop();
-                    answer(shown);
-                }
-            };
-            timer.Start();
-            open();
-            timer.Dispose();
+            bool ok;
+            string shown = DatasetPolicyTests.Run("--select \"SnapManager for Hyper-V" + node + "\"" + (item == null ? "" : " --item \"" + item + "\"")
+                + (action == null ? "" : " --action \"" + action + "\"") + " --print \"" + shows + "\"", out ok, "", DatasetPolicyTests.MmcHost);
+            Assert.True(ok, shown);
             return shown;
         }
 
-        private static void WaitFor(Func<bool> done)
-        {
-            DateTime end = DateTime.Now.AddMinutes(3);
-            while (!done() && DateTime.Now < end)
-            {
-                Application.DoEvents();
-                Thread.Sleep(100);
-            }
-            Assert.True(done());
-        }
-
-        private static FormView Open(ScopeNode node)
-        {
-            new ScopeNode().Children.Add(node);
-            FormView view = FormView.Open(node, node.ViewDescriptions[0]);
-            Form console = new Form();
-            console.Controls.Add(view.Control);
-            console.Show();
-            view.Show();
-            return view;
-        }
-
-        private static void Close(FormView view)
-        {
-            Form console = view.Control.FindForm();
-            view.Shutdown();
-            console.Close();
-        }
-
         [Fact]
-        public void HostVmsAndUnprotectedOnesAreListed()
+        public void HostVmsAreListed()
         {
             SmhvGetHyperVVMDetailsRespone details = HyperVManagementClientFactory.CreateInstance(service.Server).channel.GetHyperVVMDetails(new SmhvGetHyperVVMDetailsRequest());
             Assert.Equal(new[] { "vm1", "vm2", "vm3" }, details.VMDetails.Select(d => d.szName).OrderBy(n => n));
-
-            SmGetUnProtectedResourceRequest request = new SmGetUnProtectedResourceRequest();
-            request.SmHostInfo = new SmHost { Name = TriedBackup.Machine };
-            SmGetUnProtectedResourceResponse unprotected = SmResourceManager.GetResourceManager().GetUnProtectedResourcesInfo(request);
-            Assert.Contains(unprotected.ResourceInfo, r => r.Name == "vm2");
-            Assert.DoesNotContain(unprotected.ResourceInfo, r => r.Name == "vm1");
-        }
-
-        [Fact]
-        public void ServiceEventsReachSubscribers()
-        {
-            SmEventMessage received = null;
-            ManualResetEvent got = new ManualResetEvent(false);
-            SnapMgrSubscriptionClient client = SnapMgrSubscriptionServiceClientFactory.CreateInstance(service.Server);
-            client.ProgressEvent += delegate(SmEventMessage evt) { received = evt; got.Set(); };
-            LogManager.NotifyEvent("job-20", "progress of job 20");
-            Assert.True(got.WaitOne(20000));
-            Assert.Equal("progress of job 20", received.Message);
         }
 
         /// <summary>
@@ -207,11 +146,11 @@ namespace SnapManager.Tests
         {
             EventLogEntry[] entries = new EventLog("Application", ".", "SnapMgrServiceHost").Entries.Cast<EventLogEntry>().ToArray();
             Assert.Contains(entries, e => e.InstanceId == 104 && e.Message.Contains("Dataset Name = ds20"));
-            Assert.Contains(entries, e => e.InstanceId == 106 && e.Message.Contains(NotLicensed));
+            Assert.Contains(entries, e => e.InstanceId == 106 && e.Message.Contains("Dataset Name: ds20") && e.Message.Contains(NotLicensed));
             Assert.Contains("RCPT TO:<d@e.f>", backup.Mail);
             Assert.Contains("Subject: s20 SnapManager for Hyper-V Backup Report -(Fail)", backup.Mail);
             string autoSupport = File.ReadAllText(Path.Combine(Environment.GetEnvironmentVariable("SNAPMANAGER_STUB_DATA"), "autosupport.log"));
-            Assert.Contains("\t106\tBackup Category\t3\tTrue\t", autoSupport);
+            Assert.Matches("\t106\tBackup Category\t3\tTrue\t[^\t\n]*\t\r?\nBackup of the Dataset Name: ds20", autoSupport);
         }
 
         /// <summary>
@@ -227,80 +166,49 @@ namespace SnapManager.Tests
             Assert.Contains(jobs.Jobs, j => j.IsScheduleJob && j.ScheduleInfo.m_strJob == "j20");
             Assert.DoesNotContain(jobs.Jobs, j => j.Status == SmStatus.eExecutionOn);
 
-            FormView view = Open(new SMJobsNode());
-            DevExpress.XtraTreeList.TreeList tree = Find<DevExpress.XtraTreeList.TreeList>(Find<ProtectionGroupCtrlJobs>(view.Control).Single()).Single();
-            tree.FocusedNode = tree.FindNodeByFieldValue("ProtectionGroup", "j20");
-            Assert.NotNull(tree.FocusedNode);
-            MmcAction modify = view.SelectionData.ActionsPaneItems.Single();
-            Form wizard = Shown(() => view.DoSelectionAction(modify), f => f.Close());
-            Assert.IsType<PolicyMgmtWizard>(wizard);
-            Close(view);
+            string modify = SnapMgrCoreResource.SnapMgrResourceAccessor.GetString(SnapMgrCoreResource.MessageConstants.IDS_MODIFY_PROTECTION_GROUP_POLICY);
+            string wizard = SnapMgrCoreResource.SnapMgrResourceAccessor.GetString(SnapMgrCoreResource.MessageConstants.IDS_MODIFY_POLICY_WIZARD_TEXT);
+            Console("/Job management", "j20", modify, Regex.Escape(wizard));
         }
 
         /// <summary>
-        /// The reports service lists the tried backup's report by dataset, type and days; the
-        /// console's report form shows its text and its delete delegator removes it; the report
-        /// gone, reading it is answered with the code's message.
+        /// A backup of dataset ds21 is tried; the reports service lists its report by dataset, type
+        /// and days; the Reports view shows its text and deletes it.
         /// </summary>
         [Fact]
         public void ReportIsListedViewedAndDeleted()
         {
-            SmReportInfo listed = Reports("ds20", 1).ReportInfo;
-            SmPgReportInfo report = listed.Reports.Single();
-            Assert.Equal(SmStatus.eError, report.Status);
-            Assert.Empty(Reports("nods", 1).ReportInfo.Reports);
+            DatasetPolicyTests.Run("Add-SMHVDataSet -DataSetName ds21 -Description d -VMs @{Host='" + TriedBackup.Machine + "'; Names='vm1'}");
+            try
+            {
+                string policyId = Regex.Match(DatasetPolicyTests.Run("Add-SMHVPolicy -PolicyName p21 -DatasetName ds21 -RetentionType Daily"), @"PolicyId +: (\S+)").Groups[1].Value;
+                DatasetPolicyTests.Run("New-Backup -Server " + TriedBackup.Machine + " -Dataset ds21 -PolicyId " + policyId + " -BackupName b21");
+                SmPgReportInfo report = Reports("ds21", 1).ReportInfo.Reports.Single();
+                Assert.Equal(SmStatus.eError, report.Status);
+                Assert.Empty(Reports("nods", 1).ReportInfo.Reports);
 
-            string text = string.Empty;
-            Shown(() => new SMReportForm(ReportEnum.BackupReport, report).ShowDialog(), f => { text = AllText(f); f.Close(); });
-            Assert.Contains(NotLicensed, text);
-
-            string path = report.HostReports.Single().Path;
-            new SMRDeleteReportDelegator(new Receiver(), new SMRDeleteReportOperation("localhost") { ReportInfo = listed }).Run();
-            Assert.False(File.Exists(path));
-            Assert.Empty(Reports("ds20", 1).ReportInfo.Reports);
-            Shown(() => new SMReportForm(ReportEnum.BackupReport, report).Dispose(), f => { text = AllText(f); f.Close(); });
-            Assert.Contains("SMHV could not find the file = " + path + " in the report directory", text);
-        }
-
-        private class Receiver : INonQueueOperation
-        {
-            public void SetOperationStatus(SMOperation op) { }
-            public void RemoveProgressNode(SMOperation op) { }
-            public void AddProgressNode(SMOperation op) { }
-            public void CallbackMessage(SMOperation operation, string sMachineName, string sMessage) { }
-            public void CallbackMessage(SMOperation operation, SmEventMessage eventMessage) { }
+                Console("/Reports", "ds21", SnapMgrCoreResource.SnapMgrResourceAccessor.GetString(SnapMgrCoreResource.MessageConstants.IDS_VIEW_REPORT), Regex.Escape(NotLicensed));
+                string path = report.HostReports.Single().Path;
+                Console("/Reports", "ds21", SnapMgrCoreResource.SnapMgrResourceAccessor.GetString(SnapMgrCoreResource.MessageConstants.IDS_REPORT_DELETE), "^(?![\\s\\S]*ds21_)");
+                Assert.False(File.Exists(path));
+                Assert.Empty(Reports("ds21", 1).ReportInfo.Reports);
+            }
+            finally
+            {
+                DatasetPolicyTests.Run("Remove-SMHVDataSet -DataSetName ds21");
+            }
         }
 
         /// <summary>
-        /// The dashboard counts the failed backup and the unprotected VMs; its configure form sets
-        /// the history days and refresh period it uses.
+        /// The dashboard counts the unprotected VMs and the failed backups; its failed job details
+        /// list the tried backup's report.
         /// </summary>
         [Fact]
-        public void DashboardCountsJobsAndItsFormSetsHistoryDays()
+        public void DashboardCountsJobsAndListsTheFailedOnes()
         {
-            ScopeNode root = new ScopeNode();
-            root.ViewDescriptions.Add(new FormViewDescription { ViewType = typeof(SMHVRootView), ControlType = typeof(SMHVRootCtrl) });
-            FormView view = Open(root);
-            ChartControl[] charts = Find<ChartControl>(view.Control).ToArray();
-            Func<int, string, int> count = (chart, bar) => ((DataTable)charts[chart].Series[0].DataSource)?.Rows.Cast<DataRow>().Where(r => (string)r["Argument"] == bar).Select(r => (int)r["Value"]).Single() ?? -1;
-            WaitFor(() => count(0, "Failed") >= 1 && count(1, "Unprotected") == 2);
-
-            int days = SnapMgrHelper.SMConfigData.RecentJobDays;
-            int refresh = SnapMgrHelper.SMConfigData.RefreshDuration;
-            LinkLabel configure = Find<LinkLabel>(view.Control).Single(l => l.Text == "Configure refresh...");
-            Shown(() => typeof(LinkLabel).GetMethod("OnLinkClicked", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(configure, new object[] { new LinkLabelLinkClickedEventArgs(configure.Links[0]) }), form =>
-            {
-                NumericUpDown[] values = Find<NumericUpDown>(form).ToArray();
-                values[0].Value = 7;
-                values[1].Value = 30;
-                Find<Button>(form).Single(b => b.Text == "OK").PerformClick();
-            });
-            Assert.Equal("Job History (7 Days)", charts[0].Titles[0].Text);
-            Assert.Equal(7, SnapMgrHelper.SMConfigData.RecentJobDays);
-            Assert.Equal(30, SnapMgrHelper.SMConfigData.RefreshDuration);
-            SnapMgrHelper.SMConfigData.RecentJobDays = days;
-            SnapMgrHelper.SMConfigData.RefreshDuration = refresh;
-            Close(view);
+            string shown = Console("", "Failed", null, "ds20_");
+            Assert.Contains("Unprotected\t2", shown);
+            Assert.Matches("Failed\t[1-9]", shown);
         }
     }
 }

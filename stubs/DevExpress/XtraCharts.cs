@@ -4,6 +4,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace DevExpress.XtraCharts
@@ -275,6 +276,22 @@ namespace DevExpress.XtraCharts
                 g.DrawString(point.Values[0].ToString(), Font, SystemBrushes.WindowText, bar.Right + 4, y + 2);
                 bars.Add(new KeyValuePair<Rectangle, KeyValuePair<Series, SeriesPoint>>(new Rectangle(0, y, Width, rowHeight), all[i]));
             }
+        }
+
+        // The console host's click on the bar of that argument, once it shows a value (a chart
+        // whose data loads in the background shows empty bars first).
+        internal bool Pick(string argument)
+        {
+            foreach (Series each in series)
+            {
+                SeriesPoint point = each.Points().FirstOrDefault(p => p.Argument == argument && p.Values[0] > 0);
+                if (point != null)
+                {
+                    ObjectSelected?.Invoke(this, new HotTrackEventArgs(each, point));
+                    return true;
+                }
+            }
+            return false;
         }
 
         protected override void OnMouseClick(MouseEventArgs e)

@@ -10,6 +10,7 @@ namespace System.Management.Automation
         internal bool debug;
         internal bool whatIf;
         internal bool confirm;
+        private ErrorRecord terminatingError;
 
         public InvocationInfo MyInvocation { get; internal set; }
 
@@ -63,9 +64,12 @@ namespace System.Management.Automation
             Record("PROGRESS", progressRecord);
         }
 
+        // As in PowerShell, the command fails with its first terminating error: one thrown while
+        // the cmdlet handles the first (in a catch around it) does not replace it.
         public void ThrowTerminatingError(ErrorRecord errorRecord)
         {
-            throw new RuntimeException(errorRecord.Exception.Message, errorRecord.Exception, errorRecord);
+            terminatingError = terminatingError ?? errorRecord;
+            throw new RuntimeException(terminatingError.Exception.Message, terminatingError.Exception, terminatingError);
         }
 
         public bool ShouldProcess(string target, string action)
