@@ -143,6 +143,19 @@ namespace SnapManager.Tests
         }
 
         /// <summary>
+        /// The backup wizard, opened on dataset bkds in the console's Protection view, runs the
+        /// backup, which the licence check refuses: its status shows the engine's or the
+        /// dataset's failure.
+        /// </summary>
+        [Fact]
+        public void BackupWizardEndsAtTheLicenceCheck()
+        {
+            string backup = SnapMgrCoreResource.SnapMgrResourceAccessor.GetString(SnapMgrCoreResource.MessageConstants.IDS_BACKUP_PROTECTION_GROUP);
+            string node = SnapMgrCoreResource.SnapMgrResourceAccessor.GetString(SnapMgrCoreResource.MessageConstants.IDS_PROTECTION_NODE_NAME);
+            ViewsAndEventsTests.Console(node, "Datasets/bkds", backup, "An error occured while creating the hyper-V backup\\.|Backup failed with error\\(s\\)\\.[^\\n]*" + NotLicensed, "&Next >", "&Next >", "&Next >", "&Next >", "&Finish");
+        }
+
+        /// <summary>
         /// With no backup, Get-Backup and Get-VMsFromBackup write nothing and Delete-Backup does
         /// not find it. Registered backups are listed (the latest alone with -LatestBackup 1),
         /// their VM is listed, and Delete-Backup removes one with its snapshot.

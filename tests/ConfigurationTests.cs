@@ -14,6 +14,7 @@ using GaldaLor.SnapManager;
 using SmhvUISnapin;
 using SnapMgrCoreClient;
 using SnapMgrHelper;
+using SnapMgrCoreResource;
 using Xunit;
 
 namespace SnapManager.Tests
@@ -29,19 +30,18 @@ namespace SnapManager.Tests
         }
 
         /// <summary>
-        /// The host's licence form: no key stored reads as null status; a typed key is stored and
-        /// reads back as not licensed.
+        /// The host's licence form (the Protection view's "License Settings"): no key stored reads
+        /// as null status; a typed key is stored and reads back as not licensed.
         /// </summary>
         [Fact]
         public void LicenceFormStoresATypedKeyThatReadsNotLicensed()
         {
             ISmConfigManagement config = ConfigMgmtServiceClientFactory.CreateInstance(service.Server).channel;
             Assert.Null(config.GetLicenseStatus(new SmGetLicenseStatusRequest()).Status);
+            DatasetPolicyTests.Run("Add-SMHVHost -HostName " + Environment.MachineName);
             try
             {
-                SMLicenseForm form = new SMLicenseForm("localhost");
-                Find<TextEdit>(form).Single().Text = "TYPED-KEY";
-                ClickOk(form);
+                ViewsAndEventsTests.Console(SnapMgrResourceAccessor.GetString(MessageConstants.IDS_PROTECTION_NODE_NAME), "Hosts/" + Environment.MachineName, "License Settings", null, "LicenseKeyTextEdit=TYPED-KEY", "OK");
 
                 LicenseStatus status = config.GetLicenseStatus(new SmGetLicenseStatusRequest()).Status.Single();
                 Assert.Equal("TYPED-KEY", status.LicenseKey);
@@ -53,6 +53,7 @@ namespace SnapManager.Tests
                 {
                     key?.DeleteValue(RegistryConstants.REG_VALUE_SMHV_LICENSE, false);
                 }
+                DatasetPolicyTests.Run("Remove-SMHVHost -HostName " + Environment.MachineName + " -Confirm:$false");
             }
         }
 
@@ -66,9 +67,7 @@ namespace SnapManager.Tests
         {
             string bad = Path.Combine(ServiceFixture.DataDirectory, "not-an-export.xml");
             File.WriteAllText(bad, "<other/>");
-            SMOperation import = ImportExport(enumImportExportOperation.ImportOperation, bad);
-            Assert.Equal(SMOperationStatus.OperationFailed, import.OperationStatus);
-            Assert.StartsWith("An error occured while de-serializing object of type: GaldaLor.SnapManager.SmHostDataset", import.OperationResult.Message);
+            RunImportExportWizard("radioButtonImport", bad, "An error occured while de-serializing object of type: GaldaLor.SnapManager.SmHostDataset");
 
             SmCreateProtectionGroupRequest create = new SmCreateProtectionGroupRequest();
             create.ProtectionGroup = new SmMgmtGroup();
@@ -95,11 +94,11 @@ namespace SnapManager.Tests
         [Fact]
         public void RemoteInstallPerStorageReportsEachStep()
         {
-            Assert.Equal(SnapMgrCoreResource.SnapMgrResourceAccessor.GetString(SnapMgrCoreResource.MessageConstants.IDS_REMOTEINSTALL_VALID_SDWLICENSE), Assert.Throws<RuntimeException>(() => RemoteInstall(true).Invoke()).Message);
+            Assert.Equal(SnapMgrResourceAccessor.GetString(MessageConstants.IDS_REMOTEINSTALL_VALID_SDWLICENSE), Assert.Throws<RuntimeException>(() => RemoteInstall(true).Invoke()).Message);
             Pipeline unresolved = RemoteInstall(false);
             unresolved.Commands[0].Parameters[0] = new CommandParameter("Host", "nosuchhost.invalid");
             RuntimeException refused = Assert.Throws<RuntimeException>(() => unresolved.Invoke());
-            Assert.Equal(SnapMgrCoreResource.SnapMgrResourceAccessor.GetString(SnapMgrCoreResource.MessageConstants.IDS_REMOTEINSTALL_VALID_HOSTNAME), refused.ErrorRecord.FullyQualifiedErrorId);
+            Assert.Equal(SnapMgrResourceAccessor.GetString(MessageConstants.IDS_REMOTEINSTALL_VALID_HOSTNAME), refused.ErrorRecord.FullyQualifiedErrorId);
             Assert.Equal(RemoteHostMgmtHelper.GetHostName("nosuchhost.invalid").ErrorMessage, refused.Message);
 
             foreach (ProductCode code in new[] { ProductCode.SDW, ProductCode.SMHV })
@@ -136,7 +135,7 @@ namespace SnapManager.Tests
             Field<TextEdit>(wizard, "txtSMHVLicense").Text = "SMHV-KEY";
             Field<TextEdit>(wizard, "txtSDWLicense").Text = "SDW-KEY";
             Next(wizard);
-            Assert.Equal(SnapMgrCoreResource.SnapMgrResourceAccessor.GetString(SnapMgrCoreResource.MessageConstants.IDS_REMOTEINSTALL_VALID_SMHVLICENSE),
+            Assert.Equal(SnapMgrResourceAccessor.GetString(MessageConstants.IDS_REMOTEINSTALL_VALID_SMHVLICENSE),
                 Field<ErrorProvider>(wizard, "ErrorProvider").GetError(Field<Control>(wizard, "txtSMHVLicense")));
 
             Field<RadioGroup>(wizard, "radioGroupStorgeLicense").SelectedIndex = 1;
@@ -183,15 +182,6 @@ namespace SnapManager.Tests
             Assert.Equal(0, Find<StorageConnectionControl>(new StorageConnectionSettingsForm(host)).Single().StorageData.Rows.Count);
         }
 
-        private static SMOperation ImportExport(enumImportExportOperation mode, string file)
-        {
-            SmImExFilePath path = new SmImExFilePath();
-            path.FilePath = file;
-            ImportExportOperation operation = new ImportExportOperation(mode, path, PortConstants.LOCALHOST);
-            new ImportExportDelegator(new ImportExportWizard(), operation).Run();
-            return operation;
-        }
-
         private static Pipeline RemoteInstall(bool withKeys)
         {
             RunspaceConfiguration configuration = RunspaceConfiguration.Create();
@@ -211,18 +201,11 @@ namespace SnapManager.Tests
             return pipeline;
         }
 
+        /// <summary>Runs the console's import/export wizard through its pages until its status shows the text.</summary>
         private static void RunImportExportWizard(string mode, string file, string done)
         {
-            ImportExportWizard wizard = new ImportExportWizard();
-            wizard.Show();
-            Next(wizard);
-            Field<RadioButton>(wizard, mode).Checked = true;
-            Next(wizard);
-            Field<TextEdit>(wizard, "FileLocationTextEdit").Text = file;
-            Next(wizard);
-            Next(wizard);
-            Until(() => StatusTexts(wizard).Any(text => text.Contains(done)));
-            wizard.Close();
+            ViewsAndEventsTests.Console(SnapMgrResourceAccessor.GetString(MessageConstants.IDS_PROTECTION_NODE_NAME), null, "Import-Export", System.Text.RegularExpressions.Regex.Escape(done),
+                "&Next >", mode + "=true", "&Next >", "FileLocationTextEdit=" + file, "&Next >", "&Finish");
         }
 
         /// <summary>Presses the wizard's Next (Finish on its summary page) once its page allows it.</summary>

@@ -1,12 +1,7 @@
 using System;
-using System.Linq;
-using System.Windows.Forms;
-using DevExpress.XtraEditors;
 using GaldaLor.SnapManager;
-using SmhvUISnapin;
 using SnapMgrCoreResource;
 using Xunit;
-using static SnapManager.Tests.ConfigurationTests;
 
 namespace SnapManager.Tests
 {
@@ -92,23 +87,20 @@ namespace SnapManager.Tests
         public void SettingsFormsStoreAndShowTheSettings()
         {
             Run("Add-SMHVHost -HostName " + Name);
-            // Named as the console's add wizard names hosts: in this one process the forms must not
-            // share the client the service uses under the name the host was added with.
-            SmHost host = new SmHost();
-            host.Name = Name.ToUpper();
+            string node = SnapMgrResourceAccessor.GetString(MessageConstants.IDS_PROTECTION_NODE_NAME);
+            string[] actions = { MessageConstants.IDS_REPORT_DIRECTORY_SETTINGS, MessageConstants.IDS_NOTIFICATION_SETTINGS, MessageConstants.IDS_SNAPINFO_DIRECTORY_SETTINGS };
             string[] boxes = { "ReportFolderTextEdit", "ToTextEdit", "SnapInfoFolderTextEdit" };
             string[] typed = { @"C:\FormReports", "form@example.com", @"E:\FormInfo" };
-            Func<Form[]> open = () => new Form[] { new ReportSettingsForm(host), new NotificationSettingsForm(host), new SnapInfoSettingsForm(host) };
             try
             {
-                Form[] forms = open();
-                for (int i = 0; i < forms.Length; i++)
+                for (int i = 0; i < actions.Length; i++)
                 {
-                    Field<TextEdit>(forms[i].Controls[0], boxes[i]).Text = typed[i];
-                    ClickOk(forms[i]);
-                    Assert.Equal(DialogResult.OK, forms[i].DialogResult);
+                    ViewsAndEventsTests.Console(node, "Hosts/" + Name, SnapMgrResourceAccessor.GetString(actions[i]), null, boxes[i] + "=" + typed[i], "OK");
                 }
-                Assert.Equal(typed, open().Select((form, i) => Field<TextEdit>(form.Controls[0], boxes[i]).Text));
+                for (int i = 0; i < actions.Length; i++)
+                {
+                    ViewsAndEventsTests.Console(node, "Hosts/" + Name, SnapMgrResourceAccessor.GetString(actions[i]), System.Text.RegularExpressions.Regex.Escape(typed[i]));
+                }
                 ISmConfigManagement config = ConfigMgmtServiceClientFactory.CreateInstance(service.Server).channel;
                 SmGetSnapInfoSettingsRequest snapInfo = new SmGetSnapInfoSettingsRequest();
                 snapInfo.Host = Name;

@@ -15,6 +15,7 @@ using GaldaLor.SnapManager;
 using Microsoft.ManagementConsole;
 using SmhvUISnapin;
 using SnapMgrCoreClient;
+using SnapMgrCoreResource;
 using Xunit;
 using MmcAction = Microsoft.ManagementConsole.Action;
 
@@ -118,15 +119,18 @@ namespace SnapManager.Tests
         }
 
         /// <summary>
-        /// Runs the console (MmcHost) on a node of the snap-in's tree, as a user opens it: the item
-        /// and action are clicked, then what is shown once it matches the pattern is returned.
+        /// Runs the console (MmcHost) on a node of the snap-in's tree (its display name, none for
+        /// the root), as a user works it: the item is clicked, the action triggered and the steps
+        /// taken in the dialog it opens; returns what is shown once it matches the pattern.
         /// </summary>
-        internal static string Console(string node, string item, string action, string shows)
+        internal static string Console(string node, string item, string action, string shows, params string[] steps)
         {
             bool ok;
-            string shown = DatasetPolicyTests.Run("--select \"SnapManager for Hyper-V" + node + "\"" + (item == null ? "" : " --item \"" + item + "\"")
-                + (action == null ? "" : " --action \"" + action + "\"") + " --print \"" + shows + "\"", out ok, "", DatasetPolicyTests.MmcHost);
-            Assert.True(ok, shown);
+            Func<string, string, string> option = (name, value) => value == null ? "" : " --" + name + " \"" + value.Replace("\\", "\\\\").Replace("\"", "\\\"") + "\"";
+            string line = option("select", SnapMgrResourceAccessor.GetString(MessageConstants.IDS_SNAPMANAGER_FOR_HYPERV) + (string.IsNullOrEmpty(node) ? "" : "/" + node)) + option("item", item)
+                + option("action", action) + string.Concat(steps.Select(step => option("step", step))) + option("print", shows);
+            string shown = DatasetPolicyTests.Run(line, out ok, "", DatasetPolicyTests.MmcHost);
+            Assert.True(ok, line + "\n" + shown);
             return shown;
         }
 
@@ -166,9 +170,9 @@ namespace SnapManager.Tests
             Assert.Contains(jobs.Jobs, j => j.IsScheduleJob && j.ScheduleInfo.m_strJob == "j20");
             Assert.DoesNotContain(jobs.Jobs, j => j.Status == SmStatus.eExecutionOn);
 
-            string modify = SnapMgrCoreResource.SnapMgrResourceAccessor.GetString(SnapMgrCoreResource.MessageConstants.IDS_MODIFY_PROTECTION_GROUP_POLICY);
-            string wizard = SnapMgrCoreResource.SnapMgrResourceAccessor.GetString(SnapMgrCoreResource.MessageConstants.IDS_MODIFY_POLICY_WIZARD_TEXT);
-            Console("/Job management", "j20", modify, Regex.Escape(wizard));
+            string modify = SnapMgrResourceAccessor.GetString(MessageConstants.IDS_MODIFY_PROTECTION_GROUP_POLICY);
+            string wizard = SnapMgrResourceAccessor.GetString(MessageConstants.IDS_MODIFY_POLICY_WIZARD_TEXT);
+            Console(SnapMgrResourceAccessor.GetString(MessageConstants.IDS_JOB_MANAGEMENT_NODE_NAME), "j20", modify, Regex.Escape(wizard));
         }
 
         /// <summary>
@@ -187,9 +191,9 @@ namespace SnapManager.Tests
                 Assert.Equal(SmStatus.eError, report.Status);
                 Assert.Empty(Reports("nods", 1).ReportInfo.Reports);
 
-                Console("/Reports", "ds21", SnapMgrCoreResource.SnapMgrResourceAccessor.GetString(SnapMgrCoreResource.MessageConstants.IDS_VIEW_REPORT), Regex.Escape(NotLicensed));
+                Console(SnapMgrResourceAccessor.GetString(MessageConstants.IDS_REPORT_NODE_NAME), "ds21", SnapMgrResourceAccessor.GetString(MessageConstants.IDS_VIEW_REPORT), Regex.Escape(NotLicensed));
                 string path = report.HostReports.Single().Path;
-                Console("/Reports", "ds21", SnapMgrCoreResource.SnapMgrResourceAccessor.GetString(SnapMgrCoreResource.MessageConstants.IDS_REPORT_DELETE), "^(?![\\s\\S]*ds21_)");
+                Console(SnapMgrResourceAccessor.GetString(MessageConstants.IDS_REPORT_NODE_NAME), "ds21", SnapMgrResourceAccessor.GetString(MessageConstants.IDS_REPORT_DELETE), "^(?![\\s\\S]*ds21_)");
                 Assert.False(File.Exists(path));
                 Assert.Empty(Reports("ds21", 1).ReportInfo.Reports);
             }
