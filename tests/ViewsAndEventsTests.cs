@@ -177,7 +177,8 @@ namespace SnapManager.Tests
 
         /// <summary>
         /// A backup of dataset ds21 is tried; the reports service lists its report by dataset, type
-        /// and days; the Reports view shows its text and deletes it.
+        /// and days; the Reports view lists it, shows its text and deletes it (its list then
+        /// without it).
         /// </summary>
         [Fact]
         public void ReportIsListedViewedAndDeleted()
@@ -191,9 +192,11 @@ namespace SnapManager.Tests
                 Assert.Equal(SmStatus.eError, report.Status);
                 Assert.Empty(Reports("nods", 1).ReportInfo.Reports);
 
-                Console(SnapMgrResourceAccessor.GetString(MessageConstants.IDS_REPORT_NODE_NAME), "ds21", SnapMgrResourceAccessor.GetString(MessageConstants.IDS_VIEW_REPORT), Regex.Escape(NotLicensed));
+                string reports = SnapMgrResourceAccessor.GetString(MessageConstants.IDS_REPORT_NODE_NAME);
+                Console(reports, "ds21", null, "ds21_");
+                Console(reports, "ds21", SnapMgrResourceAccessor.GetString(MessageConstants.IDS_VIEW_REPORT), Regex.Escape(NotLicensed));
                 string path = report.HostReports.Single().Path;
-                Console(SnapMgrResourceAccessor.GetString(MessageConstants.IDS_REPORT_NODE_NAME), "ds21", SnapMgrResourceAccessor.GetString(MessageConstants.IDS_REPORT_DELETE), "^(?![\\s\\S]*ds21_)");
+                Console(reports, "ds21", SnapMgrResourceAccessor.GetString(MessageConstants.IDS_REPORT_DELETE), "^(?![\\s\\S]*ds21_)");
                 Assert.False(File.Exists(path));
                 Assert.Empty(Reports("ds21", 1).ReportInfo.Reports);
             }
