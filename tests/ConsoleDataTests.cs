@@ -1,6 +1,4 @@
 using System;
-using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -155,76 +153,40 @@ namespace SnapManager.Tests
         }
 
         /// <summary>
-        /// In the Recovery view, a registered backup of vm1 gets a new retention type through
-        /// ModifyRetentionTypeForm and SMModifyBackupCommand; deleting it through BackupDeleteForm
-        /// and the progress form removes its record and its snapshot.
+        /// The snap-in's Recovery view in MmcHost lists a registered backup of vm1 under Protected
+        /// resources; its own actions change the backup's retention type, run the restore check
+        /// and the restore, which the licence check refuses with the product's message, and
+        /// delete the backup with its snapshot.
         /// </summary>
         [Fact]
-        public void RecoveryViewChangesRetentionAndDeletesBackup()
+        public void RecoveryViewChangesRetentionRestoresAndDeletesBackup()
         {
-            Directory.CreateDirectory("E:/SnapInfo");
-            BackupRestoreTests.symlink("E:/SnapInfo", @"E:\SnapInfo");
+            DatasetPolicyTests.Run("Add-SMHVDataSet -DataSetName bkds -Description d -VMs @{Host='" + Machine + "'; Names='vm1'}");
             try
             {
-                DatasetPolicyTests.Run("Add-SMHVDataSet -DataSetName bkds -Description d -VMs @{Host='" + Machine + "'; Names='vm1'}");
                 string snapshot = BackupRestoreTests.Register(service.Server, "cb", new DateTime(2026, 12, 5, 2, 0, 0)).Metadata[SmBackupMetadata.snapname, Types._str];
-                Assert.Contains(snapshot, BackupRestoreTests.Snapshots());
-                InConsole(ChangeRetentionAndDelete);
+                Assert.Contains("> OK", Recovery("Modify retention type", "RetentionComboBoxEdit=weekly", "OK"));
+                Assert.Matches("RetentionType +: weekly", DatasetPolicyTests.Run("Get-Backup -Server " + Machine + " -ResourceName vm1"));
+
+                Assert.Contains("License check failed. SnapManager for Hyper-V should be licensed on the Host or in the Storage System", Recovery("Restore recovery", "Next >", "Finish", "License check failed", "Close Wizard"));
+
+                Assert.Contains("Backup deletion completed.", Recovery("Delete Recovery", "Confirm Delete", "Close"));
                 Assert.DoesNotContain(snapshot, BackupRestoreTests.Snapshots());
+                Assert.DoesNotMatch("BackupName +: cb", DatasetPolicyTests.Run("Get-Backup -Server " + Machine + " -ResourceName vm1"));
             }
             finally
             {
                 DatasetPolicyTests.Run("Remove-SMHVDataSet -DataSetName bkds");
-                Directory.Delete("E:", true);
-                BackupRestoreTests.unlink(@"E:\SnapInfo");
             }
         }
 
-        private static List<SmBackup> Backups(SnapManagerServer server, SmObject vm)
+        /// <summary>Selects backup cb of vm1 in the Recovery view, triggers the action and answers the dialogs it opens.</summary>
+        private static string Recovery(string action, params string[] answers)
         {
-            SMBackupEnumCommand list = new SMBackupEnumCommand(server) { Host = Machine, SmObj = vm };
-            Assert.True(list.Execute(), list.ErrStr);
-            return list.Backup.SelectMany(l => l.Backups).ToList();
-        }
-
-        private static void ChangeRetentionAndDelete()
-        {
-            SnapManagerServer server = new SnapManagerServer(Machine, PortHelper.GetPortHelper().GetPort(Machine));
-            // The Recovery view's selection: vm1 under dataset bkds.
-            SmMgmtGroup dataSet = SmhvUISnapin.HostManagementNode.GetProtectionGroups().Single(g => g.Name == "bkds");
-            SmObject vm = dataSet.Children.Single().Children.Single();
-            SmBackup backup = Backups(server, vm).Single();
-            SmhvUISnapin.ModifyRetentionTypeForm retention = new SmhvUISnapin.ModifyRetentionTypeForm(vm, backup);
-            retention.Show();
-            ((DevExpress.XtraEditors.ComboBoxEdit)Field(retention, "RetentionComboBoxEdit")).SelectedItem = "weekly";
-            ((Button)Field(retention, "OKButton")).PerformClick();
-            Assert.Equal(DialogResult.OK, retention.DialogResult);
-            // As the Recovery view's ModifyRetentionType sends it.
-            backup.Metadata[SmBackupOptionsTags._backupIdentificationTag, Types._str] = retention.RetentionTypeName;
-            SMModifyBackupCommand modify = new SMModifyBackupCommand(server) { smb = backup, Host = Machine };
-            Assert.True(modify.Execute(), modify.ErrorMessage);
-            Assert.Equal("weekly", Backups(server, vm).Single().Metadata[SmBackupOptionsTags._backupIdentificationTag].Value);
-
-            BackupDeleteForm confirm = new BackupDeleteForm(vm, backup, dataSet);
-            confirm.Show();
-            ((Button)Field(confirm, "OkBtn")).PerformClick();
-            Assert.Equal(DialogResult.OK, confirm.DialogResult);
-            Assert.False(confirm.GetAllInstancesInDS());
-            // As the Recovery view's DeleteBackups runs it.
-            DeleteBackupOperation delete = new DeleteBackupOperation(Machine);
-            delete.AppObjects = new List<SmObject> { backup.AppObject };
-            delete.BackupID = backup.BackupId;
-            delete.BackupName = backup.BackupName;
-            delete.Host = Machine;
-            SmhvUISnapin.OperationProgressForm progress = new SmhvUISnapin.OperationProgressForm(delete);
-            progress.Show();
-            for (int i = 0; i < 300 && !((Control)Field(progress, "CloseButton")).Enabled; i++)
-            {
-                Pump(200);
-            }
-            Assert.Contains("Operation completed", string.Join("\n", ((ListBox)Field(progress, "MessageListBox")).Items.Cast<object>()));
-            progress.Close();
-            Assert.Empty(Backups(server, vm));
+            bool ok;
+            string written = DatasetPolicyTests.Run("MmcHost.exe", "--select \"SnapManager for Hyper-V/Recovery node\" --item \"Protected resources/vm1/cb\" --action \"" + action + "\"" + string.Concat(answers.Select(a => " --answer \"" + a + "\"")), out ok);
+            Assert.True(ok, written);
+            return written;
         }
     }
 }

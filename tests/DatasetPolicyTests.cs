@@ -15,7 +15,7 @@ namespace SnapManager.Tests
     [Collection("service")]
     public class DatasetPolicyTests : IDisposable
     {
-        private static readonly string PsHost = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "out", "PsHost.exe"));
+        private static readonly string Out = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "out"));
         private static readonly string HostName = Environment.MachineName;
         private const string Password = "p\n";
         private readonly ServiceFixture service;
@@ -44,7 +44,13 @@ namespace SnapManager.Tests
         /// <summary>Runs one line as above; ok tells whether the shell ended with exit code 0.</summary>
         internal static string Run(string line, out bool ok, string input = "")
         {
-            ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + PsHost + "\" \"" + line + "\"");
+            return Run("PsHost.exe", "\"" + line + "\"", out ok, input);
+        }
+
+        /// <summary>Runs a program of out/ (PsHost, or MmcHost with its options) as above; returns what it wrote, errors last.</summary>
+        internal static string Run(string program, string arguments, out bool ok, string input = "")
+        {
+            ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + Path.Combine(Out, program) + "\" " + arguments);
             start.UseShellExecute = false;
             start.RedirectStandardInput = true;
             start.RedirectStandardOutput = true;
@@ -60,7 +66,7 @@ namespace SnapManager.Tests
                 {
                     shell.Kill();
                 }
-                Assert.True(ended, line);
+                Assert.True(ended, arguments + "\n" + output.Result + error.Result);
                 ok = shell.ExitCode == 0;
                 return output.Result + error.Result;
             }
