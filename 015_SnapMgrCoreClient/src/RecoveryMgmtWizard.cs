@@ -538,6 +538,11 @@ namespace SnapMgrCoreClient
                 else if ((operation.OperationStatus == SMOperationStatus.OperationDone) || (operation.OperationStatus == SMOperationStatus.OperationFailed))
                 {
                     LogManager.Log("RecoveryMgmtWizard::SetOperationStatus OperationDone/Failed");
+                    // The failure (the restore's fault) is shown: the service's last event can come after the call's end.
+                    if (operation.OperationResult != null)
+                    {
+                        this.operationStatusControl1.CallbackMessage(operation, operation.MachineName, operation.OperationResult.Message);
+                    }
                     operationStatusControl1.CloseProgres();
                     this.SetFinishButtonState(true);
                     this.operationStatusControl1.OperationDone();
