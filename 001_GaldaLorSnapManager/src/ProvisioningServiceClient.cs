@@ -4,6 +4,7 @@ namespace GaldaLor.SnapManager
     using System.ServiceModel;
     using System.ServiceModel.Description;
     using System.Xml;
+    using GaldaLor.GaldaLorPowerShellCmdlet;
 
     /// <summary>
     /// Provisioning WCF Client

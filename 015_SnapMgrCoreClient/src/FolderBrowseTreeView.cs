@@ -10,6 +10,7 @@ using Microsoft.ManagementConsole;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Columns;
 using DevExpress.XtraEditors;
+using DevExpress.XtraBars;
 
 using SnapMgrCore;
 using GaldaLor.SnapManager;

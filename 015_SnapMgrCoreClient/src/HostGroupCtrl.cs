@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using GaldaLor.SnapManager;
 using DevExpress.XtraTreeList.Columns;
 using DevExpress.XtraTreeList.Nodes;
+using DevExpress.XtraBars;
 using SnapMgrCoreResource;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraEditors.Drawing;
