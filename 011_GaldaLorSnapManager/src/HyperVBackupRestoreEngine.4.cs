@@ -821,7 +821,7 @@ namespace GaldaLor.SnapManager
                         catch (Exception e)
                         {
                             LogManager.LogReport(string.Format("Failed to online VM resource {0}. Error: {1}.", vmRes, e.Message), context);
-                            LogManager.Log(e);
+                            LogManager.LogEx(e);
                         }
                         catch
                         {

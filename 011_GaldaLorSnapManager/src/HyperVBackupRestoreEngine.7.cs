@@ -466,7 +466,7 @@ namespace GaldaLor.SnapManager
                         }
                         catch (Exception e2)
                         {
-                            LogManager.Log(e2);
+                            LogManager.LogEx(e2);
                             LogManager.Log(eLogLevel.Error, "Volume {0} NOT found on host {1}.", vol, strNode);
                             bFound = false;
                             break;

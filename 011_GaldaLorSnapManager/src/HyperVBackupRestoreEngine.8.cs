@@ -714,7 +714,7 @@ namespace GaldaLor.SnapManager
 
                 string szMessage = string.Format("An error occurred in the backup process.[Host: {0}]", strHost);
                 smException = new SmException(ex, szMessage);
-                LogManager.LogReport(smException.Message, context);
+                LogManager.LogReport(smException, context);
             }
             catch
             {
@@ -722,7 +722,7 @@ namespace GaldaLor.SnapManager
 
                 string szMessage = string.Format("An unknown error occurred in the backup process.[Host: {0}]", strHost);
                 smException = new SmException(szMessage);
-                LogManager.LogReport(smException.Message, context);
+                LogManager.LogReport(smException, context);
             }
             finally
             {

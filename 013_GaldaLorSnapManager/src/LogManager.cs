@@ -88,6 +88,11 @@ namespace GaldaLor.SnapManager
             }
         }
 
+        public static void LogReport(Exception ex, SmContext context)
+        {
+            LogReport(ex.Message, context);
+        }
+
         public static void LogReport(string message, Exception ex, SmContext context)
         {
             LogReport(message + " " + ex.Message, context);

@@ -6,7 +6,7 @@ namespace SnapMgrCoreClient
     public static class ApplicationControlImages
     {
         public const int HOSTS = 0;
-        public const int HOST = 1;
+        public const int HOST3 = 1;
         public const int EXCHANGE = 2;
         public const int CLUSTER = 3;
         public const int BUSY = 5;

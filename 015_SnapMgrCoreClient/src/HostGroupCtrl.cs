@@ -889,11 +889,11 @@ namespace SnapMgrCoreClient
                     SmHost host = smObj as SmHost;
                     if (host.SMCoreConfigured == true)
                     {
-                       imageindex = ApplicationControlImages.HOST;
+                       imageindex = ApplicationControlImages.HOST3;
                     }
                     else
                     {
-                        imageindex = ApplicationControlImages.HOST;
+                        imageindex = ApplicationControlImages.HOST3;
                     }
                     node.SelectImageIndex = imageindex;
                     node.ImageIndex = imageindex;
