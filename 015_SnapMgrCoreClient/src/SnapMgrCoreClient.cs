@@ -53,10 +53,7 @@ namespace SnapMgrCoreClient
         HostView,
         GroupView,
         RemoteView,
-        Protection,
-        UNPROTECTED,
-        ModeAdd,
-        ModeView
+        UNPROTECTED
     };
 
     /// <summary>
