@@ -68,8 +68,7 @@ namespace GaldaLor.SnapManager
                     }
                     else
                     {
-                        // Closed off the lock and this thread: a duplex close can wait out its whole timeout (Mono's always does).
-                        System.Threading.ThreadPool.QueueUserWorkItem(delegate { newClient.CloseServiceChannel(); });
+                        newClient.CloseServiceChannel();
                     }
                 }
                 return client;

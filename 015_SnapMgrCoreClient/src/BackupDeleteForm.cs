@@ -264,17 +264,9 @@ namespace SnapMgrCoreClient
             }
         }
 
-        /// <summary>
-        /// The VMs listed share the backup's volumes, so deleting it affects their backups too:
-        /// the user confirms that first, and the form stays open on No.
-        /// </summary>
         private void OkBtn_Click_1(object sender, EventArgs e)
         {
-            if (itemCount > 0 && TaskDialog.MessageBox(Text, string.Format("The backup is shared with {0} other virtual machine(s) listed. Delete it?", itemCount),
-                string.Empty, string.Empty, eTaskDialogButtons.YesNo, eSysIcons.Warning) != DialogResult.Yes)
-            {
-                DialogResult = DialogResult.None;
-            }
+            
         }
 
         private void PGDelelteCheckEdit_CheckedChanged(object sender, EventArgs e)
