@@ -42,11 +42,6 @@ namespace SmhvUISnapin
             InitializeComponent();
             // The countdown starts in the constructor, before ShowDialog is called.
             this.AutoCloseTimer.Start();
-            // SplashScreen.resx carries no picture: a blank one of the splash size stands in.
-            if (this.BackgroundImage == null)
-            {
-                this.BackgroundImage = new Bitmap(400, 250);
-            }
             // Relies on InitializeComponent having set BackgroundImage. A null image throws here.
             this.ClientSize = this.BackgroundImage.Size;
             VersionLabel.Text = GetVersionString();
