@@ -374,7 +374,7 @@ namespace GaldaLor.SnapManager
 			LogUtility.WriteLog(eLogLevel.Verbose,"CloseServiceChannel for RecoveryService Service is now called");
 			try
 			{
-				// Close is attempted only from Opened, so calling this on a faulted or already
+				// Abort is attempted only from Opened, so calling this on a faulted or already
 				// closed channel has no effect.
 				if(this.channel.State == System.ServiceModel.CommunicationState.Opened)
 					this.channel.Abort(); // Mono's Close waits out its whole timeout after ending the session; Abort ends it alike

@@ -369,7 +369,7 @@ namespace GaldaLor.SnapManager
             LogUtility.WriteLog(eLogLevel.Verbose,"CloseServiceChannel for ReportManagementService Service is now called");
             try
             {
-                // Close runs only from Opened; any other state is skipped without error.
+                // Abort runs only from Opened; any other state is skipped without error.
                 if (this.channel.State == System.ServiceModel.CommunicationState.Opened)
                     this.channel.Abort(); // Mono's Close waits out its whole timeout after ending the session; Abort ends it alike
             }

@@ -34,7 +34,7 @@ namespace GaldaLor.SnapManager
             {
                 request.InitializeReportSettings(ReportHelper.GetHostForReport(request));
                 ReportHelper.Report(request);
-                // Validation runs first so a bad request never reaches the engine.
+                // Validation runs before the engine so a bad request never reaches it.
                 ValidateRequest(request);
 
                 HyperVBackupRestoreEngine hvBackupEngine = new HyperVBackupRestoreEngine();

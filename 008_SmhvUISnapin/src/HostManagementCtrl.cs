@@ -443,7 +443,7 @@ namespace SmhvUISnapin
 
         private void HostGroupCtrl_TreeSelectionChangedEvent(TreeListNode treeListNode)
         {
-            // Host tree selection drives the details only in HyperVSearchMode; other modes ignore
+            // Host tree selection drives the details only in HostView; other modes ignore
             // it here.
             if (viewmode == SnapMgrCoreClient.RenderMode.HostView)
                 ApplySelectionChange(treeListNode);
@@ -523,7 +523,7 @@ namespace SmhvUISnapin
         /// <summary>
         /// Popup menu and action pane are always cleared and the display name is set, even for a
         /// null policy, which leaves only the Rename verb. Modify and Remove are added only in
-        /// modes other than HyperVSearchMode.
+        /// modes other than HostView.
         /// </summary>
         private void AddPolicyActionItems(SmPolicy policy)
         {

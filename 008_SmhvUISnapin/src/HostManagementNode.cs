@@ -119,11 +119,10 @@ namespace SmhvUISnapin
         {
             RemoteHostMgmtWizard frmRemoteHostMgmt = new RemoteHostMgmtWizard(HostMode.AddHost);
             frmRemoteHostMgmt.ShowDialog();
-            // Cancelled, InputError and Unknown stop here. Any other status goes on to the
+            // None and Failed stop here. Any other status goes on to the
             // configuration offer.
             if (frmRemoteHostMgmt.hostInstallStatus == HostInstallStatus.None ||
-                frmRemoteHostMgmt.hostInstallStatus == HostInstallStatus.Failed ||
-                frmRemoteHostMgmt.hostInstallStatus == HostInstallStatus.None)
+                frmRemoteHostMgmt.hostInstallStatus == HostInstallStatus.Failed)
             {
                 return;
             }

@@ -32,8 +32,8 @@ namespace SmhvUISnapin
     /// <summary>
     /// Reports view of the console snap-in. The tree on top picks a protection group, virtual
     /// machine, host or cluster. The tab control lists the backup, restore or configuration reports
-    /// for it, and the lower grid shows the details of the selected report. ModeAdd (protection
-    /// groups) and ModeView (hosts) share the first tab.
+    /// for it, and the lower grid shows the details of the selected report. GroupView (protection
+    /// groups) and HostView (hosts) share the first tab.
     /// </summary>
     public class SMReportsCtrl : UserControl, IFormViewControl, INonQueueOperation
     {
@@ -284,7 +284,7 @@ namespace SmhvUISnapin
 
         private void HostGroupCtrl_TreeSelectionChangedEvent(TreeListNode szNode)
         {
-            // Host tree selections count only in ModeView, and nothing happens until Initialize
+            // Host tree selections count only in HostView, and nothing happens until Initialize
             // has attached the parent view.
             if (viewmode != RenderMode.HostView)
             {
@@ -314,7 +314,7 @@ namespace SmhvUISnapin
 
         private void ProtectionGroupCtrl1_TreeSelectionChangedEvent(TreeListNode treeListNode)
         {
-            // Protection group tree selections count only in ModeAdd, and nothing happens until
+            // Protection group tree selections count only in GroupView, and nothing happens until
             // Initialize has attached the parent view.
             if (viewmode != RenderMode.GroupView)
             {
@@ -1606,7 +1606,7 @@ namespace SmhvUISnapin
             }
             else
             {
-                // Delete results are handled only on SUCCESS or INVALID_ARGUMENTS; any other
+                // Delete results are handled only on OperationDone or OperationFailed; any other
                 // status leaves the list as it is. This branch runs on the UI thread, so the pause
                 // holds the whole control for half a second.
                 if (op is SMRDeleteReportOperation)

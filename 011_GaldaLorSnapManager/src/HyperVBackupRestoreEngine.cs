@@ -281,7 +281,7 @@ namespace GaldaLor.SnapManager
             {
                 foreach (HyperVVMDisk vmdisk in vm.vmDiskArray)
                 {                    
-                    // Only StorageArray VMs are checked. For other storage types the loop adds
+                    // Only SAN VMs are checked. For other storage types the loop adds
                     // nothing, and the result stays true.
                     if (vm.StorageType == ResourceStorageType.SAN)
                     {
@@ -359,10 +359,10 @@ namespace GaldaLor.SnapManager
 
 
         /// <summary>
-        /// All VMs must share the storage type of the first VM, and Invalid or Both is rejected.
-        /// For example, StorageArray plus StorageArray passes, but StorageArray plus Both fails. An
+        /// All VMs must share the storage type of the first VM, and Unknown or Mixed is rejected.
+        /// For example, SAN plus SAN passes, but SAN plus Mixed fails. An
         /// empty or null list, or a null first entry, returns true with storageType left as
-        /// Invalid.
+        /// Unknown.
         /// </summary>
         private bool ValidateBackupStorageFootPrint(List<SmHyperVVM> lstVm, out ResourceStorageType storageType)
         {
