@@ -158,7 +158,7 @@ namespace SnapDrive.Proxy
     {
         public GetCifsShadowCopyEmsMessageResponse GetCifsShadowCopyEmsMessage(GetCifsShadowCopyEmsMessageRequest request)
         {
-            return StorageModel.Run(m => m.ShadowCopyEms(request));
+            throw new NotSupportedException("The storage model keeps no EMS messages.");
         }
 
         public SDGetActiveStoragesResponse SDGetActiveStorages(SDGetActiveStoragesRequest request)

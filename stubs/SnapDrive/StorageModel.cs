@@ -560,23 +560,6 @@ namespace SnapDrive.Proxy
             return new SDAdminSendAutosupportResponse { Message = Ok(String.Format("AutoSupport message sent to {0}.", request.StorageSystemName)) };
         }
 
-        public GetCifsShadowCopyEmsMessageResponse ShadowCopyEms(GetCifsShadowCopyEmsMessageRequest request)
-        {
-            XElement item;
-            Resolve(request.CifsSharePath, out item);
-            if (item == null || item.Name != "Share")
-            {
-                return new GetCifsShadowCopyEmsMessageResponse { Result = Fail(SDAPIErrors.SDError_FAILURE, "{0} is not a share on any storage system.", request.CifsSharePath) };
-            }
-            string pattern = request.SearchPattern ?? "";
-            return new GetCifsShadowCopyEmsMessageResponse
-            {
-                Result = Ok(""),
-                ShadowCopyEmsInfoList = item.Elements("Ems").Where(e => A(e, "text").IndexOf(pattern.Trim('*'), StringComparison.OrdinalIgnoreCase) >= 0)
-                    .Select(e => new ShadowCopyEmsInfo { Time = DateTime.Parse(A(e, "time"), null, System.Globalization.DateTimeStyles.AdjustToUniversal), Text = A(e, "text") }).ToArray()
-            };
-        }
-
         private static SDConfigurationSettingResult Setting(XElement c, SDMessage result)
         {
             return new SDConfigurationSettingResult
