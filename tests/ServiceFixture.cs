@@ -30,6 +30,8 @@ namespace SnapManager.Tests
         public void Dispose()
         {
             Call("OnStop", null);
+            // The report share the tests' host settings made: stubs/Native links /<host>/SMReports to its folder.
+            File.Delete(Path.Combine("/", Environment.MachineName, ReportConstants._reportShare));
         }
 
         private void Call(string method, object[] args)

@@ -371,6 +371,31 @@ namespace SnapMgrAdaptor
         [DllImport("libc", SetLastError = true)]
         static extern int symlink(string target, string linkpath);
 
+        [DllImport("libc")]
+        static extern int readlink(string path, byte[] buffer, int size);
+
+        [DllImport("libc")]
+        static extern int unlink(string path);
+
+        // Where a link points; null when the path is no link.
+        static string ReadLink(string link)
+        {
+            byte[] buffer = new byte[4096];
+            int length = readlink(link, buffer, buffer.Length);
+            return length < 0 ? null : System.Text.Encoding.UTF8.GetString(buffer, 0, length);
+        }
+
+        // Links the path to the target; a link there that points elsewhere, or nowhere, is replaced.
+        internal static bool Link(string target, string link)
+        {
+            string current = ReadLink(link);
+            if (current == target)
+                return true;
+            if (current != null)
+                unlink(link);
+            return symlink(target, link) == 0;
+        }
+
         // A share \\server\name is a link /server/name to the folder, which is where this host's
         // file APIs look for that UNC path. Returns a Win32 error code.
         public static int NetShareAdd(char* pwszServer, char* pwszShareName, char* pwszPath, char* pwszRemark)
@@ -380,12 +405,13 @@ namespace SnapMgrAdaptor
                 return 3; // ERROR_PATH_NOT_FOUND
             string dir = Path.DirectorySeparatorChar + new string(pwszServer);
             string link = Path.Combine(dir, new string(pwszShareName));
-            if (Directory.Exists(link))
+            string current = ReadLink(link);
+            if (Directory.Exists(link) && (current == null || current == Path.GetFullPath(path)))
                 return 2118; // NERR_DuplicateShare
             if (Path.DirectorySeparatorChar == '\\')
                 return 0;
             Directory.CreateDirectory(dir);
-            return symlink(Path.GetFullPath(path), link) == 0 ? 0 : 5; // ERROR_ACCESS_DENIED
+            return Link(Path.GetFullPath(path), link) ? 0 : 5; // ERROR_ACCESS_DENIED
         }
 
         // A plain prompt for a computer name stands in for the directory's computer picker.
