@@ -28,9 +28,6 @@ namespace SnapManager.Tests
         public BackupRestoreTests(ServiceFixture service)
         {
             this.service = service;
-            // Under MONO_IOMAP file streams take E:\SnapInfo\x as E:/SnapInfo/x, directory calls literally: one folder for both.
-            Directory.CreateDirectory("E:/SnapInfo");
-            symlink("E:/SnapInfo", @"E:\SnapInfo");
             Run("Add-SMHVHost -HostName " + Host);
             Run("Invoke-SMHVConfigureHost -HostName " + Host + @" -SnapInfoDirectoryPath E:\SnapInfo -ReportDirectoryPath C:\SMReports");
             Run("Add-SMHVDataSet -DataSetName bkds -Description d -VMs @{Host='" + Host + "'; Names='vm1'}");
@@ -41,15 +38,8 @@ namespace SnapManager.Tests
         {
             Run("Remove-SMHVDataSet -DataSetName bkds");
             Run("Remove-SMHVHost -HostName " + Host + " -Confirm:$false");
-            Directory.Delete("E:", true);
-            unlink(@"E:\SnapInfo");
+            Directory.Delete("E:/SnapInfo", true);
         }
-
-        [System.Runtime.InteropServices.DllImport("libc")]
-        internal static extern int symlink(string target, string link);
-
-        [System.Runtime.InteropServices.DllImport("libc")]
-        internal static extern int unlink(string link);
 
         /// <summary>The report files the report service lists for one kind of operation, in the host's report share.</summary>
         private string[] Reports(string operation, string folder)

@@ -162,8 +162,6 @@ namespace SnapManager.Tests
         [Fact]
         public void RecoveryViewChangesRetentionAndDeletesBackup()
         {
-            Directory.CreateDirectory("E:/SnapInfo");
-            BackupRestoreTests.symlink("E:/SnapInfo", @"E:\SnapInfo");
             try
             {
                 DatasetPolicyTests.Run("Add-SMHVDataSet -DataSetName bkds -Description d -VMs @{Host='" + Machine + "'; Names='vm1'}");
@@ -175,8 +173,7 @@ namespace SnapManager.Tests
             finally
             {
                 DatasetPolicyTests.Run("Remove-SMHVDataSet -DataSetName bkds");
-                Directory.Delete("E:", true);
-                BackupRestoreTests.unlink(@"E:\SnapInfo");
+                Directory.Delete("E:/SnapInfo", true);
             }
         }
 

@@ -395,6 +395,10 @@ namespace SnapDrive.Proxy
                     continue;
                 }
                 bool share = item.Name == "Share";
+                if (!share)
+                {
+                    Mount(volume, item, name);
+                }
                 found.Add(new SDFileSystem
                 {
                     FileSystemIdentifier = share ? SystemOf(volume) + ":/vol/" + A(volume, "name") : "NTFS:" + SystemOf(volume) + ":" + A(volume, "name"),
@@ -415,6 +419,26 @@ namespace SnapDrive.Proxy
                     "Not on storage: {0}", String.Join(", ", missing.ToArray()));
             }
             return new SDDiscoveryFileSystemListInfoResponse { Message = message, FileSystems = found.ToArray() };
+        }
+
+        // The LUN's files are kept in the data folder and its drive (E:\) is a link E: to them in the
+        // working folder, where file streams under MONO_IOMAP take E:\x\y to be. Directory calls take
+        // E:\x as one name there, so the path's first folder x gets a link E:\x to its place as well.
+        private static void Mount(XElement volume, XElement lun, string path)
+        {
+            string drive = A(lun, "mount").TrimEnd('\\');
+            if (!path.StartsWith(drive + "\\", StringComparison.OrdinalIgnoreCase))
+            {
+                return;
+            }
+            string files = Path.Combine(Folder, "luns", SystemOf(volume), A(volume, "name"), Path.GetFileName(A(lun, "path")));
+            string top = path.Substring(drive.Length + 1).Split('\\')[0];
+            Directory.CreateDirectory(Path.Combine(files, top));
+            SnapMgrAdaptor.Module1.Link(files, drive);
+            if (top != "")
+            {
+                SnapMgrAdaptor.Module1.Link(Path.Combine(files, top), drive + "\\" + top);
+            }
         }
 
         public SDGetActiveStoragesResponse ActiveStorages(SDGetActiveStoragesRequest request)
