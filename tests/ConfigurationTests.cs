@@ -78,10 +78,6 @@ namespace SnapManager.Tests
         [Fact]
         public void RemoteInstallPerStorageReportsEachStep()
         {
-            foreach (ProductCode code in new[] { ProductCode.SDW, ProductCode.SMHV })
-            {
-                File.WriteAllText(Util.GetLocalMsiPath(code), string.Empty);
-            }
             Pipeline pipeline = RemoteInstall(false);
             pipeline.Invoke();
 
@@ -97,10 +93,6 @@ namespace SnapManager.Tests
         [Fact]
         public void RemoteInstallWizardRefusesKeysAndInstallsPerStorage()
         {
-            foreach (ProductCode code in new[] { ProductCode.SDW, ProductCode.SMHV })
-            {
-                File.WriteAllText(Util.GetLocalMsiPath(code), string.Empty);
-            }
             RemoteHostMgmtWizard wizard = new RemoteHostMgmtWizard();
             wizard.Show();
             Next(wizard);
