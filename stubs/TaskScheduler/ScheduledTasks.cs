@@ -1,8 +1,11 @@
 // Stands in for the Windows Task Scheduler wrapper: each machine's tasks are files in a folder; triggers are stored, never fired.
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Runtime.Serialization;
+using System.Text.RegularExpressions;
 
 namespace TaskScheduler
 {
@@ -121,11 +124,62 @@ namespace TaskScheduler
         public List<Trigger> Triggers { get; private set; }
 
         /// <summary>
-        /// The scheduler here never runs a task, so it has never run.
+        /// When the task last ran: the start of a process that runs its command line now, else the
+        /// last time a trigger was due since the task was saved; DateTime.MinValue when neither is.
         /// </summary>
         public DateTime MostRecentRunTime
         {
-            get { return DateTime.MinValue; }
+            get
+            {
+                DateTime started = RunningSince();
+                if (started != DateTime.MinValue)
+                {
+                    return started;
+                }
+                DateTime saved = File.Exists(FilePath) ? File.GetLastWriteTime(FilePath) : DateTime.MinValue;
+                DateTime ran = DateTime.MinValue;
+                foreach (Trigger trigger in Triggers)
+                {
+                    DateTime due = trigger.LastRun(DateTime.Now);
+                    if (due >= saved && due > ran)
+                    {
+                        ran = due;
+                    }
+                }
+                return ran;
+            }
+        }
+
+        /// <summary>
+        /// The start time of a process whose command line is the task's program followed by its
+        /// parameters (a '...' parameter is one argument); DateTime.MinValue when none runs.
+        /// </summary>
+        private DateTime RunningSince()
+        {
+            string program = ApplicationName ?? "";
+            program = program.Substring(program.LastIndexOfAny(new[] { '\\', '/' }) + 1);
+            List<string> command = new List<string>();
+            foreach (Match m in Regex.Matches(Parameters ?? "", @"'((?:[^']|'')*)'|\S+"))
+            {
+                command.Add(m.Groups[1].Success ? m.Groups[1].Value.Replace("''", "'") : m.Value);
+            }
+            foreach (Process process in Process.GetProcesses())
+            {
+                try
+                {
+                    string[] args = File.ReadAllText("/proc/" + process.Id + "/cmdline").TrimEnd('\0').Split('\0');
+                    int at = Array.FindIndex(args, a => string.Equals(Path.GetFileName(a), program, StringComparison.OrdinalIgnoreCase));
+                    if (at >= 0 && args.Skip(at + 1).SequenceEqual(command))
+                    {
+                        return process.StartTime;
+                    }
+                }
+                catch (Exception)
+                {
+                    // The process has ended, or its command line cannot be read.
+                }
+            }
+            return DateTime.MinValue;
         }
 
         /// <summary>

@@ -58,6 +58,24 @@ namespace TaskScheduler
             }
             return DateTime.MinValue;
         }
+
+        /// <summary>
+        /// The last time up to the given one at which the trigger was due, looked for over five
+        /// years; DateTime.MinValue when it was not due in that time.
+        /// </summary>
+        internal DateTime LastRun(DateTime before)
+        {
+            DateTime day = before.Date;
+            for (int i = 0; i < 5 * 366 && day >= start.Date; i++, day = day.AddDays(-1))
+            {
+                DateTime due = day + start.TimeOfDay;
+                if (due <= before && DueOn(day))
+                {
+                    return due;
+                }
+            }
+            return DateTime.MinValue;
+        }
     }
 
     [DataContract]
