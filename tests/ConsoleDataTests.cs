@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -177,6 +178,7 @@ namespace SnapManager.Tests
             finally
             {
                 DatasetPolicyTests.Run("Remove-SMHVDataSet -DataSetName bkds");
+                Directory.Delete("E:/SnapInfo", true);
             }
         }
 

@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using GaldaLor.SnapManager;
 using DevExpress.XtraTreeList.Columns;
 using DevExpress.XtraTreeList.Nodes;
+using DevExpress.XtraBars;
 using SnapMgrCoreResource;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraEditors.Drawing;
@@ -888,11 +889,11 @@ namespace SnapMgrCoreClient
                     SmHost host = smObj as SmHost;
                     if (host.SMCoreConfigured == true)
                     {
-                       imageindex = ApplicationControlImages.HOST;
+                       imageindex = ApplicationControlImages.HOST3;
                     }
                     else
                     {
-                        imageindex = ApplicationControlImages.HOST;
+                        imageindex = ApplicationControlImages.HOST3;
                     }
                     node.SelectImageIndex = imageindex;
                     node.ImageIndex = imageindex;
