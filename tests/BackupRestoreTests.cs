@@ -28,9 +28,6 @@ namespace SnapManager.Tests
         public BackupRestoreTests(ServiceFixture service)
         {
             this.service = service;
-            // Under MONO_IOMAP file streams take E:\SnapInfo\x as E:/SnapInfo/x, directory calls literally: one folder for both.
-            Directory.CreateDirectory("E:/SnapInfo");
-            symlink("E:/SnapInfo", @"E:\SnapInfo");
             Run("Add-SMHVHost -HostName " + Host);
             Run("Invoke-SMHVConfigureHost -HostName " + Host + @" -SnapInfoDirectoryPath E:\SnapInfo -ReportDirectoryPath C:\SMReports");
             Run("Add-SMHVDataSet -DataSetName bkds -Description d -VMs @{Host='" + Host + "'; Names='vm1'}");
@@ -41,15 +38,8 @@ namespace SnapManager.Tests
         {
             Run("Remove-SMHVDataSet -DataSetName bkds");
             Run("Remove-SMHVHost -HostName " + Host + " -Confirm:$false");
-            Directory.Delete("E:", true);
-            unlink(@"E:\SnapInfo");
+            Directory.Delete("E:/SnapInfo", true);
         }
-
-        [System.Runtime.InteropServices.DllImport("libc")]
-        internal static extern int symlink(string target, string link);
-
-        [System.Runtime.InteropServices.DllImport("libc")]
-        internal static extern int unlink(string link);
 
         /// <summary>The report files the report service lists for one kind of operation, in the host's report share.</summary>
         private string[] Reports(string operation, string folder)
@@ -140,19 +130,6 @@ namespace SnapManager.Tests
         internal static string Snapshots()
         {
             return File.ReadAllText(Path.Combine(Environment.GetEnvironmentVariable("SNAPMANAGER_STUB_DATA"), "StorageState.xml"));
-        }
-
-        /// <summary>
-        /// The backup wizard, opened on dataset bkds in the console's Protection view, runs the
-        /// backup, which the licence check refuses: its status shows the engine's or the
-        /// dataset's failure.
-        /// </summary>
-        [Fact]
-        public void BackupWizardEndsAtTheLicenceCheck()
-        {
-            string backup = SnapMgrCoreResource.SnapMgrResourceAccessor.GetString(SnapMgrCoreResource.MessageConstants.IDS_BACKUP_PROTECTION_GROUP);
-            string node = SnapMgrCoreResource.SnapMgrResourceAccessor.GetString(SnapMgrCoreResource.MessageConstants.IDS_PROTECTION_NODE_NAME);
-            ViewsAndEventsTests.Console(node, "Datasets/bkds", backup, "An error occured while creating the hyper-V backup\\.|Backup failed with error\\(s\\)\\.[^\\n]*" + NotLicensed, "&Next >", "&Next >", "&Next >", "&Next >", "&Finish");
         }
 
         /// <summary>

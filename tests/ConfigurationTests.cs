@@ -101,10 +101,6 @@ namespace SnapManager.Tests
             Assert.Equal(SnapMgrResourceAccessor.GetString(MessageConstants.IDS_REMOTEINSTALL_VALID_HOSTNAME), refused.ErrorRecord.FullyQualifiedErrorId);
             Assert.Equal(RemoteHostMgmtHelper.GetHostName("nosuchhost.invalid").ErrorMessage, refused.Message);
 
-            foreach (ProductCode code in new[] { ProductCode.SDW, ProductCode.SMHV })
-            {
-                File.WriteAllText(Util.GetLocalMsiPath(code), string.Empty);
-            }
             Pipeline pipeline = RemoteInstall(false);
             pipeline.Invoke();
 
@@ -120,10 +116,6 @@ namespace SnapManager.Tests
         [Fact]
         public void RemoteInstallWizardRefusesKeysAndInstallsPerStorage()
         {
-            foreach (ProductCode code in new[] { ProductCode.SDW, ProductCode.SMHV })
-            {
-                File.WriteAllText(Util.GetLocalMsiPath(code), string.Empty);
-            }
             RemoteHostMgmtWizard wizard = new RemoteHostMgmtWizard();
             wizard.Show();
             Next(wizard);
@@ -205,7 +197,7 @@ namespace SnapManager.Tests
         private static void RunImportExportWizard(string mode, string file, string done)
         {
             ViewsAndEventsTests.Console(SnapMgrResourceAccessor.GetString(MessageConstants.IDS_PROTECTION_NODE_NAME), null, "Import-Export", System.Text.RegularExpressions.Regex.Escape(done),
-                "&Next >", mode + "=true", "&Next >", "FileLocationTextEdit=" + file, "&Next >", "&Finish");
+                "Next >", mode + "=true", "Next >", "FileLocationTextEdit=" + file, "Next >", "Finish");
         }
 
         /// <summary>Presses the wizard's Next (Finish on its summary page) once its page allows it.</summary>

@@ -15,8 +15,7 @@ namespace SnapManager.Tests
     [Collection("service")]
     public class DatasetPolicyTests : IDisposable
     {
-        private static readonly string PsHost = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "out", "PsHost.exe"));
-        internal static readonly string MmcHost = Path.Combine(Path.GetDirectoryName(PsHost), "MmcHost.exe");
+        private static readonly string Out = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "out"));
         private static readonly string HostName = Environment.MachineName;
         private const string Password = "p\n";
         private readonly ServiceFixture service;
@@ -42,13 +41,16 @@ namespace SnapManager.Tests
             return Run(line, out ok, input);
         }
 
-        /// <summary>
-        /// Runs one line as above; ok tells whether the shell ended with exit code 0. Given a
-        /// console (MmcHost), the line is its arguments instead.
-        /// </summary>
-        internal static string Run(string line, out bool ok, string input = "", string console = null)
+        /// <summary>Runs one line as above; ok tells whether the shell ended with exit code 0.</summary>
+        internal static string Run(string line, out bool ok, string input = "")
         {
-            ProcessStartInfo start = new ProcessStartInfo("mono", console == null ? "\"" + PsHost + "\" \"" + line + "\"" : "\"" + console + "\" " + line);
+            return Run("PsHost.exe", "\"" + line + "\"", out ok, input);
+        }
+
+        /// <summary>Runs a program of out/ (PsHost, or MmcHost with its options) as above; returns what it wrote, errors last.</summary>
+        internal static string Run(string program, string arguments, out bool ok, string input = "")
+        {
+            ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + Path.Combine(Out, program) + "\" " + arguments);
             start.UseShellExecute = false;
             start.RedirectStandardInput = true;
             start.RedirectStandardOutput = true;
@@ -64,7 +66,7 @@ namespace SnapManager.Tests
                 {
                     shell.Kill();
                 }
-                Assert.True(ended, line);
+                Assert.True(ended, arguments + "\n" + output.Result + error.Result);
                 ok = shell.ExitCode == 0;
                 return output.Result + error.Result;
             }
@@ -138,7 +140,7 @@ namespace SnapManager.Tests
             Run(AddDataSet("dsf", "vm1"));
             string taskFile = Path.Combine(Environment.GetEnvironmentVariable("SNAPMANAGER_STUB_DATA"), "tasks", HostName.ToLowerInvariant(), "jf.job");
             string dataSetFile = Path.Combine(Path.GetDirectoryName(RegistryManager.SMHVInstalledPath), "protection_groups", "dsx.pg");
-            string log = Path.Combine(Path.GetDirectoryName(PsHost), "SMHVPSSnapIn.log");
+            string log = Path.Combine(Out, "SMHVPSSnapIn.log");
             try
             {
                 Run("Add-SMHVPolicy -PolicyName pf -DatasetName dsf -RetentionType Daily -EnableScheduler true -SchedulerJobName jf -Hour 10 -Minute 30 -DaysInterval 1 -Credentials admin", Password);

@@ -120,16 +120,16 @@ namespace SnapManager.Tests
 
         /// <summary>
         /// Runs the console (MmcHost) on a node of the snap-in's tree (its display name, none for
-        /// the root), as a user works it: the item is clicked, the action triggered and the steps
-        /// taken in the dialog it opens; returns what is shown once it matches the pattern.
+        /// the root), as a user works it: the item is clicked, the action triggered and the dialogs
+        /// it opens answered; returns what is shown once it matches the pattern.
         /// </summary>
-        internal static string Console(string node, string item, string action, string shows, params string[] steps)
+        internal static string Console(string node, string item, string action, string shows, params string[] answers)
         {
             bool ok;
             Func<string, string, string> option = (name, value) => value == null ? "" : " --" + name + " \"" + value.Replace("\\", "\\\\").Replace("\"", "\\\"") + "\"";
             string line = option("select", SnapMgrResourceAccessor.GetString(MessageConstants.IDS_SNAPMANAGER_FOR_HYPERV) + (string.IsNullOrEmpty(node) ? "" : "/" + node)) + option("item", item)
-                + option("action", action) + string.Concat(steps.Select(step => option("step", step))) + option("print", shows);
-            string shown = DatasetPolicyTests.Run(line, out ok, "", DatasetPolicyTests.MmcHost);
+                + option("action", action) + string.Concat(answers.Select(answer => option("answer", answer))) + option("print", shows);
+            string shown = DatasetPolicyTests.Run("MmcHost.exe", line, out ok);
             Assert.True(ok, line + "\n" + shown);
             return shown;
         }
