@@ -1,5 +1,6 @@
 namespace SmhvUISnapin
 {
+    using System.Threading;
     using Microsoft.ManagementConsole;
     using SnapMgrCoreClient;
     using SnapMgrCoreResource;
@@ -17,6 +18,10 @@ namespace SmhvUISnapin
             // HelpHelper.ShowHelp reaches the console through this reference.
             SnapInUtils.SetSnapIn(this);
             SplashScreen.ShowSplashScreen();
+            // The splash draws on its own thread, and Mono's GDI+ lays out text on one thread at a time
+            // (two at once break the process's fonts or crash it): the console waits for its close.
+            while (SplashScreen.SplashForm == null) Thread.Sleep(50);
+            while (SplashScreen.SplashForm != null) Thread.Sleep(50);
 
             SMScopeNode rootNode = new SMScopeNode();
             rootNode.DisplayName = SnapMgrResourceAccessor.GetString(MessageConstants.IDS_SNAPMANAGER_FOR_HYPERV);
