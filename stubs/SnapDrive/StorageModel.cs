@@ -395,6 +395,10 @@ namespace SnapDrive.Proxy
                     continue;
                 }
                 bool share = item.Name == "Share";
+                if (!share)
+                {
+                    Mount(volume, item, name);
+                }
                 found.Add(new SDFileSystem
                 {
                     FileSystemIdentifier = share ? SystemOf(volume) + ":/vol/" + A(volume, "name") : "NTFS:" + SystemOf(volume) + ":" + A(volume, "name"),
@@ -415,6 +419,26 @@ namespace SnapDrive.Proxy
                     "Not on storage: {0}", String.Join(", ", missing.ToArray()));
             }
             return new SDDiscoveryFileSystemListInfoResponse { Message = message, FileSystems = found.ToArray() };
+        }
+
+        // The LUN's files are kept in the data folder and its drive (E:\) is a link E: to them in the
+        // working folder, where file streams under MONO_IOMAP take E:\x\y to be. Directory calls take
+        // E:\x as one name there, so the path's first folder x gets a link E:\x to its place as well.
+        private static void Mount(XElement volume, XElement lun, string path)
+        {
+            string drive = A(lun, "mount").TrimEnd('\\');
+            if (!path.StartsWith(drive + "\\", StringComparison.OrdinalIgnoreCase))
+            {
+                return;
+            }
+            string files = Path.Combine(Folder, "luns", SystemOf(volume), A(volume, "name"), Path.GetFileName(A(lun, "path")));
+            string top = path.Substring(drive.Length + 1).Split('\\')[0];
+            Directory.CreateDirectory(Path.Combine(files, top));
+            SnapMgrAdaptor.Module1.Link(files, drive);
+            if (top != "")
+            {
+                SnapMgrAdaptor.Module1.Link(Path.Combine(files, top), drive + "\\" + top);
+            }
         }
 
         public SDGetActiveStoragesResponse ActiveStorages(SDGetActiveStoragesRequest request)
@@ -558,23 +582,6 @@ namespace SnapDrive.Proxy
             File.AppendAllText(Path.Combine(Folder, "autosupport.log"), String.Format("{0:o}\t{1}\t{2}\t{3}\t{4}\t{5}\t{6}\t{7}\t{8}{9}",
                 DateTime.UtcNow, request.StorageSystemName, m.EventSource, m.EventID, m.Category, m.LogLevel, m.MessageGenerated, m.AppVersion, m.EventDesc, Environment.NewLine));
             return new SDAdminSendAutosupportResponse { Message = Ok(String.Format("AutoSupport message sent to {0}.", request.StorageSystemName)) };
-        }
-
-        public GetCifsShadowCopyEmsMessageResponse ShadowCopyEms(GetCifsShadowCopyEmsMessageRequest request)
-        {
-            XElement item;
-            Resolve(request.CifsSharePath, out item);
-            if (item == null || item.Name != "Share")
-            {
-                return new GetCifsShadowCopyEmsMessageResponse { Result = Fail(SDAPIErrors.SDError_FAILURE, "{0} is not a share on any storage system.", request.CifsSharePath) };
-            }
-            string pattern = request.SearchPattern ?? "";
-            return new GetCifsShadowCopyEmsMessageResponse
-            {
-                Result = Ok(""),
-                ShadowCopyEmsInfoList = item.Elements("Ems").Where(e => A(e, "text").IndexOf(pattern.Trim('*'), StringComparison.OrdinalIgnoreCase) >= 0)
-                    .Select(e => new ShadowCopyEmsInfo { Time = DateTime.Parse(A(e, "time"), null, System.Globalization.DateTimeStyles.AdjustToUniversal), Text = A(e, "text") }).ToArray()
-            };
         }
 
         private static SDConfigurationSettingResult Setting(XElement c, SDMessage result)
