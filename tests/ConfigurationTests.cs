@@ -152,26 +152,30 @@ namespace SnapManager.Tests
         }
 
         /// <summary>
-        /// The storage connection form adds a connection, lists it with its password and removes it;
-        /// the storage service keeps the password encrypted.
+        /// The console's storage connection form (a host's "Manage-connection-setting" in the
+        /// Protection view): a row typed into its grid is saved on OK, the password encrypted before
+        /// the storage service gets it; the form opened again lists the row and removes it.
         /// </summary>
         [Fact]
         public void StorageConnectionIsAddedListedAndRemoved()
         {
-            SmHost host = new SmHost();
-            host.Name = PortConstants.LOCALHOST;
-            StorageConnectionSettingsForm form = new StorageConnectionSettingsForm(host);
-            Find<StorageConnectionControl>(form).Single().StorageData.Rows.Add("filer1", "admin", "Secret1", "Https", "443");
-            ClickOk(form);
+            string node = SnapMgrResourceAccessor.GetString(MessageConstants.IDS_PROTECTION_NODE_NAME);
+            string action = SnapMgrResourceAccessor.GetString(MessageConstants.IDS_MANAGE_CONNECTION_SETTINGS);
+            string state = Path.Combine(Environment.GetEnvironmentVariable("SNAPMANAGER_STUB_DATA"), "StorageState.xml");
+            DatasetPolicyTests.Run("Add-SMHVHost -HostName " + Environment.MachineName);
+            try
+            {
+                ViewsAndEventsTests.Console(node, "Hosts/" + Environment.MachineName, action, null, "+", "gridControl1=filer1\tadmin\tSecret1\tHttps\t443", "OK");
+                Assert.DoesNotContain("Secret1", File.ReadAllText(state));
 
-            form = new StorageConnectionSettingsForm(host);
-            StorageConnectionControl control = Find<StorageConnectionControl>(form).Single();
-            Assert.Equal(new object[] { "filer1", "admin", "Secret1", "Https", "443" }, control.StorageData.Rows[0].ItemArray);
-            Assert.DoesNotContain("Secret1", File.ReadAllText(Path.Combine(Environment.GetEnvironmentVariable("SNAPMANAGER_STUB_DATA"), "StorageState.xml")));
-            control.StorageData.Rows.RemoveAt(0);
-            ClickOk(form);
-
-            Assert.Equal(0, Find<StorageConnectionControl>(new StorageConnectionSettingsForm(host)).Single().StorageData.Rows.Count);
+                string shown = ViewsAndEventsTests.Console(node, "Hosts/" + Environment.MachineName, action, null, "filer1", "-", "OK");
+                Assert.Contains("filer1\tadmin\t*******\tHttps\t443", shown);
+                Assert.DoesNotContain("filer1", File.ReadAllText(state));
+            }
+            finally
+            {
+                DatasetPolicyTests.Run("Remove-SMHVHost -HostName " + Environment.MachineName + " -Confirm:$false");
+            }
         }
 
         private static Pipeline RemoteInstall(bool withKeys)
