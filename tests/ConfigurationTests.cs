@@ -116,25 +116,10 @@ namespace SnapManager.Tests
         [Fact]
         public void RemoteInstallWizardRefusesKeysAndInstallsPerStorage()
         {
-            RemoteHostMgmtWizard wizard = new RemoteHostMgmtWizard();
-            wizard.Show();
-            Next(wizard);
-            Field<TextEdit>(wizard, "textHostName").Text = PortConstants.LOCALHOST;
-            Field<TextEdit>(wizard, "txtUserName").Text = @"dom\admin";
-            Field<TextEdit>(wizard, "txtPassword").Text = "pw";
-            Field<TextEdit>(wizard, "txtConfirmPassword").Text = "pw";
-            Field<RadioGroup>(wizard, "radioGroupStorgeLicense").SelectedIndex = 0;
-            Field<TextEdit>(wizard, "txtSMHVLicense").Text = "SMHV-KEY";
-            Field<TextEdit>(wizard, "txtSDWLicense").Text = "SDW-KEY";
-            Next(wizard);
-            Assert.Equal(SnapMgrResourceAccessor.GetString(MessageConstants.IDS_REMOTEINSTALL_VALID_SMHVLICENSE),
-                Field<ErrorProvider>(wizard, "ErrorProvider").GetError(Field<Control>(wizard, "txtSMHVLicense")));
-
-            Field<RadioGroup>(wizard, "radioGroupStorgeLicense").SelectedIndex = 1;
-            Next(wizard);
-            Next(wizard);
-            Until(() => StatusTexts(wizard).Count(t => t.Contains(".msi were checked")) == 2);
-            wizard.Close();
+            ViewsAndEventsTests.Console(SnapMgrResourceAccessor.GetString(MessageConstants.IDS_PROTECTION_NODE_NAME), null, SnapMgrResourceAccessor.GetString(MessageConstants.IDS_REMOTEHOST_INSTALL),
+                @"(?s)(?=.*SDW\.msi were checked)(?=.*SMHV\.msi were checked)", "Next >", "textHostName=" + PortConstants.LOCALHOST, @"txtUserName=dom\admin", "txtPassword=pw",
+                "txtConfirmPassword=pw", "radioGroupStorgeLicense=PerServer", "txtSMHVLicense=SMHV-KEY", "txtSDWLicense=SDW-KEY", "Next >",
+                SnapMgrResourceAccessor.GetString(MessageConstants.IDS_REMOTEINSTALL_VALID_SMHVLICENSE), "radioGroupStorgeLicense=PerStorage", "Next >", "Next >");
         }
 
         /// <summary>
