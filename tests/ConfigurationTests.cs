@@ -4,14 +4,8 @@ using System.IO;
 using System.Linq;
 using System.Management.Automation;
 using System.Management.Automation.Runspaces;
-using System.Reflection;
 using System.Security;
-using System.Threading;
-using System.Windows.Forms;
-using DevExpress.XtraEditors;
-using DevExpress.XtraWizard;
 using GaldaLor.SnapManager;
-using SmhvUISnapin;
 using SnapMgrCoreClient;
 using SnapMgrHelper;
 using SnapMgrCoreResource;
@@ -187,70 +181,6 @@ namespace SnapManager.Tests
         {
             ViewsAndEventsTests.Console(SnapMgrResourceAccessor.GetString(MessageConstants.IDS_PROTECTION_NODE_NAME), null, "Import-Export", System.Text.RegularExpressions.Regex.Escape(done),
                 "Next >", mode + "=true", "Next >", "FileLocationTextEdit=" + file, "Next >", "Finish");
-        }
-
-        /// <summary>Presses the wizard's Next (Finish on its summary page) once its page allows it.</summary>
-        internal static void Next(Form wizard)
-        {
-            WizardButton next = null;
-            Until(() => (next = Find<WizardButton>(wizard).FirstOrDefault(b => b.Visible && b.Enabled && (b.Text == "&Next >" || b.Text == "&Finish"))) != null);
-            next.PerformClick();
-        }
-
-        /// <summary>Runs the window's messages, as the console's loop does, until the condition holds.</summary>
-        internal static void Until(Func<bool> condition)
-        {
-            for (int i = 0; i < 1200 && !condition(); i++)
-            {
-                Application.DoEvents();
-                Thread.Sleep(50);
-            }
-            Assert.True(condition());
-        }
-
-        /// <summary>The texts of every tree's entries in the window: the wizards' status pages.</summary>
-        private static IEnumerable<string> StatusTexts(Control parent)
-        {
-            return Find<TreeView>(parent).SelectMany(tree => Texts(tree.Nodes));
-        }
-
-        private static IEnumerable<string> Texts(TreeNodeCollection nodes)
-        {
-            return nodes.Cast<TreeNode>().SelectMany(node => new[] { node.Text }.Concat(Texts(node.Nodes)));
-        }
-
-        internal static T Field<T>(object owner, string name)
-        {
-            for (Type type = owner.GetType(); type != null; type = type.BaseType)
-            {
-                FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic);
-                if (field != null)
-                {
-                    return (T)field.GetValue(owner);
-                }
-            }
-            throw new MissingFieldException(owner.GetType().Name, name);
-        }
-
-        private static IEnumerable<T> Find<T>(Control parent) where T : Control
-        {
-            foreach (Control child in parent.Controls)
-            {
-                if (child is T)
-                {
-                    yield return (T)child;
-                }
-                foreach (T found in Find<T>(child))
-                {
-                    yield return found;
-                }
-            }
-        }
-
-        internal static void ClickOk(Form form)
-        {
-            form.Show();
-            Find<SimpleButton>(form).Single(b => b.Text == "OK").PerformClick();
         }
     }
 }
