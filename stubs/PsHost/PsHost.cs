@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Management.Automation;
 using System.Management.Automation.Runspaces;
 using System.Reflection;
+using System.Runtime.InteropServices;
 
 namespace PsHost
 {
@@ -14,10 +15,23 @@ namespace PsHost
     /// </summary>
     public static class Program
     {
-        /// <summary>Ends the process as a shell's exit does, whatever calls the snap-in's background threads still wait on.</summary>
+        [DllImport("libc")]
+        private static extern void _exit(int status);
+
+        /// <summary>
+        /// Ends the process as a shell's exit does, whatever calls the snap-in's background threads still
+        /// wait on. On Unix it ends at once: Mono's Environment.Exit stops the other threads, then closing
+        /// the socket of a duplex channel whose reading thread it stopped mid-read waits for ever.
+        /// </summary>
         public static int Main(string[] args)
         {
             int exitCode = Start(args);
+            Console.Out.Flush();
+            Console.Error.Flush();
+            if (Environment.OSVersion.Platform == PlatformID.Unix)
+            {
+                _exit(exitCode);
+            }
             Environment.Exit(exitCode);
             return exitCode;
         }
@@ -51,8 +65,7 @@ namespace PsHost
             runspace.Open();
             if (args.Length > first)
             {
-                // Exit, as closing the shell does, though a cmdlet's operation thread still waits.
-                Environment.Exit(Run(runspace, JoinArguments(args, first)) ? 0 : 1);
+                return Run(runspace, JoinArguments(args, first)) ? 0 : 1;
             }
             bool ok = true;
             string line;
@@ -63,8 +76,7 @@ namespace PsHost
                     ok &= Run(runspace, line);
                 }
             }
-            Environment.Exit(ok ? 0 : 1);
-            return 0;
+            return ok ? 0 : 1;
         }
 
         private static string JoinArguments(string[] args, int first)
