@@ -73,6 +73,23 @@ namespace SnapManager.Tests
         }
 
         /// <summary>
+        /// The console's backup wizard (MmcHost), opened on dataset bkds in the Protection view,
+        /// runs the backup to the licence check and ends: its status shows the engine's failure,
+        /// and the backup's report the licence refusal.
+        /// </summary>
+        [Fact]
+        public void BackupWizardEndsAtTheLicenceCheck()
+        {
+            string[] before = Reports(SmOpTypes._backup, "Backup");
+            string node = SnapMgrCoreResource.SnapMgrResourceAccessor.GetString(SnapMgrCoreResource.MessageConstants.IDS_PROTECTION_NODE_NAME);
+            string backup = SnapMgrCoreResource.SnapMgrResourceAccessor.GetString(SnapMgrCoreResource.MessageConstants.IDS_BACKUP_PROTECTION_GROUP);
+            ViewsAndEventsTests.Console(node, "Datasets/bkds", backup, null, "Next >", "Next >", "Next >", "Next >", "Finish", "An error occured while creating the hyper-V backup.", "Close Wizard");
+            string report = Assert.Single(Reports(SmOpTypes._backup, "Backup").Except(before));
+            Assert.Contains(NotLicensed, File.ReadAllText(report));
+            File.Delete(report);
+        }
+
+        /// <summary>
         /// Registers a backup of vm1 in dataset bkds through the repository service, as another
         /// node's engine registers what it made, with its snapshot on vm1's LUN.
         /// </summary>
