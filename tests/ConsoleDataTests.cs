@@ -1,28 +1,20 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
-using System.Windows.Forms;
-using DevExpress.XtraTreeList;
-using DevExpress.XtraTreeList.Nodes;
-using DevExpress.XtraWizard;
 using GaldaLor.SnapManager;
-using SnapMgrCoreClient;
+using SnapMgrCoreResource;
 using TaskScheduler;
 using Xunit;
 
 namespace SnapManager.Tests
 {
     /// <summary>
-    /// The console's dataset, policy and backup wizards, created as the Protection view creates
-    /// them and paged through with their own Next buttons, against the service hosted in-process.
-    /// The console runs in an application domain of its own, as it runs in a process of its own:
-    /// sharing the service's cached localhost clients, a call the service nests would never return.
+    /// The console's wizards and dialogs, opened by the views' actions in MmcHost and answered
+    /// there, against the service hosted in-process.
     /// </summary>
     [Collection("service")]
     public class ConsoleDataTests : IDisposable
     {
-        private const BindingFlags Private = BindingFlags.Instance | BindingFlags.NonPublic;
         private static readonly string Machine = Environment.MachineName;
         private readonly ServiceFixture service;
 
@@ -40,117 +32,25 @@ namespace SnapManager.Tests
             DatasetPolicyTests.Run("Remove-SMHVHost -HostName " + Machine + " -Confirm:$false");
         }
 
-        private static void InConsole(CrossAppDomainDelegate body)
-        {
-            AppDomain console = AppDomain.CreateDomain("console", null, AppDomain.CurrentDomain.SetupInformation);
-            try
-            {
-                console.DoCallBack(body);
-            }
-            finally
-            {
-                AppDomain.Unload(console);
-            }
-        }
-
-        private static object Field(object owner, string name)
-        {
-            for (Type type = owner.GetType(); type != null; type = type.BaseType)
-            {
-                FieldInfo field = type.GetField(name, Private | BindingFlags.Public | BindingFlags.DeclaredOnly);
-                if (field != null)
-                {
-                    return field.GetValue(owner);
-                }
-            }
-            throw new MissingFieldException(name);
-        }
-
-        private static void Pump(int milliseconds)
-        {
-            for (DateTime end = DateTime.Now.AddMilliseconds(milliseconds); DateTime.Now < end; System.Threading.Thread.Sleep(20))
-            {
-                Application.DoEvents();
-            }
-        }
-
-        /// <summary>Presses Next until the status page, then waits for the status line wanted and the operation's end.</summary>
-        private static string RunToStatus(Form wizard, string expected, int seconds)
-        {
-            WizardControl control = (WizardControl)Field(wizard, "SMWizardControl1");
-            for (int i = 0; i < 8 && control.SelectedPage != Field(wizard, "StatusWizardPage"); i++)
-            {
-                ((Button)Field(control, "btnNext")).PerformClick();
-                Pump(500);
-            }
-            TreeList status = (TreeList)Field(Field(wizard, "operationStatusControl1"), "statusTree");
-            string lines = "";
-            Control running = (Control)Field(Field(wizard, "operationStatusControl1"), "progressBar");
-            for (int i = 0; i < seconds * 5 && (!lines.Contains(expected) || running.Visible); i++)
-            {
-                Pump(200);
-                lines = string.Join("\n", status.Nodes.Cast<TreeListNode>().SelectMany(n => new[] { n }.Concat(n.Nodes.Cast<TreeListNode>())).Select(n => n.GetDisplayText(0)).ToArray());
-            }
-            wizard.Close();
-            return lines;
-        }
-
-        private static SmMgmtGroup DataSet()
-        {
-            return SmhvUISnapin.HostManagementNode.GetProtectionGroups().Single(g => g.Name == "cds");
-        }
-
         /// <summary>
-        /// The dataset wizard creates dataset cds of the VM ticked in its host tree; the policy
-        /// wizard adds policy cp to it with a scheduled job whose task runs SmJobLauncher's new-backup.
+        /// The Protection view's "Create Protection group" opens the dataset wizard, which creates
+        /// dataset cds of the VM ticked under this host in its host tree; with cds selected, its
+        /// "Adding protection group policy" opens the policy wizard, which adds policy cp to it
+        /// with the scheduled job its credentials button names, whose task runs SmJobLauncher's new-backup.
         /// </summary>
         [Fact]
         public void WizardsCreateDataSetAndScheduledPolicy()
         {
-            InConsole(CreateDataSetAndPolicy);
+            string protection = SnapMgrResourceAccessor.GetString(MessageConstants.IDS_PROTECTION_NODE_NAME);
+            ViewsAndEventsTests.Console(protection, null, SnapMgrResourceAccessor.GetString(MessageConstants.IDS_CREATE_PROTECTION_GROUP), "Operation Successful",
+                "Next >", "GroupNameTextEditBox=cds", "Next >", Machine + "/vm1=true", "Next >", "Next >", "Finish");
+            Assert.Matches(@"VMs +: \{vm1\}", DatasetPolicyTests.Run("Get-SMHVDataSet -DataSetName cds"));
+
+            ViewsAndEventsTests.Console(protection, "Datasets/cds", SnapMgrResourceAccessor.GetString(MessageConstants.IDS_ADD_PROTECTION_GROUP_POLICY), "Operation Successful",
+                "Next >", "PolicyNameTextEditBox=cp", "Next >", "Next >", "Add Credentials", "TaskNameTextEdit=cj", "UserNameTextEdit=admin", "OK", "Next >", "Next >", "Finish");
+            Assert.Matches(@"SchedulerJobName +: cj\s", DatasetPolicyTests.Run("Get-SMHVPolicy -DatasetName cds"));
+            Assert.StartsWith(" new-backup -ds 'cds' -pid 'cp' -h '" + Machine + "'", new ScheduledTasks(Machine).OpenTask("cj")?.Parameters);
             DatasetPolicyTests.Run("Remove-SMHVPolicy -DatasetName cds -PolicyName cp");
-        }
-
-        private static void CreateDataSetAndPolicy()
-        {
-            ProtectionGroupMgmtWizard dataSetWizard = new ProtectionGroupMgmtWizard(null);
-            dataSetWizard.Show();
-            ((Button)Field(Field(dataSetWizard, "SMWizardControl1"), "btnNext")).PerformClick();
-            ((Control)Field(dataSetWizard, "GroupNameTextEditBox")).Text = "cds";
-            ((Button)Field(Field(dataSetWizard, "SMWizardControl1"), "btnNext")).PerformClick();
-            TreeList hosts = (TreeList)Field(Field(Field(dataSetWizard, "pgSelectMembersCtrl1"), "hostResourceSelectionCtrl1"), "HostTreeList");
-            TreeListNode host = hosts.Nodes[0].Nodes.Cast<TreeListNode>().Single(n => n.GetDisplayText(0) == Machine);
-            host.Expanded = true;
-            Pump(5000);
-            // A user's tick: the check box of the tree's own node.
-            ((TreeNode)Field(host.Nodes.Cast<TreeListNode>().Single(n => n.GetDisplayText(0) == "vm1"), "View")).Checked = true;
-            Assert.Contains("Operation Successful", RunToStatus(dataSetWizard, "Operation Successful", 60));
-            Assert.Equal("vm1", DataSet().Children.Single().Children.Single().Name);
-
-            PolicyMgmtWizard policyWizard = new PolicyMgmtWizard(DataSet(), null);
-            policyWizard.Show();
-            WizardControl control = (WizardControl)Field(policyWizard, "SMWizardControl1");
-            ((Button)Field(control, "btnNext")).PerformClick();
-            ((Control)Field(policyWizard, "PolicyNameTextEditBox")).Text = "cp";
-            ((Button)Field(control, "btnNext")).PerformClick();
-            ((Button)Field(control, "btnNext")).PerformClick();
-            Timer credentials = new Timer { Interval = 300 };
-            credentials.Tick += delegate
-            {
-                SMSchedulerForm form = Application.OpenForms.OfType<SMSchedulerForm>().FirstOrDefault();
-                if (form != null)
-                {
-                    credentials.Stop();
-                    ((Control)Field(form, "TaskNameTextEdit")).Text = "cj";
-                    ((Control)Field(form, "UserNameTextEdit")).Text = "admin";
-                    ((Button)Field(form, "OKButton")).PerformClick();
-                }
-            };
-            credentials.Start();
-            ((Button)Field(Field(policyWizard, "protectionSchedulerCtrl1"), "SchedulerCredentialsBtn")).PerformClick();
-            Assert.Contains("Operation Successful", RunToStatus(policyWizard, "Operation Successful", 60));
-            Assert.Equal("cj", DataSet().Policies.Single(p => p.Name == "cp").Schedule.TaskName);
-            Assert.StartsWith(" new-backup -ds 'cds' -pid 'cp' -h '" + Machine + "'", new ScheduledTasks(Machine).OpenTask("cj").Parameters);
         }
 
         /// <summary>
