@@ -1,3 +1,6 @@
+using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
 using GaldaLor.SnapManager;
 using Xunit;
 
@@ -25,6 +28,26 @@ namespace SnapManager.Tests
 
             SmGetHostDrivesResponse drives = HostRegistrationMgmtServiceClientFactory.CreateInstance(service.Server).channel.GetHostDrives(new SmGetHostDrivesRequest());
             Assert.Contains("C:", drives.Drives);
+        }
+
+        /// <summary>
+        /// Threads that share a cached client and call at once, as the console's host refresh and
+        /// its view do, all get their answers: none waits for ever for a reply that went elsewhere.
+        /// </summary>
+        [Fact]
+        public void CallsFromManyThreadsOnOneClientAreAllAnswered()
+        {
+            IApplicationMgmtServiceChannel channel = AppMgmtServiceClientFactory.CreateInstance(service.Server).channel;
+            Barrier together = new Barrier(8);
+            Task[] callers = Enumerable.Range(0, 8).Select(i => Task.Factory.StartNew(() =>
+            {
+                for (int call = 0; call < 50; call++)
+                {
+                    together.SignalAndWait();
+                    channel.GetApplicationsSupported(new SmGetApplicationsRequest());
+                }
+            }, TaskCreationOptions.LongRunning)).ToArray();
+            Assert.True(Task.WaitAll(callers, 120000));
         }
     }
 }

@@ -112,7 +112,7 @@ namespace GaldaLor.SnapManager
                 // The factory must be opened before CreateChannel, and the channel is opened here
                 // so connection errors show up now and become a failed result.
                 this.channelFactory.Open();
-                this.channel = this.channelFactory.CreateChannel();
+                this.channel = OneCallAtATime(this.channelFactory.CreateChannel());
                 // OperationTimeout is the longest wait a timer takes (24 days): a call waits for the host without a practical limit.
                 this.channel.OperationTimeout = TimeSpan.FromMilliseconds(int.MaxValue);
                 this.channel.Open();

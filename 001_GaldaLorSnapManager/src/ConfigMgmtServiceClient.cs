@@ -114,7 +114,7 @@ namespace GaldaLor.SnapManager
                 channelFactory.Open();
                 
                 // Create a channel
-                channel = channelFactory.CreateChannel();
+                channel = OneCallAtATime(channelFactory.CreateChannel());
                 
                 // define the time out for this channel
                 channel.OperationTimeout = System.TimeSpan.FromMilliseconds(int.MaxValue);

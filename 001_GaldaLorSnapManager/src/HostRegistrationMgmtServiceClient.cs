@@ -116,7 +116,7 @@ namespace GaldaLor.SnapManager
                 // The factory must be opened before CreateChannel; the channel is then opened
                 // separately.
                 channelFactory.Open();
-                channel = channelFactory.CreateChannel();
+                channel = OneCallAtATime(channelFactory.CreateChannel());
 
                 // Open the channel
                 channel.OperationTimeout = TimeSpan.FromMilliseconds(int.MaxValue);

@@ -9,6 +9,9 @@ using System.ServiceModel.Security;
 using System.ServiceModel.Description;
 using System.ServiceProcess;
 using System.Management;
+using System.Reflection;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
 
 
 namespace GaldaLor.SnapManager
@@ -429,6 +432,53 @@ namespace GaldaLor.SnapManager
         public abstract SMResult OpenServiceChannel();
         public abstract SMResult CloseServiceChannel();
         public abstract SMResult Authenticate(string sName, string sPassword);
+
+        /// <summary>
+        /// Mono's duplex client matches replies to waiting calls through a queue it does not lock:
+        /// two threads calling one channel at once lose a reply (it reaches the callback dispatcher
+        /// as an operation '*' with no invoker) and its caller waits forever. The service answers a
+        /// session's calls one at a time anyway, so a cached channel takes its calls one at a time.
+        /// </summary>
+        protected static T OneCallAtATime<T>(T channel)
+        {
+            return (T)new OneCallAtATimeProxy(typeof(T), channel).GetTransparentProxy();
+        }
+
+        private class OneCallAtATimeProxy : RealProxy
+        {
+            private readonly object channel;
+
+            public OneCallAtATimeProxy(Type type, object channel) : base(type)
+            {
+                this.channel = channel;
+            }
+
+            public override IMessage Invoke(IMessage message)
+            {
+                IMethodCallMessage call = (IMethodCallMessage)message;
+                object[] args = call.Args;
+                object result;
+                try
+                {
+                    if (call.MethodBase.IsDefined(typeof(OperationContractAttribute), false))
+                    {
+                        lock (this)
+                        {
+                            result = call.MethodBase.Invoke(channel, args);
+                        }
+                    }
+                    else
+                    {
+                        result = call.MethodBase.Invoke(channel, args);
+                    }
+                }
+                catch (TargetInvocationException e)
+                {
+                    return new ReturnMessage(e.InnerException, call);
+                }
+                return new ReturnMessage(result, args, args.Length, call.LogicalCallContext, call);
+            }
+        }
     }
     /// <summary>
     /// Duplex client: this instance receives the service's GenericMethod callbacks through the
@@ -530,7 +580,7 @@ namespace GaldaLor.SnapManager
                 // OperationTimeout is the longest wait a timer takes (24 days), so long-running calls are not cut off on the
                 // client side.
                 channelFactory.Open();
-                channel = channelFactory.CreateChannel();
+                channel = OneCallAtATime(channelFactory.CreateChannel());
                 channel.OperationTimeout = TimeSpan.FromMilliseconds(int.MaxValue);
                 channel.Open();
             }

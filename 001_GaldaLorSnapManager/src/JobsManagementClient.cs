@@ -106,7 +106,7 @@ namespace GaldaLor.SnapManager
                     }
                 }
                 channelFactory.Open();
-                channel = channelFactory.CreateChannel();
+                channel = OneCallAtATime(channelFactory.CreateChannel());
 
                 // Open the channel
                 channel.OperationTimeout = TimeSpan.FromMilliseconds(int.MaxValue);

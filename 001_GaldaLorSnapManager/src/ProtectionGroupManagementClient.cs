@@ -109,7 +109,7 @@ namespace GaldaLor.SnapManager
                 // then opened here so connection errors appear in this method rather than on the
                 // first call.
                 channelFactory.Open();
-                channel = channelFactory.CreateChannel();
+                channel = OneCallAtATime(channelFactory.CreateChannel());
                 channel.OperationTimeout = TimeSpan.FromMilliseconds(int.MaxValue);
                 channel.Open(); // Open the connection to the web service
             }

@@ -102,7 +102,7 @@ namespace GaldaLor.SnapManager
                 // The factory is opened before the channel is created. Opening the channel here
                 // makes connection errors surface during construction.
                 channelFactory.Open();
-                channel = channelFactory.CreateChannel();
+                channel = OneCallAtATime(channelFactory.CreateChannel());
                 channel.OperationTimeout = TimeSpan.FromMilliseconds(int.MaxValue);
                 channel.Open(); // Open the connection to the web service
             }

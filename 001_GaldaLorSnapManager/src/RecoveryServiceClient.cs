@@ -321,7 +321,7 @@ namespace GaldaLor.SnapManager
                 // Open the factory, then create the channel, set OperationTimeout, and open the
                 // channel, in that order.
                 this.channelFactory.Open();
-				this.channel = channelFactory.CreateChannel() ;
+				this.channel = OneCallAtATime(channelFactory.CreateChannel());
 				this.channel.OperationTimeout = TimeSpan.FromMilliseconds(int.MaxValue);
 				this.channel.Open();
 			}

@@ -314,7 +314,7 @@ namespace GaldaLor.SnapManager
                 // The factory must be open before the channel, and OperationTimeout is set before
                 // channel.Open.
                 this.channelFactory.Open();
-                this.channel = channelFactory.CreateChannel();
+                this.channel = OneCallAtATime(channelFactory.CreateChannel());
                 this.channel.OperationTimeout = TimeSpan.FromMilliseconds(int.MaxValue);
                 this.channel.Open();
             }

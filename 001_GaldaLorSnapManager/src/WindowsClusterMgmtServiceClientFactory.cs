@@ -281,7 +281,7 @@ namespace GaldaLor.SnapManager
                 // is opened eagerly so connection failures surface here rather than on the first
                 // call.
                 channelFactory.Open();
-                channel = channelFactory.CreateChannel();
+                channel = OneCallAtATime(channelFactory.CreateChannel());
                 (channel as IContextChannel).OperationTimeout = TimeSpan.FromMilliseconds(int.MaxValue);
                 channel.Open();
             }
