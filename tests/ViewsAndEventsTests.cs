@@ -42,7 +42,7 @@ namespace SnapManager.Tests
             string policyId = Regex.Match(DatasetPolicyTests.Run("Get-SMHVPolicy -DatasetName ds20"), @"PolicyId +: (\S+)").Groups[1].Value;
             Task<string> mail = ReceiveMail();
             DatasetPolicyTests.Run("New-Backup -Server " + Machine + " -Dataset ds20 -PolicyId " + policyId + " -BackupName b20");
-            Mail = mail.Wait(30000) ? mail.Result : string.Empty;
+            Mail = mail.Result;
         }
 
         public void Dispose()
