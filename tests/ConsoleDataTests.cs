@@ -71,7 +71,8 @@ namespace SnapManager.Tests
 
                 Assert.Contains("License check failed. SnapManager for Hyper-V should be licensed on the Host or in the Storage System", Recovery("Restore recovery", "Next >", "Finish", "License check failed", "Close Wizard"));
 
-                Assert.Contains("Backup deletion completed.", Recovery("Delete Recovery", "Confirm Delete", "Close"));
+                // The operation's end, not its last progress line, which can come after it.
+                Assert.Matches(@"\n  Completed\r?\n> Close", Recovery("Delete Recovery", "Confirm Delete", "Close"));
                 Assert.DoesNotContain(snapshot, BackupRestoreTests.Snapshots());
                 Assert.DoesNotMatch("BackupName +: cb", DatasetPolicyTests.Run("Get-Backup -Server " + Machine + " -ResourceName vm1"));
             }
