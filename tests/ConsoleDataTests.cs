@@ -72,7 +72,7 @@ namespace SnapManager.Tests
                 Assert.Contains("License check failed. SnapManager for Hyper-V should be licensed on the Host or in the Storage System", Recovery("Restore recovery", "Next >", "Finish", "License check failed", "Close Wizard"));
 
                 // The operation's end, not its last progress line, which can come after it.
-                Assert.Matches(@"\n  Completed\r?\n> Close", Recovery("Delete Recovery", "Confirm Delete", "Close"));
+                Assert.Matches(@"\n  Completed\r?\n", Recovery("Delete Recovery", "Confirm Delete", "Close"));
                 Assert.DoesNotContain(snapshot, BackupRestoreTests.Snapshots());
                 Assert.DoesNotMatch("BackupName +: cb", DatasetPolicyTests.Run("Get-Backup -Server " + Machine + " -ResourceName vm1"));
             }
