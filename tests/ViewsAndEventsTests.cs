@@ -64,15 +64,19 @@ namespace SnapManager.Tests
         {
             TcpListener listener = new TcpListener(IPAddress.Loopback, 25);
             listener.Start();
-            return Task.Run(() =>
+            // A thread of its own: the pool's threads can all be taken by the in-process service's calls.
+            return Task.Factory.StartNew(() =>
             {
-                Task<TcpClient> accepted = listener.AcceptTcpClientAsync();
-                if (!accepted.Wait(60000))
+                for (int i = 0; i < 600 && !listener.Pending(); i++)
+                {
+                    Thread.Sleep(100);
+                }
+                if (!listener.Pending())
                 {
                     listener.Stop();
                     return string.Empty;
                 }
-                using (TcpClient client = accepted.Result)
+                using (TcpClient client = listener.AcceptTcpClient())
                 using (StreamReader reader = new StreamReader(client.GetStream()))
                 using (StreamWriter writer = new StreamWriter(client.GetStream()) { AutoFlush = true, NewLine = "\r\n" })
                 {
@@ -92,7 +96,7 @@ namespace SnapManager.Tests
                     writer.WriteLine("221 bye");
                     return received;
                 }
-            });
+            }, TaskCreationOptions.LongRunning);
         }
     }
 
