@@ -131,8 +131,9 @@ namespace Stubs.NetTcp
                 NetworkStream serviceStream = service.GetStream();
                 preamble.WriteTo(serviceStream);
                 TcpClient other = service;
-                new Thread(() => Pump(serviceStream, stream, client, other)) { IsBackground = true }.Start();
-                Pump(stream, serviceStream, client, service);
+                int[] ended = new int[1];
+                new Thread(() => Pump(serviceStream, client, other, ended)) { IsBackground = true }.Start();
+                Pump(stream, service, client, ended);
             }
             catch (Exception)
             {
@@ -159,17 +160,27 @@ namespace Stubs.NetTcp
             return buffer;
         }
 
-        static void Pump(Stream from, Stream to, TcpClient a, TcpClient b)
+        /// <summary>
+        /// Copies one direction; at its end the receiving side is told so (half-closed), as a TCP
+        /// relay does: closing both at once could reset the service's side while it still had data
+        /// to read. The second direction to end closes both.
+        /// </summary>
+        static void Pump(Stream from, TcpClient to, TcpClient other, int[] ended)
         {
             try
             {
-                from.CopyTo(to);
+                from.CopyTo(to.GetStream());
+                to.Client.Shutdown(SocketShutdown.Send);
+                if (Interlocked.Increment(ref ended[0]) < 2)
+                {
+                    return;
+                }
             }
             catch (Exception)
             {
             }
-            a.Close();
-            b.Close();
+            to.Close();
+            other.Close();
         }
     }
 }
