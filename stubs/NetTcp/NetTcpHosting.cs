@@ -5,6 +5,7 @@ using System.Collections.ObjectModel;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using System.Runtime.InteropServices;
 using System.ServiceModel;
 using System.ServiceModel.Channels;
 using System.ServiceModel.Configuration;
@@ -181,6 +182,28 @@ namespace Stubs.NetTcp
             }
             to.Close();
             other.Close();
+        }
+    }
+
+    /// <summary>
+    /// Ends a process that holds duplex channels (the consoles' hosts), on Unix at once: Mono's
+    /// Environment.Exit stops the other threads, then closing the socket of a channel whose reading
+    /// thread it stopped mid-read waits for ever.
+    /// </summary>
+    public static class ProcessEnd
+    {
+        [DllImport("libc")]
+        private static extern void _exit(int status);
+
+        public static void Exit(int exitCode)
+        {
+            Console.Out.Flush();
+            Console.Error.Flush();
+            if (Environment.OSVersion.Platform == PlatformID.Unix)
+            {
+                _exit(exitCode);
+            }
+            Environment.Exit(exitCode);
         }
     }
 }

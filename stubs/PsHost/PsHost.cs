@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Management.Automation;
 using System.Management.Automation.Runspaces;
 using System.Reflection;
-using System.Runtime.InteropServices;
 
 namespace PsHost
 {
@@ -15,24 +14,11 @@ namespace PsHost
     /// </summary>
     public static class Program
     {
-        [DllImport("libc")]
-        private static extern void _exit(int status);
-
-        /// <summary>
-        /// Ends the process as a shell's exit does, whatever calls the snap-in's background threads still
-        /// wait on. On Unix it ends at once: Mono's Environment.Exit stops the other threads, then closing
-        /// the socket of a duplex channel whose reading thread it stopped mid-read waits for ever.
-        /// </summary>
+        /// <summary>Ends the process as a shell's exit does, whatever calls the snap-in's background threads still wait on.</summary>
         public static int Main(string[] args)
         {
             int exitCode = Start(args);
-            Console.Out.Flush();
-            Console.Error.Flush();
-            if (Environment.OSVersion.Platform == PlatformID.Unix)
-            {
-                _exit(exitCode);
-            }
-            Environment.Exit(exitCode);
+            Stubs.NetTcp.ProcessEnd.Exit(exitCode);
             return exitCode;
         }
 
