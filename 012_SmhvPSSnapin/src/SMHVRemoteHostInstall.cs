@@ -358,7 +358,9 @@ namespace SmhvPSSnapin
                     {
                         if (Queue != null && Queue.Count() > 0)
                         {
-                            WriteProgress((ProgressRecord)Queue.Dequeue());
+                            object record;
+                            lock (Queue) record = Queue.Dequeue();
+                            WriteProgress((ProgressRecord)record);
                         }
                     }
                     #endregion
@@ -576,7 +578,7 @@ namespace SmhvPSSnapin
             if (status.state != RemoteMSI.StatusEnum.Failed)
             {
                 ProgressRecord objProgressRecord = new ProgressRecord((int)status.state, status.ServerName, status.Message);
-                Queue.Enqueue(objProgressRecord);
+                lock (Queue) Queue.Enqueue(objProgressRecord);
                 // InstallCode 1 or -1 both mark a server as finished for counting. A server is
                 // added only once, so repeated events do not raise the count.
                 if (status.InstallCode == 1 || status.InstallCode == -1)
