@@ -22,9 +22,6 @@ namespace SmJobLauncher
         [DllImport("user32.dll")]
         private static extern bool ShowWindow(IntPtr hWnd, WindowShowStyle nCmdShow);
 
-        [DllImport("libc")]
-        private static extern void _exit(int status);
-
         /// <summary>
         /// Numbers must match the Win32 show-window constants, since the value is passed straight
         /// to ShowWindow. ShowMaximized and Maximize are both 3.
@@ -78,18 +75,13 @@ namespace SmJobLauncher
         /// <summary>
         /// Ends the process with the job's exit code, as .NET does on return from Main. Mono would wait
         /// for the backup worker, still in its unsubscribe call, whose reply no thread reads any more; and
-        /// Mono's Environment.Exit stops the other threads, then finalizes every object: closing a socket
-        /// whose reading thread it stopped in the middle of a read waits for ever. So on Unix it ends at once.
+        /// Mono's exit can hang closing a duplex channel's socket, so it ends through ProcessEnd.Exit.
         /// </summary>
         [STAThread]
         static int Main()
         {
             int exitCode = Launch();
-            if (Environment.OSVersion.Platform == PlatformID.Unix)
-            {
-                _exit(exitCode);
-            }
-            Environment.Exit(exitCode);
+            Stubs.NetTcp.ProcessEnd.Exit(exitCode);
             return exitCode;
         }
 
