@@ -75,7 +75,8 @@ namespace SnapManager.Tests
         /// <summary>
         /// The console's backup wizard (MmcHost), opened on dataset bkds in the Protection view,
         /// runs the backup to the licence check and ends: its status shows the engine's failure,
-        /// and the backup's report the licence refusal.
+        /// and the backup's report the licence refusal. A second console, run after the first has
+        /// ended, shows its backup's failure as well.
         /// </summary>
         [Fact]
         public void BackupWizardEndsAtTheLicenceCheck()
@@ -83,10 +84,17 @@ namespace SnapManager.Tests
             string[] before = Reports(SmOpTypes._backup, "Backup");
             string node = SnapMgrCoreResource.SnapMgrResourceAccessor.GetString(SnapMgrCoreResource.MessageConstants.IDS_PROTECTION_NODE_NAME);
             string backup = SnapMgrCoreResource.SnapMgrResourceAccessor.GetString(SnapMgrCoreResource.MessageConstants.IDS_BACKUP_PROTECTION_GROUP);
-            ViewsAndEventsTests.Console(node, "Datasets/bkds", backup, null, "Next >", "Next >", "Next >", "Next >", "Finish", "An error occured while creating the hyper-V backup.", "Close Wizard");
-            string report = Assert.Single(Reports(SmOpTypes._backup, "Backup").Except(before));
-            Assert.Contains(NotLicensed, File.ReadAllText(report));
-            File.Delete(report);
+            for (int console = 0; console < 2; console++)
+            {
+                ViewsAndEventsTests.Console(node, "Datasets/bkds", backup, null, "Next >", "Next >", "Next >", "Next >", "Finish", "An error occured while creating the hyper-V backup.", "Close Wizard");
+            }
+            string[] reports = Reports(SmOpTypes._backup, "Backup").Except(before).ToArray();
+            Assert.Equal(2, reports.Length);
+            foreach (string report in reports)
+            {
+                Assert.Contains(NotLicensed, File.ReadAllText(report));
+                File.Delete(report);
+            }
         }
 
         /// <summary>

@@ -11,6 +11,11 @@ namespace SnapMgrCoreClient
     public class BackupCreateDelegator : ThreadDelegator
     {
         /// <summary>
+        /// When the last progress event of this operation came.
+        /// </summary>
+        private DateTime lastProgress;
+
+        /// <summary>
         /// Initializes a new instance of BackupCreateDelegator class.
         /// </summary>
         /// <param name="op">Non queue operation instance</param>
@@ -168,7 +173,7 @@ namespace SnapMgrCoreClient
                     br.Data = smr.Data;
                     SnapManagerServer snapMgrServer = new SnapManagerServer(smobjRequestHost.Name, PortHelper.GetPortHelper().GetPort(smobjRequestHost.Name));
                     // Subscribed before the call so progress events from CreateBackup reach
-                    // ProgressEvent; the finally block always unsubscribes.
+                    // ProgressEvent; the finally block always unsubscribes, once they have come.
                     SubscribeCallbacks();
                     ProtectionServiceClient pClient = ProtectionServiceClientFactory.CreateInstance(snapMgrServer);
                     // If no client or channel is created, no exception is raised and the status
@@ -196,6 +201,13 @@ namespace SnapMgrCoreClient
             }
             finally
             {
+                // The events are one-way, so the last ones can come after CreateBackup has returned
+                // (Mono's net.tcp channel pauses 50 ms before it reads each message): the handler
+                // stays until none of this operation has come for two seconds.
+                for (lastProgress = DateTime.Now; DateTime.Now - lastProgress < TimeSpan.FromSeconds(2); )
+                {
+                    System.Threading.Thread.Sleep(100);
+                }
                 UnSubscribeCallbacks();
             }
            
@@ -207,6 +219,10 @@ namespace SnapMgrCoreClient
         /// <param name="evt"></param>
         public override void ProgressEvent(SmEventMessage evt)
         {
+            if (evt.Id.Id == smoperation.OperationId)
+            {
+                lastProgress = DateTime.Now;
+            }
             // A failure event sets an SmFault as the operation result; any other event resets it
             // to null, so a later non-failure event clears an earlier failure.
             if (evt.Status == SmStatus.eError)
