@@ -74,8 +74,9 @@ namespace SmJobLauncher
 
         /// <summary>
         /// Ends the process with the job's exit code, as .NET does on return from Main. Mono would wait
-        /// for the backup worker, still in its unsubscribe call, whose reply no thread reads any more; and
-        /// Mono's exit can hang closing a duplex channel's socket, so it ends through ProcessEnd.Exit.
+        /// for the backup worker, still waiting for its last progress events or in its unsubscribe call,
+        /// whose reply no thread reads any more; and Mono's exit can hang closing a duplex channel's
+        /// socket, so it ends through ProcessEnd.Exit.
         /// </summary>
         [STAThread]
         static int Main()
