@@ -15,7 +15,7 @@ namespace SnapManager.Tests
     [Collection("service")]
     public class DatasetPolicyTests : IDisposable
     {
-        private static readonly string Out = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "out"));
+        internal static readonly string Out = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "out"));
         private static readonly string HostName = Environment.MachineName;
         private const string Password = "p\n";
         private readonly ServiceFixture service;

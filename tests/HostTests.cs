@@ -45,6 +45,36 @@ namespace SnapManager.Tests
         }
 
         /// <summary>
+        /// A removal whose write of SmHosts.xml is refused, as while the status poll reads the file,
+        /// fails with the serializing error in the cmdlets' log and leaves both hosts registered.
+        /// </summary>
+        [Fact]
+        public void RefusedRemovalKeepsTheRegisteredHosts()
+        {
+            Run("Add-SMHVHost -HostName " + Name);
+            Run("Add-SMHVHost -HostName localhost");
+            string log = System.IO.Path.Combine(DatasetPolicyTests.Out, "SMHVPSSnapIn.log");
+            try
+            {
+                string hosts = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(RegistryManager.SMHVInstalledPath), HostRegistrationData._host_reg_info);
+                int logged = System.IO.File.ReadAllText(log).Length;
+                using (new System.IO.FileStream(hosts, System.IO.FileMode.Open, System.IO.FileAccess.Read))
+                {
+                    Run("Remove-SMHVHost -HostName localhost -Confirm:$false");
+                }
+                Assert.Matches("SMHostRemoveCommand failed reason = An error occured while serializing object of type: .*SmHostInfo", System.IO.File.ReadAllText(log).Substring(logged));
+                string listed = Run("Get-SMHVHost");
+                Assert.Contains("Name       : " + Name, listed);
+                Assert.Contains("Name       : localhost", listed);
+            }
+            finally
+            {
+                Run("Remove-SMHVHost -HostName localhost -Confirm:$false");
+                Run("Remove-SMHVHost -HostName " + Name + " -Confirm:$false");
+            }
+        }
+
+        /// <summary>
         /// Invoke-SMHVConfigureHost refuses an invalid SnapInfo path with the code's message, and
         /// stores SnapInfo, report and notification settings that the configuration service's Get
         /// operations give back.

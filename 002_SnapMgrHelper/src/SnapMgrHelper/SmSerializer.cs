@@ -33,7 +33,8 @@ namespace SnapMgrHelper
         {
             try
             {
-                FileStream fStream = new FileStream(strPath, FileMode.Create);
+                FileStream fStream = new FileStream(strPath, FileMode.OpenOrCreate);
+                fStream.SetLength(0);
                 XmlSerializer xsSmSerialInfo = new XmlSerializer(typeof(T));
                 xsSmSerialInfo.Serialize(fStream, obj);
                 fStream.Close();
