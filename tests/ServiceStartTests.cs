@@ -31,6 +31,18 @@ namespace SnapManager.Tests
         }
 
         /// <summary>
+        /// A client closed by ShutDownFactory stays cached; the next call rebuilds it and is answered.
+        /// </summary>
+        [Fact]
+        public void ClientClosedByShutDownIsRebuiltOnNextCall()
+        {
+            AppMgmtServiceClientFactory.CreateInstance(service.Server);
+            AppMgmtServiceClientFactory.ShutDownFactory();
+            SmGetApplicationsResponse response = AppMgmtServiceClientFactory.CreateInstance(service.Server).channel.GetApplicationsSupported(new SmGetApplicationsRequest());
+            Assert.Equal(ApplicationTypeConstants.HYPERV_ROOT, response.SmAppTypelist[0].Name);
+        }
+
+        /// <summary>
         /// Threads that share a cached client and call at once, as the console's host refresh and
         /// its view do, all get their answers: none waits for ever for a reply that went elsewhere.
         /// </summary>

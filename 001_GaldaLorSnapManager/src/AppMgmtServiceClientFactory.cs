@@ -77,6 +77,10 @@ namespace GaldaLor.SnapManager
                     managementClient = ContainsKey(svr.ServerName);
                     if (managementClient == null)
                     {
+                        if (temp == null)
+                        {
+                            temp = new AppMgmtServiceClient(svr);
+                        }
                         clientList.Add(svr.ServerName, temp);
                         managementClient = ContainsKey(svr.ServerName);
                     }
@@ -146,6 +150,11 @@ namespace GaldaLor.SnapManager
                 catch (CommunicationException ex)
                 {
                     LogUtility.WriteLog(string.Format("Ping for ApplicationManagement Service thrown a communication excepion, reason = {0}", ex.Message));
+                    serverContained = false;
+                }
+                catch (ObjectDisposedException ex)
+                {
+                    LogUtility.WriteLog(string.Format("Ping for ApplicationManagement Service found a closed channel, reason = {0}", ex.Message));
                     serverContained = false;
                 }
 
