@@ -58,8 +58,12 @@ namespace GaldaLor.SnapManager
                     clientPres = ContainsKey(svr.ServerName);
                     if (clientPres == null)
                     {
-                        // clientLocal is non-null here unless the first check found a client that
-                        // was removed before the lock was taken.
+                        // clientLocal is null here only when the first check found a client that
+                        // was removed before the lock was taken, so it is built now.
+                        if (clientLocal == null)
+                        {
+                            clientLocal = new BackupRepositoryClient(svr);
+                        }
                         clientList.Add(svr.ServerName.ToLower(), clientLocal);
                         clientPres = ContainsKey(svr.ServerName); // return the new client already inserted
                     }
@@ -128,6 +132,11 @@ namespace GaldaLor.SnapManager
                 catch(System.ServiceModel.CommunicationException e)
                 {
                     LogUtility.WriteLog(String.Format("Ping for BackupRepository Service thrown a communication excepion, reason = {0}",e.Message));
+                    bServerPingable = false;
+                }
+                catch (System.ObjectDisposedException e)
+                {
+                    LogUtility.WriteLog(String.Format("Ping for BackupRepository Service found a closed channel, reason = {0}", e.Message));
                     bServerPingable = false;
                 }
 
