@@ -51,8 +51,12 @@ namespace GaldaLor.SnapManager
                     clientPres = ContainsKey(svr.ServerName);
                     if (clientPres == null)
                     {
-                        // clientLocal can be null here if an entry seen before the lock was
-                        // removed in the meantime.
+                        // clientLocal is null here if an entry seen before the lock was
+                        // removed in the meantime, so one is built now.
+                        if (clientLocal == null)
+                        {
+                            clientLocal = new ConfigMgmtServiceClient(svr);
+                        }
                         clientList.Add(svr.ServerName.ToLower(), clientLocal);
                         clientPres = ContainsKey(svr.ServerName); // return the new client already inserted
                     }
@@ -110,13 +114,18 @@ namespace GaldaLor.SnapManager
                 // see whether the server is alive or not?
                 try
                 {
-                    // A round trip to the service is made on every call. Only a
-                    // CommunicationException marks the host as unreachable.
+                    // A round trip to the service is made on every call. A
+                    // CommunicationException or ObjectDisposedException marks the host as unreachable.
                     client.channel.Ping();
                 }
                 catch(System.ServiceModel.CommunicationException e)
                 {
                     LogUtility.WriteLog(String.Format("Ping for ConfigManagementService thrown a communication excepion, reason = {0}",e.Message));
+                    bServerPingable = false;
+                }
+                catch (System.ObjectDisposedException e)
+                {
+                    LogUtility.WriteLog(String.Format("Ping for ConfigManagementService found a closed channel, reason = {0}", e.Message));
                     bServerPingable = false;
                 }
 
