@@ -54,6 +54,10 @@ namespace GaldaLor.SnapManager
                     clientPres = ContainsKey(svr.ServerName);
                     if (clientPres == null)
                     {
+                        if (clientLocal == null)
+                        {
+                            clientLocal = new HostRegistrationMgmtServiceClient(svr, bIgnoreCache);
+                        }
                         clientList.Add(svr.ServerName.ToLower(), clientLocal);
                         clientPres = ContainsKey(svr.ServerName); // return the new client already inserted
                     }
@@ -146,13 +150,18 @@ namespace GaldaLor.SnapManager
                 // see whether the server is alive or not?
                 try
                 {
-                    // Only a CommunicationException counts as unreachable. Other errors are
+                    // Only a CommunicationException or ObjectDisposedException counts as unreachable. Other errors are
                     // rethrown by the outer catch.
                     client.channel.Ping();
                 }
                 catch (System.ServiceModel.CommunicationException e)
                 {
                     LogUtility.WriteLog(String.Format("Ping for HostRegistrationManagement Service thrown a communication excepion, reason = {0}", e.Message));
+                    bServerPingable = false;
+                }
+                catch (System.ObjectDisposedException e)
+                {
+                    LogUtility.WriteLog(String.Format("Ping for HostRegistrationManagement Service found a closed channel, reason = {0}", e.Message));
                     bServerPingable = false;
                 }
 
