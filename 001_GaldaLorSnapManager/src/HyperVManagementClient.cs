@@ -75,6 +75,10 @@ namespace GaldaLor.SnapManager
                     {
                         //inorder to handle outages and disconnects we would need to establish the 
                         //connection afresh
+                        if (newClient == null)
+                        {
+                            newClient = new HyperVManagementClient(svr);
+                        }
                         clientList.Add(svr.ServerName.ToLower(), newClient);
                         // Re-reads the entry so the caller receives the instance that now lives in
                         // the map.
@@ -83,7 +87,8 @@ namespace GaldaLor.SnapManager
                     else
                     {
                         //client is not null, so dispose of new client that we created as it would no longer be used.
-                        newClient.CloseServiceChannel();
+                        if (newClient != null)
+                            newClient.CloseServiceChannel();
                     }
                 }
                 return client;      
@@ -134,13 +139,18 @@ namespace GaldaLor.SnapManager
                 bool bCreateNewChannel = true;
                 try
                 {
-                    // A round trip to the host. Only CommunicationException marks the channel as
-                    // stale; any other exception goes to the outer catch and is rethrown.
+                    // A round trip to the host. Only CommunicationException or ObjectDisposedException
+                    // marks the channel as stale; any other exception goes to the outer catch and is rethrown.
                     client.channel.Ping();
                 }
                 catch (CommunicationException ex)
                 {
                     LogUtility.WriteLog(String.Format("Ping for HyperVManagement Service thrown a communication excepion, reason = {0}",ex.Message));
+                    bCreateNewChannel = false;
+                }
+                catch (ObjectDisposedException ex)
+                {
+                    LogUtility.WriteLog(String.Format("Ping for HyperVManagement Service found a closed channel, reason = {0}", ex.Message));
                     bCreateNewChannel = false;
                 }
                 if ((false == bCreateNewChannel) || (client != null &&
@@ -567,6 +577,7 @@ namespace GaldaLor.SnapManager
                 {
                     channelFactory.Credentials.UserName.UserName = server.UserName;
                     channelFactory.Credentials.UserName.Password = server.PassWord;
+                    channelFactory.Credentials.Windows.ClientCredential = new System.Net.NetworkCredential(server.UserName, server.PassWord);
                 }
                 //Disable the limit for items in graph
                 foreach (OperationDescription op in channelFactory.Endpoint.Contract.Operations)
