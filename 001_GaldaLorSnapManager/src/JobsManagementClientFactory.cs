@@ -50,16 +50,21 @@ namespace GaldaLor.SnapManager
                     client = ContainsKey(svr.ServerName);
                     if (client == null)
                     {
-                        // Stored under the name as given; a mixed-case name cannot be found again
-                        // by ContainsKey, which lowers it.
-                        clientList.Add(svr.ServerName, newClient);
+                        if (newClient == null)
+                        {
+                            newClient = new JobsManagementClient(svr);
+                        }
+                        // Stored under the lowered name, matching the key used by ContainsKey.
+                        clientList.Add(svr.ServerName.ToLower(), newClient);
                         client = ContainsKey(svr.ServerName);
                     }
                     else
                     {
-                        // If the first lookup found a client, newClient is still null here and
-                        // this call throws.
-                        newClient.CloseServiceChannel();
+                        // If the first lookup found a client, newClient is still null here.
+                        if (newClient != null)
+                        {
+                            newClient.CloseServiceChannel();
+                        }
                     }
                 }
                 return client;
@@ -76,6 +81,7 @@ namespace GaldaLor.SnapManager
         {
             lock (objMutex)
             {
+                serverName = serverName.ToLower();
                 if (clientList.ContainsKey(serverName))
                 {
                     clientList.Remove(serverName);
@@ -85,7 +91,7 @@ namespace GaldaLor.SnapManager
         }
 
         /// <summary>
-        /// Returns a cached client after a ping check; a CommunicationException from Ping or a
+        /// Returns a cached client after a ping check; a CommunicationException or ObjectDisposedException from Ping or a
         /// Faulted, Closing or Closed channel triggers removal and a rebuild.
         /// </summary>
         public static JobsManagementClient CreateInstance(SnapManagerServer svr)
@@ -113,6 +119,11 @@ namespace GaldaLor.SnapManager
                 catch (CommunicationException e)
                 {
                     LogUtility.WriteLog(String.Format("Ping for JobsManagement Service thrown a communication excepion, reason = {0}", e.Message));
+                    bRet = false;
+                }
+                catch (ObjectDisposedException e)
+                {
+                    LogUtility.WriteLog(String.Format("Ping for JobsManagement Service found a closed channel, reason = {0}", e.Message));
                     bRet = false;
                 }
                 if (bRet == false || (client != null && (client.channel.State ==  CommunicationState.Faulted || client.channel.State == CommunicationState.Closed || client.channel.State == CommunicationState.Closing)))
