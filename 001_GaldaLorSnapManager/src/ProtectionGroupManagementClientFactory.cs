@@ -79,6 +79,10 @@ namespace GaldaLor.SnapManager
                     {
                         // The key is lower-cased to match the lookups; Add would throw on a
                         // duplicate key, and the re-check just above prevents that.
+                        if (clientSvrChn == null)
+                        {
+                            clientSvrChn = new ProtectionGroupManagementClient(svr);
+                        }
                         clientList.Add(svr.ServerName.ToLower(), clientSvrChn);
                         cClient = ContainsKey(svr.ServerName);
                     }
@@ -87,7 +91,10 @@ namespace GaldaLor.SnapManager
                         // Another thread won the race, so the channel built here is closed and the
                         // cached one is returned instead. If the first lookup had already found a
                         // client, clientSvrChn is still null at this point.
-                        clientSvrChn.CloseServiceChannel();
+                        if (clientSvrChn != null)
+                        {
+                            clientSvrChn.CloseServiceChannel();
+                        }
                     }
                 } /* exit the lock */
             }
@@ -154,6 +161,12 @@ namespace GaldaLor.SnapManager
                 {
                     // The channel is in a invalid state. Delete the instance and create it again.
                     LogUtility.WriteLog(string.Format("Ping for Protection Service thrown a communication excepion, reason = {0}", e.Message));
+                    bPingOk = false;
+                }
+                catch (System.ObjectDisposedException e)
+                {
+                    // The channel was already closed. Delete the instance and create it again.
+                    LogUtility.WriteLog(string.Format("Ping for Protection Service found a closed channel, reason = {0}", e.Message));
                     bPingOk = false;
                 }
 
