@@ -74,6 +74,10 @@ namespace GaldaLor.SnapManager
                     // while this one connected.
                     if (cClient == null)
                     {
+                        if (clientSvrChn == null)
+                        {
+                            clientSvrChn = new ProtectionServiceClient(svr);
+                        }
                         clientList.Add(svr.ServerName.ToLower(), clientSvrChn);
                         cClient = ContainsKey(svr.ServerName);
                     }
@@ -81,7 +85,10 @@ namespace GaldaLor.SnapManager
                     {
                         // Closes the channel this thread built after losing the race. It is null
                         // if the first lookup already found a client.
-                        clientSvrChn.CloseServiceChannel();
+                        if (clientSvrChn != null)
+                        {
+                            clientSvrChn.CloseServiceChannel();
+                        }
                     }
                 } /* exit the lock */
             }
@@ -145,6 +152,12 @@ namespace GaldaLor.SnapManager
                 {
                     // The channel is in a invalid state. Delete the instance and create it again.
                     LogUtility.WriteLog(string.Format("Ping for Protection Service thrown a communication excepion, reason = {0}", e.Message));
+                    bPingOk = false;
+                }
+                catch (System.ObjectDisposedException e)
+                {
+                    // The channel was already closed. Delete the instance and create it again.
+                    LogUtility.WriteLog(string.Format("Ping for Protection Service found a closed channel, reason = {0}", e.Message));
                     bPingOk = false;
                 }
 
