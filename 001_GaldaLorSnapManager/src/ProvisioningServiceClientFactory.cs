@@ -74,6 +74,10 @@ namespace GaldaLor.SnapManager
                     // connected.
                     if (cClient == null)
                     {
+                        if (clientSvrChn == null)
+                        {
+                            clientSvrChn = new ProvisioningServiceClient(svr);
+                        }
                         clientList.Add(svr.ServerName.ToLower(), clientSvrChn);
                         cClient = ContainsKey(svr.ServerName);
                     }
@@ -81,7 +85,10 @@ namespace GaldaLor.SnapManager
                     {
                         // Closes the losing duplicate; it is null when the first lookup already
                         // found a client.
-                        clientSvrChn.CloseServiceChannel();
+                        if (clientSvrChn != null)
+                        {
+                            clientSvrChn.CloseServiceChannel();
+                        }
                     }
                 } /* exit the lock */
             }
@@ -144,6 +151,12 @@ namespace GaldaLor.SnapManager
                 {
                     // The channel is in a invalid state. Delete the instance and create it again.
                     LogUtility.WriteLog(string.Format("Ping for Provisioning Service thrown a communication excepion, reason = {0}", e.Message));
+                    bPingOk = false;
+                }
+                catch (System.ObjectDisposedException e)
+                {
+                    // The channel was closed. Delete the instance and create it again.
+                    LogUtility.WriteLog(string.Format("Ping for Provisioning Service thrown an object disposed excepion, reason = {0}", e.Message));
                     bPingOk = false;
                 }
 
