@@ -72,6 +72,10 @@ namespace GaldaLor.SnapManager
                     // dropped.
                     if (client == null)
                     {
+                        if (recoverySvrClient == null)
+                        {
+                            recoverySvrClient = new RecoveryServiceClient(svr);
+                        }
                         clientList.Add(svr.ServerName.ToLower(), recoverySvrClient);
                         client = ContainsKey(svr.ServerName);
                     }
@@ -79,7 +83,10 @@ namespace GaldaLor.SnapManager
                     {
                         // If the first lookup found a client, recoverySvrClient is still null
                         // here.
-                        recoverySvrClient.CloseServiceChannel();
+                        if (recoverySvrClient != null)
+                        {
+                            recoverySvrClient.CloseServiceChannel();
+                        }
                     }
                 }
             }
@@ -139,14 +146,19 @@ namespace GaldaLor.SnapManager
                 try
                 {
                     // A ping checks that the pooled channel really works, since its state can read
-                    // Opened after the server has gone away. Only CommunicationException counts as
-                    // a failed ping; a TimeoutException or other error goes to the outer catch and
+                    // Opened after the server has gone away. Only CommunicationException or
+                    // ObjectDisposedException counts as a failed ping; a TimeoutException or other error goes to the outer catch and
                     // is rethrown.
                     client.channel.Ping();
                 }
                 catch (CommunicationException e)
                 {
                     LogUtility.WriteLog(String.Format("Ping for Recovery Service thrown a communication excepion, reason = {0}", e.Message));
+                    success = false;
+                }
+                catch (ObjectDisposedException e)
+                {
+                    LogUtility.WriteLog(String.Format("Ping for Recovery Service found a closed channel, reason = {0}", e.Message));
                     success = false;
                 }
 
@@ -304,6 +316,7 @@ namespace GaldaLor.SnapManager
 				{
 					this.channelFactory.Credentials.UserName.UserName = server.UserName;
 					this.channelFactory.Credentials.UserName.Password = server.PassWord;
+					this.channelFactory.Credentials.Windows.ClientCredential = new System.Net.NetworkCredential(server.UserName, server.PassWord);
 				}
 
              
