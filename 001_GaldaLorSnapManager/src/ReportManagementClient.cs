@@ -67,6 +67,10 @@ namespace GaldaLor.SnapManager
                     client = ContainsKey(svr.ServerName);
                     if (client == null)
                     {
+                        if (svrClient == null)
+                        {
+                            svrClient = new ReportManagementServiceClient(svr);
+                        }
                         clientList.Add(svr.ServerName.ToLower(), svrClient);
                         client = ContainsKey(svr.ServerName);
                     }
@@ -74,7 +78,10 @@ namespace GaldaLor.SnapManager
                     {
                         // Another thread won the race: its pooled client is kept and this new one
                         // is closed. If the first lookup succeeded, svrClient is null here.
-                        svrClient.CloseServiceChannel();
+                        if (svrClient != null)
+                        {
+                            svrClient.CloseServiceChannel();
+                        }
                     }
                 }
             }
@@ -132,13 +139,18 @@ namespace GaldaLor.SnapManager
                 try
                 {
                     // State alone can read Opened on a dead connection, so a real call is made.
-                    // Only CommunicationException triggers a rebuild; other errors are rethrown by
+                    // Only CommunicationException or ObjectDisposedException triggers a rebuild; other errors are rethrown by
                     // the outer catch.
                     client.channel.Ping();
                 }
                 catch (CommunicationException e)
                 {
                     LogUtility.WriteLog(String.Format("Ping for ReportManagementService thrown a communication excepion, reason = {0}", e.Message));
+                    success = false;
+                }
+                catch (ObjectDisposedException e)
+                {
+                    LogUtility.WriteLog(String.Format("Ping for ReportManagementService found a closed channel, reason = {0}", e.Message));
                     success = false;
                 }
 
@@ -297,6 +309,7 @@ namespace GaldaLor.SnapManager
                 {
                     this.channelFactory.Credentials.UserName.UserName = server.UserName;
                     this.channelFactory.Credentials.UserName.Password = server.PassWord;
+                    this.channelFactory.Credentials.Windows.ClientCredential = new System.Net.NetworkCredential(server.UserName, server.PassWord);
                 }
 
 
