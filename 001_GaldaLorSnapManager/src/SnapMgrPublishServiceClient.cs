@@ -61,13 +61,18 @@ namespace GaldaLor.SnapManager
                     {
                         //inorder to handle outages and disconnects we would need to establish the 
                         //connection afresh
+                        if (newClient == null)
+                        {
+                            newClient = new SnapMgrPublishServiceClient(svr);
+                        }
                         clientList.Add(svr.ServerName.ToLower(), newClient);
                         client = ContainsKey(svr.ServerName);
                     }
                     else
                     {
                         //client is not null, so dispose of new client that we created as it would no longer be used.
-                        newClient.CloseServiceChannel();
+                        if (newClient != null)
+                            newClient.CloseServiceChannel();
                     }
                 }
                 return client;
@@ -108,9 +113,14 @@ namespace GaldaLor.SnapManager
                 bool bCreateNewChannel = true;
                 try
                 {
-                    // Only CommunicationException triggers a rebuild. Any other exception is
-                    // rethrown to the caller.
+                    // Only CommunicationException or ObjectDisposedException triggers a rebuild.
+                    // Any other exception is rethrown to the caller.
                     client.channel.Ping();
+                }
+                catch (ObjectDisposedException ex)
+                {
+                    LogUtility.WriteLog(String.Format("Ping for SnapMgrPublishService found a closed channel, reason = {0}", ex.Message));
+                    bCreateNewChannel = false;
                 }
                 catch (CommunicationException ex)
                 {
@@ -186,9 +196,8 @@ namespace GaldaLor.SnapManager
         public ISnapMgrPublishServiceChannel channel;
 
         /// <summary>
-        /// Unlike the HyperVManagement client, a connect failure does not throw here, because
-        /// OpenServiceChannel always returns a default result. The caller can get a client whose
-        /// channel is null or not opened.
+        /// A connect failure is returned by OpenServiceChannel and thrown here by CheckSMResult,
+        /// so the caller does not get a client whose channel failed to open.
         /// </summary>
         public SnapMgrPublishServiceClient(SnapManagerServer svr)
             :
@@ -250,6 +259,7 @@ namespace GaldaLor.SnapManager
                 {
                     channelFactory.Credentials.UserName.UserName = server.UserName;
                     channelFactory.Credentials.UserName.Password = server.PassWord;
+                    channelFactory.Credentials.Windows.ClientCredential = new System.Net.NetworkCredential(server.UserName, server.PassWord);
                 }
                 //Disable the limit for items in graph
                 foreach (OperationDescription op in channelFactory.Endpoint.Contract.Operations)
@@ -284,8 +294,8 @@ namespace GaldaLor.SnapManager
 
             try
             {
-                // The error is only logged, and smResult stays the default value.
-                SMResult.CheckSMResult(CreateDomainChannel());
+                // The error is logged and returned in smResult.
+                smResult = CreateDomainChannel();
             }
             catch (Exception ex)
             {
