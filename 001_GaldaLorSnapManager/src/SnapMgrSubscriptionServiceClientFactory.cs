@@ -80,6 +80,10 @@ namespace GaldaLor.SnapManager
                     snapMgrSubscriber = ContainsKey(svr.ServerName);
                     if (snapMgrSubscriber == null)
                     {
+                        if (tempSnapMgrSubscriber == null)
+                        {
+                            tempSnapMgrSubscriber = new SnapMgrSubscriptionClient(svr);
+                        }
                         // The key is lower-cased to match ContainsKey, which lower-cases before
                         // looking up; adding the raw name would make the entry unreachable for
                         // mixed-case names.
@@ -129,8 +133,8 @@ namespace GaldaLor.SnapManager
                         if (snapMgrSubscriber != null)
                         {
                             // Ping is an empty service call used only to prove the channel still
-                            // reaches the host; a CommunicationException marks the cached client
-                            // as dead.
+                            // reaches the host; a CommunicationException or ObjectDisposedException
+                            // marks the cached client as dead.
                             snapMgrSubscriber.channel.Ping();
                         }
                     }
@@ -139,15 +143,20 @@ namespace GaldaLor.SnapManager
                         LogUtility.WriteLog(string.Format("Ping for SnapMgrSubscriptionClient Service thrown a communication excepion, reason = {0}", ex.Message));
                         serverContained = false;
                     }
+                    catch (ObjectDisposedException ex)
+                    {
+                        LogUtility.WriteLog(string.Format("Ping for SnapMgrSubscriptionClient Service found a closed channel, reason = {0}", ex.Message));
+                        serverContained = false;
+                    }
 
-                    // A dead client is not removed from the list here, so CreateClient finds it
-                    // again, closes the newly built spare and returns the dead one, which is then
-                    // subscribed again.
+                    // A dead client is removed from the list before rebuilding, so CreateClient
+                    // stores and returns the newly built client, which is then subscribed.
                     if (snapMgrSubscriber == null || !serverContained)
                     {
                         // The port is fixed at "808" for this overload, while the
                         // SnapManagerServer overload uses whatever port the caller set.
                         SnapManagerServer svr = new SnapManagerServer(serverName, "808");
+                        RemoveClient(serverName);
                         snapMgrSubscriber = CreateClient(svr);
                         snapMgrSubscriber.channel.Subscribe();
                     }
@@ -218,6 +227,11 @@ namespace GaldaLor.SnapManager
                     LogUtility.WriteLog(string.Format("Ping for SnapMgrSubscriptionService Service thrown a communication excepion, reason = {0}", ex.Message));
                     serverContained = false;
                 }
+                catch (ObjectDisposedException ex)
+                {
+                    LogUtility.WriteLog(string.Format("Ping for SnapMgrSubscriptionService Service found a closed channel, reason = {0}", ex.Message));
+                    serverContained = false;
+                }
 
                 // Faulted, Closed and Closing channels cannot be reused in WCF and have to be
                 // rebuilt; && binds tighter than ||, so a failed ping alone is enough. The removed
@@ -276,6 +290,11 @@ namespace GaldaLor.SnapManager
                 catch (CommunicationException ex)
                 {
                     LogUtility.WriteLog(string.Format("Ping for SnapMgrSubscriptionService Service thrown a communication excepion, reason = {0}", ex.Message));
+                    serverContained = false;
+                }
+                catch (ObjectDisposedException ex)
+                {
+                    LogUtility.WriteLog(string.Format("Ping for SnapMgrSubscriptionService Service found a closed channel, reason = {0}", ex.Message));
                     serverContained = false;
                 }
 
