@@ -61,12 +61,16 @@ namespace GaldaLor.SnapManager
                     client = ContainsKey(svr.ServerName);
                     if (client == null)
                     {
+                        if (newClient == null)
+                        {
+                            newClient = new WindowsClusterMgmtServiceClient(svr);
+                        }
                         clientList.Add(svr.ServerName.ToLower(), newClient);
                         // Read back from the dictionary so the caller receives the cached
                         // instance.
                         client = ContainsKey(svr.ServerName);
                     }
-                    else
+                    else if (newClient != null)
                     {
                         newClient.CloseServiceChannel();
                     }
@@ -121,6 +125,12 @@ namespace GaldaLor.SnapManager
                 {
                     LogUtility.WriteLog(string.Format("Ping for WindowsClusterManagement Service thrown a communication excepion, reason = {0}",
                                         cex.Message));
+                    channelUp = false;
+                }
+                catch (ObjectDisposedException odex)
+                {
+                    LogUtility.WriteLog(string.Format("Ping for WindowsClusterManagement Service found a closed channel, reason = {0}",
+                                        odex.Message));
                     channelUp = false;
                 }
 
@@ -265,6 +275,7 @@ namespace GaldaLor.SnapManager
                 {
                     channelFactory.Credentials.UserName.UserName = server.UserName;
                     channelFactory.Credentials.UserName.Password = server.PassWord;
+                    channelFactory.Credentials.Windows.ClientCredential = new System.Net.NetworkCredential(server.UserName, server.PassWord);
                 }
 
                 DataContractSerializerOperationBehavior dataContractBehavior;
