@@ -871,6 +871,11 @@ namespace GaldaLor.SnapManager
                                         break;
                                     }
                                 }
+                                if (bPass == false)
+                                {
+                                    sErrMessage = sInnerErrMessage;
+                                    break;
+                                }
                             }
 
                         }
