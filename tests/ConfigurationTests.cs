@@ -157,6 +157,22 @@ namespace SnapManager.Tests
             }
         }
 
+        /// <summary>
+        /// The configuration service's file text calls, through the client a cluster node's engine
+        /// uses for the VSS metadata files: a file it has read can be written again and reads back
+        /// the new text.
+        /// </summary>
+        [Fact]
+        public void FileTextReadByTheServiceIsWrittenAgain()
+        {
+            ISmConfigManagement config = ConfigMgmtServiceClientFactory.CreateInstance(service.Server).channel;
+            string file = Path.Combine(ServiceFixture.DataDirectory, "metadata", "vss.xml");
+            config.SetFileText(new SmSetFileTextRequest { File = file, Text = "first" });
+            Assert.Equal("first", config.GetFileText(new SmGetFileTextRequest { File = file }).Text.Trim());
+            config.SetFileText(new SmSetFileTextRequest { File = file, Text = "second" });
+            Assert.Equal("second", config.GetFileText(new SmGetFileTextRequest { File = file }).Text.Trim());
+        }
+
         private static Pipeline RemoteInstall(bool withKeys)
         {
             RunspaceConfiguration configuration = RunspaceConfiguration.Create();

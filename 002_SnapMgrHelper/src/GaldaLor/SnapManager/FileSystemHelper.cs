@@ -116,10 +116,9 @@ namespace GaldaLor.SnapManager
             {
                 LogManager.Log("FileSystemHelper::GetText-Enter");
 
-                // The reader is never closed, so the file handle stays open until finalization.
-                TextReader tr = new StreamReader(strFile);
-
-                strText = tr.ReadToEnd();
+                // The reader is closed once the content has been read.
+                using (TextReader tr = new StreamReader(strFile))
+                    strText = tr.ReadToEnd();
 
 
                 // With compression, the whole file content is treated as serialized text and
@@ -227,12 +226,12 @@ namespace GaldaLor.SnapManager
                     return "";
 
                 if (PathName.Length == 1)
-                    PathName += ":";
+                    PathName += ":\\";
                 LogManager.Log("MountPoint is " + PathName);
 
                 System.Text.StringBuilder Vol = new System.Text.StringBuilder(1024);
-                // The volume GUID API expects a mount point such as "C:\". A bare "C:" made from a
-                // single letter may be rejected.
+                // The volume GUID API expects a mount point such as "C:\", so a single letter is
+                // turned into that form.
                 if (!GetVolumeNameForVolumeMountPoint(PathName, Vol, 1024))
                     System.Runtime.InteropServices.Marshal.ThrowExceptionForHR(System.Runtime.InteropServices.Marshal.GetHRForLastWin32Error());
 
