@@ -809,7 +809,7 @@ namespace SnapMgrHelper
                     snapinfoVolGuid = Convert.ToString(val);
                 }
 
-                if (!UNCHelper.PathIsUNC(snapinfoVolGuid))
+                if (!string.IsNullOrEmpty(snapinfoVolGuid) && !UNCHelper.PathIsUNC(snapinfoVolGuid))
                 {
                     // Example: a stored value "1234" becomes "\\?\Volume{1234}\". The doubled
                     // braces in the format string produce literal braces.
