@@ -126,6 +126,12 @@ namespace SmJobLauncher
                 Collection<System.Management.Automation.PSObject> outPutObjectCollection = null;
                 System.Collections.IList errorCollection = null;
                 psHelper.InvokeCmdlet(args, ref outPutObjectCollection, ref errorCollection);
+                if (errorCollection != null && errorCollection.Count > 0)
+                {
+                    foreach (object error in errorCollection)
+                        errorText += error + Environment.NewLine;
+                    throw new Exception(errorText);
+                }
 
             }//try
             catch (Exception exception)
