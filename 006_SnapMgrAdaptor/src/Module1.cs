@@ -572,7 +572,7 @@ namespace SnapMgrAdaptor
         //-----------------------------------------------------------------------------
         // GetInstance
         //
-        public static ICustomMarshaler GetInstance()
+        public static ICustomMarshaler GetInstance(String cookie)
         {
             if (marshaler == null)
                 marshaler = new HyperVSystemDetailsMarshaler();
