@@ -224,12 +224,12 @@ namespace GaldaLor.SnapManager.HyperV
             {
                 lock (stateListlock)
                 {
-                    // GetNewOperationType is called as (incoming, stored). The stored entry is
+                    // GetNewOperationType is called as (stored, incoming). The stored entry is
                     // replaced whole by the incoming notification only when the merged type
                     // differs from the stored type.
                     if (stateList.ContainsKey(stateNotification.GetId()))
                     {
-                        evetType  = GetNewOperationType(stateNotification.Event,stateList[stateNotification.GetId()].Event);
+                        evetType  = GetNewOperationType(stateList[stateNotification.GetId()].Event,stateNotification.Event);
                         if (stateList[stateNotification.GetId()].Event != evetType)
                         {
                             stateList[stateNotification.GetId()] = stateNotification;
