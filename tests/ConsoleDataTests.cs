@@ -54,6 +54,19 @@ namespace SnapManager.Tests
         }
 
         /// <summary>
+        /// The Protection view's "Delete Protection group" on dataset cds, confirmed with OK in its
+        /// OK/Cancel dialog, removes the dataset from the service and from the view's tree.
+        /// </summary>
+        [Fact]
+        public void ProtectionViewDeletesDataSet()
+        {
+            DatasetPolicyTests.Run("Add-SMHVDataSet -DataSetName cds -Description d -VMs @{Host='" + Machine + "'; Names='vm1'}");
+            ViewsAndEventsTests.Console(SnapMgrResourceAccessor.GetString(MessageConstants.IDS_PROTECTION_NODE_NAME), "Datasets/cds", SnapMgrResourceAccessor.GetString(MessageConstants.IDS_DELETE_PROTECTION_GROUP),
+                @"^(?![\s\S]*cds)[\s\S]*" + MessageConstants.IDS_UN_PROTECTED_PROTECTION_GROUP, "OK");
+            Assert.DoesNotContain("cds", DatasetPolicyTests.Run("Get-SMHVDataSet"));
+        }
+
+        /// <summary>
         /// The snap-in's Recovery view in MmcHost lists a registered backup of vm1 under Protected
         /// resources; its own actions change the backup's retention type, run the restore check
         /// and the restore, which the licence check refuses with the product's message, and

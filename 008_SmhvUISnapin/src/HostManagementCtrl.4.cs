@@ -46,9 +46,9 @@ namespace SmhvUISnapin
                 string.Empty,
                 eTaskDialogButtons.OKCancel,
                 eSysIcons.Warning);
-            // The delete command is sent only when the dialog returns Yes, and the pane is
+            // The delete command is sent only when the dialog returns OK, and the pane is
             // refreshed only when the command reports success.
-            if (result == DialogResult.Yes)
+            if (result == DialogResult.OK)
             {
                 SMProtectionGroupDeleteCommand delCmd = new SMProtectionGroupDeleteCommand(new SnapManagerServer(PortConstants.LOCALHOST, PortHelper.GetPortHelper().GetPort(PortConstants.LOCALHOST)));
                 delCmd.ProtectionGroup = ProtectionGroupNode.Tag as SmMgmtGroup;
@@ -88,7 +88,7 @@ namespace SmhvUISnapin
                 string.Empty,
                 eTaskDialogButtons.OKCancel,
                 eSysIcons.Warning);
-            if (result == DialogResult.Yes)
+            if (result == DialogResult.OK)
             {
                 // The group node and its text are read before the refresh so the same group can be
                 // selected again by name afterwards.
