@@ -286,7 +286,7 @@ namespace SmhvUISnapin
             catch (Exception ex)
             {
                 SmFault fault = SmExceptionHandler.ProcessError(ex);
-                TaskDialog.MessageBox(SnapMgrResourceAccessor.GetString(MessageConstants.IDS_PROTECTION_GROUP), SnapMgrResourceAccessor.GetString(MessageConstants.IDS_GET_PROTECTION_GROUP_FAIL), fault != null ? fault.Message : "", fault.StackTrace, eTaskDialogButtons.OK, eSysIcons.Error);
+                TaskDialog.MessageBox(SnapMgrResourceAccessor.GetString(MessageConstants.IDS_PROTECTION_GROUP), SnapMgrResourceAccessor.GetString(MessageConstants.IDS_GET_PROTECTION_GROUP_FAIL), fault != null ? fault.Message : "", fault != null ? fault.StackTrace : "", eTaskDialogButtons.OK, eSysIcons.Error);
             }
             return groups;
 
