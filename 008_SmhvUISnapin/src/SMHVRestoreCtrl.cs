@@ -186,8 +186,12 @@ namespace SmhvUISnapin
                     rscenumDelegate.Start();
                 }
             }
-            // This runs for every expanded node, not just protection groups, so the current object
-            // always follows the last expanded node even when the tree selection has not moved.
+            // The current object follows the expanded node only when that node is the tree
+            // selection, so it stays paired with the selected backup.
+            if (nodecur != RecoveryViewCtrl1.SelectedNode)
+            {
+                return;
+            }
             if (nodecur.Tag is SmObject)
             {
                 m_selectedsmo = (SmObject)nodecur.Tag;
@@ -315,6 +319,13 @@ namespace SmhvUISnapin
                 string message = fault.Message;
                 message = message + Environment.NewLine + "Are you sure you want to proceed with restore operation?";
                 var RestoreResult = XtraMessageBox.Show(message, "Restore ", MessageBoxButtons.YesNo, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button2);
+                if (RestoreResult == DialogResult.Yes)
+                {
+                    RecoveryMgmtWizard recoveryWiz = new RecoveryMgmtWizard(m_selectedsmo, m_selctedbackup, false);
+                    recoveryWiz.RecoveryHost = "localhost";
+                    LogManager.Log("Recover host is set to " + recoveryWiz.RecoveryHost);
+                    recoveryWiz.ShowDialog();
+                }
             }
         }
         /// <summary>
@@ -480,8 +491,8 @@ namespace SmhvUISnapin
             {
                 LogUtility.WriteLog("ModifyRetentionTypeForm type hanged: " + modifyRetentionTypeForm.RetentionTypeName);
 
-                // The current retention type is captured before the metadata is changed so the
-                // catch block can put it back. With no tag present, the fallback is the name of
+                // The current retention type is captured before the metadata is changed so a
+                // failed change can put it back. With no tag present, the fallback is the name of
                 // SmRetentionType.None.
                 string oldRetentionType = Enum.Format(typeof(SmRetentionType), (int)SmRetentionType.None, "G");
                 if (m_selctedbackup.Metadata[SmBackupOptionsTags._backupIdentificationTag] != null)
@@ -503,6 +514,7 @@ namespace SmhvUISnapin
                     else
                     {
                         LogUtility.WriteLog("SMModifyBackupCommand Failed in actionModifyRetentionTypeItem_Triggered");
+                        m_selctedbackup.Metadata[SmBackupOptionsTags._backupIdentificationTag, Types._str] = oldRetentionType;
                     }  
                 }
                 catch (Exception ex)
@@ -542,6 +554,13 @@ namespace SmhvUISnapin
                 string message = fault.Message;
                 message = message + Environment.NewLine + "Are you sure you want to proceed with DR restore operation on a secondary host?";
                 var RestoreResult = XtraMessageBox.Show(message, "DR Restore ", MessageBoxButtons.YesNo, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button2);
+                if (RestoreResult == DialogResult.Yes)
+                {
+                    RecoveryMgmtWizard recoveryWiz = new RecoveryMgmtWizard(m_selectedsmo, m_selctedbackup, true);
+                    recoveryWiz.RecoveryHost = "localhost";
+                    LogManager.Log("Recover host is set to " + recoveryWiz.RecoveryHost);
+                    recoveryWiz.ShowDialog();
+                }
             }
         }
 
@@ -632,7 +651,7 @@ namespace SmhvUISnapin
                     if (m_selectedsmo != null && string.Compare(m_selectedsmo.Type, ApplicationTypeConstants.HYPERV_VM, true) == 0)
                     {
                         data2.Rows.Add(new object[] { SnapMgrResourceAccessor.GetString(MessageConstants.IDS_APP_METADATA) + ":", data[SmBackupMetadata.App].Value });
-                        data2.Rows.Add(new object[] { SnapMgrResourceAccessor.GetString(MessageConstants.IDS_BACKUP_IDENTIFICATION_TYPE)+ ":",data[SmBackupOptionsTags._backupIdentificationTag].Value});
+                        data2.Rows.Add(new object[] { SnapMgrResourceAccessor.GetString(MessageConstants.IDS_BACKUP_IDENTIFICATION_TYPE)+ ":", data[SmBackupOptionsTags._backupIdentificationTag] != null ? data[SmBackupOptionsTags._backupIdentificationTag].Value : string.Empty});
 
                     }
                     data2.Rows.Add(new object[] { SnapMgrResourceAccessor.GetString(MessageConstants.IDS_BACKUP_TYPE)+ ":", backobj.BackupType });               
