@@ -16,6 +16,8 @@ namespace SmhvUISnapin
             // Begin/EndUpdateDashboard bracket the whole refresh, including the branch that clears
             // the caches.
             BeginUpdateDashboard();
+            try
+            {
             // Set Unprotected Resources
             GetUnProtectedResources();   
             // Validate if Report setting correct
@@ -59,7 +61,11 @@ namespace SmhvUISnapin
                 SuccessJobDetailsGrid2.DataSource = null;
                 RunningJobDetailsGrid2.DataSource = null;
             }        
-            EndUpdateDashboard();
+            }
+            finally
+            {
+                EndUpdateDashboard();
+            }
         }
         private void RefreshData()
         {
