@@ -309,11 +309,14 @@ namespace SmhvUISnapin
         void hyperLinkEdit_OpenLink(object sender, DevExpress.XtraEditors.Controls.OpenLinkEventArgs e)
         {
 
+            // The row handle follows the grid's sort order; the data source index matches the
+            // order in which m_HistroyReports was added to the table.
+            int reportIndex = HistoryView.GetDataSourceRowIndex(m_HistoryDetailsRowSlected);
             SplitReportPathObject spp =
-                new SplitReportPathObject(m_HistroyReports[m_HistoryDetailsRowSlected].Report);
+                new SplitReportPathObject(m_HistroyReports[reportIndex].Report);
             SnapMgrCoreClient.SMReportForm statusForm =
                 new SnapMgrCoreClient.SMReportForm(spp.eType,
-                    m_HistroyReports[m_HistoryDetailsRowSlected]);
+                    m_HistroyReports[reportIndex]);
             statusForm.ShowDialog();
  
         }

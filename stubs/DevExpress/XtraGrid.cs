@@ -863,6 +863,11 @@ namespace DevExpress.XtraGrid.Views.Base
             return focusedRowHandle;
         }
 
+        public int GetDataSourceRowIndex(int rowHandle)
+        {
+            return rowHandle;
+        }
+
         public int[] GetSelectedRows()
         {
             List<int> rows = new List<int>();
