@@ -33,8 +33,8 @@ namespace SmhvUISnapin
                 nodeManagement = ScopeNode as SMProvisioningNode;
                 if (nodeManagement != null)
                 {
-                    // Handlers are added on every initialize and never removed, so each view
-                    // instance stays subscribed to the node.
+                    // Handlers are added on every initialize and removed in OnShutdown, so a
+                    // discarded view does not stay subscribed to the node.
                     nodeManagement.eventRefresh += new SMProvisioningNode.RefreshDelegate(nodeManagement_eventRefresh);
                     nodeManagement.eventExpandNode += new SMProvisioningNode.ExpandNodeDelegate(nodeManagement_eventExpandNode);
                 }
@@ -95,6 +95,16 @@ namespace SmhvUISnapin
                 // Lets the control update its tab state each time the view is shown again.
                 m_ctrlRoot.ControlTabChanged();
             }
+        }
+
+        protected override void OnShutdown(SyncStatus status)
+        {
+            if (nodeManagement != null)
+            {
+                nodeManagement.eventRefresh -= new SMProvisioningNode.RefreshDelegate(nodeManagement_eventRefresh);
+                nodeManagement.eventExpandNode -= new SMProvisioningNode.ExpandNodeDelegate(nodeManagement_eventExpandNode);
+            }
+            base.OnShutdown(status);
         }
 
         void nodeManagement_eventRefresh()
