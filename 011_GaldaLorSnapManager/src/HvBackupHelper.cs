@@ -42,7 +42,7 @@ namespace GaldaLor.SnapManager
                 LogManager.Log("HvBackupHelper::RenameSnaps-Enter");
                 if (lstVmInfo == null || lstVmInfo.Count <= 0 || vssBackupInfo == null || backupRequest == null)
                 {
-                    SmExceptionHandler.ProcessSmError("Error: Invalid input specified for snap rename operation", backupRequest.Context);
+                    SmExceptionHandler.ProcessSmError("Error: Invalid input specified for snap rename operation", backupRequest == null ? null : backupRequest.Context);
                     return lstLocators;
                 }
                 // Volumes shared by several VMs appear once here, so each snapshot is renamed only
@@ -53,7 +53,7 @@ namespace GaldaLor.SnapManager
             }
             catch (System.Exception ex)
             {
-                SmExceptionHandler.ProcessSmError("An error occured while renaming snapshots.", ex, backupRequest.Context);
+                SmExceptionHandler.ProcessSmError("An error occured while renaming snapshots.", ex, backupRequest == null ? null : backupRequest.Context);
                 return null;
             }
             catch
