@@ -122,7 +122,7 @@ namespace SnapManager.Tests
         }
 
         /// <summary>A backup record of a VM of the host model in dataset bkds, as the engine writes it.</summary>
-        private static SmBackup Record(string name, DateTime time, string vmName)
+        private static SmBackup Record(string name, DateTime time, string vmName, List<HyperVVMInfoDetail> vmList = null)
         {
             HyperVVMInfoDetail vm = new NextGenVMEnumerator(Host).EnumerateVirtualMachinesWithStorageFootprint(false).Single(v => v.szName == vmName);
             SmBackup backup = new SmBackup();
@@ -140,7 +140,7 @@ namespace SnapManager.Tests
             backup.Metadata[SmBackupMetadata.pg_id, Types._str] = SmProtectionGroupManager.GetProtectionGroupMgr().GetProtectionGroups(new SmGetProtectionGroupsRequest()).ProtectionGroups.Single(g => g.Name == "bkds").Id;
             backup.Metadata[SmhvBackupMetadata.HyperVVMInfo, Types._str] = SnapMgrHelper.SmSerializer.Serialize<HyperVVMInfoDetail>(vm);
             backup.Metadata[SmBackupMetadata.has_compressed_data, Types._bool] = "true";
-            backup.Metadata[SmhvBackupMetadata.HyperVVMListInfo, Types._str] = HvBackupHelper.GetVMInfo(new HvVMInfo(new List<HyperVVMInfoDetail> { vm }));
+            backup.Metadata[SmhvBackupMetadata.HyperVVMListInfo, Types._str] = HvBackupHelper.GetVMInfo(new HvVMInfo(vmList ?? new List<HyperVVMInfoDetail> { vm }));
             backup.Metadata[SmBackupMetadata.snapname, Types._str] = "bkds_" + name + "_backup";
             VssBackupInfo vss = new VssBackupInfo();
             vss.BackedUpComponentsList = new List<VssComponentInfo> { new VssComponentInfo() };
@@ -150,6 +150,42 @@ namespace SnapManager.Tests
             backup.Metadata[SmBackupMetadata.Vss_Metadata, Types._str] = SnapMgrHelper.SmSerializer.Serialize<VssBackupInfo>(vss);
             backup.Metadata[SmBackupOptionsTags._backupIdentificationTag, Types._str] = "Daily";
             return backup;
+        }
+
+        /// <summary>
+        /// One backup of vm2 (on F:), vm1 (on E: and the share) and vm3 (on the share and F:), made
+        /// with a snapshot on each volume. Deleting it for vm1 alone removes the snapshot on E:,
+        /// and keeps the share's, which vm3's backup still holds.
+        /// </summary>
+        [Fact]
+        public void DeletingOneVmsBackupKeepsTheSnapshotAnotherVmStillHolds()
+        {
+            List<HyperVVMInfoDetail> vms = new NextGenVMEnumerator(Host).EnumerateVirtualMachinesWithStorageFootprint(false).ToList();
+            HyperVVMInfoDetail vm1 = vms.Single(v => v.szName == "vm1"), vm2 = vms.Single(v => v.szName == "vm2"), vm3 = vms.Single(v => v.szName == "vm3");
+            vm1.vmDiskArray.AddRange(vm3.vmDiskArray.ToList());
+            vm3.vmDiskArray.AddRange(vm2.vmDiskArray);
+            List<HyperVVMInfoDetail> vmList = new List<HyperVVMInfoDetail> { vm2, vm1, vm3 };
+            SmBackup[] backups = new[] { "vm1", "vm2", "vm3" }.Select(n => Record("shared", new DateTime(2026, 12, 5, 2, 0, 0), n, vmList)).ToArray();
+            foreach (SmBackup b in backups)
+            {
+                b.BackupId = backups[0].BackupId;
+                b.Metadata[SmBackupMetadata.Id, Types._str] = b.BackupId;
+            }
+            string snap = backups[0].Metadata[SmBackupMetadata.snapname, Types._str];
+            SmCreateSnapRequest create = new SmCreateSnapRequest();
+            create.SnapName = snap;
+            create.Resources = new[] { @"E:\", @"F:\", @"\\storage1\hvshare" }.Select(r => new SMStorageResource { resourceName = r, resourceType = ResourceType.SAN }).ToList();
+            Assert.False(new SnapManagementService(Host).CreateSnapshot(create).Result.Failed());
+            Assert.Empty(RegisterBackups(service.Server, backups).FailedVMs);
+
+            Run("Delete-Backup -Server " + Host + " -ResourceName vm1 -backup shared");
+            Func<string, bool> on = volume => System.Xml.Linq.XDocument.Parse(Snapshots()).Descendants("Snapshot").Any(s => (string)s.Attribute("volume") == volume && (string)s.Attribute("name") == snap);
+            Assert.False(on("hv_vol1"));
+            Assert.True(on("hv_cifs"));
+            Assert.True(on("hv_vol2"));
+            Assert.DoesNotContain("shared", Run("Get-Backup -Server " + Host + " -ResourceName vm1"));
+            Assert.Contains("shared", Run("Get-Backup -Server " + Host + " -ResourceName vm3"));
+            Run("Delete-Backup -Server " + Host + " -dataset bkds -backup shared");
         }
 
         internal static string Snapshots()

@@ -316,11 +316,14 @@ namespace GaldaLor.SnapManager
                     List<SmHyperVVM> lstSharedVms = new List<SmHyperVVM>();
                     foreach (SmHyperVVM vm in lstVms)
                     {
-                        // If the VMs on this volume already belong to different groups, the last
-                        // one found wins. Those groups are not merged.
+                        // If the VMs on this volume already belong to different groups, those
+                        // groups are merged into the first one found.
                         if (hshObjVgInfo.TryGetValue(vm.Id, out vgInfo) && vgInfo != null)
                         {
-                            vgInfoTemp = vgInfo;
+                            if (vgInfoTemp != null && !object.ReferenceEquals(vgInfoTemp, vgInfo))
+                                MergeVolumeGroups(vgInfo, vgInfoTemp, lstVgInfo, hshObjVgInfo);
+                            else
+                                vgInfoTemp = vgInfo;
                         }
                         else
                         {
@@ -376,6 +379,14 @@ namespace GaldaLor.SnapManager
                 LogManager.Log("HvReplicationHandler::GetVolumeGroups(List<SmHyperVVM> lstVMs)-Exit");
             }
 
+        }
+        private static void MergeVolumeGroups(SmVolumeGroupInfo vgFrom, SmVolumeGroupInfo vgTo, List<SmVolumeGroupInfo> lstVgInfo, Dictionary<string, SmVolumeGroupInfo> hshObjVgInfo)
+        {
+            foreach (SmObjVolumeInfo objInfo in vgFrom.objInfo)
+                vgTo.objInfo.Add(objInfo);
+            foreach (string id in hshObjVgInfo.Where(p => object.ReferenceEquals(p.Value, vgFrom)).Select(p => p.Key).ToList())
+                hshObjVgInfo[id] = vgTo;
+            lstVgInfo.Remove(vgFrom);
         }
         /// <summary>
         /// Adds the VM to the group on its first visit, with its full volume list and the other VMs
