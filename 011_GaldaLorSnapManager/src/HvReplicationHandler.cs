@@ -162,13 +162,13 @@ namespace GaldaLor.SnapManager
 
                         if ((BackupSnaps != null) && (BackupSnaps.Count > 0))
                         {
-                            // Each pass replaces volInfo, so only the volumes of the last
-                            // dictionary entry are kept; with entries A and B, only B's volumes
-                            // are requested.
+                            // The volumes of every dictionary entry are collected into volInfo.
+                            List<SmVolume> snapVols = new List<SmVolume>();
                             foreach (var item in BackupSnaps)
                             {
-                                volInfo = new SmVolumes(item.Value.Select(snap => snap.vol).ToList());
+                                snapVols.AddRange(item.Value.Select(snap => snap.vol));
                             }                            
+                            volInfo = new SmVolumes(snapVols);
                         }
                         else
                         {
