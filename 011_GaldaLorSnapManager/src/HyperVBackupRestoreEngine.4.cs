@@ -422,6 +422,10 @@ namespace GaldaLor.SnapManager
                             {
                                 vmList = resRegistration.FailedVMs;
                             }
+                            else
+                            {
+                                SmExceptionHandler.ProcessSmError("Failed to register backups.", request.Context);
+                            }
                         }
                         else
                         {
