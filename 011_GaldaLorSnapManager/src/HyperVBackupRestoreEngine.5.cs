@@ -145,7 +145,7 @@ namespace GaldaLor.SnapManager
                                 "the restore operation.", request.Context);
                     }
                     //set the alternate destination backup path
-                    if (System.Linq.Enumerable.Count(request.AlternatePaths) > 0)
+                    if (request.AlternatePaths != null && System.Linq.Enumerable.Count(request.AlternatePaths) > 0)
                     {
                         List<string> backedupPathOrVolumeNames = new List<string>();
                         // Volume names are collected only for CSV storage. For other storage types
