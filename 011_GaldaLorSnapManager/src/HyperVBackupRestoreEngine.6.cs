@@ -40,7 +40,7 @@ namespace GaldaLor.SnapManager
                 // "D:\VMs" both give "D:\VMs\Virtual Machines\<GUID>.xml".
                 xmlFile = Path.Combine(new string[] { backedUpVMInfo.szVMConfigFileLocation.TrimEnd('\\') + "\\Virtual Machines\\" + backedUpVMInfo.szGUID + ".xml" });
                 LogUtility.WriteLog("Found backedUpVMInfo.szVMConfigFileLocation path ending with \\ - " + backedUpVMInfo.szVMConfigFileLocation);
-                string saveTo = String.Format(backedUpVMInfo.szVMSnapshotFileLocation + "\\Snapshots");
+                string saveTo = backedUpVMInfo.szVMSnapshotFileLocation + "\\Snapshots";
                 // Import, modify and realize must run in this order. ModifyVM works on the object
                 // returned here, and RealizePvm registers the machine by name only after its paths
                 // have been rewritten.
