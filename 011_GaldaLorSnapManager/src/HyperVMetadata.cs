@@ -28,7 +28,8 @@ namespace GaldaLor.SnapManager
                     List<string> rootPathsOrVolumes = null;
                     GetVMMetadata(hypervVM.vminfoDetail, context, out vmMetadataFiles, out rootPathsOrVolumes);
                     if ((vmMetadataFiles != null) && (vmMetadataFiles.Count > 0) &&
-                        (rootPathsOrVolumes != null) && (rootPathsOrVolumes.Count > 0))
+                        (rootPathsOrVolumes != null) && (rootPathsOrVolumes.Count > 0) &&
+                        !String.IsNullOrEmpty(hypervVM.vminfoDetail.szGUID))
                     {
                         HyperVVMFileData vmFileData = new HyperVVMFileData(vmMetadataFiles, rootPathsOrVolumes);
                         // A later VM with the same GUID overwrites the earlier entry.
@@ -261,8 +262,11 @@ namespace GaldaLor.SnapManager
                                 diskService.GetDiskInfo(System.Environment.MachineName, fr.filePath, out pDiskInfo);
                                 fpPath = pDiskInfo.VolumeGuid;
                             }
-                            // This line runs on every non-CSV path, so an empty or failed result
-                            // from the steps above still becomes a key here.
+                            // An empty result from the disk service leaves the VM without
+                            // roots, so the caller marks it failed instead of backing it up
+                            // without this volume.
+                            if (String.IsNullOrEmpty(fpPath))
+                                return new List<string>();
                             RootPathsOrVolumes[fpPath] = fpPath;
                         }
                     }
