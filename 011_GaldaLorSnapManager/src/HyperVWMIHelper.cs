@@ -305,11 +305,11 @@ namespace GaldaLor.SnapManager
                                     errorMsg = "Failed to " + operationName + " VM. Job returned error " + jobErrorCode;
                                 }
                                 // Only job error code 10 triggers another attempt when starting;
-                                // any other job outcome, success or failure, ends the loop without
-                                // reporting an error.
+                                // a successful job ends the loop and any other failure is
+                                // reported below.
                                 if (jobErrorCode == 10)
                                     bRetry = true;
-                                else
+                                else if (status)
                                     break;
                             }
                             else
