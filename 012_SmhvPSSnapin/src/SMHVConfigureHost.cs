@@ -418,14 +418,14 @@ namespace SmhvPSSnapin
                 if (Convert.ToBoolean(this.onFailureOnly) == true && Convert.ToBoolean(this.sendAutoSupportNotification) == false)
                 {
                     LogUtility.WriteLog(string.Format("{0} " + SnapMgrResourceAccessor.GetString(MessageConstants.IDS_CMDLET_SWITCHSPECIFY), SMHVHelper.GetPropertyName(() => this.SendAutoSupportNotification)));
-                    new Exception(string.Format("{0} " + SnapMgrResourceAccessor.GetString(MessageConstants.IDS_CMDLET_SWITCHSPECIFY), SMHVHelper.GetPropertyName(() => this.SendAutoSupportNotification)));
+                    throw new Exception(string.Format("{0} " + SnapMgrResourceAccessor.GetString(MessageConstants.IDS_CMDLET_SWITCHSPECIFY), SMHVHelper.GetPropertyName(() => this.SendAutoSupportNotification)));
 
                 }
 
                 if (Convert.ToBoolean(this.sendAutoSupportNotification) == true && Convert.ToBoolean(this.logEventstoStorageSysLog) == false)
                 {
                     LogUtility.WriteLog(string.Format("{0} " + SnapMgrResourceAccessor.GetString(MessageConstants.IDS_CMDLET_SWITCHSPECIFY), SMHVHelper.GetPropertyName(() => this.LogEventstoStorageSysLog)));
-                    new Exception(string.Format("{0} " + SnapMgrResourceAccessor.GetString(MessageConstants.IDS_CMDLET_SWITCHSPECIFY), SMHVHelper.GetPropertyName(() => this.LogEventstoStorageSysLog)));
+                    throw new Exception(string.Format("{0} " + SnapMgrResourceAccessor.GetString(MessageConstants.IDS_CMDLET_SWITCHSPECIFY), SMHVHelper.GetPropertyName(() => this.LogEventstoStorageSysLog)));
 
                 }
                 if (Convert.ToBoolean(this.logEventstoStorageSysLog) == true && Convert.ToBoolean(this.onFailureOnly) == false)
@@ -442,9 +442,9 @@ namespace SmhvPSSnapin
                         LogUtility.WriteLog(SnapMgrResourceAccessor.GetString(MessageConstants.IDS_ERR_NOTIFY_SMTP));
                         throw new Exception(SnapMgrResourceAccessor.GetString(MessageConstants.IDS_ERR_NOTIFY_SMTP));
                     }
-                    // The address must contain "@". The dot test after it has no effect on the
-                    // outcome.
-                    if (from.IndexOf("@") > -1)
+                    // The address must contain "@"; an omitted one is refused like an invalid
+                    // one. The dot test after it has no effect on the outcome.
+                    if (from != null && from.IndexOf("@") > -1)
                     {
                         if ((from.IndexOf(".", from.IndexOf("@")) > from.IndexOf("@"))) {
                             // Do nothing..
@@ -455,7 +455,7 @@ namespace SmhvPSSnapin
                         LogUtility.WriteLog(SnapMgrResourceAccessor.GetString(MessageConstants.IDS_CMDLET_INVALIDEMAIL));
                         throw new Exception(SnapMgrResourceAccessor.GetString(MessageConstants.IDS_CMDLET_INVALIDEMAIL));
                     }
-                    if (to.IndexOf("@") > -1)
+                    if (to != null && to.IndexOf("@") > -1)
                     {
                         if ((to.IndexOf(".", to.IndexOf("@")) > to.IndexOf("@")))
                         {
