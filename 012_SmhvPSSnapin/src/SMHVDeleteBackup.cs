@@ -265,6 +265,9 @@ namespace SmhvPSSnapin
             // The list is created before the try block, so callers always get a non-null list,
             // even after an exception.
             strLog = new List<string>();
+            smb = null;
+            currentGroup = null;
+            vmo = null;
             try
             {
                 this.WriteVerbose("The input parameters are being validated.");
