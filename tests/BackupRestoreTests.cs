@@ -195,7 +195,7 @@ namespace SnapManager.Tests
 
         /// <summary>
         /// With no backup, Get-Backup and Get-VMsFromBackup write nothing and Delete-Backup does
-        /// not find it. Registered backups are listed (the latest alone with -LatestBackup 1),
+        /// not find it. Registered backups are listed (the latest alone with -LatestBackup 1, both with 2),
         /// their VM is listed, and Delete-Backup removes one with its snapshot.
         /// </summary>
         [Fact]
@@ -214,6 +214,9 @@ namespace SnapManager.Tests
             string latest = Run("Get-Backup -Server " + Host + " -ResourceName vm1 -LatestBackup 1");
             Assert.Matches("BackupName +: newer", latest);
             Assert.DoesNotContain("older", latest);
+            string latestTwo = Run("Get-Backup -Server " + Host + " -ResourceName vm1 -LatestBackup 2");
+            Assert.Matches("BackupName +: newer", latestTwo);
+            Assert.Matches("BackupName +: older", latestTwo);
             Assert.Contains("vm1", Run("Get-VMsFromBackup -Server " + Host));
 
             Run("Delete-Backup -Server " + Host + " -dataset bkds -backup older");

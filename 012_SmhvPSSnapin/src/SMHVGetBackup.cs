@@ -314,13 +314,12 @@ namespace SmhvPSSnapin
                         for (int n = 0; n < smBackup_List.Count && n < ilatestbackup; n++)
                         {
                             // With the default, every backup is written. With an explicit
-                            // LatestBackup only the single backup at that position is written,
-                            // counted from the newest. For example, LatestBackup = 3 writes only
-                            // index 2, the third newest, from each list, and nothing from a list
-                            // holding fewer than three backups.
+                            // LatestBackup the newest backups up to that count are written.
+                            // For example, LatestBackup = 3 writes indexes 0 to 2 from each list,
+                            // or all backups of a list holding fewer than three.
                             if (ilatestbackup != int.MaxValue)
                             {
-                                if (n == ilatestbackup - 1)
+                                if (n < ilatestbackup)
                                 {
                                     this.WriteDebug("Adding Backup in output result:  " + smBackup_List[n].BackupName);
                                     LogUtility.WriteLog("Adding Backup in output result:  " + smBackup_List[n].BackupName);
@@ -522,6 +521,7 @@ namespace SmhvPSSnapin
 
                 //Vaidating whether dataset is present or not
                 SnapManagerServer snapManagerServer = new SnapManagerServer(server, PortHelper.GetPortHelper().GetPort(server));
+                SmMgmtGroup2find = null;
                 if (!String.IsNullOrEmpty(strDataset))
                 {
                     SnapMgrCoreClient.SMProtectionGroupEnumCommand pgEnumCommand = new SnapMgrCoreClient.SMProtectionGroupEnumCommand(snapManagerServer);
