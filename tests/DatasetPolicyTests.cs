@@ -130,6 +130,30 @@ namespace SnapManager.Tests
         }
 
         /// <summary>
+        /// Set-SMHVPolicy -EnableScheduler false turns a scheduled policy's schedule off: its task
+        /// is deleted and the policy names no job any more.
+        /// </summary>
+        [Fact]
+        public void ScheduledPolicyIsUnscheduled()
+        {
+            Run(AddDataSet("dsu", "vm1"));
+            try
+            {
+                Run("Add-SMHVPolicy -PolicyName pu -DatasetName dsu -RetentionType Daily -EnableScheduler true -SchedulerJobName ju -Hour 10 -Minute 30 -DaysInterval 1 -Credentials admin", Password);
+                Assert.NotNull(new ScheduledTasks(HostName).OpenTask("ju"));
+
+                Run("Set-SMHVPolicy -PolicyName pu -DatasetName dsu -EnableScheduler false");
+                Assert.Null(new ScheduledTasks(HostName).OpenTask("ju"));
+                Assert.DoesNotMatch("SchedulerJobName +: ju", Run("Get-SMHVPolicy -DatasetName dsu"));
+                Run("Remove-SMHVPolicy -DatasetName dsu -PolicyName pu");
+            }
+            finally
+            {
+                Run("Remove-SMHVDataSet -DataSetName dsu");
+            }
+        }
+
+        /// <summary>
         /// A policy or dataset operation that fails (the task or the dataset file cannot be
         /// saved) ends the cmdlet that waits for it, changes nothing and leaves the code's
         /// message in the cmdlets' log.

@@ -370,7 +370,7 @@ namespace SmhvPSSnapin
                 // Scheduling stays on for a policy that already has a scheduled task, even when
                 // EnableScheduler is omitted. Convert.ToBoolean(null) returns false, so an omitted
                 // value only enables scheduling through the stored task name.
-                if ((m_policy != null && m_policy.Schedule != null && !String.IsNullOrEmpty(m_policy.Schedule.TaskName)) || Convert.ToBoolean(enableScheduler))
+                if ((string.IsNullOrEmpty(enableScheduler) && m_policy != null && m_policy.Schedule != null && !String.IsNullOrEmpty(m_policy.Schedule.TaskName)) || Convert.ToBoolean(enableScheduler))
                 {
                     operation.SchedulerEnabled = true;
                 }
@@ -554,11 +554,14 @@ namespace SmhvPSSnapin
         public void InitializeRetention(SmMetadata metadata)
         {
             string val;
-            // Anything other than the exact, case-sensitive "Unlimited" turns retention on, and
-            // that includes an omitted RetentionType.
+            // Anything other than the exact, case-sensitive "Unlimited" turns retention on; an
+            // omitted RetentionType does so only when a retention limit is given.
             if (retentionType != "Unlimited")
             {
-                SmRetentionHelper.SetRetention(metadata, true);
+                if (!string.IsNullOrEmpty(retentionType) || !string.IsNullOrEmpty(inExcess) || !string.IsNullOrEmpty(olderThan))
+                {
+                    SmRetentionHelper.SetRetention(metadata, true);
+                }
                 // In-excess and older-than are exclusive: setting one removes the other, and
                 // in-excess wins when both are given. With neither, any stored limit is kept.
                 if (!string.IsNullOrEmpty(inExcess))
