@@ -505,6 +505,9 @@ namespace SmhvPSSnapin
                 }                
                 SnapManagerServer SnapManagerServer = new SnapManagerServer(server, PortHelper.GetPortHelper().GetPort(server));
                 SnapMgrCoreClient.SMProtectionGroupEnumCommand EnumCommand = new SnapMgrCoreClient.SMProtectionGroupEnumCommand(SnapManagerServer);
+                SmMgmtGroup2find = null;
+                selectedTask = null;
+                WarningMsg = string.Empty;
                 // If the enumeration fails, no group is found, and the input is reported as not
                 // found in the Dataset list.
                 if (EnumCommand.Execute())
@@ -825,10 +828,10 @@ namespace SmhvPSSnapin
                 }
                 else
                 {
-                    backupOpData[SmBackupOptionsTags._backupIdentificationTag, Types._str] = RetentionType;
+                    backupOpData[SmBackupOptionsTags._backupIdentificationTag, Types._str] = RetentionType.ToLower();
                     // Retention limits are set only when the type is not unlimited. For unlimited,
                     // RetainBackups and RetainDays are never sent.
-                    if (RetentionType != SmBackupIdentificationTags._unlimited.ToLower())
+                    if (RetentionType.ToLower() != SmBackupIdentificationTags._unlimited.ToLower())
                     {
                         SmRetentionHelper.SetRetention(backupOpData, true);
 
