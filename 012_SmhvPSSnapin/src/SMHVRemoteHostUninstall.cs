@@ -150,6 +150,10 @@ namespace SmhvPSSnapin
                     hostDiscovery.HostIP = SnapMgrHelper.IPHelper.GetHostIpV4(host); 
                 }
             }
+            InstallCompleted = false;
+            IsClusterHost = false;
+            HostNamesDictionary.Clear();
+            lstServerNames.Clear();
             Queue = new Queue<object>();
             try
             { 
@@ -208,9 +212,15 @@ namespace SmhvPSSnapin
                 // called from the pipeline thread.
                 while (InstallCompleted != true || Queue.Count() > 0)
                 {
-                    if (Queue != null && Queue.Count() > 0)
+                    ProgressRecord progressRecord = null;
+                    lock (Queue)
                     {
-                        WriteProgress((ProgressRecord)Queue.Dequeue());
+                        if (Queue.Count() > 0)
+                            progressRecord = (ProgressRecord)Queue.Dequeue();
+                    }
+                    if (progressRecord != null)
+                    {
+                        WriteProgress(progressRecord);
                     }
                 }
             }
@@ -254,11 +264,19 @@ namespace SmhvPSSnapin
             // First stage done once every targeted host has reported a final install code. Counts
             // are compared, not names, so a reporting server name that differs from the dictionary
             // key still counts.
-            if (HostNamesDictionary.Count == lstServerNames.Count)
+            bool firstStageDone = false;
+            lock (lstServerNames)
             {
-                // Cleared so the second stage counts its own final reports from zero against the
-                // same host set.
-                lstServerNames.Clear();
+                if (HostNamesDictionary.Count == lstServerNames.Count)
+                {
+                    // Cleared so the second stage counts its own final reports from zero against the
+                    // same host set.
+                    lstServerNames.Clear();
+                    firstStageDone = true;
+                }
+            }
+            if (firstStageDone)
+            {
                 if (IsClusterHost == true)
                 {
                     string nodeName = string.Empty;
@@ -296,9 +314,12 @@ namespace SmhvPSSnapin
 
             // Completion needs every host's second-stage final report; until then the wait loop in
             // ProcessRecord keeps spinning.
-            if (HostNamesDictionary.Count == lstServerNames.Count)
+            lock (lstServerNames)
             {
-                InstallCompleted =true;
+                if (HostNamesDictionary.Count == lstServerNames.Count)
+                {
+                    InstallCompleted =true;
+                }
             }
         }
         /// <summary>
@@ -314,13 +335,19 @@ namespace SmhvPSSnapin
                 // The status state value doubles as the progress activity id, so records with the
                 // same state share one progress bar.
                 ProgressRecord record = new ProgressRecord((int)status.state, status.ServerName, status.Message);
-                Queue.Enqueue(record);
+                lock (Queue)
+                {
+                    Queue.Enqueue(record);
+                }
                 if (status.InstallCode == (int)MsiInstallStatus.InstallSuccess || status.InstallCode == (int)MsiInstallStatus.ErrorInstallFailure)
                 {
                     // Each server is counted once per stage even if it reports several final
                     // codes.
-                    if (!lstServerNames.Contains(status.ServerName))
-                        lstServerNames.Add(status.ServerName);
+                    lock (lstServerNames)
+                    {
+                        if (!lstServerNames.Contains(status.ServerName))
+                            lstServerNames.Add(status.ServerName);
+                    }
                 }
             }
         }
