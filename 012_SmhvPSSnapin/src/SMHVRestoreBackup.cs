@@ -427,6 +427,7 @@ namespace SmhvPSSnapin
                 }
                 WriteVerbose("Validating the Input backup  ");
                 LogUtility.WriteLog("Validating the Input backup  ");
+                smb = null;
                 SMBackupEnumCommand backupEnum = new SMBackupEnumCommand(sms);
                 backupEnum.SmObj = smo;
                 backupEnum.Host = server;
