@@ -69,8 +69,8 @@ namespace GaldaLor.SnapManager
                 else if (splitpath.Length == 3)
                 {
                     strId = Reportname;
-                    strTime = string.Format("{0}_{1}", splitpath[1], splitpath[2]);
-                    strStatus = splitpath[3];
+                    strTime = string.Format("{0}_{1}", splitpath[0], splitpath[1]);
+                    strStatus = splitpath[2];
                 }
                 else if (splitpath.Length < 2)
                 {
