@@ -273,7 +273,7 @@ namespace GaldaLor.SnapManager
                 Metadata[SmBackupMetadata.Object, Types._str] = AppObject.Name;
                 Metadata[SmBackupMetadata.ObjectType, Types._str] = AppObject.Type;
                 Metadata[SmBackupMetadata.ObjectId, Types._str] = AppObject.Id;
-                Metadata[SmBackupMetadata.snapvault_Label, Types._str] = SnapVaultLabel.ToString();
+                Metadata[SmBackupMetadata.snapvault_Label, Types._str] = SnapVaultLabel ?? string.Empty;
                 Metadata[SmBackupMetadata.snapvault_snapshot_data, Types._str] = SnapVault_Data;
             }
             catch (Exception)
