@@ -136,6 +136,7 @@ namespace GaldaLor.SnapManager
                     lunResult += item;
                     lunResult += @"/";
                 }
+                lunResult = lunResult.Substring(0, lunResult.Length - 1);
             }
             catch (Exception)
             {
