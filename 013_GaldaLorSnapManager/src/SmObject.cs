@@ -366,13 +366,11 @@ namespace GaldaLor.SnapManager
         /// <returns></returns>
         public override int GetHashCode()
         {
-            // The hash combines Name and Host, case-sensitively, while Equals compares Name only
-            // and ignores case. "VM1" and "vm1", or the same name on two hosts, are equal but can
-            // hash differently, so hash-based lookups can miss. Equals(object) is not overridden,
-            // so non-generic callers get reference equality.
-            int hashName = this.Name == null ? 0 : this.Name.GetHashCode();
-            int hashHost = this.Host == null ? 0 : this.Host.GetHashCode();
-            return hashName ^ hashHost;
+            // The hash uses the lower-cased Name only, matching Equals, which compares Name only
+            // and ignores case. Equals(object) is not overridden, so non-generic callers get
+            // reference equality.
+            int hashName = this.Name == null ? 0 : this.Name.ToLower().GetHashCode();
+            return hashName;
         }
         #endregion " IEquatable Implementation "
 
@@ -472,13 +470,18 @@ namespace GaldaLor.SnapManager
                     return false;
                 }
 
-                // One-way containment only: every item of lstObjs must exist in lstCompareObjs,
-                // and neither extra items nor duplicate counts are checked. Example: [A] against
-                // [A, B] returns true, and [A, B] against [A] returns false.
+                // Containment both ways: every item of each list must exist in the other;
+                // duplicate counts are not checked.
                 foreach (SmObject tmpObj in lstObjs)
                 {
                     bool blnExists = Exists(lstCompareObjs, tmpObj);
                     if (blnExists == false)
+                    { return false; }
+                }
+
+                foreach (SmObject tmpObj in lstCompareObjs)
+                {
+                    if (Exists(lstObjs, tmpObj) == false)
                     { return false; }
                 }
 
