@@ -143,7 +143,8 @@ namespace GaldaLor.SnapManager
                 return false;
             }
             //Based on storage system resource comparing the existence in graph.
-            else if (this.StorageSystemResource.resourceType == storageFootprint.StorageSystemResource.resourceType &&
+            else if (this.StorageSystemResource != null && storageFootprint.StorageSystemResource != null &&
+               this.StorageSystemResource.resourceType == storageFootprint.StorageSystemResource.resourceType &&
                (this.StorageSystemResource.resourceName.Equals(storageFootprint.StorageSystemResource.resourceName)))
             {
                 return true;
