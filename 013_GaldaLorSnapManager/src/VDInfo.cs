@@ -216,7 +216,7 @@ namespace GaldaLor.SnapManager
                     {
                         LogUtility.WriteLog(eLogLevel.Error, "LunPath is NULL in storage system resource.");
                     }
-                    if (sdLun.Volume.SnapMirrorSource != null)
+                    if (sdLun.Volume != null && sdLun.Volume.SnapMirrorSource != null)
                     {
                         bSnapMirSrc = sdLun.Volume.SnapMirrorSource.Value;
                     }
@@ -225,7 +225,7 @@ namespace GaldaLor.SnapManager
                     {
                         LogUtility.WriteLog(eLogLevel.Error, "sdLun.SnapMirrorSource is NULL in storage system resource.");
                     }
-                    if (sdLun.Volume.SnapVaultPrimary != null)
+                    if (sdLun.Volume != null && sdLun.Volume.SnapVaultPrimary != null)
                     {
                         bSnapVaultPrimary = sdLun.Volume.SnapVaultPrimary.Value;
                     }
