@@ -482,7 +482,7 @@ namespace GaldaLor.SnapManager
                 // renamed to the same target name.
                 string newSnapName = GetAutoSnap(GetPgSnapName(backupRequest));
                 // This is the VSS snapshot set id with "_backup" appended. It is computed once and
-                // used for every non-UNC volume, and a UNC volume below replaces it.
+                // used for every non-UNC volume; a UNC volume below uses its own name instead.
                 string snapName = GetAutoSnap(GetSnapshot(vssBackupInfo));
 
 
@@ -490,18 +490,18 @@ namespace GaldaLor.SnapManager
                 foreach (SmVolume vol in vols.volumes)
                 {
                     // A UNC volume gets its snapshot name from the per-volume VSS snapshot list.
-                    // The assignment is not reset, so any non-UNC volume that comes after a UNC
-                    // volume in the list keeps that UNC-derived name rather than the set-id name.
+                    // Every other volume uses the set-id name.
+                    string volSnapName = snapName;
                     if (UNCHelper.PathIsUNC(vol.strVolumeGuid))
                     {
-                        snapName = GetSnapshotName(vssBackupInfo, vol, vssBackupShareMap);
+                        volSnapName = GetSnapshotName(vssBackupInfo, vol, vssBackupShareMap);
                     }
 
                     SmRenameSnapRequest renameRequest = new SmRenameSnapRequest();
 
                     renameRequest.VolumeGuid = vol.VolumeGuid;
                     renameRequest.NewSnapName = newSnapName;
-                    renameRequest.SnapName = snapName;
+                    renameRequest.SnapName = volSnapName;
                     renameRequest.VolumeName = vol.strVolume;
                     renameRequest.FilerName = vol.strFiler;
                     
