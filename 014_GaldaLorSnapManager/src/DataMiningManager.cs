@@ -38,10 +38,14 @@ namespace GaldaLor.SnapManager
                     string interval = retVal.ToString();
                     // The registry value is read as a number of days. For example, "2" gives 2 *
                     // 86,400,000 = 172,800,000 ms. A value that fails to parse keeps the 24-hour
-                    // default. The timer throws on start if the interval is zero or negative.
+                    // default, as does a value outside the range the timer accepts.
                     if (!String.IsNullOrEmpty(interval) && double.TryParse(interval, out defaultIntervalVal))
                     {
-                        iDataMiningInterval = defaultIntervalVal * 24 * 60 * 60 * 1000;
+                        double intervalMs = defaultIntervalVal * 24 * 60 * 60 * 1000;
+                        if (intervalMs > 0 && intervalMs <= Int32.MaxValue)
+                        {
+                            iDataMiningInterval = intervalMs;
+                        }
                     }
                 }
                 else
