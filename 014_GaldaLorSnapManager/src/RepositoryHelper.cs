@@ -743,8 +743,12 @@ namespace GaldaLor.SnapManager
                             String msg = String.Format("DeleteBackups thrown an exception for host name = {0} and exception = {1}", smDeleteBackupsRequest.AppInstance.Name, ex.Message);
                             LogUtility.WriteLog(msg);
 
-                            // Failures of the remote call are only written to the log and produce
-                            // no failed response, so they do not make the overall result fail.
+                            // Failures of the remote call are logged and recorded as a failed
+                            // response for that host, so they make the overall result fail.
+                            deleteBackupResponse = new SmDeleteBackupsResponse();
+                            deleteBackupResponse.Result._message = msg;
+                            deleteBackupResponse.Result._errorCode = -1;
+                            deleteBackupsResponse.Add(deleteBackupResponse);
                             continue;
                         }
                        
