@@ -179,8 +179,8 @@ namespace GaldaLor.SnapManager
         }
 
         /// <summary>
-        /// Because SMHVConfig is rebuilt from the clock, this looks for a file named for the
-        /// current second, such as SMHVConfig_3_7_2014_9.5.12.xml.
+        /// Imports the most recently written export file next to the assembly, such as
+        /// SMHVConfig_3_7_2014_9.5.12.xml.
         /// </summary>
         public bool ImportHostDataset()
         {
@@ -189,13 +189,26 @@ namespace GaldaLor.SnapManager
             path = Path.GetDirectoryName(path);
             string filename=SMHVConfig;
 
-            string importPath = Path.Combine(path, filename);
+            string importPath = FindLatestExport(path) ?? Path.Combine(path, filename);
             if (!File.Exists(importPath))
             {
                 SmExceptionHandler.ProcessSmError("Error: The host dataset configuration file does not exist.");
                 return false;
             }
             return ImportHostDataset(importPath);
+        }
+
+        private static string FindLatestExport(string dir)
+        {
+            string latest = null;
+            foreach (string f in Directory.GetFiles(dir, "SMHVConfig_*.xml"))
+            {
+                if (latest == null || File.GetLastWriteTimeUtc(f) > File.GetLastWriteTimeUtc(latest))
+                {
+                    latest = f;
+                }
+            }
+            return latest;
         }
 
         /// <summary>
