@@ -154,6 +154,29 @@ namespace SnapManager.Tests
         }
 
         /// <summary>
+        /// A monthly policy scheduled without a trigger of its own (as the console's wizard, which
+        /// names only the job, schedules it) gets the default monthly trigger: due within the
+        /// coming week, every month, not in one month of the year only.
+        /// </summary>
+        [Fact]
+        public void MonthlyPolicyWithTheDefaultScheduleIsDueEveryMonth()
+        {
+            Run(AddDataSet("dsm", "vm1"));
+            try
+            {
+                Run("Add-SMHVPolicy -PolicyName pm -DatasetName dsm -RetentionType Monthly -EnableScheduler true -SchedulerJobName jm -AllowDefaults -Credentials admin", Password);
+                Task task = new ScheduledTasks(HostName).OpenTask("jm");
+                Assert.IsType<MonthlyTrigger>(Assert.Single(task.Triggers));
+                Assert.InRange(task.NextRunTime, DateTime.Now, DateTime.Now.AddDays(8));
+            }
+            finally
+            {
+                Run("Remove-SMHVPolicy -DatasetName dsm -PolicyName pm");
+                Run("Remove-SMHVDataSet -DataSetName dsm");
+            }
+        }
+
+        /// <summary>
         /// A policy or dataset operation that fails (the task or the dataset file cannot be
         /// saved) ends the cmdlet that waits for it, changes nothing and leaves the code's
         /// message in the cmdlets' log.

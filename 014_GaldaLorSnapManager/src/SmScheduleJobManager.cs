@@ -140,7 +140,7 @@ namespace GaldaLor.SnapManager
                 string jobname = string.Empty;
                 
                 
-                if (!string.IsNullOrEmpty(request.Policy.Schedule.TaskName))
+                if (request.Policy.Schedule != null && !string.IsNullOrEmpty(request.Policy.Schedule.TaskName))
                 {
                     jobname = request.Policy.Schedule.TaskName;
                 }
@@ -699,12 +699,12 @@ namespace GaldaLor.SnapManager
         /// <returns>The saved scheduled task, or null if the task name is empty.</returns>
         public static Task CreateJob(SmCreateJobRequest request, SmObject hostObj, Task hosttask)
         {
-            LogUtility.WriteLog(string.Format("CreateJob called for hostname = {0} jobname = {1}", hostObj.Name, request.Policy.Schedule.TaskName));
             if (request.Policy == null || request.Policy.Schedule == null || string.IsNullOrEmpty(request.Policy.Schedule.TaskName))
             {
                 LogUtility.WriteLog("CreateJob returning because the task name is empty/or null");
                 return null;
             }
+            LogUtility.WriteLog(string.Format("CreateJob called for hostname = {0} jobname = {1}", hostObj.Name, request.Policy.Schedule.TaskName));
 
             Task localTask = null;
             string hostname = hostObj.Name;
@@ -903,7 +903,10 @@ namespace GaldaLor.SnapManager
                             // The default monthly trigger uses days 1, 8, 15, 22 and 29 at the
                             // current local time.
                             int[] daysOfTheMonth = { 1, 8, 15, 22, 29 };
-                            localTask.Triggers.Add(new MonthlyTrigger((short)DateTime.Now.Hour, (short)DateTime.Now.Minute, daysOfTheMonth, MonthsOfTheYear.July));
+                            localTask.Triggers.Add(new MonthlyTrigger((short)DateTime.Now.Hour, (short)DateTime.Now.Minute, daysOfTheMonth,
+                                MonthsOfTheYear.January | MonthsOfTheYear.February | MonthsOfTheYear.March | MonthsOfTheYear.April |
+                                MonthsOfTheYear.May | MonthsOfTheYear.June | MonthsOfTheYear.July | MonthsOfTheYear.August |
+                                MonthsOfTheYear.September | MonthsOfTheYear.October | MonthsOfTheYear.November | MonthsOfTheYear.December));
                         }
                     }
                     else if (strprovided.ToLower() == SmBackupIdentificationTags._unlimited.ToLower())
@@ -918,7 +921,10 @@ namespace GaldaLor.SnapManager
                         else
                         {
                             int[] daysOfTheMonth = { 1, 8, 15, 22, 29 };
-                            localTask.Triggers.Add(new MonthlyTrigger((short)DateTime.Now.Hour, (short)DateTime.Now.Minute, daysOfTheMonth, MonthsOfTheYear.July));
+                            localTask.Triggers.Add(new MonthlyTrigger((short)DateTime.Now.Hour, (short)DateTime.Now.Minute, daysOfTheMonth,
+                                MonthsOfTheYear.January | MonthsOfTheYear.February | MonthsOfTheYear.March | MonthsOfTheYear.April |
+                                MonthsOfTheYear.May | MonthsOfTheYear.June | MonthsOfTheYear.July | MonthsOfTheYear.August |
+                                MonthsOfTheYear.September | MonthsOfTheYear.October | MonthsOfTheYear.November | MonthsOfTheYear.December));
                         }
                     }
                 }
