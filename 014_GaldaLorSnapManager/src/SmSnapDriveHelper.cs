@@ -782,12 +782,13 @@ namespace GaldaLor.SnapManager
                     else
                     {
                         // On failure, no locator is created, so SnapshotLocatorName keeps its
-                        // default. Only the message is written into Result.
+                        // default. Only the failure code and the message are written into Result.
                         result.Message.SDError = ((int)SDAPIErrors.SDError_FAILURE);
                         string message = "A snapdrive error occured while processing snapshot rename request.";
 
                         if (!String.IsNullOrEmpty(result.Message.Message))
                             message += Environment.NewLine + result.Message.Message;
+                        smResp.Result._errorCode = result.Message.SDError;
                         smResp.Result._message = message;
                     }
                 }
