@@ -132,12 +132,13 @@ namespace GaldaLor.SnapManager
 
                 // The match is case sensitive on the snapshot side. For host "HV01" the pattern is
                 // "smhv_snapinfo_hv01", so a snapshot named with uppercase host letters is not
-                // matched. Because Contains is used, it also matches "smhv_snapinfo_hv010".
+                // matched. The pattern must not be followed by a host name character, so it does
+                // not match "smhv_snapinfo_hv010".
                 string snapName = string.Format("smhv_snapinfo_{0}", HostName.ToLower());
 
                 foreach (SmSnap s in lstSnaps.snaps)
                 {
-                    if (s.Snap.Contains(snapName))
+                    if (MatchesHostPattern(s.Snap, snapName))
                     {
                         snapsVerified.AddSnap(s);
                     }
@@ -387,6 +388,21 @@ namespace GaldaLor.SnapManager
             {
                 LogManager.Log("RetentionPolicyHandler::ApplyRetention-Exit");
             }
+        }
+
+        private static bool MatchesHostPattern(string snap, string pattern)
+        {
+            int idx = snap.IndexOf(pattern, StringComparison.Ordinal);
+            while (idx >= 0)
+            {
+                int end = idx + pattern.Length;
+                if (end == snap.Length || !(char.IsLetterOrDigit(snap[end]) || snap[end] == '-'))
+                {
+                    return true;
+                }
+                idx = snap.IndexOf(pattern, idx + 1, StringComparison.Ordinal);
+            }
+            return false;
         }
 
     }
