@@ -358,6 +358,7 @@ namespace GaldaLor.SnapManager
                                 LogUtility.WriteLog(snapDiscoveryResponse.Message.Message);
                                 return null;
                             }
+                            LogUtility.WriteLog(snapDiscoveryResponse.Message.Message);
                         }
                         else if (snapDiscoveryResponse.Message.SDError == 0)
                         {
