@@ -7,6 +7,7 @@ using System.IO;
 using System.Globalization;
 using System.Resources;
 using System.Runtime.InteropServices;
+using GaldaLor.SnapManager;
 
 namespace SnapMgrCore
 {
@@ -372,8 +373,9 @@ namespace SnapMgrCore
                      }
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                LogUtility.WriteLog("PasswordEncyrptionHelper::TransformToDecrypted failed to decrypt the password: " + ex.Message);
             }
             finally
             {
