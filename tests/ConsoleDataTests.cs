@@ -67,6 +67,27 @@ namespace SnapManager.Tests
         }
 
         /// <summary>
+        /// The Protection view's "Backup Dataset" opens the backup wizard on its dataset page; a
+        /// name typed there that no dataset has is refused, also after another dataset was chosen
+        /// and the page left, so no backup is started against the dataset chosen before.
+        /// </summary>
+        [Fact]
+        public void BackupWizardRefusesADatasetNameThatIsNotListed()
+        {
+            DatasetPolicyTests.Run("Add-SMHVDataSet -DataSetName bwds -Description d -VMs @{Host='" + Machine + "'; Names='vm1'}");
+            try
+            {
+                ViewsAndEventsTests.Console(SnapMgrResourceAccessor.GetString(MessageConstants.IDS_PROTECTION_NODE_NAME), null, "Backup Dataset",
+                    SnapMgrResourceAccessor.GetString(MessageConstants.IDS_ENTER_VALID_GROUP_NAME),
+                    "Next >", "DatasetName=bwds", "Next >", "< Back", "DatasetName=nods", "Next >");
+            }
+            finally
+            {
+                DatasetPolicyTests.Run("Remove-SMHVDataSet -DataSetName bwds");
+            }
+        }
+
+        /// <summary>
         /// The snap-in's Recovery view in MmcHost lists a registered backup of vm1 under Protected
         /// resources; its own actions change the backup's retention type, run the restore check
         /// and the restore, which the licence check refuses with the product's message, and

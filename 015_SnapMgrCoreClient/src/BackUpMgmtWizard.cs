@@ -963,6 +963,7 @@ namespace SnapMgrCoreClient
                 ErrorProvider.SetError(DatasetName, "");
                 e.Valid = true;
 
+                this.m_group = null;
                 foreach (SmMgmtGroup group in currentGroupList)
                 {
                     if (group.Name.ToLower() == gName.ToLower())
@@ -971,8 +972,12 @@ namespace SnapMgrCoreClient
                         break;
                     }
                 }
-                // When no name matches, m_group keeps its previous value, which is null on first
-                // use.
+                // When no name matches, m_group is null and the page is rejected.
+                if (null == this.m_group)
+                {
+                    szMsg = SnapMgrResourceAccessor.GetString(MessageConstants.IDS_ENTER_VALID_GROUP_NAME);
+                    throw new Exception(szMsg);
+                }
                 if (null != this.m_group && this.m_group.Children != null && this.m_group.Children.Count == 0)
                 {
                     szMsg = string.Format("The selected dataset does not contain any member VMs. Please modify the dataset and add at least one VM and then run this operation again.");
@@ -1144,8 +1149,8 @@ namespace SnapMgrCoreClient
             string NOTEPAD_FILE_PATH = "notepad.exe";
             System.Diagnostics.Process process = new System.Diagnostics.Process();
             process.StartInfo.FileName = NOTEPAD_FILE_PATH;
-            // Passing the filename in '' marks. Needed for OSs localized to other languages, like japanese.
-            process.StartInfo.Arguments = string.Format("'{0}'",fileName);
+            // Passing the filename in "" marks. Needed for OSs localized to other languages, like japanese.
+            process.StartInfo.Arguments = string.Format("\"{0}\"",fileName);
             process.Start();
 
         }
