@@ -206,9 +206,10 @@ namespace SnapMgrCoreClient
             }
             catch (Exception ee)
             {
-                // Any failure is only logged. Rows added before the failure stay in the table, and
-                // itemCount still matches them.
+                // Any failure is logged and passed on to the caller, which shows it to the user.
+                // Rows added before the failure stay in the table, and itemCount still matches them.
                 LogUtility.WriteLog("HyperVEnumDelegator::Start failed reason = " + ee.Message);
+                throw;
             }
 
             
