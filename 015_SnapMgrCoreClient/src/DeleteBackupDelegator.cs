@@ -101,13 +101,15 @@ namespace SnapMgrCoreClient
                     req.Id = operationId;
 
                     BackupRepositoryClient client = BackupRepositoryClientFactory.CreateInstance(svr);
-                    // If no client or channel can be made, nothing is sent, yet the status still
-                    // becomes completed below.
+                    // If no client or channel can be made, nothing is sent and the operation is
+                    // reported as failed.
                     if (client != null && client.channel != null)
                     {
                         client.channel.DeleteHostBackups(req);
                         operation.CallbackMessage(smoperation, ctx.Host, "Operation completed");
                     }
+                    else
+                        throw new Exception(string.Format("Unable to connect to the backup repository on host:{0}", ctx.Host));
                 }
                 else
                 {
@@ -131,6 +133,8 @@ namespace SnapMgrCoreClient
                         client.channel.DeleteBackups(req);
                         operation.CallbackMessage(smoperation, ctx.Host, "Operation completed");
                     }
+                    else
+                        throw new Exception(string.Format("Unable to connect to the backup repository on host:{0}", ctx.Host));
                 }
 
                 // Reached only when no exception was thrown, after whichever branch ran.
