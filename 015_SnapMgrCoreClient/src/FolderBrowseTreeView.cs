@@ -133,6 +133,12 @@ namespace SnapMgrCoreClient
                     return;
                 }
 
+                // A folder or share whose children were loaded on an earlier expansion keeps them.
+                if (treeListNode.Nodes.Count > 0)
+                {
+                    return;
+                }
+
                 try
                 {
                     List<DirectoryInfoLite> subDirectories = DirectoryHelper.GetSubDirectories(nodeData.DirectoryFullPath);
