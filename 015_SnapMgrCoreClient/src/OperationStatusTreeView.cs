@@ -338,16 +338,14 @@ namespace SnapMgrCoreClient
             try
             {
                 // Callbacks may arrive on a worker thread, so the call is marshalled to the UI
-                // thread with Invoke. The marshalled path always returns null, so callers cannot
-                // rely on getting the new node back.
+                // thread with Invoke. The marshalled path returns the node created on the UI thread.
                 if (this.InvokeRequired)
                 {
                     AddTargetNodeDelegate d = new AddTargetNodeDelegate(this.AddTargetNode);
                     object[] obj = new object[] { message, nodeparent, iImage, Tag };
                     if ((d != null) && (obj != null))
                     {
-                        base.Invoke(d, obj);
-                        return null;
+                        return (TreeListNode)base.Invoke(d, obj);
                     }
                     else
                     {
