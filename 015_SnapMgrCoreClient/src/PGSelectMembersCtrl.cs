@@ -258,11 +258,12 @@ namespace SnapMgrCoreClient
                 string szComputer = TreeListNodeHelper.NodeText(SelectedMembersTreeList, node, "Computer");
                 SmObject hostObject = hostResourceSelectionCtrl1.GetHostSmobject(szComputer);
                 bool bFound = false;
-                // If any row's host cannot be resolved, the commit stops there and the group keeps
-                // only the hosts and VMs added for earlier rows.
+                // A row whose host cannot be resolved is logged and skipped; the remaining rows
+                // are still committed.
                 if (hostObject == null)
                 {
-                    return;
+                    LogUtility.WriteLog("CommitChanges could not resolve host = " + szComputer);
+                    continue;
                 }
                 foreach (SmObject host in protectionGroup.Children)
                 {
@@ -274,7 +275,7 @@ namespace SnapMgrCoreClient
                         break;
                     }
                 }
-                // hostObject is never null at this point because of the earlier return, so this
+                // hostObject is never null at this point because of the earlier continue, so this
                 // reduces to !bFound.
                 if (!bFound && hostObject != null)
                 {
