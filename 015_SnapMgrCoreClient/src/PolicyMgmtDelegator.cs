@@ -169,7 +169,7 @@ namespace SnapMgrCoreClient
                                     break;
                                 }
                             }
-                            if (policytodelete != null)
+                            if (policytodelete != null && policytodelete.Schedule != null)
                             {
                                 policytodelete.Schedule.TaskName = string.Empty;
                                 policytodelete.Schedule.Hosts.Clear();
