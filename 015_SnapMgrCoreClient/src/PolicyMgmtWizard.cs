@@ -51,7 +51,7 @@ namespace SnapMgrCoreClient
             m_policy = GetSelectedPolicy(policyName);
 
             // Existing names fill the drop-down. A policy with an empty name is skipped.
-            foreach (SmPolicy policy in m_group.Policies)
+            foreach (SmPolicy policy in m_group.Policies ?? new List<SmPolicy>())
             {
                 if (string.IsNullOrEmpty(policy.Name) == false)
                 {
