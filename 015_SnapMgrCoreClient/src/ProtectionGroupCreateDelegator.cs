@@ -109,11 +109,15 @@ namespace SnapMgrCoreClient
                     request.ProtectionGroup.CreationTime = System.DateTime.Now;
 
                     ProtectionGroupManagementClient protectionclient = ProtectionGroupManagementClientFactory.CreateInstance(server);
-                    // If no client or channel can be made, nothing is created, yet the operation
-                    // is still reported Successful.
+                    // If no client or channel can be made, nothing is created and the operation
+                    // is reported Failed.
                     if (protectionclient != null && protectionclient.channel != null)
                     {
                         protectionclient.channel.CreateProtectionGroup(request);
+                    }
+                    else
+                    {
+                        throw new InvalidOperationException("Unable to create the protection group management client.");
                     }
                 }
                 else
@@ -128,6 +132,10 @@ namespace SnapMgrCoreClient
                     if (protectionclient != null && protectionclient.channel != null)
                     {
                         protectionclient.channel.ModifyProtectionGroup(request);
+                    }
+                    else
+                    {
+                        throw new InvalidOperationException("Unable to create the protection group management client.");
                     }
 
                     // Schedule jobs are synchronised only when both old and new groups have
