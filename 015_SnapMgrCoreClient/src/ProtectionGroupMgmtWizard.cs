@@ -880,11 +880,11 @@ namespace SnapMgrCoreClient
 
             if (checkEditValidation.Checked)
             {
-                if (IsValidSchedulerPolicyPresent() && IsSchedulerPageAdded() == false)
+                if (IsSchedulerPageAdded())
                 {
                     this.SMWizardControl1.Controls.Add(this.ValidateSummaryWizardPage);
-                    // The page goes in at index 4 when a schedule policy exists but its page is
-                    // not in the list yet. Otherwise it goes in at index 3, right after Resources.
+                    // The page goes in at index 4, right after Scheduling, when the schedule page
+                    // is in the list. Otherwise it goes in at index 3, right after Resources.
                     this.SMWizardControl1.Pages.Insert(4, this.ValidateSummaryWizardPage);
                 }
                 else
