@@ -186,10 +186,10 @@ namespace SnapMgrCoreClient
                 ErrorProvider.SetError(OlderthanComboBox, "");
                 OlderthanComboBox.Refresh();
                 // The older-than combo uses a numeric "f1" mask, so its text can look like "8.0";
-                // cutting at the last dot leaves "8" for Convert.ToInt32. A value with no dot is
-                // used as it is.
+                // cutting at the last decimal separator of the current culture leaves "8" for
+                // Convert.ToInt32. A value with no separator is used as it is.
                 string strOlderThan = this.OlderthanComboBox.Text;
-                int pos = strOlderThan.LastIndexOf(".");
+                int pos = strOlderThan.LastIndexOf(System.Globalization.CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator);
                 if (pos != -1)
                 {
                     strOlderThan = strOlderThan.Substring(0, pos);
