@@ -269,7 +269,7 @@ namespace SnapMgrCoreClient
             }
             else
             {
-                this.grpX64.Visible = false;
+                this.grpX64.Visible = true;
                 Util.X86Version = true;
             }
         }
@@ -492,6 +492,10 @@ namespace SnapMgrCoreClient
                             }
                             ThreadPool.QueueUserWorkItem(this.DoSMHVRemoteProcess, remoteHost.HostName);
                         }
+                        else
+                        {
+                            PerformSMHVctionsAfterIntall(true);
+                        }
                     }
                 }         
         }
@@ -706,7 +710,7 @@ namespace SnapMgrCoreClient
                 {
                     productGuid = "571631BB-0DDE-4480-8D92-C6A03EA7D95C";
                 }
-                lblStatusProgress.Text = SnapMgrCoreResource.SnapMgrResourceAccessor.GetString(SnapMgrCoreResource.MessageConstants.IDS_REMOTEINSTALL_UNINSTALLTEXT);
+                Invoke(new Action(() => lblStatusProgress.Text = SnapMgrCoreResource.SnapMgrResourceAccessor.GetString(SnapMgrCoreResource.MessageConstants.IDS_REMOTEINSTALL_UNINSTALLTEXT)));
                 // The product code is passed in braces, for example {0BD0F422-...}.
                 remoteInstaller.Uninstall(hostname, string.Format("{{{0}}}", productGuid));
             }
@@ -789,7 +793,7 @@ namespace SnapMgrCoreClient
                 {
                     productGuid = "52F5A67F-6DED-4445-9119-5AD6FD55EC21";
                 }
-                lblStatusProgress.Text = SnapMgrCoreResource.SnapMgrResourceAccessor.GetString(SnapMgrCoreResource.MessageConstants.IDS_REMOTEINSTALL_UNINSTALLTEXT);
+                Invoke(new Action(() => lblStatusProgress.Text = SnapMgrCoreResource.SnapMgrResourceAccessor.GetString(SnapMgrCoreResource.MessageConstants.IDS_REMOTEINSTALL_UNINSTALLTEXT)));
                 remoteInstaller.Uninstall(hostname, string.Format("{{{0}}}", productGuid));
             }
 
