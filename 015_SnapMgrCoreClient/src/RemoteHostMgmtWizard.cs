@@ -479,10 +479,10 @@ namespace SnapMgrCoreClient
         {
             if (this.clusterData != null && this.clusterData.Count() > 0)
             {
-                // The text is compared with the literal "Yes", but ProcessRemoteResponse fills
-                // these columns from the IDS_YES resource. The count matches only while that
-                // resource reads exactly "Yes".
-                int count = this.clusterData.Where(p => p.SDWUpgrade == "Yes" || p.SMHVUpgrade == "Yes").Count<ClusterViewData>();
+                // The text is compared with the IDS_YES resource, the same resource that
+                // ProcessRemoteResponse uses to fill these columns.
+                string yesText = SnapMgrCoreResource.SnapMgrResourceAccessor.GetString(SnapMgrCoreResource.MessageConstants.IDS_YES);
+                int count = this.clusterData.Where(p => p.SDWUpgrade == yesText || p.SMHVUpgrade == yesText).Count<ClusterViewData>();
                 // When no node needs an upgrade of either product, the state becomes
                 // AlreadyInstalled before the credential page is removed. If clusterData is empty,
                 // the state is left as it was.
