@@ -313,14 +313,24 @@ namespace SnapMgrCoreClient
 
                     }
 
-                    this.m_reportCtrl.PrintingSystem.Document.BookmarkNodes[i - 1].Nodes.Clear();
-                    this.m_reportCtrl.PrintingSystem.Document.BookmarkNodes.RemoveAt(i - 1);
+                    this.m_reportCtrl.PrintingSystem.Document.BookmarkNodes[i].Nodes.Clear();
+                    this.m_reportCtrl.PrintingSystem.Document.BookmarkNodes.RemoveAt(i);
                     // The loop index steps back because a removal shifts the remaining nodes down
                     // by one.
                     i--;
                 }
 
-                if (bookmarklist.Count > 0)
+                bool laterDuplicate = false;
+                for (int k = i + 1; k < this.m_reportCtrl.PrintingSystem.Document.BookmarkNodes.Count; k++)
+                {
+                    if (this.m_reportCtrl.PrintingSystem.Document.BookmarkNodes[k].Text == ((BookMarkList)bookmarklist[index]).Name)
+                    {
+                        laterDuplicate = true;
+                        break;
+                    }
+                }
+
+                if (bookmarklist.Count > 0 && !laterDuplicate)
                 {
                     bookmarklist.RemoveAt(index);
                 }
