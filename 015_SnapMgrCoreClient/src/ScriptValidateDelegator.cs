@@ -75,9 +75,11 @@ namespace SnapMgrCoreClient
             Boolean status = true;
             String message = "";
             ScriptValidateOperation smProtectionOperation = smoperation as ScriptValidateOperation;
-            // The pre-script host entry is read without a null check, unlike the script entry
+            // The pre-script host entry is read with a null check, like the script entry
             // below.
-            String hostname = smProtectionOperation.smMetadata[SmBackupOptionsTags._preScriptHost].Value;
+            String hostname = string.Empty;
+            if (smProtectionOperation.smMetadata[SmBackupOptionsTags._preScriptHost] != null)
+            { hostname = smProtectionOperation.smMetadata[SmBackupOptionsTags._preScriptHost].Value; }
             string szPrescript = string.Empty;
             if (smProtectionOperation.smMetadata[SmBackupOptionsTags._runPreCmd] != null)
             { szPrescript = smProtectionOperation.smMetadata[SmBackupOptionsTags._runPreCmd].Value; }
@@ -141,7 +143,9 @@ namespace SnapMgrCoreClient
             String message = "";
             Boolean status = true;
             ScriptValidateOperation smProtectionOperation = smoperation as ScriptValidateOperation;
-            String hostname = smProtectionOperation.smMetadata[SmBackupOptionsTags._postScriptHost].Value;
+            String hostname = string.Empty;
+            if (smProtectionOperation.smMetadata[SmBackupOptionsTags._postScriptHost] != null)
+            { hostname = smProtectionOperation.smMetadata[SmBackupOptionsTags._postScriptHost].Value; }
             string szPostScript = string.Empty;
             if (smProtectionOperation.smMetadata[SmBackupOptionsTags._runPostCmd] != null)
             {
