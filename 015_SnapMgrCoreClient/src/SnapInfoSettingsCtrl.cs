@@ -150,7 +150,7 @@ namespace SnapMgrCoreClient
             Cursor currentCursor = Cursor.Current;
 
             //Enable SAN and NAS type in RadioGroupBox by default
-            //Disable NAS type unless the host runs Windows NT 6.2 or a later 6.x release
+            //Disable NAS type unless the host runs Windows NT 6.2 or a later release
             radioGroupStorageType.Properties.Items[0].Enabled = true;
             // Both items are re-enabled first, so a NAS item disabled for a previous host does not
             // stay disabled for this one.
@@ -165,12 +165,11 @@ namespace SnapMgrCoreClient
                     response = client.channel.GetSnapInfoSettings(request);
                     if (response != null)
                     {
-                        // NAS stays enabled only when the host reports Win32NT with major version
-                        // 6 and minor version 2 or higher. For example, 6.1 disables it, and so
-                        // does 10.0, because the major version must be exactly 6. When NAS is
-                        // disabled, SAN is forced.
-                        if (!(response.Platform == PlatformID.Win32NT.ToString()) || response.MajorVer != 6
-                            || response.MinorVer < 2)
+                        // NAS stays enabled only when the host reports Win32NT with version 6.2
+                        // or higher. For example, 6.1 disables it, while 10.0 keeps it enabled.
+                        // When NAS is disabled, SAN is forced.
+                        if (!(response.Platform == PlatformID.Win32NT.ToString()) || response.MajorVer < 6
+                            || (response.MajorVer == 6 && response.MinorVer < 2))
                         {
                             radioGroupStorageType.Properties.Items[1].Enabled = false;
                             radioGroupStorageType.SelectedIndex = 0;
