@@ -502,8 +502,7 @@ namespace SnapMgrCoreClient
                         response = proxy.Proxy.SDRemoveStorageConnection(request);
                     }
                     // A failed overall result, or a missing per-setting list, is reported through
-                    // sErrorOut while bRetValue stays true. Callers therefore check the error text
-                    // as well as the return value.
+                    // sErrorOut and the method returns false.
                     if (response != null && response.Result.SDError == SdErrorSuccess && response.SettingsRemoved != null)
                     {
                         foreach(SnapDrive.Nsf.Interfaces.SDConfigurationSettingResult settingResult in response.SettingsRemoved)
@@ -518,6 +517,7 @@ namespace SnapMgrCoreClient
                     }
                     else
                     {
+                        bRetValue = false;
                         sErrorOut = "StorageConnectionControl::RemoveStorageSettings  Proxy Call Failed response.Result.SDError  =  " + response.Result.Message;
                         LogUtility.WriteLog(String.Format("StorageConnectionControl::RemoveStorageSettings  Proxy Call Failed response.Result.SDError  =  " + response.Result.Message));
                     }
@@ -527,9 +527,7 @@ namespace SnapMgrCoreClient
             {
                 sErrorOut = "StorageConnectionControl::RemoveStorageSettings An error occured while processing RemoveStorageSettings request" + ex.ToString();
                 SmExceptionHandler.ProcessSmError("StorageConnectionControl::RemoveStorageSettings An error occured while processing RemoveStorageSettings request", ex);
-                // Disposes this control when the call throws, so it must not be used after an
-                // exception here.
-                Dispose();
+                bRetValue = false;
             }
             finally
             {
@@ -572,8 +570,8 @@ namespace SnapMgrCoreClient
         }
 
         /// <summary>
-        /// Sends all additions and modifications in one request. The call fails outright only if
-        /// the service returns an error and no per-setting results. Otherwise each result is
+        /// Sends all additions and modifications in one request. The call fails outright if it
+        /// throws, or if no per-setting results come back. Otherwise each result is
         /// checked: error 901 (no eligible SAN LIFs) shows a warning and does not fail the save;
         /// any other error marks that name in htFailedSettings and returns false.
         /// </summary>
@@ -647,6 +645,7 @@ namespace SnapMgrCoreClient
                     }
                     else
                     {
+                        bRetValue = false;
                         sError = "StorageConnectionControl::SaveModifySettings  Proxy Call Failed response.Result.SDError  =  " + response.Result.Message;
                         LogUtility.WriteLog(String.Format("StorageConnectionControl::SaveModifySettings  Proxy Call Failed response.Result.SDError  =  " + response.Result.Message));
                     }
@@ -654,6 +653,7 @@ namespace SnapMgrCoreClient
             }
             catch (System.Exception ex)
             {
+                bRetValue = false;
                 sError = "An error occured while processing SDSetStorageConnection request" + ex.ToString();
                 SmExceptionHandler.ProcessSmError("An error occured while processing SDSetStorageConnection request", ex);
             }
@@ -965,12 +965,15 @@ namespace SnapMgrCoreClient
                     }
                     else
                     {
-                        // After a successful step the current rows become the new baseline, so the
+                        // After successful removes the removed names leave the baseline, so the
                         // next save compares against what the service now holds.
-                        OrigStorageData.Clear();
-                        foreach(DataRow r in StorageData.Rows)
+                        foreach (Settings setRemoved in listRemove)
                         {
-                            OrigStorageData.ImportRow(r);
+                            DataRow r = OrigStorageData.Rows.Find(setRemoved.Server);
+                            if (r != null)
+                            {
+                                OrigStorageData.Rows.Remove(r);
+                            }
                         }
                     }
                 }
