@@ -37,7 +37,8 @@ namespace SnapMgrCoreClient
 
         Hashtable htCheckStatus = new Hashtable();
         /// <summary>
-        /// True after ConstructPaths unless some row's validation produced error text.
+        /// True after ConstructPaths unless some row's validation produced error text or a chosen
+        /// destination was rejected.
         /// </summary>
         public bool bValidatedPass = true;
         private bool bSnapshotAdded;
@@ -420,11 +421,11 @@ namespace SnapMgrCoreClient
             {
                 string sDestinationFile = "";
 
-                // A file gets a row only when its name ends in "xml" (case-sensitive) or ".vhdx"
-                // (any case). It is then classed in this order: "Virtual Machines" in the path
+                // A file gets a row only when its name ends in "xml" (case-sensitive), ".vhd" or
+                // ".vhdx" (any case). It is then classed in this order: "Virtual Machines" in the path
                 // gives a config row, "Snapshots" gives the single snapshot row, and anything else
                 // gives a disk row.
-                if (sourceFile.EndsWith("xml") || sourceFile.ToLower().EndsWith(".vhdx"))
+                if (sourceFile.EndsWith("xml") || sourceFile.ToLower().EndsWith(".vhd") || sourceFile.ToLower().EndsWith(".vhdx"))
                 {
                     if (sourceFile.Contains("Virtual Machines"))
                     {
@@ -491,7 +492,10 @@ namespace SnapMgrCoreClient
                 // An empty result means GetDestinationPath has already shown its message. The loop
                 // stops here, so later rows keep their previous destination and are not validated.
                 if (sDestPath.Equals(""))
+                {
+                    bValidatedPass = false;
                     break;
+                }
 
                 ValidatePaths(sSourcePath, sDestPath, dtRow["FileType"].ToString(), out sErrorString);
 
