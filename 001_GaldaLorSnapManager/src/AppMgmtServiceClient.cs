@@ -96,6 +96,7 @@ namespace GaldaLor.SnapManager
                 {
                     this.channelFactory.Credentials.UserName.UserName = server.UserName;
                     this.channelFactory.Credentials.UserName.Password = server.PassWord;
+                    this.channelFactory.Credentials.Windows.ClientCredential = new System.Net.NetworkCredential(server.UserName, server.PassWord);
                 }
 
                 foreach (var op in this.channelFactory.Endpoint.Contract.Operations)

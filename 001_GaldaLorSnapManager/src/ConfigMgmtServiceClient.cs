@@ -95,6 +95,7 @@ namespace GaldaLor.SnapManager
                     // these extra attributes are only meant for logon/log-off domains
                     channelFactory.Credentials.UserName.UserName = server.UserName;
                     channelFactory.Credentials.UserName.Password = server.PassWord;
+                    channelFactory.Credentials.Windows.ClientCredential = new System.Net.NetworkCredential(server.UserName, server.PassWord);
                 }
                 
                 // raise the number of items allowed in a serialized object graph so that large messages can be exchanged with the web service

@@ -89,6 +89,7 @@ namespace GaldaLor.SnapManager
                 {
                     channelFactory.Credentials.UserName.UserName = server.UserName;
                     channelFactory.Credentials.UserName.Password = server.PassWord;
+                    channelFactory.Credentials.Windows.ClientCredential = new System.Net.NetworkCredential(server.UserName, server.PassWord);
                 }
 
                 /* Allow large contract list to be serialized */

@@ -92,6 +92,7 @@ namespace GaldaLor.SnapManager
                 {
                     channelFactory.Credentials.UserName.UserName = server.UserName;
                     channelFactory.Credentials.UserName.Password = server.PassWord;
+                    channelFactory.Credentials.Windows.ClientCredential = new System.Net.NetworkCredential(server.UserName, server.PassWord);
                 }
 
                 // Lifts the per-operation object-graph item limit so large result graphs can be

@@ -99,6 +99,7 @@ namespace GaldaLor.SnapManager
                 {
                     this.channelFactory.Credentials.UserName.UserName = server.UserName;
                     this.channelFactory.Credentials.UserName.Password = server.PassWord;
+                    this.channelFactory.Credentials.Windows.ClientCredential = new System.Net.NetworkCredential(server.UserName, server.PassWord);
                 }
 
 
