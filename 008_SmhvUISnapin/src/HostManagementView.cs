@@ -144,6 +144,18 @@ namespace SmhvUISnapin
             }
         }
 
+        protected override void OnShutdown(SyncStatus status)
+        {
+            if (nodeManagement != null)
+            {
+                nodeManagement.eventRefresh -= new HostManagementNode.RefreshDelegate(nodeManagement_eventRefresh);
+                nodeManagement.eventRefresh2 -= new HostManagementNode.RefreshDelegate2(nodeManagement_eventRefresh2);
+                nodeManagement.eventAddHost -= new HostManagementNode.AddHostRefreshDelegate(nodeManagement_eventAddHost);
+                nodeManagement.eventExpandNode -= new HostManagementNode.ExpandNodeDelegate(nodeManagement_eventExpandNode);
+            }
+            base.OnShutdown(status);
+        }
+
         void nodeManagement_eventRefresh()
         {
             try

@@ -42,6 +42,16 @@ namespace SmhvUISnapin
                 LogUtility.WriteLog("SMHVRestoreView  OnInitialize failed = " + exp.Message);
             }
         }
+
+        protected override void OnShutdown(SyncStatus status)
+        {
+            if (nodeRst != null)
+            {
+                nodeRst.eventRestoreRefresh -= new SMHVRestoreNode.RestoreRefreshDelegate(nodeRst_eventRestoreRefresh);
+            }
+            base.OnShutdown(status);
+        }
+
         void nodeRst_eventRestoreRefresh()
         {
             try

@@ -74,6 +74,16 @@ namespace SmhvUISnapin
             }
         }
 
+        protected override void OnShutdown(SyncStatus status)
+        {
+            SMJobsNode objectValue = base.ScopeNode as SMJobsNode;
+            if (objectValue != null)
+            {
+                objectValue.eventJobsRefresh -= new SMJobsNode.JobsRefreshDelegate(this.node_eventJobsRefresh);
+            }
+            base.OnShutdown(status);
+        }
+
         protected override void OnRefresh(AsyncStatus status)
         {
             this.Refresh();

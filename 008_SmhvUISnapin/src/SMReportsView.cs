@@ -15,8 +15,11 @@ namespace SmhvUISnapin
         protected SMReportsCtrl m_ctrlRoot;
         protected override void OnShutdown(SyncStatus status)
         {
-            ScopeNode objNode = this.ScopeNode; 
-
+            SMReportsNode objNode = (this.ScopeNode) as SMReportsNode;
+            if (objNode != null)
+            {
+                objNode.eventReportsRefresh -= new SMReportsNode.ReportsRefreshDelegate(node_eventReportsRefresh);
+            }
             base.OnShutdown(status);
         }
         protected override void OnInitialize(AsyncStatus status)
