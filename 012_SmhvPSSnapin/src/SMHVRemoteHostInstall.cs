@@ -290,6 +290,10 @@ namespace SmhvPSSnapin
 
 
 
+                InstallCompleted = false;
+                IsClusterHost = false;
+                HostNamesDictionary.Clear();
+                lstServerNames.Clear();
                 Queue = new Queue<object>();
 
                 #region to install one remote storage based on the ConfigureHost Option
