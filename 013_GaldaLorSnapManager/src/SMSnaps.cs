@@ -115,9 +115,9 @@ namespace GaldaLor.SnapManager
         /// <returns></returns>
         public static string SetVol(string lunpath, string replaceVolume)
         {
-            // Splits on '/', replaces the third segment and adds '/' after every segment, so the
-            // result always ends with '/'. For example, "/vol/vol1/lun1" with "vol2" gives
-            // "/vol/vol2/lun1/". Empty input or fewer than three segments gives an empty string.
+            // Splits on '/', replaces the third segment and joins the segments with '/'. For
+            // example, "/vol/vol1/lun1" with "vol2" gives "/vol/vol2/lun1". Empty input or fewer
+            // than three segments gives an empty string.
             string retVal = string.Empty;
             try
             {
@@ -133,6 +133,7 @@ namespace GaldaLor.SnapManager
                     retVal += s;
                     retVal += "/";
                 }
+                retVal = retVal.Substring(0, retVal.Length - 1);
             }
             catch (System.Exception)
             {
