@@ -17,7 +17,7 @@ namespace SnapManager.Tests
         }
 
         /// <summary>
-        /// The services OnStart hosts answer their 001 clients on localhost.
+        /// The services OnStart hosts answer their WCF clients on localhost.
         /// </summary>
         [Fact]
         public void StartedServicesAnswerTheirClients()

@@ -1,5 +1,5 @@
-// Message and data types 005's contracts and clients name but no file of 005 holds, in the generator's form,
-// with only the members 005's own code reads or sets.
+// Message and data types this proxy's contracts and clients name but no other file of it holds, in the generator's form,
+// with only the members the proxy's own code reads or sets.
 using SDServiceProxy.www.galdalor.com.SnapDrive.Common.v_1._0;
 
 namespace SDServiceProxy {

@@ -1,4 +1,4 @@
-// The discovered-snapshot data type 011, 013 and 014 name in this namespace, with the members they use.
+// The discovered-snapshot data type the backup engine, contracts and managers name in this namespace, with the members they use.
 using System;
 using SDServiceProxy.www.galdalor.com.SnapDrive.Common.v_1._0;
 

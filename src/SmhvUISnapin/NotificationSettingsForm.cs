@@ -5,7 +5,7 @@ using SnapMgrCoreResource;
 namespace SmhvUISnapin
 {
     /// <summary>
-    /// Notification settings of one host, edited in 015's NotificationSettingsCtrl and sent to
+    /// Notification settings of one host, edited in SnapMgrCoreClient's NotificationSettingsCtrl and sent to
     /// the host on OK.
     /// </summary>
     public class NotificationSettingsForm : HostSettingsForm

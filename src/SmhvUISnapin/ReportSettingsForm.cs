@@ -5,7 +5,7 @@ using SnapMgrCoreResource;
 namespace SmhvUISnapin
 {
     /// <summary>
-    /// Report directory of one host, edited in 015's ReportSettingsCtrl and sent to the host on
+    /// Report directory of one host, edited in SnapMgrCoreClient's ReportSettingsCtrl and sent to the host on
     /// OK.
     /// </summary>
     public class ReportSettingsForm : HostSettingsForm

@@ -40,7 +40,7 @@ namespace SmhvUISnapin
             rootNode.Children.Add(new SMReportsNode());
 
             this.RootNode = rootNode;
-            // The 015 delegators show their progress forms through this node.
+            // The SnapMgrCoreClient delegators show their progress forms through this node.
             ScopeNodeAccessor.RootNode = rootNode;
         }
     }

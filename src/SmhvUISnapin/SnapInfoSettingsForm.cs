@@ -5,7 +5,7 @@ using SnapMgrCoreResource;
 namespace SmhvUISnapin
 {
     /// <summary>
-    /// SnapInfo directory of one host, edited in 015's SnapInfoSettingsCtrl and sent to the host
+    /// SnapInfo directory of one host, edited in SnapMgrCoreClient's SnapInfoSettingsCtrl and sent to the host
     /// on OK.
     /// </summary>
     public class SnapInfoSettingsForm : HostSettingsForm

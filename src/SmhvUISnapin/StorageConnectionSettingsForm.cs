@@ -4,7 +4,7 @@ using SnapMgrCoreClient;
 namespace SmhvUISnapin
 {
     /// <summary>
-    /// Storage connections of one host, edited in 015's StorageConnectionControl and saved to the
+    /// Storage connections of one host, edited in SnapMgrCoreClient's StorageConnectionControl and saved to the
     /// host on OK. A load or save error is shown in a message box.
     /// </summary>
     public class StorageConnectionSettingsForm : HostSettingsForm

@@ -1,4 +1,4 @@
-// Stand-in for the DevExpress editor settings objects (repository items) that 015 and 008 set.
+// Stand-in for the DevExpress editor settings objects (repository items) that the client controls (SnapMgrCoreClient) and the snap-in (SmhvUISnapin) set.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -1,4 +1,4 @@
-// Stand-in for the DevExpress WinForms utility types (appearance, images, menus, look-and-feel) that 015 and 008 call.
+// Stand-in for the DevExpress WinForms utility types (appearance, images, menus, look-and-feel) that the client controls (SnapMgrCoreClient) and the snap-in (SmhvUISnapin) call.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

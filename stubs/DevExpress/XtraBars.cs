@@ -1,4 +1,4 @@
-// Stand-in for the DevExpress bar manager and popup menu that 015 and 008 use for context menus.
+// Stand-in for the DevExpress bar manager and popup menu that the client controls (SnapMgrCoreClient) and the snap-in (SmhvUISnapin) use for context menus.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

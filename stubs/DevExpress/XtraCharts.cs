@@ -1,4 +1,4 @@
-// Stand-in for the DevExpress chart control of the 008 dashboard: draws each series' points as bars with their values.
+// Stand-in for the DevExpress chart control of the snap-in's dashboard: draws each series' points as bars with their values.
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// Stand-in for the DevExpress XtraEditors controls that 015 and 008 call, each on a plain Windows Forms control.
+// Stand-in for the DevExpress XtraEditors controls that the client controls (SnapMgrCoreClient) and the snap-in (SmhvUISnapin) call, each on a plain Windows Forms control.
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

@@ -1,4 +1,4 @@
-// Stand-in for the DevExpress grid that 015 and 008 bind to data: a Windows Forms data grid view showing the DataSource rows in the view's columns.
+// Stand-in for the DevExpress grid that the client controls (SnapMgrCoreClient) and the snap-in (SmhvUISnapin) bind to data: a Windows Forms data grid view showing the DataSource rows in the view's columns.
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// Stand-in for the DevExpress navigation bar and tabbed MDI types that 008 declares.
+// Stand-in for the DevExpress navigation bar and tabbed MDI types that the snap-in declares.
 using System.ComponentModel;
 using System.Windows.Forms;
 

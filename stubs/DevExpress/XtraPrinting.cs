@@ -1,4 +1,4 @@
-// Stand-in for the DevExpress printing system and print control with which 015 SMReportForm shows a report's text and bookmarks.
+// Stand-in for the DevExpress printing system and print control with which SnapMgrCoreClient's SMReportForm shows a report's text and bookmarks.
 using System;
 using System.Collections.ObjectModel;
 using System.ComponentModel;

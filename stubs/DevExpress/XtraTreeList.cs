@@ -1,4 +1,4 @@
-// Stand-in for the DevExpress tree list that 015 and 008 fill with nodes: a Windows Forms tree view whose nodes show their column values.
+// Stand-in for the DevExpress tree list that the client controls (SnapMgrCoreClient) and the snap-in (SmhvUISnapin) fill with nodes: a Windows Forms tree view whose nodes show their column values.
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

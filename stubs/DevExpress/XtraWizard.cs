@@ -1,4 +1,4 @@
-// Stand-in for the DevExpress wizard control that the 015 wizards page through: pages, buttons, paging events.
+// Stand-in for the DevExpress wizard control that the SnapMgrCoreClient wizards page through: pages, buttons, paging events.
 using System;
 using System.Collections.ObjectModel;
 using System.ComponentModel;

@@ -12,7 +12,7 @@ namespace GaldaLor.SnapManager
     [ServiceBehavior(InstanceContextMode = InstanceContextMode.PerSession, ConcurrencyMode = ConcurrencyMode.Reentrant)]
     public class SmPolicyManagementService : SmServiceProvider, ISmPolicyManagementService
     {
-        // Each call is handed to the 014 PolicyManager.
+        // Each call is handed to the PolicyManager.
         private PolicyManager policyManager = new PolicyManager();
 
         public SmCreatePolicyResponse CreatePolicy(SmCreatePolicyRequest request)
