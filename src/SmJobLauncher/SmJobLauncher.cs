@@ -138,13 +138,13 @@ namespace SmJobLauncher
             {
                 string errMsg = string.Format("An error occured while executing SnapManager backup job.\nJob: {0}\nDetails: {1}", commandLine, SnapMgrHelper.SmExceptionHandler.FormatEx(exception));
                 // Source "SnapMgrServiceHost", event id 106, category 3.
-                System.Diagnostics.EventLog.WriteEntry("SnapMgrServiceHost", errMsg, System.Diagnostics.EventLogEntryType.Error, 106, 3);
+                System.Diagnostics.EventLog.WriteEntry("SnapMgrServiceHost", errMsg, System.Diagnostics.EventLogEntryType.Error, (int)GaldaLor.SnapManager.EventLogMsgConstants.MSG_SNAPMANAGER_BACKUP_FAILED, (short)GaldaLor.SnapManager.EventLogMsgConstants.CAT_SMHV_SVCEVENT_BACKUP);
                 return -1;
             }
             catch
             {
                 string errMsg = string.Format("An unknown error occured while executing SnapManager backup job.\nJob: {0}", commandLine);
-                System.Diagnostics.EventLog.WriteEntry("SnapMgrServiceHost", errMsg, System.Diagnostics.EventLogEntryType.Error, 106, 3);
+                System.Diagnostics.EventLog.WriteEntry("SnapMgrServiceHost", errMsg, System.Diagnostics.EventLogEntryType.Error, (int)GaldaLor.SnapManager.EventLogMsgConstants.MSG_SNAPMANAGER_BACKUP_FAILED, (short)GaldaLor.SnapManager.EventLogMsgConstants.CAT_SMHV_SVCEVENT_BACKUP);
                 return -1;
             }
             return 0;

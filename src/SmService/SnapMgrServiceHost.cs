@@ -155,14 +155,14 @@ namespace GaldaLor.SnapManager
                 smReportManagementService.Start(null);
                 LogUtility.WriteLog("SnapManager Reportmanagment service started successfully");
 
-                string ver1 = string.Format("{0}.{1}.{2}", Assembly.GetExecutingAssembly().GetName().Version.Major, Assembly.GetExecutingAssembly().GetName().Version.Minor, Assembly.GetExecutingAssembly().GetName().Version.Build);
+                string version = string.Format("{0}.{1}.{2}", Assembly.GetExecutingAssembly().GetName().Version.Major, Assembly.GetExecutingAssembly().GetName().Version.Minor, Assembly.GetExecutingAssembly().GetName().Version.Build);
                 // Event 100 with the version marks a successful start; 101 below marks a failed
                 // start and 102 in OnStop marks the stop.
-                EventLogManager.GetEventLogManager().ReportEvent(EventLogEntryType.Information, 1, 100, ver1);
+                EventLogManager.GetEventLogManager().ReportEvent(EventLogEntryType.Information, EventLogMsgConstants.CAT_SMHV_SVCEXECSTATUS, EventLogMsgConstants.MSG_SNAPMANAGER_SVCSTART, version);
             }
             catch (Exception e)
             {
-                EventLogManager.GetEventLogManager().ReportEvent(EventLogEntryType.Error, 1, 101, e.Message);
+                EventLogManager.GetEventLogManager().ReportEvent(EventLogEntryType.Error, EventLogMsgConstants.CAT_SMHV_SVCEXECSTATUS, EventLogMsgConstants.MSG_SNAPMANAGER_SVCSTART_FAIL, e.Message);
                 LogUtility.WriteLog("OnStart failed " + e.Message);
                 // Rethrowing makes ServiceBase report the start as failed to the service control
                 // manager. Services started before the failure are not stopped here.
@@ -179,7 +179,7 @@ namespace GaldaLor.SnapManager
             LogUtility.WriteLog("SnapManager Reportmanagment OnStop is invoked");
             // Reported before any stop call runs. A Stop that throws ends OnStop before the
             // remaining stops.
-            EventLogManager.GetEventLogManager().ReportEvent(EventLogEntryType.Information, 1, 102, "SnapManager Service Stopped");
+            EventLogManager.GetEventLogManager().ReportEvent(EventLogEntryType.Information, EventLogMsgConstants.CAT_SMHV_SVCEXECSTATUS, EventLogMsgConstants.MSG_SNAPMANAGER_SVCSTOP, "SnapManager Service Stopped");
             // The host cache is stopped first: its poll calls the host registration service, and under Mono a
             // call to a host already closed is never answered, which kept the process up.
             HostCacheManager hostCacheMgr = HostCacheManager.GetUniqueInstance(SMCacheConstants.HostCacheManager);

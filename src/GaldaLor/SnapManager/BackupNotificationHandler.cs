@@ -45,7 +45,7 @@ namespace GaldaLor.SnapManager
                 string EventMessage = FormatMessage();
                 // Event id 104 marks a backup start. EndExecute uses 105 for success and 106 for
                 // failure.
-                EventLogManager.GetEventLogManager().ReportEvent(EventLogEntryType.Information, 3u, 104u, EventMessage);
+                EventLogManager.GetEventLogManager().ReportEvent(EventLogEntryType.Information, EventLogMsgConstants.CAT_SMHV_SVCEVENT_BACKUP, EventLogMsgConstants.MSG_SNAPMANAGER_BACKUP_STARTED, EventMessage);
             }
 
             catch (Exception ex)
@@ -84,7 +84,7 @@ namespace GaldaLor.SnapManager
 
                 if (!String.IsNullOrEmpty(message))
                 {
-                    EventLogManager.GetEventLogManager().ReportEvent(EventLogEntryType.Error, 3u, 106u, message);
+                    EventLogManager.GetEventLogManager().ReportEvent(EventLogEntryType.Error, EventLogMsgConstants.CAT_SMHV_SVCEVENT_BACKUP, EventLogMsgConstants.MSG_SNAPMANAGER_BACKUP_FAILED, message);
                 }
                 SendEmailNotification(false);
             }
@@ -108,7 +108,7 @@ namespace GaldaLor.SnapManager
             try
             {
                 String EventMessage_local = FormatFinalMessage(System.String.Empty, false);
-                EventLogManager.GetEventLogManager().ReportEvent(EventLogEntryType.Information, 3u, 105u, EventMessage_local);
+                EventLogManager.GetEventLogManager().ReportEvent(EventLogEntryType.Information, EventLogMsgConstants.CAT_SMHV_SVCEVENT_BACKUP, EventLogMsgConstants.MSG_SNAPMANAGER_BACKUP_COMPLETED, EventMessage_local);
                 if (!SnapMgrHelper.SMConfigData.NotificationOnlyWhenOPFails)
                 {
                     SendEmailNotification(true);
@@ -221,10 +221,10 @@ namespace GaldaLor.SnapManager
             {
                 SmStatus status = SmStatus.eSuccess;
                 // Event ids match the event-log entries: 105 for success, 106 for failure.
-                uint event_id = 105u;
+                uint event_id = EventLogMsgConstants.MSG_SNAPMANAGER_BACKUP_COMPLETED;
                 if (bFailed)
                 {
-                    event_id = 106u;
+                    event_id = EventLogMsgConstants.MSG_SNAPMANAGER_BACKUP_FAILED;
                     status = SmStatus.eError;
                 }
 

@@ -23,7 +23,7 @@ namespace GaldaLor.SnapManager
         /// Reset to 118 and Error at the start of every result, so nothing carries over from an
         /// earlier response.
         /// </summary>
-        uint eventId = 118; // ID for the event if delete is failed. 
+        uint eventId = EventLogMsgConstants.MSG_SNAPMANAGER_SNAP_DELETE_FAILED; // ID for the event if delete is failed. 
         uint eventCat = 3;
 
         public DeleteNotificationHandler(SmContext scontext)
@@ -48,7 +48,7 @@ namespace GaldaLor.SnapManager
 
                     // Every request is logged on its own; an exception in one stops the loop and
                     // the later requests are not reported.
-                    EventLogManager.GetEventLogManager().ReportEvent(EventLogEntryType.Information, eventCat, 120, message); // Event:120--> Delete Started
+                    EventLogManager.GetEventLogManager().ReportEvent(EventLogEntryType.Information, eventCat, EventLogMsgConstants.MSG_SNAPMANAGER_SNAPDELETEP_STARTED, message); // Event:120--> Delete Started
 
                     LogManager.Log(message);
 
@@ -100,7 +100,7 @@ namespace GaldaLor.SnapManager
         private void LogResultEvent(SmDeleteSnapResponse deleteResponse)
         {
             etype = EventLogEntryType.Error;
-            eventId = 118;// Event:118--> Delete Failed
+            eventId = EventLogMsgConstants.MSG_SNAPMANAGER_SNAP_DELETE_FAILED;// Event:118--> Delete Failed
             string message = "";
             if (deleteResponse != null)
             {
@@ -113,7 +113,7 @@ namespace GaldaLor.SnapManager
                 else
                 {
                     message = String.Format("{0}{1}", " Snapshot " + deleteResponse.SnapName + " deleted.  status : ", deleteResponse.Result._message);
-                    EventLogManager.GetEventLogManager().ReportEvent(EventLogEntryType.Information, eventCat, 119, message); // Event:119 --> Delete completed
+                    EventLogManager.GetEventLogManager().ReportEvent(EventLogEntryType.Information, eventCat, EventLogMsgConstants.MSG_SNAPMANAGER_SNAP_DELETE_COMPLETED, message); // Event:119 --> Delete completed
                     LogManager.Log(message);
                     // Returns early so the shared failure report below is written only for
                     // failures.

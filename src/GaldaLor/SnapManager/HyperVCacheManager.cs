@@ -15,8 +15,8 @@ namespace GaldaLor.SnapManager
     /// </summary>
     public class HyperVCacheManager : SMCacheManager
     {
-        private const uint SdUtilityFailedEventId = 2;
-        private const uint SystemEventCategory = 122;
+        private const uint SystemEventCategory = 2;
+        private const uint SdUtilityFailedEventId = 122;
 
         private static HyperVCacheManager uniqueInstance = null;
         private StateNotificationManager stateNotificationManager = null;
@@ -570,9 +570,7 @@ namespace GaldaLor.SnapManager
 
             if ((pd = e.NewEvent.Properties["TargetInstance"]) != null)
             {
-                ManagementBaseObject mbo = pd.Value as ManagementBaseObject;
-
-                return mbo;
+                return pd.Value as ManagementBaseObject;
             }
 
             return null;
@@ -584,14 +582,14 @@ namespace GaldaLor.SnapManager
             LogManager.Log("Snapdrive VM enumeration failed.");
             var msg = "Snapdrive VM enumeration failed. Error : " + smr._message;
             LogManager.Log(msg);
-            EventLogManager.GetEventLogManager().ReportEvent(EventLogEntryType.Error, SdUtilityFailedEventId, SystemEventCategory, msg);
+            EventLogManager.GetEventLogManager().ReportEvent(EventLogEntryType.Error, SystemEventCategory, SdUtilityFailedEventId, msg);
         }
 
         private void LogEnumError(string message)
         {
             var msg = "VM enumeration failed. Error : " + message;
             LogManager.Log(msg);
-            EventLogManager.GetEventLogManager().ReportEvent(EventLogEntryType.Error, SdUtilityFailedEventId, SystemEventCategory, msg);
+            EventLogManager.GetEventLogManager().ReportEvent(EventLogEntryType.Error, SystemEventCategory, SdUtilityFailedEventId, msg);
         }
 
         #endregion

@@ -44,8 +44,8 @@ namespace GaldaLor.SnapManager
                     // SendAutoSupport reuses 108 and 109, so these numbers should stay the same in
                     // both places.
                     EventLogManager.GetEventLogManager().ReportEvent(EventLogEntryType.Information,
-                        4u,
-                            107u,
+                        EventLogMsgConstants.CAT_SMHV_SVCEVENT_RESTORE,
+                            EventLogMsgConstants.MSG_SNAPMANAGER_RESTORE_STARTED,
                             output);
                 }
             }
@@ -79,8 +79,8 @@ namespace GaldaLor.SnapManager
                     string baseMessage = "\nVM details\n";
                     string output = FormatMessage(baseMessage);
                     EventLogManager.GetEventLogManager().ReportEvent(EventLogEntryType.Error,
-                        4u,
-                            109u,
+                        EventLogMsgConstants.CAT_SMHV_SVCEVENT_RESTORE,
+                            EventLogMsgConstants.MSG_SNAPMANAGER_RESTORE_FAILED,
                             fault.Message + output);
 
                     // Mail and the support message are sent only after the error event has been
@@ -112,8 +112,8 @@ namespace GaldaLor.SnapManager
                     string baseMessage = "\nFollowing virtual machine has been restored as part of this restore operation\n";
                     string output = FormatMessage(baseMessage);
                     EventLogManager.GetEventLogManager().ReportEvent(EventLogEntryType.Information,
-                        4u,
-                            108u,
+                        EventLogMsgConstants.CAT_SMHV_SVCEVENT_RESTORE,
+                            EventLogMsgConstants.MSG_SNAPMANAGER_RESTORE_COMPLETED,
                             output);
                     // When mail is limited to failed operations, a successful restore sends no
                     // e-mail, but the support message is still sent.
@@ -163,11 +163,11 @@ namespace GaldaLor.SnapManager
             try
             {
                 SmStatus smStatus = SmStatus.eSuccess;
-                uint eventId = 108u;
+                uint eventId = EventLogMsgConstants.MSG_SNAPMANAGER_RESTORE_COMPLETED;
                 string baseMessage = String.Empty;
                 if (bFailed)
                 {
-                    eventId = 109u;
+                    eventId = EventLogMsgConstants.MSG_SNAPMANAGER_RESTORE_FAILED;
                     smStatus = SmStatus.eError;
                 }
                 else
