@@ -56,7 +56,7 @@ namespace SmhvPSSnapin
                 SocketError errorCode = SocketError.Success;
                 // Resolves the given name or address through the helper; any non-empty error
                 // message aborts before a registration request is built.
-                string hostName1 = RemoteHostMgmtHelper.GetHostName(hostName, ref strErrMessage, ref errorCode);
+                string resolvedHostName = RemoteHostMgmtHelper.GetHostName(hostName, ref strErrMessage, ref errorCode);
                 if (!string.IsNullOrEmpty(strErrMessage))
                 {
                     LogUtility.WriteLog("SMHVAddHsot error -" + strErrMessage);
@@ -66,7 +66,7 @@ namespace SmhvPSSnapin
                 
                 // The resolved name replaces the user's input, so the registered host carries the
                 // resolved name rather than what was typed.
-                hostName = hostName1;
+                hostName = resolvedHostName;
                 WriteObject(AddHostToUnProtectedResource());
                
                 WriteDebug(string.Format("Process ended successfully", cmdletName));

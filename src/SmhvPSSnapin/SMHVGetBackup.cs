@@ -601,15 +601,15 @@ namespace SmhvPSSnapin
                     {
                         this.WriteVerbose("Looking the unprotected resources");
                         LogUtility.WriteLog("Looking the unprotected resources");
-                        SnapMgrCoreClient.SMGetVMsFromBackupCommand magtdata2 = new SnapMgrCoreClient.SMGetVMsFromBackupCommand(snapManagerServer);
-                        magtdata2.Host = server;
+                        SnapMgrCoreClient.SMGetVMsFromBackupCommand getVMsCommand = new SnapMgrCoreClient.SMGetVMsFromBackupCommand(snapManagerServer);
+                        getVMsCommand.Host = server;
                         WriteDebug("Invoking the command to get VMs from backup...");
                         LogUtility.WriteLog("Invoking the command to get VMs from backup...");
-                        if (magtdata2.Execute())
+                        if (getVMsCommand.Execute())
                         {
-                            WriteDebug("Number of VMs:  " + magtdata2.VMs.Count);
-                            LogUtility.WriteLog("Number of VMs:  " + magtdata2.VMs.Count);
-                            foreach (SmObject vmElement in magtdata2.VMs)
+                            WriteDebug("Number of VMs:  " + getVMsCommand.VMs.Count);
+                            LogUtility.WriteLog("Number of VMs:  " + getVMsCommand.VMs.Count);
+                            foreach (SmObject vmElement in getVMsCommand.VMs)
                             {
                                 if ((!String.IsNullOrEmpty(strResourceName) && (vmElement.Name.ToLower() == strResourceName.ToLower()))
                                     || ((!String.IsNullOrEmpty(strResourceId)) && (vmElement.Id.ToLower() == strResourceId.ToLower())))
@@ -624,8 +624,8 @@ namespace SmhvPSSnapin
                         }
                         else
                         {
-                            WriteDebug("Command Failed, Result " + magtdata2.ErrStr);
-                            LogUtility.WriteLog("Command Failed, Result " + magtdata2.ErrStr);
+                            WriteDebug("Command Failed, Result " + getVMsCommand.ErrStr);
+                            LogUtility.WriteLog("Command Failed, Result " + getVMsCommand.ErrStr);
                         }
                     }
 

@@ -67,9 +67,9 @@ namespace SmhvPSSnapin
                 List<string> strLog = null;
 
                 //Validating the Input.
-                bool ValidateInput1 = ValidateInput(out strLog);
+                bool bValidInput = ValidateInput(out strLog);
 
-                if (!ValidateInput1)
+                if (!bValidInput)
                 {
                     SnapMgrResourceAccessor.GetString(MessageConstants.INPUT_INVALID);
                     GaldaLor.SnapManager.LogUtility.WriteLog(SnapMgrResourceAccessor.GetString(MessageConstants.INPUT_INVALID));

@@ -155,10 +155,10 @@ namespace SmhvPSSnapin
 
             LicenseStatus status = null;
 
-            string strMessage = string.Format("SMHVPSSnapIn.log");
-            LogUtility.GetUniqueInstance(strMessage);
+            string logFile = string.Format("SMHVPSSnapIn.log");
+            LogUtility.GetUniqueInstance(logFile);
             // use public property to set
-            LogUtility.GetUniqueInstance(strMessage).ApplogLevel = System.Diagnostics.TraceLevel.Verbose;
+            LogUtility.GetUniqueInstance(logFile).ApplogLevel = System.Diagnostics.TraceLevel.Verbose;
             List<Task<RemoteHost>> cultureDetectionTasks = null;
             try
             {

@@ -553,9 +553,9 @@ namespace SmhvPSSnapin
                 // The event is created before the create operation starts, because
                 // SetOperationStatus calls Set on it when the operation is done or has failed.
                 manualEvent = new ManualResetEvent(false);               
-                ProtectionCreateOperation snapshotOp = new ProtectionCreateOperation("localhost", m_group);
-                ProtectionGroupCreateDelegator snapshotThread = new ProtectionGroupCreateDelegator(this, snapshotOp);
-                snapshotThread.Start();
+                ProtectionCreateOperation protectionCreateOperation = new ProtectionCreateOperation("localhost", m_group);
+                ProtectionGroupCreateDelegator protectionGroupCreateDelegator = new ProtectionGroupCreateDelegator(this, protectionCreateOperation);
+                protectionGroupCreateDelegator.Start();
                 manualEvent.WaitOne();
 
                 // The object is built from the local group after creation has reported success. It

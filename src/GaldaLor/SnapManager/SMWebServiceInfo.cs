@@ -141,30 +141,30 @@ namespace GaldaLor.SnapManager
         /// <returns>Local eWebServiceVersion corresponding remote Version</returns>
         public static eWebServiceVersion ToeWebServiceVersion(uint iVersion)
         {
-            eWebServiceVersion ePathSeparator = eWebServiceVersion.eWebServiceVersion_10;
+            eWebServiceVersion eVersion = eWebServiceVersion.eWebServiceVersion_10;
 
             if (10 == iVersion)
             {
-                ePathSeparator = eWebServiceVersion.eWebServiceVersion_10;
+                eVersion = eWebServiceVersion.eWebServiceVersion_10;
             }
             else if (11 == iVersion)
             {
-                ePathSeparator = eWebServiceVersion.eWebServiceVersion_11;
+                eVersion = eWebServiceVersion.eWebServiceVersion_11;
             }
             else if (12 == iVersion)
             {
-                ePathSeparator = eWebServiceVersion.eWebServiceVersion_12;
+                eVersion = eWebServiceVersion.eWebServiceVersion_12;
             }
             else if (13 == iVersion)
             {
-                ePathSeparator = eWebServiceVersion.eWebServiceVersion_13;
+                eVersion = eWebServiceVersion.eWebServiceVersion_13;
             }
             else if (14 == iVersion)
             {
-                ePathSeparator = eWebServiceVersion.eWebServiceVersion_14;
+                eVersion = eWebServiceVersion.eWebServiceVersion_14;
             }
 
-            return ePathSeparator;
+            return eVersion;
         }
         /// <summary>
         /// Public interface to check whether version provider is ready to use

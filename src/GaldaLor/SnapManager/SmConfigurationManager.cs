@@ -136,7 +136,7 @@ namespace GaldaLor.SnapManager
                             ConfigMgmtServiceClient mgr2 = ConfigMgmtServiceClientFactory.CreateInstance(client);
                             IConfigManagementServiceChannel channel = mgr2.channel;
 
-                            SmSetReportSettingsResponse reportReq = channel.SetReportSettings(request1);
+                            SmSetReportSettingsResponse reportResponse = channel.SetReportSettings(request1);
                             LogUtility.WriteLog(string.Format("ReplicateDataset host call done for cluster member = {0}", member));
                         }
                     }

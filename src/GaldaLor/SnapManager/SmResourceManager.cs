@@ -159,11 +159,11 @@ namespace GaldaLor.SnapManager
 
                     foreach (SmHost host in rsp.HostInfo.Hosts)
                     {
-                        SmGetUnProtectedResourceRequest protectedRequest = new SmGetUnProtectedResourceRequest();
-                        protectedRequest.SmHostInfo = host;
+                        SmGetUnProtectedResourceRequest unprotectedRequest = new SmGetUnProtectedResourceRequest();
+                        unprotectedRequest.SmHostInfo = host;
                         // Host is set to the host's own name on the registered-host object itself,
                         // not on a copy.
-                        protectedRequest.SmHostInfo.Host = protectedRequest.SmHostInfo.Name;
+                        unprotectedRequest.SmHostInfo.Host = unprotectedRequest.SmHostInfo.Name;
                         // GetHostResources if the host is not part of PG
                         try
                         {
@@ -171,7 +171,7 @@ namespace GaldaLor.SnapManager
                             // A null response from GetHostUnProtectedResourcesInfo would throw at
                             // ResourceInfo; that exception is caught by the per-host handler just
                             // below.
-                            resInfo = GetHostUnProtectedResourcesInfo(protectedRequest);
+                            resInfo = GetHostUnProtectedResourcesInfo(unprotectedRequest);
                             if (resInfo.ResourceInfo != null)
                             {
                                 response.ResourceInfo.AddRange(resInfo.ResourceInfo);
@@ -228,10 +228,10 @@ namespace GaldaLor.SnapManager
             List<SmObject> returnList = new List<SmObject>();
             Dictionary<string, SmObject> dict = new Dictionary<string, SmObject>();
             LogUtility.WriteLog("CreateUniqueUnprotectedVMResourceList called");
-            foreach (SmObject cur2Boolen in VmListFrombackup)
+            foreach (SmObject backupVm in VmListFrombackup)
             {
-                LogUtility.WriteLog(string.Format("unprotected resource from backup = {0}", cur2Boolen.Name));
-                dict[cur2Boolen.Id.ToLower()] = cur2Boolen;
+                LogUtility.WriteLog(string.Format("unprotected resource from backup = {0}", backupVm.Name));
+                dict[backupVm.Id.ToLower()] = backupVm;
             }
             foreach (SmObject obj in UnProtectedlist)
             {
@@ -485,19 +485,19 @@ namespace GaldaLor.SnapManager
 
                                         }
                                     }
-                                    foreach (SmObject cur2Boolean in vmListFromBackup)
+                                    foreach (SmObject backupVm in vmListFromBackup)
                                     {
                                         // Matching is by id, ignoring case, against all results
                                         // gathered so far, including those from earlier hosts.
-                                        bool exists = DoesVMResourceExist(response.ResourceInfo, cur2Boolean);
+                                        bool exists = DoesVMResourceExist(response.ResourceInfo, backupVm);
                                         if (!exists)
                                         {
-                                            LogManager.Log(string.Format("GetProtectionGroupResourceInfo found that resource = {0} id = {1} does not exist in the new dataset results, this could be because vm is deleted now from the system, so adding a dummy entry", cur2Boolean.Name, cur2Boolean.Id));
+                                            LogManager.Log(string.Format("GetProtectionGroupResourceInfo found that resource = {0} id = {1} does not exist in the new dataset results, this could be because vm is deleted now from the system, so adding a dummy entry", backupVm.Name, backupVm.Id));
                                             // Clones are marked, so the protection group's own
                                             // member objects keep their Dataholder.
-                                            SmObject cloneCur2Boolean = cur2Boolean.Clone() as SmObject;
-                                            cloneCur2Boolean.Dataholder = ApplicationTypeConstants.HYPERV_VM_DELETED;
-                                            response.ResourceInfo.Add(cloneCur2Boolean);
+                                            SmObject clonedVm = backupVm.Clone() as SmObject;
+                                            clonedVm.Dataholder = ApplicationTypeConstants.HYPERV_VM_DELETED;
+                                            response.ResourceInfo.Add(clonedVm);
                                         }
 
                                     }
