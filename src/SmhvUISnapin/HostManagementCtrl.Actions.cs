@@ -95,8 +95,7 @@ namespace SmhvUISnapin
       if (string.Compare(selectionObject.Type, ApplicationTypeConstants.CLUSTER, true) == 0) objectTypeStr = SnapMgrCoreResource.SnapMgrResourceAccessor.GetString(SnapMgrCoreResource.MessageConstants.IDS_CLUSTER);
       if (string.Compare(selectionObject.Type, ApplicationTypeConstants.PROTECTION_GROUP, true) == 0) objectTypeStr = SnapMgrCoreResource.SnapMgrResourceAccessor.GetString(SnapMgrCoreResource.MessageConstants.IDS_DATASET);
       if (string.Compare(selectionObject.Type, ApplicationTypeConstants.HYPERV_VM, true) == 0) objectTypeStr = SnapMgrCoreResource.SnapMgrResourceAccessor.GetString(SnapMgrCoreResource.MessageConstants.IDS_DATASET);
-      string retStr = string.Format("{0}- {1}", objectTypeStr, selectionObject.Name);
-      return retStr;
+      return string.Format("{0}- {1}", objectTypeStr, selectionObject.Name);
     }
 
     /// <summary>

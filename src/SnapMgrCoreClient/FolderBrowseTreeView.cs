@@ -148,14 +148,14 @@ namespace SnapMgrCoreClient
                         // Child folders reuse the computer node type but carry their own full
                         // path, which GetSelectedNodePath returns.
                         NodeData nodeDataDir = new NodeData(directoryInfo.DirectoryName, NodeType.e_ComputerNode, directoryInfo.FullPath);
-                        DevExpress.XtraTreeList.Nodes.TreeListNode node2 = AppendNode(new object[] { directoryInfo.DirectoryName }, treeListNode);
-                        node2.Tag = nodeDataDir;
+                        DevExpress.XtraTreeList.Nodes.TreeListNode folderNode = AppendNode(new object[] { directoryInfo.DirectoryName }, treeListNode);
+                        folderNode.Tag = nodeDataDir;
                         // Assigning appropriate image to the node.
-                        node2.SelectImageIndex = 2;
-                        node2.ImageIndex = 2;
+                        folderNode.SelectImageIndex = 2;
+                        folderNode.ImageIndex = 2;
                         // Set without looking ahead so every folder shows an expand button; a
                         // folder with no subfolders just expands to nothing.
-                        node2.HasChildren = true;
+                        folderNode.HasChildren = true;
                     }
                     this.EndUnboundLoad();
                 }
@@ -265,10 +265,8 @@ namespace SnapMgrCoreClient
         /// <returns>e.g. c:\</returns>
         public string GetFullPath(string pathSeparator)
         {
-            string path = String.Empty;
             DevExpress.XtraTreeList.Nodes.TreeListNode currentNode = this.FocusedNode;
-            path = GetFullPath(currentNode, pathSeparator);
-            return path;
+            return GetFullPath(currentNode, pathSeparator);
         }
 
         public void InitializeComponent()
@@ -435,19 +433,19 @@ namespace SnapMgrCoreClient
                 //Enumerating the hosts as Nodes
                 foreach (SmHost objHost in hostList)
                 {
-                    DevExpress.XtraTreeList.Nodes.TreeListNode node2 = null;
+                    DevExpress.XtraTreeList.Nodes.TreeListNode hostNode = null;
                     LogUtility.WriteLog(string.Format("Initialize called with hostName = {0}", objHost.Name));
                     //Setting the node data 
                     NodeData nodeData = new NodeData(objHost.Name, string.Empty, NodeType.e_ComputerNode);
 
                     //Adding host data to FolderBrowserTree control
-                    node2 = AppendNode(new object[] { objHost.Name }, null);
+                    hostNode = AppendNode(new object[] { objHost.Name }, null);
                     //Display host image on the node selection
-                    node2.Tag = nodeData;
+                    hostNode.Tag = nodeData;
                     // Assigning appropriate image to the node.
-                    node2.SelectImageIndex = 0;
-                    node2.ImageIndex = 0;
-                    node2.HasChildren = true;
+                    hostNode.SelectImageIndex = 0;
+                    hostNode.ImageIndex = 0;
+                    hostNode.HasChildren = true;
                 }
                 this.EndUnboundLoad();
             }
@@ -481,31 +479,31 @@ namespace SnapMgrCoreClient
                 //Enumerating the storage systems and their shares as Nodes
                 foreach (string nasStorage in htShares.Keys)
                 {
-                    DevExpress.XtraTreeList.Nodes.TreeListNode node2 = null;
+                    DevExpress.XtraTreeList.Nodes.TreeListNode storageNode = null;
                     //Setting the node data 
                     NodeData nodeData = new NodeData(nasStorage, NodeType.e_WindowsShare, nasStorage);
 
-                    node2 = AppendNode(new object[] { nasStorage }, null);
+                    storageNode = AppendNode(new object[] { nasStorage }, null);
                     //Display host image on the node selection
-                    node2.Tag = nodeData;
+                    storageNode.Tag = nodeData;
                     // Assigning appropriate image to the node.
-                    node2.SelectImageIndex = 0;
-                    node2.ImageIndex = 0;
-                    node2.HasChildren = true;
+                    storageNode.SelectImageIndex = 0;
+                    storageNode.ImageIndex = 0;
+                    storageNode.HasChildren = true;
 
                     List<string> shares = (List<string>)htShares[nasStorage];
                     foreach (string share in shares)
                     {
-                        DevExpress.XtraTreeList.Nodes.TreeListNode node3 = null;
+                        DevExpress.XtraTreeList.Nodes.TreeListNode shareNode = null;
                         // Each share node stores its UNC path, for example "\\filer1" plus "vol1"
                         // gives "\\filer1\vol1", which later expansion lists.
-                        NodeData nodeData2 = new NodeData(share, NodeType.e_WindowsShareStartFolder, nasStorage + "\\" + share);
-                        node3 = AppendNode(new object[] { share }, node2);
-                        node3.Tag = nodeData2;
+                        NodeData shareNodeData = new NodeData(share, NodeType.e_WindowsShareStartFolder, nasStorage + "\\" + share);
+                        shareNode = AppendNode(new object[] { share }, storageNode);
+                        shareNode.Tag = shareNodeData;
                         // Assigning appropriate image to the node.
-                        node3.SelectImageIndex = 2;
-                        node3.ImageIndex = 2;
-                        node3.HasChildren = true;
+                        shareNode.SelectImageIndex = 2;
+                        shareNode.ImageIndex = 2;
+                        shareNode.HasChildren = true;
                     }
                 }
                 this.EndUnboundLoad();

@@ -772,8 +772,7 @@ namespace SnapMgrCoreClient
             GroupTreeList.Nodes.Clear();//Remove the existing nodes
 
             // Get the protection groups grouped based on the host
-            List<SmObject> protectionGroupList = SmProtectionGroupManager.GetProtectionGroupMgr().GetProtectionGroupsGroupedBasedOnHost();
-            return protectionGroupList;
+            return SmProtectionGroupManager.GetProtectionGroupMgr().GetProtectionGroupsGroupedBasedOnHost();
         }
 
         /// <summary>

@@ -148,14 +148,14 @@ namespace SnapMgrCoreClient
         {
             try
             {
-                TreeListNode node2 = null;
-                node2 = this.GroupTreeList.AppendNode(new object[] { appType.Name }, node);
-                node2.Tag = appType;
+                TreeListNode appNode = null;
+                appNode = this.GroupTreeList.AppendNode(new object[] { appType.Name }, node);
+                appNode.Tag = appType;
                 // Image index 3 in SMHVImageList is used for application type nodes. The value is
                 // fixed here and does not come from ApplicationControlImages.
-                node2.SelectImageIndex = 3;
-                node2.ImageIndex = 3;
-                node2.HasChildren = true;
+                appNode.SelectImageIndex = 3;
+                appNode.ImageIndex = 3;
+                appNode.HasChildren = true;
             }
             catch (Exception exception)
             {
@@ -261,9 +261,9 @@ namespace SnapMgrCoreClient
             // GetProtectionGroupsGroupedBasedOnHost also clears the nodes, which is harmless here
             // because the tree was just cleared.
             this.hostobjectlist = this.GetProtectionGroupsGroupedBasedOnHost();
-            foreach (SmObject obj2 in this.hostobjectlist)
+            foreach (SmObject hostObject in this.hostobjectlist)
             {
-                this.AddNode(obj2, null);
+                this.AddNode(hostObject, null);
             }
             {
                 SMHostEnumCommand command = new SMHostEnumCommand(new SnapManagerServer(PortConstants.LOCALHOST, PortHelper.GetPortHelper().GetPort(PortConstants.LOCALHOST)));
@@ -273,8 +273,7 @@ namespace SnapMgrCoreClient
                     {
                         // Host names are matched ignoring case against hostobjectlist, so a host
                         // that already has protection groups is not listed twice.
-                        bool flag = this.CheckAlreadyAdded(host);
-                        if (!flag)
+                        if (!this.CheckAlreadyAdded(host))
                         {
                             this.AddNode(host, null);
                         }
@@ -285,27 +284,27 @@ namespace SnapMgrCoreClient
             // collection during the loop.
             foreach (TreeListNode node in this.GroupTreeList.Nodes)
             {
-                TreeListNode node2 = null;
+                TreeListNode unprotectedNode = null;
                 // The unprotected group gets an empty status cell. CustomDrawNodeCell also skips
                 // it, so no status icon is drawn for it.
-                node2 = this.GroupTreeList.AppendNode(new object[] { SnapMgrCoreResource.MessageConstants.IDS_UN_PROTECTED_PROTECTION_GROUP, ApplicationTypeConstants.PROTECTION_GROUP, "" }, node);
-                SmObject obj3 = new SmObject {
+                unprotectedNode = this.GroupTreeList.AppendNode(new object[] { SnapMgrCoreResource.MessageConstants.IDS_UN_PROTECTED_PROTECTION_GROUP, ApplicationTypeConstants.PROTECTION_GROUP, "" }, node);
+                SmObject unprotectedGroup = new SmObject {
                     Type = ApplicationTypeConstants.PROTECTION_GROUP,
                     Name = SnapMgrCoreResource.MessageConstants.IDS_UN_PROTECTED_PROTECTION_GROUP
                 };
-                node2.Tag = obj3;
-                this.ApplyNodeImage(node2, SMOperationStatus.OperationDone);
+                unprotectedNode.Tag = unprotectedGroup;
+                this.ApplyNodeImage(unprotectedNode, SMOperationStatus.OperationDone);
                 // Marked as having children so the expand button shows; the children come from a
                 // BeforeExpand subscriber.
-                node2.HasChildren = true;
+                unprotectedNode.HasChildren = true;
             }
         }
 
         private bool CheckAlreadyAdded(SmHost host)
         {
-            foreach (SmObject obj2 in this.hostobjectlist)
+            foreach (SmObject hostObject in this.hostobjectlist)
             {
-                if (obj2.Name.ToLower() == host.Name.ToLower())
+                if (hostObject.Name.ToLower() == host.Name.ToLower())
                 {
                     return true;
                 }
@@ -319,16 +318,16 @@ namespace SnapMgrCoreClient
             {
                 LogUtility.WriteLog("AddNode called with Name = " + grp.Name + " type = " + grp.Type);
                 TreeListNode node = null;
-                bool flag = true;
+                bool showStatus = true;
                 // Here the match is exact and case-sensitive, unlike the case-insensitive checks
                 // used when drawing cells.
                 if ((grp.Type == ApplicationTypeConstants.PROTECTION_GROUP) && (grp.Name == SnapMgrCoreResource.MessageConstants.IDS_UN_PROTECTED_PROTECTION_GROUP))
                 {
-                    flag = false;
+                    showStatus = false;
                 }
                 // Columns are HostName, Type, MountPoint. The third cell holds the status text
                 // "OK", or empty for the unprotected group.
-                node = this.GroupTreeList.AppendNode(new object[] { grp.Name, grp.Type, flag ? "OK" : "" }, nodeParent);
+                node = this.GroupTreeList.AppendNode(new object[] { grp.Name, grp.Type, showStatus ? "OK" : "" }, nodeParent);
                 node.Tag = grp;
                 this.ApplyNodeImage(node, SMOperationStatus.OperationDone);
                 // HasChildren is true only when Children is non-null, even if that list is empty.
@@ -338,9 +337,9 @@ namespace SnapMgrCoreClient
                 if (grp.Children != null)
                 {
                     node.HasChildren = true;
-                    foreach (SmObject obj2 in grp.Children)
+                    foreach (SmObject child in grp.Children)
                     {
-                        this.AddNode(obj2, node);
+                        this.AddNode(child, node);
                     }
                 }
             }
@@ -378,21 +377,21 @@ namespace SnapMgrCoreClient
             string machineName = op.MachineName;
             LogUtility.WriteLog("GetOperationTreeRootNode called with search string = " + machineName);
             TreeListNode node = this.GroupTreeList.FindNodeByFieldValue("HostName", machineName);
-            TreeListNode node1 = null;
+            TreeListNode groupNode = null;
             if (node == null)
             {
                 return null;
             }
-            foreach (TreeListNode node2 in node.Nodes)
+            foreach (TreeListNode child in node.Nodes)
             {
-                string strA = TreeListNodeHelper.NodeText(this.GroupTreeList, node2, "HostName");
+                string strA = TreeListNodeHelper.NodeText(this.GroupTreeList, child, "HostName");
                 if (string.Compare(strA, op.smMgmtGroup.Name, true) == 0)
                 {
-                    node1 = node2;
+                    groupNode = child;
                     break;
                 }
             }
-            return node1;
+            return groupNode;
         }
 
         private void GroupTreeList_CustomDrawEmptyArea(object sender, CustomDrawEmptyAreaEventArgs e)
@@ -415,7 +414,7 @@ namespace SnapMgrCoreClient
         /// </summary>
         private void ApplyNodeImage(TreeListNode node, SMOperationStatus status)
         {
-            int num = ApplicationControlImages.HOSTS;
+            int stateImageIndex = ApplicationControlImages.HOSTS;
             if (node.Tag is SmObject)
             {
                 SmObject tag = (SmObject) node.Tag;
@@ -423,7 +422,7 @@ namespace SnapMgrCoreClient
                 {
                     node.SelectImageIndex = ApplicationControlImages.HOSTS;
                     node.ImageIndex = ApplicationControlImages.HOSTS;
-                    node.StateImageIndex = num;
+                    node.StateImageIndex = stateImageIndex;
                 }
                 if (string.Compare(tag.Type, ApplicationTypeConstants.PROTECTION_GROUP, true) == 0)
                 {
@@ -437,20 +436,20 @@ namespace SnapMgrCoreClient
                     }
                     node.SelectImageIndex = ApplicationControlImages.DATASET;
                     node.ImageIndex = ApplicationControlImages.DATASET;
-                    node.StateImageIndex = num;
+                    node.StateImageIndex = stateImageIndex;
                     return;
                 }
                 if (tag.Type == ApplicationTypeConstants.EXCHANGE_STORAGE_GROUP)
                 {
                     node.SelectImageIndex = ApplicationControlImages.EXCHANGE;
                     node.ImageIndex = ApplicationControlImages.EXCHANGE;
-                    node.StateImageIndex = num;
+                    node.StateImageIndex = stateImageIndex;
                 }
                 else if (tag.Type == ApplicationTypeConstants.HYPERV_VM)
                 {
                     node.SelectImageIndex = ApplicationControlImages.VM;
                     node.ImageIndex = ApplicationControlImages.VM;
-                    node.StateImageIndex = num;
+                    node.StateImageIndex = stateImageIndex;
                 }
             }
         }
@@ -492,8 +491,7 @@ namespace SnapMgrCoreClient
             // Shared by UpdateResourceData and SetOperationIcon in effect: the group is found by
             // case-insensitive name among the direct children of the host node whose HostName cell
             // equals op.MachineName.
-            ResourceEnumOperation operation2 = operation;
-            TreeListNode operationRootNode = this.GetOperationRootNode(operation2);
+            TreeListNode operationRootNode = this.GetOperationRootNode(operation);
             if (operationRootNode == null)
             {
                 return;
@@ -501,14 +499,14 @@ namespace SnapMgrCoreClient
             // Existing children are cleared first, so a repeated enumeration replaces the VM list
             // instead of appending duplicates.
             operationRootNode.Nodes.Clear();
-            foreach (SmObject obj2 in operation2.SMchildobjects)
+            foreach (SmObject child in operation.SMchildobjects)
             {
                 // Each child is cast to SmHyperVVM without a null check. A child of any other type
-                // throws on obj3.Name.
-                SmHyperVVM obj3 = obj2 as SmHyperVVM;
+                // throws on vm.Name.
+                SmHyperVVM vm = child as SmHyperVVM;
                 TreeListNode node = null;
-                node = this.GroupTreeList.AppendNode(new object[] { obj3.Name, ApplicationTypeConstants.HYPERV_VM, "" }, operationRootNode);
-                node.Tag = obj3;
+                node = this.GroupTreeList.AppendNode(new object[] { vm.Name, ApplicationTypeConstants.HYPERV_VM, "" }, operationRootNode);
+                node.Tag = vm;
                 this.ApplyNodeImage(node, SMOperationStatus.OperationDone);
             }
         }
@@ -524,25 +522,25 @@ namespace SnapMgrCoreClient
             {
                 return;
             }
-            TreeListNode node2 = null;
+            TreeListNode groupNode = null;
             string groupName = op.smMgmtGroup.Name;
-            foreach (TreeListNode node3 in rootNode.Nodes)
+            foreach (TreeListNode child in rootNode.Nodes)
             {
                 // Assumes every direct child of a host node is tagged with an SmObject. A null tag
                 // would throw on tag.Type.
-                SmObject tag = (SmObject) node3.Tag;
+                SmObject tag = (SmObject) child.Tag;
                 LogUtility.WriteLog("SetOperationIcon called and obj.type = " + tag.Type + " name = " + tag.Name);
                 if ((tag.Type.ToLower() == ApplicationTypeConstants.PROTECTION_GROUP.ToLower()) && (tag.Name.ToLower() == groupName.ToLower()))
                 {
-                    node2 = node3;
+                    groupNode = child;
                     break;
                 }
             }
-            if (node2 == null)
+            if (groupNode == null)
             {
                 return;
             }
-            this.ApplyNodeImage(node2, op.OperationStatus);
+            this.ApplyNodeImage(groupNode, op.OperationStatus);
         }
 
         public void CallbackMessage(SMOperation operation, string sMachineName, string sMessage)

@@ -860,10 +860,7 @@ namespace SnapMgrCoreClient
                 String rootNodeToSearch = rOp.smMgmtGroup.Name;
                 LogUtility.WriteLog("GetOperationTreeRootNode called with search string = " + rootNodeToSearch);
 
-                ResourceEnumOperation regOp = (ResourceEnumOperation)op;
-
-                TreeListNode foundNode = FindNode(rootNodeToSearch);
-                return foundNode;
+                return FindNode(rootNodeToSearch);
                 
             }
             return null;

@@ -217,14 +217,14 @@ namespace SnapMgrCoreClient
         {
             try
             {
-                TreeListNode node1 = null;
-                node1 = GroupTreeList.AppendNode(new object[] { appType.Name }, node);
-                node1.Tag = appType;
+                TreeListNode appNode = null;
+                appNode = GroupTreeList.AppendNode(new object[] { appType.Name }, node);
+                appNode.Tag = appType;
 
 
-                node1.SelectImageIndex = 3;
-                node1.ImageIndex = 3;
-                node1.HasChildren = true;
+                appNode.SelectImageIndex = 3;
+                appNode.ImageIndex = 3;
+                appNode.HasChildren = true;
                 
             }
             catch (Exception generalException)

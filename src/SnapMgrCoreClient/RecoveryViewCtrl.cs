@@ -495,9 +495,7 @@ namespace SnapMgrCoreClient
                 LogUtility.WriteLog("GetOperationTreeRootNode called with search string = " + searchString);
 
                 
-                ResourceEnumOperation resEnumOp = (ResourceEnumOperation)op;
-                TreeListNode rootNode = FindNode(searchString);
-                return rootNode;
+                return FindNode(searchString);
             }
 
 

@@ -625,8 +625,7 @@ namespace SnapMgrCoreClient
         /// </summary>
         private bool AllSDWNodesSuccess()
         {
-            bool sucess = true;
-            return sucess;
+            return true;
         }
 
         /// <summary>

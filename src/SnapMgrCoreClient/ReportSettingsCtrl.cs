@@ -56,7 +56,7 @@ namespace SnapMgrCoreClient
 
         public bool CommitData()
         {
-            bool flag = false;
+            bool committed = false;
             Cursor current = Cursor.Current;
             try
             {
@@ -65,7 +65,7 @@ namespace SnapMgrCoreClient
             {
                 Cursor.Current = current;
             }
-            return flag;
+            return committed;
         }
 
         protected override void Dispose(bool disposing)
@@ -221,8 +221,7 @@ namespace SnapMgrCoreClient
                 LogUtility.WriteLog($"Exception caught in ReportSettingsCtrl.InitializeControls {fault.Message}");
                 // The fault message is rethrown as a plain Exception, so the caller gets the
                 // processed message and not the original exception type.
-                Exception exception2 = new Exception(fault.Message);
-                throw exception2;
+                throw new Exception(fault.Message);
             }
             Cursor.Current = current;
         }
@@ -243,7 +242,7 @@ namespace SnapMgrCoreClient
 
         public bool SetReportSettings()
         {
-            bool flag = true;
+            bool success = true;
             try
             {
                 this.ErrorProvider.SetError(this.ReportFolderTextEdit, "");
@@ -285,14 +284,14 @@ namespace SnapMgrCoreClient
                 // A save failure is shown as a critical error next to the field instead of being
                 // thrown. The caller only sees false.
                 this.ErrorProvider.SetError(this.ReportFolderTextEdit, fault.Message, ErrorType.Critical);
-                flag = false;
+                success = false;
             }
-            return flag;
+            return success;
         }
 
         public bool ValidateReportDirectoryPath()
         {
-            bool flag = true;
+            bool isValid = true;
             Cursor current = Cursor.Current;
             try
             {
@@ -340,14 +339,14 @@ namespace SnapMgrCoreClient
             catch (Exception exception)
             {
                 this.ErrorProvider.SetError(this.ReportFolderTextEdit, exception.Message, ErrorType.Critical);
-                flag = false;
+                isValid = false;
                 this.ReportFolderTextEdit.Focus();
             }
             finally
             {
                 Cursor.Current = current;
             }
-            return flag;
+            return isValid;
         }
 
         public SmHost ConfigurationHost

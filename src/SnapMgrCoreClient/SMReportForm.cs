@@ -363,13 +363,11 @@ namespace SnapMgrCoreClient
         /// </summary>
         private int IsNodeIncluded(ArrayList bookmarklist, BookmarkNode bookmarkNode)
         {
-            int index = 0;
             foreach (BookMarkList bmlist in bookmarklist)
             {
                 if (bmlist.Name == bookmarkNode.Text)
                 {
-                    index = bookmarklist.IndexOf(bmlist);
-                    return index;
+                    return bookmarklist.IndexOf(bmlist);
                 }
             }
 
@@ -723,29 +721,29 @@ namespace SnapMgrCoreClient
     /// </summary>
     public class BookMarkList
     {
-        private BookmarkNode node_Renamed;
-        private int page_Renamed;
-        private string name_Renamed;
+        private BookmarkNode node;
+        private int page;
+        private string name;
         public BookmarkNode Node
         {
-            get { return this.node_Renamed; }
-            set { this.node_Renamed = value; }
+            get { return this.node; }
+            set { this.node = value; }
         }
         public int Page
         {
-            get { return this.page_Renamed; }
-            set { this.page_Renamed = value; }
+            get { return this.page; }
+            set { this.page = value; }
         }
         public string Name
         {
-            get { return this.name_Renamed; }
-            set { this.name_Renamed = value; }
+            get { return this.name; }
+            set { this.name = value; }
         }
-        public BookMarkList(BookmarkNode node_Renamed, int page_Renamed, string name_Renamed)
+        public BookMarkList(BookmarkNode node, int page, string name)
         {
-            this.node_Renamed = node_Renamed;
-            this.page_Renamed = page_Renamed;
-            this.name_Renamed = name_Renamed;
+            this.node = node;
+            this.page = page;
+            this.name = name;
         }
     }
 }

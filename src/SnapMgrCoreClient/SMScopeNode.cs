@@ -190,8 +190,7 @@ namespace SnapMgrCoreClient
                 {
                     // Showing the form through the console parents it to the management console
                     // window.
-                    DialogResult result = SnapIn.Console.ShowDialog((Form)form);
-                    return result;
+                    return SnapIn.Console.ShowDialog(form);
                 }
             }
             catch (Exception ex)
