@@ -312,8 +312,7 @@ namespace SnapMgrCore
                 smGetStatusRqst.StorageVolumes.AddRange(storageVolumes);
 
                 ReplicationMgmtService replicationMgmtService = new ReplicationMgmtService(host);
-                Object SmGetSnapMirrorStatusResp =  replicationMgmtService.GetSnapMirrorStatus(smGetStatusRqst);
-                SmGetSnapMirrorStatusResponse smGetSnapMirrorStatusResponse = (SmGetSnapMirrorStatusResponse) SmGetSnapMirrorStatusResp;
+                SmGetSnapMirrorStatusResponse smGetSnapMirrorStatusResponse = replicationMgmtService.GetSnapMirrorStatus(smGetStatusRqst);
 
                 if (smGetSnapMirrorStatusResponse == null || smGetSnapMirrorStatusResponse.Status == null || smGetSnapMirrorStatusResponse.Status.Count == 0)
                 {

@@ -230,8 +230,7 @@ namespace SnapMgrHelper
             {
                 // There is no detailed counterpart for SmFault. FormatEx routes this type here
                 // too, so its output is the same in both modes.
-                string _strEx = FormatSMFault(ex.Detail);
-                formattedEx += _strEx;
+                formattedEx += FormatSMFault(ex.Detail);
             }
 
             return formattedEx;
@@ -512,8 +511,7 @@ namespace SnapMgrHelper
 
         public static SmFault ProcessError(Exception exception)
         {
-            SmFault smFault = ProcessError(exception, null);
-            return smFault;
+            return ProcessError(exception, null);
         }
 
         /// <summary>Returns SMH fault if known exception else unknown SMH fault instance(SMH framework).</summary>

@@ -73,9 +73,7 @@ namespace SnapMgrHelper
                 XmlSerializer xsSmSerialInfo = new XmlSerializer(typeof(T));
                 StringWriter xmlWriter = new StringWriter();
                 xsSmSerialInfo.Serialize(xmlWriter, obj);
-                string strSerial = xmlWriter.ToString();
-
-                return strSerial;
+                return xmlWriter.ToString();
             }
             catch (Exception exp)
             {
@@ -211,8 +209,7 @@ namespace SnapMgrHelper
 
                 using (TextReader sr = new StringReader(strXml))
                 {
-                    T obj = (T)ser.Deserialize(sr);
-                    return obj;
+                    return (T)ser.Deserialize(sr);
                 }
             }
             catch (Exception exp)

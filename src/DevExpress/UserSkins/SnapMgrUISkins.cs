@@ -12,9 +12,7 @@ namespace DevExpress.UserSkins
             get
             {
                 // Each read builds a fresh array, so callers' edits never persist.
-                string[] SkinInfo = new string[]{"BlueEx", "blueex."};
-
-                return SkinInfo;
+                return new string[]{"BlueEx", "blueex."};
             }
         }
     }

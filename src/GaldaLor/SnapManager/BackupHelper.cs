@@ -259,8 +259,7 @@ namespace GaldaLor.SnapManager
                 // Parsed with en-US for the same reason as in Format. The current time is returned
                 // on a missing value or a parse failure.
                 System.Globalization.CultureInfo provider = new System.Globalization.CultureInfo("en-US");
-                DateTime time = System.Convert.ToDateTime(kv.Value, provider);
-                return time;
+                return System.Convert.ToDateTime(kv.Value, provider);
             }
             catch (System.Exception ex)
             {   
@@ -766,9 +765,7 @@ namespace GaldaLor.SnapManager
         {
             try
             {
-                string timestring = timestamp.ToString("MM-dd-yyyy_HH.mm.ss");
-
-                return timestring;
+                return timestamp.ToString("MM-dd-yyyy_HH.mm.ss");
 
             }
             catch (System.Exception ex)
@@ -792,9 +789,7 @@ namespace GaldaLor.SnapManager
             try
             {
                 DateTime timestamp = GetTimeStamp(data);
-                string timestring = timestamp.ToString("MM-dd-yyyy_HH.mm.ss");
-
-                return timestring;
+                return timestamp.ToString("MM-dd-yyyy_HH.mm.ss");
 
             }
             catch (System.Exception ex)

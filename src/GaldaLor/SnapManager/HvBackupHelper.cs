@@ -20,8 +20,7 @@ namespace GaldaLor.SnapManager
             {
                 LogManager.Log("HvBackupHelper::GetVmListInfo-Enter");
                 HvVMInfo vMInfo = new HvVMInfo(lstVmInfo);
-                string str = SnapMgrHelper.SmSerializer.Serialize<HvVMInfo>(vMInfo);
-                return str;
+                return SnapMgrHelper.SmSerializer.Serialize<HvVMInfo>(vMInfo);
             }
             finally
             {
@@ -173,11 +172,9 @@ namespace GaldaLor.SnapManager
             try
             {
                 LogManager.Log("HvBackupHelper::GetVmInfo(HvVMInfo vmInfo)-Enter");
-                string strVmInfo = string.Empty;
                 if (vmInfo == null)
                     return string.Empty;
-                strVmInfo = SnapMgrHelper.SmSerializer.SerializeBinary<HvVMInfo>(vmInfo);
-                return strVmInfo;
+                return SnapMgrHelper.SmSerializer.SerializeBinary<HvVMInfo>(vmInfo);
             }
             catch (System.Exception ex)
             {
@@ -204,11 +201,9 @@ namespace GaldaLor.SnapManager
             try
             {
                 LogManager.Log("HvBackupHelper::GetVmInfo(string strVmInfo)-Enter");
-                HvVMInfo vmInfo = null;
                 if (string.IsNullOrEmpty(strVmInfo))
                     return null;
-                vmInfo = SnapMgrHelper.SmSerializer.DeSerializeBinary<HvVMInfo>(strVmInfo);
-                return vmInfo;
+                return SnapMgrHelper.SmSerializer.DeSerializeBinary<HvVMInfo>(strVmInfo);
             }
             catch (System.Exception ex)
             {

@@ -374,7 +374,7 @@ namespace GaldaLor.SnapManager
                      */
                     LogManager.LogReport(String.Format("Retrieving resource information for VM [{0}] ", smObject.Id), request.Context);
 
-                    SmHyperVVM vmRes = lstVms.Find(vm => ((SmObject)vm).Id == smObject.Id);
+                    SmHyperVVM vmRes = lstVms.Find(vm => vm.Id == smObject.Id);
 
                     string szRefreshedClusterVmOwner = "";
                     if (null != vmRes

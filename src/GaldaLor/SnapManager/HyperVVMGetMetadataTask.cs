@@ -140,8 +140,7 @@ namespace GaldaLor.SnapManager
             try
             {
                 // A null request or VMs list throws here and is turned into an empty description.
-                String strDescription = String.Format("Hyper-V get VM metadata task [Host: {0}]\n\n VMs: {1}", strHost, request.VMs.AsDelimitedString(", "));
-                return strDescription;
+                return String.Format("Hyper-V get VM metadata task [Host: {0}]\n\n VMs: {1}", strHost, request.VMs.AsDelimitedString(", "));
             }
             catch (Exception exc)
             {

@@ -264,8 +264,7 @@ namespace GaldaLor.SnapManager
             {
                 LogManager.Log("HyperVVssHelper::GetVssMetadataFile-Enter");
                 // For example, timestamp "T" gives "Vss__T.xml".
-                string filename = string.Format("Vss__{0}.xml", strBackupTimeStamp);
-                return filename;
+                return string.Format("Vss__{0}.xml", strBackupTimeStamp);
             }
             finally
             {
@@ -286,8 +285,7 @@ namespace GaldaLor.SnapManager
                 LogManager.Log("HyperVVssHelper::GetVssWriterMetadataFile-Enter");
                 // For example, timestamp "T" and writer "{id}" give "Vss__T_{id}.xml". The id is
                 // inserted as passed, braces included.
-                string filename = string.Format("Vss__{0}_{1}.xml", strBackupTimeStamp, strWriterId);
-                return filename;
+                return string.Format("Vss__{0}_{1}.xml", strBackupTimeStamp, strWriterId);
             }
             finally
             {
@@ -386,9 +384,7 @@ namespace GaldaLor.SnapManager
                 throw new Exception("CSV component name update failed. No of writer components before and after updation are different.");
             }
 
-            string updatedMetadata = xEleVssComponentMetadata.ToString();
-
-            return updatedMetadata;
+            return xEleVssComponentMetadata.ToString();
         }
 
         /// <summary>

@@ -1508,8 +1508,7 @@ namespace GaldaLor.SnapManager
                     "Msvm_VirtualSystemSettingData", "Msvm_SettingsDefineState",
                     null, null, null, null, false, null))
             {
-                ManagementObject setting = GetFirstObjectFromCollection(settingObjects);
-                return setting;
+                return GetFirstObjectFromCollection(settingObjects);
             }
         }
         public static ManagementObject GetPlannedVirtualMachine(string name, ManagementScope scope)

@@ -292,9 +292,7 @@ namespace GaldaLor.SnapManager
 
                 // The returned policy data is a new SmOperationData built from the policy
                 // properties, not the request data.
-                SmOperationData data = new SmOperationData(policy.PolicyProperties.Data);
-
-                return data;
+                return new SmOperationData(policy.PolicyProperties.Data);
             }
             catch (System.Exception ex)
             {

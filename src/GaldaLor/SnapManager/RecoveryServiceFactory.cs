@@ -60,8 +60,7 @@ namespace GaldaLor.SnapManager
                 // only at run time. The 'as' cast also gives null if the loaded type does not
                 // implement ISmRecoveryService.
                 ObjectHandle objHandle = Activator.CreateInstance(typeof(RecoveryServiceFactory).Assembly.FullName, "GaldaLor.SnapManager.RecoveryService");
-                ISmRecoveryService obj = objHandle.Unwrap() as ISmRecoveryService;
-                return obj;
+                return objHandle.Unwrap() as ISmRecoveryService;
             }
 
             return null;

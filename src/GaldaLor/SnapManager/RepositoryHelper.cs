@@ -122,7 +122,7 @@ namespace GaldaLor.SnapManager
                     smGetBackupsRequest.Context = request.context;
                     smGetBackupsRequest.Filter = new SmFilter();
 
-                    SmGetBackupRequest smRequestBackup = (SmGetBackupRequest)smGetBackupsRequest;
+                    SmGetBackupRequest smRequestBackup = smGetBackupsRequest;
                     // Each chunk is filtered to the protection group id, so only that group's
                     // backups come back from the repository.
                     smRequestBackup.Filter.Data[SmKeys.pgidfilter, Types._str] = request.strPgId;

@@ -148,8 +148,7 @@ namespace GaldaLor.SnapManager
         }
         public static string _scope_cluster_remote(string strMachine)
         {
-            string strScope = "\\\\" + strMachine + "\\root\\MSCluster";
-            return strScope;
+            return "\\\\" + strMachine + "\\root\\MSCluster";
         }
 
         public static string _scope_virtualization(string strMachine)
@@ -233,8 +232,7 @@ namespace GaldaLor.SnapManager
             strRes = strRes.Replace("\"", "\\\\\"");
             LogUtility.WriteLog("resGroup after wmi escape sequence 2 = " + strRes);
 
-            string strWql = string.Format("SELECT * FROM MSCluster_NodeToActiveResource WHERE PartComponent = 'MSCluster_Resource.Name=\"{0}\"'", strRes);
-            return strWql;
+            return string.Format("SELECT * FROM MSCluster_NodeToActiveResource WHERE PartComponent = 'MSCluster_Resource.Name=\"{0}\"'", strRes);
         }
 
         /// <summary>
@@ -261,8 +259,7 @@ namespace GaldaLor.SnapManager
             strRes = strRes.Replace("\\", "\\\\");
             strRes = strRes.Replace("\"", "\\\"");
 
-            string strWql = string.Format("SELECT * FROM MSCluster_ResourceToDependentResource WHERE Antecedent = \"MSCluster_Resource.Name=\\\"{0}\\\"\"", strRes);
-            return strWql;
+            return string.Format("SELECT * FROM MSCluster_ResourceToDependentResource WHERE Antecedent = \"MSCluster_Resource.Name=\\\"{0}\\\"\"", strRes);
         }
 
         public static string _wql_resources(string strKey)
@@ -271,8 +268,7 @@ namespace GaldaLor.SnapManager
             if (string.IsNullOrEmpty(strKey))
                 return string.Empty;
 
-            string strWql = "SELECT * FROM MSCluster_Resource WHERE " + strKey.Remove(0, "MSCluster_Resource.".Length) + " AND Type=\"IP Address\"";
-            return strWql;
+            return "SELECT * FROM MSCluster_Resource WHERE " + strKey.Remove(0, "MSCluster_Resource.".Length) + " AND Type=\"IP Address\"";
         }
         
         public static string _wql_resources_ex(string strKey, string strType)
@@ -281,8 +277,7 @@ namespace GaldaLor.SnapManager
             if (string.IsNullOrEmpty(strKey) || string.IsNullOrEmpty(strType))
                 return string.Empty;
 
-            string strWql = string.Format("SELECT * FROM MSCluster_Resource WHERE " + strKey.Remove(0, "MSCluster_Resource.".Length) + " AND Type=\"{0}\"", strType);
-            return strWql;
+            return string.Format("SELECT * FROM MSCluster_Resource WHERE " + strKey.Remove(0, "MSCluster_Resource.".Length) + " AND Type=\"{0}\"", strType);
         }
         
         public static string _wql_resources_ex_no_type_filter(string strKey)
@@ -291,8 +286,7 @@ namespace GaldaLor.SnapManager
             if (string.IsNullOrEmpty(strKey))
                 return string.Empty;
 
-            string strWql = "SELECT * FROM MSCluster_Resource WHERE " + strKey.Remove(0, "MSCluster_Resource.".Length);
-            return strWql;
+            return "SELECT * FROM MSCluster_Resource WHERE " + strKey.Remove(0, "MSCluster_Resource.".Length);
         }
         
         public static string _wql_resgroups(string strKey)
@@ -301,8 +295,7 @@ namespace GaldaLor.SnapManager
             if (string.IsNullOrEmpty(strKey))
                 return string.Empty;
 
-            string strWql = "SELECT * FROM MSCluster_ResourceGroup WHERE " + strKey.Remove(0, "MSCluster_ResourceGroup.".Length);
-            return strWql;
+            return "SELECT * FROM MSCluster_ResourceGroup WHERE " + strKey.Remove(0, "MSCluster_ResourceGroup.".Length);
         }
         
         public static string _Trim_ResGroup(string strKey)
@@ -341,8 +334,7 @@ namespace GaldaLor.SnapManager
 
         public static string _wql_getvm(string vm)
         {
-            string wql = string.Format("select * from Msvm_ComputerSystem Where Name = '{0}'", vm);
-            return wql;
+            return string.Format("select * from Msvm_ComputerSystem Where Name = '{0}'", vm);
         }
     }
 }

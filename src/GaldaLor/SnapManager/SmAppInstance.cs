@@ -91,8 +91,7 @@ namespace GaldaLor.SnapManager
         public string GetDescription()
         {
             // Null name or type renders as empty, for example "[hyperv]".
-            string strDescriptor = string.Format("{0}[{1}]", this.m_strName, this.m_strType);
-            return strDescriptor;
+            return string.Format("{0}[{1}]", this.m_strName, this.m_strType);
         }
 
         #endregion Methods

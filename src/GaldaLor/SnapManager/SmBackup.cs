@@ -324,8 +324,7 @@ namespace GaldaLor.SnapManager
         {
             try
             {
-                string strDescription = String.Format("{0} backup {1}[{2}] created at {3}", m_BackupType, m_strBackupName, m_Id, m_time.ToString());
-                return strDescription;
+                return String.Format("{0} backup {1}[{2}] created at {3}", m_BackupType, m_strBackupName, m_Id, m_time.ToString());
             }
             catch (Exception)
             {

@@ -120,8 +120,7 @@ namespace GaldaLor.SnapManager
 
         public string GetDescription()
         {
-            string strTask = string.Format("Backup Task [Host: {0}, Type: {1}]\n", m_strHost, m_strType);
-            return strTask;
+            return string.Format("Backup Task [Host: {0}, Type: {1}]\n", m_strHost, m_strType);
         }
 
         public Thread BackupThread

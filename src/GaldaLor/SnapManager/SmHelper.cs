@@ -22,20 +22,17 @@ namespace GaldaLor.SnapManager
             {
                 System.Globalization.CultureInfo newCulture = new System.Globalization.CultureInfo("en-US");
                 DateTime dt = Convert.ToDateTime(val, newCulture);
-                string sTimeStamp = dt.ToString("MM-dd-yyyy_HH.mm.ss");
-                return sTimeStamp;
+                return dt.ToString("MM-dd-yyyy_HH.mm.ss");
 
             }
             catch (System.Exception)
             {
                 DateTime dt = DateTime.Now;
-                string sTimeStamp = dt.ToString("MM-dd-yyyy_HH.mm.ss");
-                return sTimeStamp;
+                return dt.ToString("MM-dd-yyyy_HH.mm.ss");
             }
             catch  //exception
             {
-                string sTimeStamp = DateTime.Now.ToString("MM-dd-yyyy_HH.mm.ss");
-                return sTimeStamp;
+                return DateTime.Now.ToString("MM-dd-yyyy_HH.mm.ss");
             }
         }
 
@@ -48,19 +45,16 @@ namespace GaldaLor.SnapManager
         {
             try
             {
-                string sTimeStamp = time.ToString("MM-dd-yyyy_HH.mm.ss");
-                return sTimeStamp;
+                return time.ToString("MM-dd-yyyy_HH.mm.ss");
             }
             catch (System.Exception)
             {
                 DateTime dt = DateTime.Now;
-                string sTimeStamp = dt.ToString("MM-dd-yyyy_HH.mm.ss");
-                return sTimeStamp;
+                return dt.ToString("MM-dd-yyyy_HH.mm.ss");
             }
             catch  //exception
             {
-                string sTimeStamp = DateTime.Now.ToString("MM-dd-yyyy_HH.mm.ss");
-                return sTimeStamp;
+                return DateTime.Now.ToString("MM-dd-yyyy_HH.mm.ss");
             }
         }
 
@@ -90,8 +84,7 @@ namespace GaldaLor.SnapManager
                 }
 
                 System.Globalization.CultureInfo newCulture = new System.Globalization.CultureInfo("en-US");
-                DateTime dtNew = Convert.ToDateTime(timeStamp.Value, newCulture);
-                return dtNew;
+                return Convert.ToDateTime(timeStamp.Value, newCulture);
             }
             catch (System.Exception)
             {
@@ -117,19 +110,16 @@ namespace GaldaLor.SnapManager
             {
 
                 DateTime dtNew = GetTimeStamp(data);
-                string sTimeStamp = dtNew.ToString("MM-dd-yyyy_HH.mm.ss");
-                return sTimeStamp;
+                return dtNew.ToString("MM-dd-yyyy_HH.mm.ss");
             }
             catch (System.Exception)
             {
                 DateTime dt = DateTime.Now;
-                string sTimeStamp = dt.ToString("MM-dd-yyyy_HH.mm.ss");
-                return sTimeStamp;
+                return dt.ToString("MM-dd-yyyy_HH.mm.ss");
             }
             catch  //exception
             {
-                string sTimeStamp = DateTime.Now.ToString("MM-dd-yyyy_HH.mm.ss");
-                return sTimeStamp;
+                return DateTime.Now.ToString("MM-dd-yyyy_HH.mm.ss");
             }
         }
     }

@@ -118,8 +118,7 @@ namespace GaldaLor.SnapManager
         /// <returns>A description of the jobs task</returns>
         public string GetDescription()
         {
-            string str = string.Format("Jobs Task [Host: {0}]\n", m_strHost);
-            return str;
+            return string.Format("Jobs Task [Host: {0}]\n", m_strHost);
         }
 
         public Thread JobThread

@@ -142,8 +142,7 @@ namespace GaldaLor.SnapManager
         {
             try
             {
-                string strDesc = String.Format("{0} : {1}", m_strKey, m_Value);
-                return strDesc;
+                return String.Format("{0} : {1}", m_strKey, m_Value);
             }
             catch (Exception)
             {

@@ -134,13 +134,13 @@ namespace GaldaLor.SnapManager
             {
                 if (o is SmCluster)
                 {
-                    SmCluster cluster = (SmCluster)o as SmCluster;
-                    managementGroup.Children.Add((SmCluster)(cluster.Clone() as SmCluster));
+                    SmCluster cluster = (SmCluster)o;
+                    managementGroup.Children.Add(cluster.Clone() as SmCluster);
                 }
                 else if (o is SmHost)
                 {
-                    SmHost host = (SmHost)o as SmHost;
-                    managementGroup.Children.Add((SmHost)(host.Clone() as SmHost));
+                    SmHost host = (SmHost)o;
+                    managementGroup.Children.Add(host.Clone() as SmHost);
                 }
             }
 

@@ -178,7 +178,7 @@ namespace GaldaLor.SnapManager
 
                 foreach (SmObject o in m_ChildObjects)
                 {
-                    retList.Add((ISmObject)o);
+                    retList.Add(o);
                 }
 
                 return retList;
@@ -230,7 +230,7 @@ namespace GaldaLor.SnapManager
         {
             get
             {
-                return (ISmObject)this.m_Parent;
+                return this.m_Parent;
             }
             set
             {
@@ -369,8 +369,7 @@ namespace GaldaLor.SnapManager
             // The hash uses the lower-cased Name only, matching Equals, which compares Name only
             // and ignores case. Equals(object) is not overridden, so non-generic callers get
             // reference equality.
-            int hashName = this.Name == null ? 0 : this.Name.ToLower().GetHashCode();
-            return hashName;
+            return this.Name == null ? 0 : this.Name.ToLower().GetHashCode();
         }
         #endregion " IEquatable Implementation "
 
@@ -385,8 +384,7 @@ namespace GaldaLor.SnapManager
             try
             {
                 // Format renders null fields as empty, so a null name gives "[type]".
-                string strDescriptor = string.Format("{0}[{1}]", this.m_strName, this.m_strType);
-                return strDescriptor;
+                return string.Format("{0}[{1}]", this.m_strName, this.m_strType);
             }
             catch (Exception)
             {

@@ -587,12 +587,12 @@ namespace GaldaLor.SnapManager
                             // The entry is swapped for a clone of the registered host or cluster
                             // to pick up its full details, such as cluster members, while keeping
                             // the group children collected for it.
-                            newHostContainer[iPG] = (SmObject)(clus.Clone() as SmCluster);
+                            newHostContainer[iPG] = clus.Clone() as SmCluster;
                         }
                         else
                         {
                             SmHost host = registeredHosts[iHost];
-                            newHostContainer[iPG] = (SmObject)(host.Clone() as SmHost);
+                            newHostContainer[iPG] = host.Clone() as SmHost;
                         }
                         //We need to preserve the children corresponding to each dataset, thats the only intention
                         newHostContainer[iPG].Children = childs;

@@ -174,8 +174,7 @@ namespace GaldaLor.SnapManager
             {
                 try
                 {
-                    string strResult = string.Format("Snapshot: {0},VolumeID: {1},Storage system: {2},Volume: {3},LunPath: {4}", strSnap, strVolumeID, strStorageSystem, strVolume, strLunPath);
-                    return strResult;
+                    return string.Format("Snapshot: {0},VolumeID: {1},Storage system: {2},Volume: {3},LunPath: {4}", strSnap, strVolumeID, strStorageSystem, strVolume, strLunPath);
                 }
                 catch (Exception)
                 {

@@ -573,7 +573,7 @@ namespace GaldaLor.SnapManager
                     results.Add(smResp);
 
                     // Validate result
-                    int ierror = (int)(result.Message.SDError);
+                    int ierror = result.Message.SDError;
                     if (ierror == (int)SDAPIErrors.SDError_ERR_NONE)
                         
                     {
@@ -767,7 +767,7 @@ namespace GaldaLor.SnapManager
                     results.Add(smResp);
 
                     // Validate result
-                    int ierror = (int)(result.Message.SDError);
+                    int ierror = result.Message.SDError;
                     if (ierror == (int)SDAPIErrors.SDError_ERR_NONE)
                     {
                         // On success, the locator is rebuilt from the returned snapshot. Its
@@ -1326,8 +1326,7 @@ namespace GaldaLor.SnapManager
                     SmStorageObjectGraph storageObjGraph = new SmStorageObjectGraph(hostResource);
                     objectGraphList.Add(storageObjGraph);
                 }
-                SmGetActiveStoragesResponse activeStoragesResp = new SmGetActiveStoragesResponse(objectGraphList);
-                return activeStoragesResp;
+                return new SmGetActiveStoragesResponse(objectGraphList);
                 
             }
             catch (Exception ex)

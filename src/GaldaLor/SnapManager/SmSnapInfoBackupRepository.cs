@@ -871,7 +871,7 @@ namespace GaldaLor.SnapManager
                 LogManager.Log("SmSnapInfoBackupRepository::ProcessBackupDeletionRequest-Enter");
 
                 // Logging
-                LogManager.NotifyEvent(((SmRequest)request).Id.Id, "Preparing for backup deletion...");
+                LogManager.NotifyEvent(request.Id.Id, "Preparing for backup deletion...");
                 if (request.BackupList.Count > 0)
                 {
                     RetentionPolicyHandler policyHandler = ConfigManager.GetRetentionPolicyHandler(request.BackupList[0].AppObjectList);
@@ -885,7 +885,7 @@ namespace GaldaLor.SnapManager
                 }
 
                 // Logging
-                LogManager.NotifyEvent(((SmRequest)request).Id.Id, "Backup deletion completed.");
+                LogManager.NotifyEvent(request.Id.Id, "Backup deletion completed.");
 
                 return status;
             }

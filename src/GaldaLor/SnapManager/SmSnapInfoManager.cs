@@ -226,8 +226,7 @@ namespace GaldaLor.SnapManager
             // the path.
             string snapInfoAppObject = System.IO.Path.Combine(snapInfoForAppInstance, objType + "__" + smObject.Id);
             LogManager.Log(string.Format("snapinfo path = {0}", snapInfoAppObject));
-            SmSnapInfoPath snapInfoPath = new SmSnapInfoPath(snapInfoAppObject);
-            return snapInfoPath;
+            return new SmSnapInfoPath(snapInfoAppObject);
         }
 
         /// <summary>
@@ -250,8 +249,7 @@ namespace GaldaLor.SnapManager
             // The object records sit directly under the host folder, so this returns the host path
             // itself.
             string folderName = snapInfoPath;
-            SmSnapInfoPath snapInfoPathForAppObjects = new SmSnapInfoPath(folderName);
-            return snapInfoPathForAppObjects;
+            return new SmSnapInfoPath(folderName);
 
         }
 
@@ -277,8 +275,7 @@ namespace GaldaLor.SnapManager
 
             string snapInfoForBackup = System.IO.Path.Combine(snapInfoForAppObject.SnapInfo, snapInfoTimeStamp);
 
-            SmSnapInfoPath snapInfoPath = new SmSnapInfoPath(snapInfoForBackup);
-            return snapInfoPath;
+            return new SmSnapInfoPath(snapInfoForBackup);
         }
 
         /// <summary>
@@ -303,8 +300,7 @@ namespace GaldaLor.SnapManager
 
             string snapInfoForBackup = System.IO.Path.Combine(snapInfoForAppObject.SnapInfo, snapInfoTimeStamp);
 
-            SmSnapInfoPath snapInfoPath = new SmSnapInfoPath(snapInfoForBackup);
-            return snapInfoPath;
+            return new SmSnapInfoPath(snapInfoForBackup);
         }
 
         /// <summary>
@@ -330,8 +326,7 @@ namespace GaldaLor.SnapManager
 
             string snapInfoForBackup = System.IO.Path.Combine(snapInfoForAppObject.SnapInfo, snapInfoTimeStamp);
 
-            SmSnapInfoPath snapInfoPath = new SmSnapInfoPath(snapInfoForBackup);
-            return snapInfoPath;
+            return new SmSnapInfoPath(snapInfoForBackup);
         }
 
         /// <summary>
@@ -369,8 +364,7 @@ namespace GaldaLor.SnapManager
 
             string snapInfoForBackup = System.IO.Path.Combine(snapInfoForAppObject.SnapInfo, snapInfoTimeStamp);
 
-            SmSnapInfoPath snapInfoPath = new SmSnapInfoPath(snapInfoForBackup);
-            return snapInfoPath;
+            return new SmSnapInfoPath(snapInfoForBackup);
         }
 
         /// <summary>
@@ -389,8 +383,7 @@ namespace GaldaLor.SnapManager
             SmSnapInfoPath smSnapInfo = this.GetSnapInfoforBackup(appInstance, smObject, backup);
             // The metadata file name is the VSS snapshot set id stored in the backup's metadata.
             // If that key is absent, the indexer's behaviour decides what happens.
-            string metadataPath = Path.Combine(smSnapInfo.SnapInfo, backup.Metadata[SmBackupMetadata.VssSnapshotSetId].Value);
-            return metadataPath;
+            return Path.Combine(smSnapInfo.SnapInfo, backup.Metadata[SmBackupMetadata.VssSnapshotSetId].Value);
            
         }
 

@@ -91,7 +91,7 @@ namespace GaldaLor.SnapManager
                     {
                         // Children are cloned with Clone, not CloneVM, and a result that is not an
                         // SmHyperVVM is added as null.
-                        newNode.m_ChildObjects.Add((SmObject)(child.Clone() as SmHyperVVM));
+                        newNode.m_ChildObjects.Add(child.Clone() as SmHyperVVM);
                     }
                 }
             }

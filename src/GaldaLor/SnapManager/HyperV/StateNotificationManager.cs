@@ -153,8 +153,7 @@ namespace GaldaLor.SnapManager.HyperV
                 if ((pd = e.NewEvent.Properties["TargetInstance"]) != null)
                 {
                     //It is an Instance event
-                    ManagementBaseObject mbo = pd.Value as ManagementBaseObject;
-                    return mbo  ;
+                    return pd.Value as ManagementBaseObject;
                 }
             return null ;
         }
