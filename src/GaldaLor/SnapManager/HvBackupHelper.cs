@@ -29,9 +29,9 @@ namespace GaldaLor.SnapManager
         }
 
         /// <summary>
-        /// Gathers the distinct storage volumes of all given VMs and renames their snapshots. On
-        /// invalid input it returns an empty list, but when an exception is caught it returns null,
-        /// so callers must handle both results.
+        /// Gathers the distinct storage volumes of all given VMs and renames their snapshots. Invalid
+        /// input, a null request included, and any error on the way end in the SM fault that
+        /// ProcessSmError raises.
         /// </summary>
         public static List<SDServiceProxy.SnapshotLocator> RenameSnaps(List<SmHyperVVM> lstVmInfo, VssBackupInfo vssBackupInfo, SmBackupRequest backupRequest, VssBackupShareMap vssBackupShareMap)
         {
