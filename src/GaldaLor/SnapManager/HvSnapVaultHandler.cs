@@ -300,8 +300,8 @@ namespace GaldaLor.SnapManager
                         smSnapshotSetAttributesREq.SnapshotLocatorList.AddRange(ssLocObjectsForSnapInfo);
                         LogUtility.WriteLog("After Adding SLO for SnapInfo");
                         lstSMSnapshotSetAttributesReq.Add(smSnapshotSetAttributesREq);
-                        LogManager.Log(eLogLevel.Info, "SnapInfo SnapVault update will be done for Snapshot {0} on volume {1}", ssLocObjectsForSnapInfo[0].SnapshotName, VolumeGUID);
-                        LogUtility.WriteLog(eLogLevel.Info, "SnapInfo SnapVault update will be done for Snapshot {0} on volume {1}", ssLocObjectsForSnapInfo[0].SnapshotName, VolumeGUID);
+                        LogManager.Log(eLogLevel.Info, "SnapInfo SnapVault update will be done for Snapshot {0} on volume {1}", ssLocObjectsForSnapInfo.Select(l => l.SnapshotName).FirstOrDefault(), VolumeGUID);
+                        LogUtility.WriteLog(eLogLevel.Info, "SnapInfo SnapVault update will be done for Snapshot {0} on volume {1}", ssLocObjectsForSnapInfo.Select(l => l.SnapshotName).FirstOrDefault(), VolumeGUID);
                         
                     }
                     LogUtility.WriteLog("Returning Request");
@@ -332,7 +332,7 @@ namespace GaldaLor.SnapManager
                     smSnapshotSetAttributesREq.SnapshotLocatorList.AddRange(ssLocObjectsForSnapInfo);
                     smSnapshotSetAttributesREq.VolumeGuids.Add(VolumeGUID);
                     lstSMSnapshotSetAttributesReq.Add(smSnapshotSetAttributesREq);
-                    LogManager.Log(eLogLevel.Info, "Cluster - SnapInfo SnapVault update will be done for Snapshot {0} on volume {1}", ssLocObjectsForSnapInfo[0].SnapshotName, VolumeGUID);
+                    LogManager.Log(eLogLevel.Info, "Cluster - SnapInfo SnapVault update will be done for Snapshot {0} on volume {1}", ssLocObjectsForSnapInfo.Select(l => l.SnapshotName).FirstOrDefault(), VolumeGUID);
 
                     // bCluster is always true here. An application-consistent cluster backup with
                     // snapinfo update therefore returns only the snapinfo request and skips the
