@@ -694,16 +694,20 @@ namespace GaldaLor.SnapManager
                         string sErrorMsg = string.Format(
                             "An error occured while serializing VSS metadata to SnapInfo directory [{0}].\n Continuing with rest of the backups..",
                             backupInfoList[i].snapInfoPath.SnapInfo);
-                        // A failure for one VM is reported, and then the loop continues with the
-                        // next VM.
-                        SmExceptionHandler.ProcessSmError(sErrorMsg, ex, request.Context);
+                        // A failure for one VM is reported and that VM marked failed, and then the
+                        // loop continues with the next VM.
+                        LogManager.LogReport(sErrorMsg, ex, request.Context);
+                        bNonVssErrors = true;
+                        vmBackupStatus[backupInfoList[i].smObject.Id] = VMResults._failed;
                     }
                     catch
                     {
                         string sErrorMsg = string.Format(
                             "An unknown error occured while serializing VSS metadata to SnapInfo directory.\n Continuing with rest of the backups..",
                             backupInfoList[i].snapInfoPath.SnapInfo);
-                        SmExceptionHandler.ProcessSmError(sErrorMsg, request.Context);
+                        LogManager.LogReport(sErrorMsg, request.Context);
+                        bNonVssErrors = true;
+                        vmBackupStatus[backupInfoList[i].smObject.Id] = VMResults._failed;
                     }
                     finally
                     {
@@ -770,14 +774,18 @@ namespace GaldaLor.SnapManager
                         string sErrorMsg = string.Format(
                             "An error occured while serializing VSS writer metadata to SnapInfo directory [{0}].\n Continuing with rest of the backups..",
                             backupInfoList[i].snapInfoPath.SnapInfo);
-                        SmExceptionHandler.ProcessSmError(sErrorMsg, ex, request.Context);
+                        LogManager.LogReport(sErrorMsg, ex, request.Context);
+                        bNonVssErrors = true;
+                        vmBackupStatus[backupInfoList[i].smObject.Id] = VMResults._failed;
                     }
                     catch
                     {
                         string sErrorMsg = string.Format(
                             "An unknown error occured while serializing VSS writer metadata to SnapInfo directory.\n Continuing with rest of the backups..",
                             backupInfoList[i].snapInfoPath.SnapInfo);
-                        SmExceptionHandler.ProcessSmError(sErrorMsg, request.Context);
+                        LogManager.LogReport(sErrorMsg, request.Context);
+                        bNonVssErrors = true;
+                        vmBackupStatus[backupInfoList[i].smObject.Id] = VMResults._failed;
                     }
                     finally
                     {
@@ -898,9 +906,11 @@ namespace GaldaLor.SnapManager
                         string sErrorMsg = string.Format(
                         "An error occured while serializing backup metadata to SnapInfo directory[{0}].\n Continuing with rest of the backups..",
                         backupInfo.snapInfoPath.SnapInfo);
-                        // If one VM's metadata build fails, that VM is left out of registration,
-                        // but its status is not changed here.
-                        SmExceptionHandler.ProcessSmError(sErrorMsg, ex, request.Context);
+                        // If one VM's metadata build fails, that VM is left out of registration
+                        // and marked failed.
+                        LogManager.LogReport(sErrorMsg, ex, request.Context);
+                        bNonVssErrors = true;
+                        vmBackupStatus[backupInfo.smObject.Id] = VMResults._failed;
 
                     }
                     finally
