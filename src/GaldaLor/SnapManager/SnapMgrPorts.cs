@@ -128,11 +128,11 @@ namespace GaldaLor.SnapManager
             // are added.
             if (bcls)
             {
-                if (!m_hpList.ContainsKey(strClusterName.ToUpper()))
+                lock (locker)
                 {
-                    LogUtility.WriteLog("Cluster Name added " + strClusterName.ToUpper() + " Port " + port);
-                    lock (locker)
+                    if (!m_hpList.ContainsKey(strClusterName.ToUpper()))
                     {
+                        LogUtility.WriteLog("Cluster Name added " + strClusterName.ToUpper() + " Port " + port);
                         m_hpList.Add(strClusterName.ToUpper(), port);
                     }
                 }
@@ -140,11 +140,11 @@ namespace GaldaLor.SnapManager
                 LogUtility.WriteLog(" Local system  is a clustered system. Adding nodes..");
                 foreach (string strAll in lstNodes)
                 {
-                    if (!m_hpList.ContainsKey(strAll.ToUpper()))
+                    lock (locker)
                     {
-                        LogUtility.WriteLog("Node added " + strAll.ToUpper() + " Port " + port);
-                        lock (locker)
+                        if (!m_hpList.ContainsKey(strAll.ToUpper()))
                         {
+                            LogUtility.WriteLog("Node added " + strAll.ToUpper() + " Port " + port);
                             m_hpList.Add(strAll.ToUpper(), port);
                         }
                     }
