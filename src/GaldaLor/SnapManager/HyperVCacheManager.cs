@@ -641,9 +641,9 @@ namespace GaldaLor.SnapManager
                         if (!bStillRunning)
                         {
                             // replicate the cache first
-                            HyperVVMInfoDetail detail = (HyperVVMInfoDetail)this.Cachemanager.GetData(vmguid);
+                            HyperVVMInfoDetail detail = GetVMDataFromCache(vmguid);
                             ReplicateCache(detail, SmCacheUpdateOperation.Remove);
-                            this.Cachemanager.Remove(vmguid);
+                            this.Cachemanager.Remove(detail != null ? detail.szGUID : vmguid);
                         }
                     }
                 }
