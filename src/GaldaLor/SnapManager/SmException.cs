@@ -9,8 +9,8 @@ namespace GaldaLor.SnapManager
 
 	/// <summary>
 	/// Service side exception that carries an error code, a resolution and optional response data.
-	/// Its own Message and StackTrace hide the base Exception members, so the base values stay
-	/// unset.
+	/// Its own Message and StackTrace hide the base Exception members. The constructors that take
+	/// a message also give it to the base, so a handler that sees a plain Exception reads it.
 	/// </summary>
 	public class SmException : Exception
 	{
@@ -43,20 +43,20 @@ namespace GaldaLor.SnapManager
 			StackTrace = string.Empty;
 		}
 
-		public SmException(int ErrorCode, string Message)
+		public SmException(int ErrorCode, string Message) : base(Message)
 		{
 			this.ErrorCode = ErrorCode;
 			this.Message = Message;
 		}
 
-		public SmException(int ErrorCode, string Message, string StackTrace)
+		public SmException(int ErrorCode, string Message, string StackTrace) : base(Message)
 		{
 			this.ErrorCode = ErrorCode;
 			this.Message = Message;
 			this.StackTrace = StackTrace;
 		}
 
-		public SmException(int ErrorCode, string Message, string Detail, string StackTrace)
+		public SmException(int ErrorCode, string Message, string Detail, string StackTrace) : base(Message)
 		{
 			this.ErrorCode = ErrorCode;
 			this.Message = Message;
@@ -64,13 +64,13 @@ namespace GaldaLor.SnapManager
 			this.StackTrace = StackTrace;
 		}
 
-		public SmException(string Message, SmResponse response)
+		public SmException(string Message, SmResponse response) : base(Message)
 		{
 			this.Message = Message;
 			this.response = response;
 		}
 
-		public SmException(string Message)
+		public SmException(string Message) : base(Message)
 		{
 			this.Message = Message;
 		}
@@ -85,7 +85,7 @@ namespace GaldaLor.SnapManager
 			HandleException(e);
 		}
 
-		public SmException(System.Exception e, string strMsg)
+		public SmException(System.Exception e, string strMsg) : base(strMsg, e)
 		{
 			HandleException(e);
 			// Example: strMsg "Backup failed" and inner message "Access denied" give "Backup
