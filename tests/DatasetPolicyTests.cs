@@ -100,6 +100,26 @@ namespace SnapManager.Tests
         }
 
         /// <summary>
+        /// Set-SMHVDataSet given VMs on two registered hosts puts each host's VMs in the dataset.
+        /// </summary>
+        [Fact]
+        public void DataSetIsModifiedWithVMsOfTwoHosts()
+        {
+            Run("Add-SMHVHost -HostName localhost");
+            Run(AddDataSet("ds2", "vm1"));
+            try
+            {
+                Run("Set-SMHVDataSet -DataSetName ds2 -VMs @{Host='" + HostName + "'; Names='vm1'},@{Host='localhost'; Names='vm2'}");
+                Assert.Matches(@"Hosts +: \{(" + HostName + ", localhost|localhost, " + HostName + @")\}", Run("Get-SMHVDataSet -DataSetName ds2"));
+            }
+            finally
+            {
+                Run("Remove-SMHVDataSet -DataSetName ds2");
+                Run("Remove-SMHVHost -HostName localhost -Confirm:$false");
+            }
+        }
+
+        /// <summary>
         /// Add-SMHVPolicy with a schedule saves a task that runs SmJobLauncher's new-backup for
         /// the dataset and policy; Set-SMHVPolicy replaces it with the new schedule and
         /// Remove-SMHVPolicy deletes it with the policy.

@@ -29,7 +29,7 @@ namespace SmhvPSSnapin
         /// </summary>
         private Hashtable[] vms;
         /// <summary>
-        /// Not used by the shown code; runningTasks is changed from callbacks without taking it.
+        /// Guards hostsmObject and hostvms, which enumeration callbacks fill from other threads.
         /// </summary>
         private object locker = new object(); 
         
@@ -233,8 +233,7 @@ namespace SmhvPSSnapin
                         {
                             throw new Exception(remoteMachineAddressResolvedName);
                         }
-                        // FindHost returns the first registered host whatever the name, and null
-                        // only when none are registered.
+                        // FindHost returns the registered host of that name, or null when none is.
                         GaldaLor.SnapManager.SmHost host = this.FindHost(strHostName);
                         // Add throws on a duplicate key, so naming the same host twice, in any
                         // case, fails.
@@ -244,7 +243,7 @@ namespace SmhvPSSnapin
                         {
                             // Counted before Start so the wait below cannot see zero before the
                             // callback runs.
-                            this.runningTasks++;
+                            Interlocked.Increment(ref this.runningTasks);
                             SnapMgrCoreClient.ResourceEnumOperation resourceEnumOperation = new SnapMgrCoreClient.ResourceEnumOperation(host);
                             resourceEnumOperation.IsHostResourceEnum = true;
                             SnapMgrCoreClient.ResourceEnumDelegator enumDelegator = new SnapMgrCoreClient.ResourceEnumDelegator(this, resourceEnumOperation);
@@ -252,12 +251,11 @@ namespace SmhvPSSnapin
                         }
                     }
                 }
-                // Busy-waits until each enumeration callback lowers the count; the callback lowers
-                // it only on success, so a failed or empty enumeration leaves this loop spinning.
+                // Busy-waits until each enumeration callback, done or failed, lowers the count.
                 do
                 {
 
-                } while (this.runningTasks > 0);
+                } while (Volatile.Read(ref this.runningTasks) > 0);
 
                 // The found group is renamed to the given spelling, which can differ from the
                 // stored one only in case.
@@ -391,7 +389,10 @@ namespace SmhvPSSnapin
         {
             foreach (GaldaLor.SnapManager.SmHost host in m_hosts)
             {
-                return host;
+                if (host.Name.ToUpper() == Name.ToUpper())
+                {
+                    return host;
+                }
             }
 
             return null;
@@ -416,6 +417,8 @@ namespace SmhvPSSnapin
                 SnapMgrCoreClient.ResourceEnumOperation enumOp = (SnapMgrCoreClient.ResourceEnumOperation)op;
                 List<GaldaLor.SnapManager.SmObject> usrSpecVM2Add = new List<GaldaLor.SnapManager.SmObject>();//new object to add
                 
+                if (op.OperationStatus == GaldaLor.SnapManager.SMOperationStatus.OperationFailed)
+                    Interlocked.Decrement(ref this.runningTasks);
                 if (op.OperationStatus == GaldaLor.SnapManager.SMOperationStatus.OperationDone)
                 {
                     // Runs before the null check; it adds dataset VMs absent from the enumeration
@@ -423,12 +426,16 @@ namespace SmhvPSSnapin
                     UpdateDeletedVMListFromDataset(enumOp.SMchildobjects, op.MachineName);//adds dummy vm data to the corresponding host for user specified vms 
                     
 
-                    // Returning here skips the count decrease, so the wait loop never ends for
-                    // this host.
                     if (enumOp.SMchildobjects == null)
+                    {
+                        Interlocked.Decrement(ref this.runningTasks);
                         return;
+                    }
 
-                    this.hostsmObject.Add(enumOp.SmHostInfo);//add host to the global list
+                    lock (locker)
+                    {
+                        this.hostsmObject.Add(enumOp.SmHostInfo);//add host to the global list
+                    }
                     List<string> lstUserSpecifiedVms = GetUserListedVms(op.MachineName);
                     foreach (var o in enumOp.SMchildobjects)
                     {
@@ -478,11 +485,13 @@ namespace SmhvPSSnapin
                         }
                     }
                     // A host reported twice keeps its first VM list.
-                    if (!this.hostvms.ContainsKey(op.MachineName))
-                        this.hostvms.Add(op.MachineName, usrSpecVM2Add);
-                    // Not atomic and not locked, though callbacks may arrive on other threads than
-                    // the waiting one.
-                    this.runningTasks--;
+                    lock (locker)
+                    {
+                        if (!this.hostvms.ContainsKey(op.MachineName))
+                            this.hostvms.Add(op.MachineName, usrSpecVM2Add);
+                    }
+                    // Callbacks may arrive on other threads than the waiting one.
+                    Interlocked.Decrement(ref this.runningTasks);
                 }
             }
         }

@@ -530,7 +530,7 @@ namespace SmhvPSSnapin
                             // Only hosts found among the registered hosts start an enumeration.
                             // The counter must be raised before Start so the wait loop below
                             // cannot see zero while a callback is still due.
-                            runningTasks++;
+                            Interlocked.Increment(ref runningTasks);
                             ResourceEnumOperation operation = new ResourceEnumOperation(computerInfo);
                             operation.IsHostResourceEnum = true;
                             ResourceEnumDelegator infraThread = new ResourceEnumDelegator(this, operation);
@@ -538,12 +538,11 @@ namespace SmhvPSSnapin
                         }
                     }
                     // Blocks until every host enumeration started above has reported back, because
-                    // each successful ResourceEnumOperation decrements runningTasks in
-                    // SetOperationStatus. A host whose enumeration does not report success never
-                    // decrements the counter, so this loop keeps spinning.
+                    // each ResourceEnumOperation, done or failed, decrements runningTasks in
+                    // SetOperationStatus.
                     do
                     {
-                    } while (runningTasks > 0);
+                    } while (Volatile.Read(ref runningTasks) > 0);
                 }
 
                 m_group.Name = name; 
@@ -704,8 +703,8 @@ namespace SmhvPSSnapin
         /// <param name="op"></param>
         public void SetOperationStatus(SMOperation op)
         {
-            // Called back for both operation kinds. Done or failed sets the event; only success
-            // lowers the counter, so a failed enumeration leaves the caller waiting.
+            // Called back for both operation kinds. Done or failed sets the event or lowers the
+            // counter.
             if (op is ProtectionCreateOperation)
             {
                 if (op.OperationStatus == SMOperationStatus.OperationDone || op.OperationStatus == SMOperationStatus.OperationFailed)
@@ -718,6 +717,10 @@ namespace SmhvPSSnapin
             {
                 ResourceEnumOperation enumOp = (ResourceEnumOperation)op;
                 List<SmObject> childObjects = new List<SmObject>();
+                if (op.OperationStatus == SMOperationStatus.OperationFailed)
+                {
+                    Interlocked.Decrement(ref runningTasks);
+                }
                 if (op.OperationStatus == SMOperationStatus.OperationDone)
                 {                     
                     // This runs before the null check. It adds to the enumeration list any virtual
@@ -727,12 +730,14 @@ namespace SmhvPSSnapin
                     UpdateDeletedVMListFromDataset(enumOp.SMchildobjects, op.MachineName);
                     if (enumOp.SMchildobjects == null)
                     {
-                        // A null child list returns before runningTasks is lowered, so the wait
-                        // loop in AddDataSet does not finish.
+                        Interlocked.Decrement(ref runningTasks);
                         return;
                     }
 
-                    hostsmObject.Add(enumOp.SmHostInfo);
+                    lock (hostvms)
+                    {
+                        hostsmObject.Add(enumOp.SmHostInfo);
+                    }
 
                     List<string> userListedVMs = GetUserListedVms(op.MachineName);
                     foreach (SmObject AppResource in enumOp.SMchildobjects)
@@ -791,14 +796,17 @@ namespace SmhvPSSnapin
                     }
                    
                     // The first result for a machine name is kept, and later ones are dropped.
-                    if (hostvms.ContainsKey(op.MachineName) == false)
+                    lock (hostvms)
                     {
-                        hostvms.Add(op.MachineName, childObjects);
+                        if (hostvms.ContainsKey(op.MachineName) == false)
+                        {
+                            hostvms.Add(op.MachineName, childObjects);
 
+                        }
                     }
 
                     // resource Enum completed for particular host.
-                    runningTasks -= 1;
+                    Interlocked.Decrement(ref runningTasks);
                 }
             }
 
