@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Runtime.Serialization;
 using System.Xml.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.IO.Compression;
@@ -276,6 +278,7 @@ namespace SnapMgrHelper
                 //serialized object as Base64String
                 byte[] byteStream = System.Convert.FromBase64String(strObj);
                 BinaryFormatter deserializer = new BinaryFormatter();
+                deserializer.Binder = new SmTypeBinder();
                 MemoryStream memStream = new MemoryStream();
 
                 //Convert the Compressed stream to byte array for deserialize as GZip
@@ -317,5 +320,21 @@ namespace SnapMgrHelper
             }
         }
         #endregion
+
+        /// <summary>
+        /// Admits only this program's own types and lists of them, which SerializeBinary writes;
+        /// any other type named in the data is refused before an object of it is created.
+        /// </summary>
+        private sealed class SmTypeBinder : SerializationBinder
+        {
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                Type type = Type.GetType(typeName + ", " + assemblyName);
+                Type held = (type != null && type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>)) ? type.GetGenericArguments()[0] : type;
+                if (held == null || held.Assembly != typeof(SmSerializer).Assembly)
+                    throw new SerializationException(string.Format("The type {0} is not expected in binary serialized data.", typeName));
+                return type;
+            }
+        }
     }
 }
