@@ -951,7 +951,6 @@ namespace SmhvUISnapin
         {
             string noBackupsMessage = "The selected dataset or virtual machine has no backups.";
             LogUtility.WriteLog("TreeSelectionChangedEvent reached type = " + noBackupsMessage);
-            SetDetailsGrid(null);
             try
             {
                 string emptyMessage = "";
@@ -960,6 +959,7 @@ namespace SmhvUISnapin
                 if (view == null || view.Count==0)
                 {
                     emptyMessage = noBackupsMessage;
+                    SetDetailsGrid(null);
                 }
                 Font font = new Font("Tahoma", 8.25f, FontStyle.Regular);
                 // The message is drawn inside the grid bounds, offset 10 pixels from the left and
