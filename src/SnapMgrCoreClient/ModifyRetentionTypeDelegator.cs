@@ -15,8 +15,8 @@ using SnapMgrCoreClient;
 namespace SnapMgrCoreClient
 {
     /// <summary>
-    /// Sends a recovery request for the selected backup and object on a background worker,
-    /// reporting progress and final status.
+    /// Sends the selected backup, with its changed retention type, to the backup repository on a
+    /// background worker, reporting progress and final status.
     /// </summary>
     public class ModifyRetentionTypeDelegator : ThreadDelegator
     {
@@ -73,34 +73,24 @@ namespace SnapMgrCoreClient
                 RecoveryMgmtWizard ctx = (RecoveryMgmtWizard)operation;
 
                 //update the retention type
-                SmRecoveryRequest req = new SmRecoveryRequest();
-                req.AppInstance = new SmAppInstance(ctx.smob.Host, ApplicationTypeConstants.APPLICATION_SMHV);
+                SmModifyBackupsRequest req = new SmModifyBackupsRequest();
                 req.Backup = ctx.smbk;
-                req.AppObject = ctx.smob;
-
-                // The start-VM flag is added only when requested; otherwise the request carries no
-                // operation data.
-                if (ctx.restartvm)
-                {
-                    req.Data = new SmOperationData();
-                    req.Data[OperationDataConstants.START_VM] = new SmKeyValue(OperationDataConstants.START_VM, "true", Types._bool);
-                }
 
 
                 SnapManagerServer svr = new SnapManagerServer(PortConstants.LOCALHOST, PortHelper.GetPortHelper().GetPort(PortConstants.LOCALHOST));
 
                 // Progress is subscribed on the local subscription client before the request is
-                // issued, so events raised during recovery are forwarded.
+                // issued, so events raised during the change are forwarded.
                 SnapMgrSubscriptionServiceClientFactory.CreateInstance(svr).ProgressEvent += new OperationProgress(ModifyRetentionTypeDelegator_ProgressEvent);
 
                 operation.CallbackMessage(smoperation, smoperation.MachineName, "Starting modify retention type operation");
 
-                RecoveryServiceClient client = RecoveryServiceClientFactory.CreateInstance(svr);
+                BackupRepositoryClient client = BackupRepositoryClientFactory.CreateInstance(svr);
                 // Completed is set only when a client and channel exist; otherwise the status
                 // stays in progress.
                 if (client != null && client.channel != null)
                 {
-                    client.channel.RecoverAppObject(req);
+                    client.channel.ModifyBackups(req);
                     operation.CallbackMessage(smoperation, smoperation.MachineName, "modify retention type done");
 
                     smoperation.OperationStatus = SMOperationStatus.OperationDone;
