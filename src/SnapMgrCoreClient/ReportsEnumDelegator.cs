@@ -70,7 +70,7 @@ namespace SnapMgrCoreClient
 
                 // This is a direct cast, so an operation of any other type throws here and the
                 // task ends as failed.
-                ReportsEnumOperation ctx = (ReportsEnumOperation)operation;
+                ReportsEnumOperation ctx = (ReportsEnumOperation)smoperation;
 
                 //create the request
                 SmGetReportsRequest req = new SmGetReportsRequest();
