@@ -54,6 +54,26 @@ namespace SnapManager.Tests
         }
 
         /// <summary>
+        /// The dataset wizard refuses LUN-backed vm1 ticked under this host with share-backed vm3
+        /// ticked under a second host (localhost, the same service), as it does under one host.
+        /// </summary>
+        [Fact]
+        public void DataSetWizardRefusesLunAndShareVMsOfTwoHosts()
+        {
+            DatasetPolicyTests.Run("Add-SMHVHost -HostName localhost");
+            DatasetPolicyTests.Run(@"Invoke-SMHVConfigureHost -HostName localhost -SnapInfoDirectoryPath E:\SnapInfo -ReportDirectoryPath C:\SMReports");
+            try
+            {
+                ViewsAndEventsTests.Console(SnapMgrResourceAccessor.GetString(MessageConstants.IDS_PROTECTION_NODE_NAME), null, SnapMgrResourceAccessor.GetString(MessageConstants.IDS_CREATE_PROTECTION_GROUP),
+                    "Mixing SAN and NAS virtual machines", "Next >", "GroupNameTextEditBox=mds", "Next >", Machine + "/vm1=true", "localhost/vm3=true", "Next >");
+            }
+            finally
+            {
+                DatasetPolicyTests.Run("Remove-SMHVHost -HostName localhost -Confirm:$false");
+            }
+        }
+
+        /// <summary>
         /// The Protection view's "Delete Protection group" on dataset cds, confirmed with OK in its
         /// OK/Cancel dialog, removes the dataset from the service and from the view's tree.
         /// </summary>

@@ -961,9 +961,9 @@ namespace SnapMgrCoreClient
         /// <returns></returns>
         public bool IsVMsSelectionValid()
         {
+            string storageType = ResourceStorageType.Unknown.ToString();
             foreach (TreeListNode node in this.HostTreeList.Nodes[0].Nodes)
             {
-                string storageType = ResourceStorageType.Unknown.ToString();
                 foreach (TreeListNode child in node.Nodes)
                 {
                     if (child.Checked)
@@ -977,9 +977,8 @@ namespace SnapMgrCoreClient
                             {
                                 string sTemp = (string)smObjContext;
 
-                                // The first ticked VM under each host sets the expected type. The
-                                // expected type is reset for every host, so only VMs under the
-                                // same host are compared with each other.
+                                // The first ticked VM sets the expected type, and the ticked VMs
+                                // of every host are compared with it.
                                 if (storageType == ResourceStorageType.Unknown.ToString())
                                 {
                                     storageType = sTemp;
@@ -987,8 +986,7 @@ namespace SnapMgrCoreClient
                                 }
                                 if (string.Compare(storageType, sTemp, true) != 0)
                                 {
-                                    // A single mismatch within one host makes the whole selection
-                                    // invalid.
+                                    // A single mismatch makes the whole selection invalid.
                                     return false;
                                 }
                             }
