@@ -1054,7 +1054,7 @@ namespace SnapMgrCoreClient
             {
                 if (snapVault.Value.ToLower() == "true")
                 {
-                    script += "-svl ";
+                    script += "-svu ";
                     SmKeyValue vaultLabel = m_policyMetaData[SmBackupMetadata.snapvault_Label];
                     if (vaultLabel != null)
                     {
