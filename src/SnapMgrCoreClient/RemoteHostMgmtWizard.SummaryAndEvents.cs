@@ -179,11 +179,11 @@ namespace SnapMgrCoreClient
                     remoteHost.HostName = clusterName;
                     if (hostMode == HostMode.AddHost)
                     {
-                        txtAddHostName.Text = remoteHost.HostName;
+                        Invoke(new Action(() => txtAddHostName.Text = remoteHost.HostName));
                     }
                     else
                     {
-                        textHostName.Text = remoteHost.HostName;
+                        Invoke(new Action(() => textHostName.Text = remoteHost.HostName));
                     }
                 }
             }
