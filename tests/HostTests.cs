@@ -145,6 +145,23 @@ namespace SnapManager.Tests
         }
 
         /// <summary>
+        /// Remote install naming this machine, which it never installs on from itself, ends; with
+        /// -ConfigureHostOnly both packages go to the host, each after its user check.
+        /// </summary>
+        [Fact]
+        public void RemoteInstallOnThisMachineEndsAndOnOneHostInstallsBothPackages()
+        {
+            bool ok;
+            Assert.DoesNotContain("were checked", DatasetPolicyTests.Run("Invoke-SMHVRemoteHostInstall -Host " + Name + @" -Credential dom\admin -InstallPerStorage", out ok, "p\n"));
+            Assert.True(ok);
+            string log = System.IO.Path.Combine(DatasetPolicyTests.Out, "SMHVPSSnapIn.log");
+            int logged = System.IO.File.ReadAllText(log).Length;
+            DatasetPolicyTests.Run("Invoke-SMHVRemoteHostInstall -Host localhost -Credential dom\\admin -InstallPerStorage -ConfigureHostOnly", out ok, "p\n");
+            Assert.True(ok);
+            Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(System.IO.File.ReadAllText(log).Substring(logged), "VerifyAndSetUserstoGroups host = localhost ").Count);
+        }
+
+        /// <summary>
         /// A name that does not resolve is refused with the resolution's message before anything
         /// is registered.
         /// </summary>

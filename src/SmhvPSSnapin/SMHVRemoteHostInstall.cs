@@ -298,15 +298,15 @@ namespace SmhvPSSnapin
 
                 #region to install one remote storage based on the ConfigureHost Option
                 // With ConfigureHostOnly set, only the given host is installed, on this thread,
-                // and the progress wait loop is not used. HostNamesDictionary is filled only after
-                // the install call returns.
+                // and the progress wait loop is not used. HostNamesDictionary holds the host
+                // before the install call, so that its completion count starts the second package.
                 if ((bool)ConfigureHostOnly)
                 {
-                    PerformRemoteInstall(host);
                     if (!HostNamesDictionary.ContainsKey(host))
                     {
                         HostNamesDictionary.Add(host, host);
                     }
+                    PerformRemoteInstall(host);
                 }
                 #endregion
                 else
@@ -356,9 +356,10 @@ namespace SmhvPSSnapin
                         ThreadPool.QueueUserWorkItem(new WaitCallback(PerformRemoteInstall), remoteHost1.HostName);
                     }
                     // This loop spins on the pipeline thread until PerformSMHVRemoteInstall sets
-                    // InstallCompleted. It is the only place queued progress records reach
+                    // InstallCompleted, or at once when no node was queued (this machine is
+                    // skipped). It is the only place queued progress records reach
                     // WriteProgress, so it must keep running while the worker threads install.
-                    while (!InstallCompleted || Queue.Count() > 0)
+                    while ((!InstallCompleted && HostNamesDictionary.Count > 0) || Queue.Count() > 0)
                     {
                         if (Queue != null && Queue.Count() > 0)
                         {
