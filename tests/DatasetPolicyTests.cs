@@ -199,7 +199,7 @@ namespace SnapManager.Tests
         /// <summary>
         /// A policy or dataset operation that fails (the task or the dataset file cannot be
         /// saved) ends the cmdlet that waits for it, changes nothing and leaves the code's
-        /// message in the cmdlets' log.
+        /// message in the cmdlets' log; a dataset cmdlet whose save failed ends with an error.
         /// </summary>
         [Fact]
         public void FailedOperationsEndTheirCmdlets()
@@ -217,9 +217,17 @@ namespace SnapManager.Tests
                 Run("Set-SMHVPolicy -PolicyName pf -DatasetName dsf -RetentionType Weekly -EnableScheduler true -SchedulerJobName jf -Hour 11 -Minute 15 -DaysOfTheWeek Monday -Credentials admin", Password);
                 Assert.Matches("RetentionType +: Daily", Run("Get-SMHVPolicy -DatasetName dsf"));
                 Assert.Contains("An error occurred while executing the Modify schedule jobs operation, reason : CreateJob thrown an exception. Reason = An error occurred while executing the CreateJob operation on host : ", File.ReadAllText(log));
-                Run(AddDataSet("dsx", "vm1"));
+                bool ok;
+                Run(AddDataSet("dsx", "vm1"), out ok);
+                Assert.False(ok);
                 Assert.DoesNotContain("dsx", Run("Get-SMHVDataSet"));
                 Assert.Matches("An error occured while serializing object of type: .*SmMgmtGroup\r?\n.*" + System.Text.RegularExpressions.Regex.Escape(dataSetFile), File.ReadAllText(log));
+                using (new FileStream(Path.Combine(Path.GetDirectoryName(dataSetFile), "dsf.pg"), FileMode.Open, FileAccess.Read))
+                {
+                    Run("Set-SMHVDataSet -DataSetName dsf -Description d2", out ok);
+                }
+                Assert.False(ok);
+                Assert.DoesNotMatch("Description +: d2", Run("Get-SMHVDataSet -DataSetName dsf"));
             }
             finally
             {

@@ -162,6 +162,19 @@ namespace SnapManager.Tests
         }
 
         /// <summary>
+        /// Remote install with -WhatIf says what it would do and pushes no package.
+        /// </summary>
+        [Fact]
+        public void RemoteInstallWithWhatIfInstallsNothing()
+        {
+            bool ok;
+            string written = DatasetPolicyTests.Run("Invoke-SMHVRemoteHostInstall -Host localhost -Credential dom\\admin -InstallPerStorage -WhatIf", out ok, "p\n");
+            Assert.True(ok, written);
+            Assert.Contains("What if", written);
+            Assert.DoesNotContain("were checked", written);
+        }
+
+        /// <summary>
         /// A name that does not resolve is refused with the resolution's message before anything
         /// is registered.
         /// </summary>

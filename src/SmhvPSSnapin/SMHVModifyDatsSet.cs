@@ -182,6 +182,10 @@ namespace SmhvPSSnapin
             try
             {
                 GaldaLor.SnapManager.SnapManagerServer smserver = null;
+                // Each record piped in starts from no hosts, as the fields outlive it.
+                hostVmsMapping.Clear();
+                hostvms.Clear();
+                hostsmObject.Clear();
 
                 smserver = new GaldaLor.SnapManager.SnapManagerServer(GaldaLor.SnapManager.PortConstants.LOCALHOST, GaldaLor.SnapManager.PortHelper.
                                                                         GetPortHelper().GetPort(GaldaLor.SnapManager.PortConstants.LOCALHOST));
@@ -278,8 +282,13 @@ namespace SmhvPSSnapin
                 // Start the delegator.
                 SnapMgrCoreClient.ProtectionGroupCreateDelegator protectionGroupCreateDelegator = new SnapMgrCoreClient.ProtectionGroupCreateDelegator(this, protectionCreateOperation);
                 protectionGroupCreateDelegator.Start();
-                // Released when the modify is done or has failed.
+                // Released when the modify is done or has failed; a failure ends the command with
+                // its message.
                 manualEvent.WaitOne();
+                if (protectionCreateOperation.OperationStatus == GaldaLor.SnapManager.SMOperationStatus.OperationFailed)
+                {
+                    throw new Exception(protectionCreateOperation.OperationResult.Message);
+                }
                 base.WriteObject(DataSet.CreateDataSet(m_group)); 
             }
             catch (Exception ex)

@@ -288,7 +288,13 @@ namespace SmhvPSSnapin
                 }
                 #endregion
 
-
+                // -WhatIf, or a declined confirmation, ends the cmdlet here, before any host is
+                // contacted or any package is pushed.
+                if (!ShouldProcess(host, MyInvocation.MyCommand.Name))
+                {
+                    LogUtility.WriteLog("Should process returned false, nothing is installed");
+                    return;
+                }
 
                 InstallCompleted = false;
                 IsClusterHost = false;
@@ -328,10 +334,11 @@ namespace SmhvPSSnapin
                     }
 
                     // A standalone host is added to the node list so that the cluster path below
-                    // also covers it as a single node.
+                    // also covers it as a single node, by its short name as cluster nodes are, so
+                    // that an address or a qualified name given becomes the node's qualified name.
                     if (!IsClusterHost)
                     {
-                        ClusterNodes.Add(host);
+                        ClusterNodes.Add(hostDiscovery.DNSHostName);
                     }
                     if (ClusterNodes != null && ClusterNodes.Count() > 0)
                     {
@@ -408,7 +415,8 @@ namespace SmhvPSSnapin
                         // This reassigns the host field to the node's qualified name. After the
                         // loop, host holds the last remote node processed, and later code that
                         // reads host sees that value. For example, node "n2" with FQDN
-                        // "corp.local" becomes "n2.corp.local".
+                        // "corp.local" becomes "n2.corp.local". Nodes are short names, a
+                        // standalone host's too.
                         host = nodeName + "." + hostDiscovery.FQDN;
                     }
                     else
@@ -496,12 +504,21 @@ namespace SmhvPSSnapin
             // The SnapDrive phase on a host counts as finished once remoteInstaller_statusUpdate
             // has recorded that host in lstServerNames. Only the callback that sees every host in
             // HostNamesDictionary reported starts the SnapManager for Hyper-V phase. For example,
-            // with 3 nodes, the third completion makes both counts 3.
-            if (HostNamesDictionary.Count == lstServerNames.Count)
+            // with 3 nodes, the third completion makes both counts 3. The count and the clear are
+            // one step under the list's lock, so nodes finishing together start it once.
+            bool firstStageDone = false;
+            lock (lstServerNames)
             {
-                // The list is emptied so the SnapManager for Hyper-V phase counts completions
-                // afresh against the same HostNamesDictionary total.
-                lstServerNames.Clear();
+                if (HostNamesDictionary.Count == lstServerNames.Count)
+                {
+                    // The list is emptied so the SnapManager for Hyper-V phase counts completions
+                    // afresh against the same HostNamesDictionary total.
+                    lstServerNames.Clear();
+                    firstStageDone = true;
+                }
+            }
+            if (firstStageDone)
+            {
                 // For a cluster, SnapManager for Hyper-V goes to every discovered node in
                 // parallel. Otherwise it is installed only on the host field's current value.
                 if (IsClusterHost)
@@ -565,9 +582,12 @@ namespace SmhvPSSnapin
             remoteInstaller.StartRemoteInstall(hostname.ToString(), m_smhvmsiPath, argstr, checkIfSuceed, Credential.UserName, m_password);
             // This is the second counting round. When every host has reported again, the
             // ProcessRecord wait loop is released.
-            if (HostNamesDictionary.Count == lstServerNames.Count)
+            lock (lstServerNames)
             {
-                InstallCompleted = true;
+                if (HostNamesDictionary.Count == lstServerNames.Count)
+                {
+                    InstallCompleted = true;
+                }
             }
 
         }
@@ -578,15 +598,18 @@ namespace SmhvPSSnapin
         /// <param name="status"></param>
         void remoteInstaller_statusUpdate(RemoteMSI.StatusUpdateEventArgs status)
         {
-            // Failed updates are neither queued as progress nor counted. A host that only reports
-            // Failed never reaches the completion count.
+            // Failed updates are not queued as progress, but are counted as any other final code,
+            // so that a host whose install failed still reaches the completion count.
             if (status.state != RemoteMSI.StatusEnum.Failed)
             {
                 ProgressRecord objProgressRecord = new ProgressRecord((int)status.state, status.ServerName, status.Message);
                 lock (Queue) Queue.Enqueue(objProgressRecord);
-                // InstallCode 1 or -1 both mark a server as finished for counting. A server is
-                // added only once, so repeated events do not raise the count.
-                if (status.InstallCode == 1 || status.InstallCode == -1)
+            }
+            // InstallCode 1 or -1 both mark a server as finished for counting. A server is
+            // added only once, so repeated events do not raise the count.
+            if (status.InstallCode == 1 || status.InstallCode == -1)
+            {
+                lock (lstServerNames)
                 {
                     if (!lstServerNames.Contains(status.ServerName))
                     {

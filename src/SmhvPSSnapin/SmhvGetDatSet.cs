@@ -463,6 +463,10 @@ namespace SmhvPSSnapin
                 SnapManagerServer managementServer = null;
 
                 m_group = new SmMgmtGroup();
+                // Each record piped in starts from no hosts, as the fields outlive it.
+                hostVmsMapping.Clear();
+                hostvms.Clear();
+                hostsmObject.Clear();
 
                 
                 //* Add check to  prevent duplication of group name.
@@ -556,6 +560,10 @@ namespace SmhvPSSnapin
                 ProtectionGroupCreateDelegator protectionGroupCreateDelegator = new ProtectionGroupCreateDelegator(this, protectionCreateOperation);
                 protectionGroupCreateDelegator.Start();
                 manualEvent.WaitOne();
+                if (protectionCreateOperation.OperationStatus == SMOperationStatus.OperationFailed)
+                {
+                    throw new Exception(protectionCreateOperation.OperationResult.Message);
+                }
 
                 // The object is built from the local group after creation has reported success. It
                 // reflects the name, description and children set here.
