@@ -162,13 +162,17 @@ namespace SnapManager.Tests
         }
 
         /// <summary>
-        /// Remote install with -WhatIf says what it would do and pushes no package.
+        /// Remote install and uninstall with -WhatIf say what they would do and touch no package.
         /// </summary>
         [Fact]
-        public void RemoteInstallWithWhatIfInstallsNothing()
+        public void RemoteInstallAndUninstallWithWhatIfTouchNothing()
         {
             bool ok;
             string written = DatasetPolicyTests.Run("Invoke-SMHVRemoteHostInstall -Host localhost -Credential dom\\admin -InstallPerStorage -WhatIf", out ok, "p\n");
+            Assert.True(ok, written);
+            Assert.Contains("What if", written);
+            Assert.DoesNotContain("were checked", written);
+            written = DatasetPolicyTests.Run("Invoke-SMHVRemoteHostUninstall -Host localhost -Credential dom\\admin -WhatIf", out ok, "p\n");
             Assert.True(ok, written);
             Assert.Contains("What if", written);
             Assert.DoesNotContain("were checked", written);

@@ -150,6 +150,13 @@ namespace SmhvPSSnapin
                     hostDiscovery.HostIP = SnapMgrHelper.IPHelper.GetHostIpV4(host); 
                 }
             }
+            // -WhatIf, or a declined confirmation, ends the cmdlet here, before any host is
+            // contacted or any package is removed.
+            if (!ShouldProcess(host, MyInvocation.MyCommand.Name))
+            {
+                LogUtility.WriteLog("Should process returned false, nothing is uninstalled");
+                return;
+            }
             InstallCompleted = false;
             IsClusterHost = false;
             HostNamesDictionary.Clear();
