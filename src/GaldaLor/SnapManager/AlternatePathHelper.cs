@@ -1558,13 +1558,15 @@ namespace GaldaLor.SnapManager
             {
                 LogUtility.WriteLog("GetDestinationPath - Enter");
                 
-                // The source path must contain "\<SourceVmName>\"; everything after that folder is
+                // Where the source path contains "\<SourceVmName>\", everything after that folder is
                 // appended to destPath. Example: destPath "D:\New\", srcPath
                 // "E:\Hyper-V\VM1\Virtual Machines\a.xml", name "VM1" gives "D:\New\Virtual
-                // Machines\a.xml". If the name is absent, split is -1 and the substring starts at
-                // name length, producing a wrong tail rather than an exception.
+                // Machines\a.xml". If the name is absent (as in the default locations), the tail
+                // starts at the last "Virtual Machines" or "Snapshots" folder, the folder whose
+                // parent destPath was checked against: "E:\Hyper-V\Virtual Machines\a.xml" gives
+                // "D:\New\Virtual Machines\a.xml".
                 int split = srcPath.LastIndexOf(@"\" + SourceVmName + @"\", StringComparison.InvariantCultureIgnoreCase);
-                string pathToAppend = srcPath.Substring(split + (SourceVmName).Length + 1);
+                string pathToAppend = split < 0 ? srcPath.Substring(Math.Max(srcPath.LastIndexOf(VIRTUAL_MACHINE), srcPath.LastIndexOf(SNAPSHOT_NAME))) : srcPath.Substring(split + (SourceVmName).Length + 1);
                 // destPath is concatenated with no separator, so the caller must supply a trailing
                 // backslash.
                 singlePath = destPath + pathToAppend;

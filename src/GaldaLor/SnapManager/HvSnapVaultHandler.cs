@@ -401,12 +401,14 @@ namespace GaldaLor.SnapManager
 
                         List<SnapshotLocator> lstSSLocObject = new List<SnapshotLocator>();
 
-                        // Every VM that has volumes gets a request for every locator in
-                        // ssLocObjects, not only its own. For example, 3 VMs with volumes and 4
-                        // locators give 12 requests, each sent to that VM's cluster owner.
+                        // A VM gets a request for each locator on its own volumes that no VM
+                        // before it got, sent to its cluster owner. A volume shared by several
+                        // VMs is thus labelled once, through the owner of the first of them.
                         foreach (SnapshotLocator SSLocObj in ssLocObjects)
                         {
                             SnapshotLocator ssl = SSLocObj;
+                            if (!volumes.volumes.Any(v => v.VolumeGuid == ssl.volumeGUID) || lstSMSnapshotSetAttributesReq.Any(r => r.SnapshotLocatorList.Contains(ssl)))
+                                continue;
 
                             smSnapshotSetAttributesREq = new SmSnapshotSetAttributesRequest();
                             smSnapshotSetAttributesREq = AddToSnapVaultUpdateRequest(vm.vminfoDetail.szClusterOwner, ssl, ssl.volumeGUID);

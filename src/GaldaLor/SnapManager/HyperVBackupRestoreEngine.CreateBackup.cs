@@ -958,10 +958,12 @@ namespace GaldaLor.SnapManager
                     }
                     catch (Exception ex)
                     {
-                        // ignore this exception
-                        // this particular backup will not appear in the backup list
+                        // these backups will not appear in the backup list, so every VM that was
+                        // to be registered is marked failed
                         string sErrorMsg = string.Format("An error occured during backup registration.");
                         LogManager.LogReport(sErrorMsg, ex, request.Context);
+                        bNonVssErrors = true;
+                        bkInfo.ForEach(x => vmBackupStatus[x.Backup.AppObject.Id] = VMResults._failed);
                     }
                     finally
                     {
