@@ -1558,17 +1558,16 @@ namespace GaldaLor.SnapManager
             {
                 LogUtility.WriteLog("GetDestinationPath - Enter");
                 
-                // Where the source path contains "\<SourceVmName>\", everything after that folder is
-                // appended to destPath. Example: destPath "D:\New\", srcPath
-                // "E:\Hyper-V\VM1\Virtual Machines\a.xml", name "VM1" gives "D:\New\Virtual
+                // Where the source path contains "\<SourceVmName>\", everything after that folder,
+                // from its closing backslash on, is appended to destPath. Example: destPath "D:\New",
+                // srcPath "E:\Hyper-V\VM1\Virtual Machines\a.xml", name "VM1" gives "D:\New\Virtual
                 // Machines\a.xml". If the name is absent (as in the default locations), the tail
-                // starts at the last "Virtual Machines" or "Snapshots" folder, the folder whose
-                // parent destPath was checked against: "E:\Hyper-V\Virtual Machines\a.xml" gives
-                // "D:\New\Virtual Machines\a.xml".
+                // starts at the backslash before the last "Virtual Machines" or "Snapshots" folder,
+                // the folder whose parent destPath was checked against:
+                // "E:\Hyper-V\Virtual Machines\a.xml" gives the same.
                 int split = srcPath.LastIndexOf(@"\" + SourceVmName + @"\", StringComparison.InvariantCultureIgnoreCase);
-                string pathToAppend = split < 0 ? srcPath.Substring(Math.Max(srcPath.LastIndexOf(VIRTUAL_MACHINE), srcPath.LastIndexOf(SNAPSHOT_NAME))) : srcPath.Substring(split + (SourceVmName).Length + 1);
-                // destPath is concatenated with no separator, so the caller must supply a trailing
-                // backslash.
+                string pathToAppend = split < 0 ? srcPath.Substring(Math.Max(srcPath.LastIndexOf(VIRTUAL_MACHINE), srcPath.LastIndexOf(SNAPSHOT_NAME)) - 1) : srcPath.Substring(split + (SourceVmName).Length + 1);
+                // destPath is concatenated with no separator, as the tail begins with one.
                 singlePath = destPath + pathToAppend;
                 return singlePath;
             }
