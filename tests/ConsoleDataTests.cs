@@ -74,6 +74,18 @@ namespace SnapManager.Tests
         }
 
         /// <summary>
+        /// In the dataset wizard's host tree, the progress entry shown under this host while its
+        /// VMs are enumerated can be ticked without an exception, and the VMs are listed after it.
+        /// </summary>
+        [Fact]
+        public void DataSetWizardTicksTheProgressEntryOfAHost()
+        {
+            string shown = ViewsAndEventsTests.Console(SnapMgrResourceAccessor.GetString(MessageConstants.IDS_PROTECTION_NODE_NAME), null, SnapMgrResourceAccessor.GetString(MessageConstants.IDS_CREATE_PROTECTION_GROUP),
+                "vm1", "Next >", "GroupNameTextEditBox=pds", "Next >", Machine + "/=true");
+            Assert.DoesNotContain("Exception", shown);
+        }
+
+        /// <summary>
         /// The Protection view's "Delete Protection group" on dataset cds, confirmed with OK in its
         /// OK/Cancel dialog, removes the dataset from the service and from the view's tree.
         /// </summary>

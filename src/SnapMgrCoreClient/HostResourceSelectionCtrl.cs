@@ -295,8 +295,9 @@ namespace SnapMgrCoreClient
                 {
                     obj = (SmObject)focusedNode.Tag;
                 }
-                // The root is recognised by its name, "Hosts", not by its type.
-                if (obj.Name == "Hosts")
+                // The root is recognised by its name, "Hosts", not by its type. The progress node
+                // shown while a host's VMs are enumerated has no tag and is not reported either.
+                if (obj == null || obj.Name == "Hosts")
                 {
                     return;
                 }
@@ -927,7 +928,7 @@ namespace SnapMgrCoreClient
                         {
                             childObjectList.Add((SmObject)child.Tag);
                         }
-                        if (child.Checked)
+                        if (child.Checked && child.Tag is SmObject)
                         {
                             checkedNodesList.Add((SmObject)child.Tag);
                         }

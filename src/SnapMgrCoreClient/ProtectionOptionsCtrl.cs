@@ -85,8 +85,8 @@ namespace SnapMgrCoreClient
         /// <summary>
         /// Copies every differing UI value straight into m_SmMetadata, so each call changes the
         /// metadata as well as the flag. Comparisons ignore case, and the UI side is also trimmed,
-        /// so "Host1 " against "host1" counts as unchanged. Values it writes are stored lower-cased
-        /// and trimmed.
+        /// so "Host1 " against "host1" counts as unchanged. Values it writes are stored trimmed, host
+        /// names also lower-cased; script paths and arguments keep their case.
         /// </summary>
         public void CheckDataChanged()
         {
@@ -141,32 +141,32 @@ namespace SnapMgrCoreClient
             }
 
             smValue = m_SmMetadata[SmBackupOptionsTags._runPostCmd, Types._str];
-            uiValue = this.RunProgramPostTextEdit.Text.ToLower().Trim();
-            if (smValue.ToLower() != uiValue)
+            uiValue = this.RunProgramPostTextEdit.Text.Trim();
+            if (smValue.ToLower() != uiValue.ToLower())
             {
                 m_bDataChanged = true;
                 m_SmMetadata[SmBackupOptionsTags._runPostCmd, Types._str] = uiValue;
             }
 
             smValue = m_SmMetadata[SmBackupOptionsTags._runPreCmd, Types._str];
-            uiValue = this.RunPreProgramTextEdit.Text.ToLower().Trim();
-            if(smValue.ToLower() != uiValue)
+            uiValue = this.RunPreProgramTextEdit.Text.Trim();
+            if(smValue.ToLower() != uiValue.ToLower())
             {
                 m_bDataChanged = true;
                 m_SmMetadata[SmBackupOptionsTags._runPreCmd, Types._str] = uiValue;
             }
 
             smValue = m_SmMetadata[SmBackupOptionsTags._pre_args, Types._str];
-            uiValue = this.PreScriptArgumentsTextEdit.Text.ToLower().Trim();
-            if (smValue.ToLower() != uiValue)
+            uiValue = this.PreScriptArgumentsTextEdit.Text.Trim();
+            if (smValue.ToLower() != uiValue.ToLower())
             {
                 m_bDataChanged = true;
                 m_SmMetadata[SmBackupOptionsTags._pre_args, Types._str] = uiValue;
             }
 
             smValue = m_SmMetadata[SmBackupOptionsTags._post_args, Types._str];
-            uiValue = this.PostScriptArgumentsTextEdit.Text.ToLower().Trim();
-            if (smValue.ToLower() != uiValue)
+            uiValue = this.PostScriptArgumentsTextEdit.Text.Trim();
+            if (smValue.ToLower() != uiValue.ToLower())
             {
                 m_bDataChanged = true;
                 m_SmMetadata[SmBackupOptionsTags._post_args, Types._str] = uiValue;
