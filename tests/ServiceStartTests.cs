@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
@@ -60,6 +62,63 @@ namespace SnapManager.Tests
                 }
             }, TaskCreationOptions.LongRunning)).ToArray();
             Assert.True(Task.WaitAll(callers, 120000));
+        }
+
+        /// <summary>
+        /// Jobs that the service's sessions register at once, while others list the running jobs
+        /// as the jobs view does, are all listed as running.
+        /// </summary>
+        [Fact]
+        public void RunningJobsRegisteredFromManyThreadsAreAllListed()
+        {
+            RunningJobManager jobs = RunningJobManager.GetRunningJobManager();
+            string prefix = Guid.NewGuid().ToString("N");
+            Barrier together = new Barrier(8);
+            Task[] workers = Enumerable.Range(0, 8).Select(worker => Task.Factory.StartNew(() =>
+            {
+                try
+                {
+                    for (int job = 0; job < 25; job++)
+                    {
+                        together.SignalAndWait();
+                        jobs.AddRunningJob(prefix + worker + "-" + job, new SmJobInfo { Id = prefix + worker + "-" + job, Status = SmStatus.eExecutionOn });
+                        jobs.GetRunningJobsList();
+                    }
+                }
+                finally
+                {
+                    together.RemoveParticipant();
+                }
+            }, TaskCreationOptions.LongRunning)).ToArray();
+            try
+            {
+                Assert.True(Task.WaitAll(workers, 120000));
+                Assert.Equal(8 * 25, jobs.GetRunningJobsList().Count(j => j.Id.StartsWith(prefix)));
+            }
+            finally
+            {
+                // Ended, so that no later test sees them running.
+                jobs.GetRunningJobsList().Where(j => j.Id.StartsWith(prefix)).ToList().ForEach(j => jobs.UpdateJobStatus(j.Id, SmStatus.eSuccess));
+            }
+        }
+
+        /// <summary>
+        /// A host the port list lacks, asked for while no host registration file is there yet,
+        /// gets the default port.
+        /// </summary>
+        [Fact]
+        public void UnknownHostGetsTheDefaultPortWithoutRegisteredHosts()
+        {
+            string hosts = Path.Combine(Path.GetDirectoryName(RegistryManager.SMHVInstalledPath), HostRegistrationData._host_reg_info);
+            File.Move(hosts, hosts + ".aside");
+            try
+            {
+                Assert.Equal(PortConstants.DEFAULTPORT, PortHelper.GetPortHelper().GetPort("unregistered-host"));
+            }
+            finally
+            {
+                File.Move(hosts + ".aside", hosts);
+            }
         }
     }
 }

@@ -24,6 +24,7 @@ namespace GaldaLor.SnapManager
 
         //Object for singleton implementation
         static RunningJobManager RunningJobManagerObj;
+        static object objMutex = new object();
         
         public RunningJobManager()
         {
@@ -36,13 +37,14 @@ namespace GaldaLor.SnapManager
 
         public static RunningJobManager GetRunningJobManager()
         {
-            
-                // Not locked, so two threads calling at first use can each create an instance.
+            // Locked, so threads calling at first use all get the one instance that holds the jobs.
+            lock (objMutex)
+            {
                 if (RunningJobManagerObj == null)
                 {
                     RunningJobManagerObj = new RunningJobManager();
                 }
-            
+            }
             return RunningJobManagerObj;
         }
 
@@ -52,55 +54,61 @@ namespace GaldaLor.SnapManager
         public void AddRunningJob(string jobid, SmJobInfo job)
         {
             LogManager.Log("AddRunningJob in list");
-            if (m_runningjobsList.ContainsKey(jobid))
+            lock (m_runningjobsList)
             {
-                m_runningjobsList[jobid] = job;
-            }
-            else
-            {
-                m_runningjobsList.Add(jobid, job);
-            }
-
-           //remove jobs after 48 hours
-            if (m_jobsTimeList.ContainsKey(jobid))
-            {
-                m_jobsTimeList[jobid] = System.DateTime.Now;
-            }
-            else
-            {
-
-                m_jobsTimeList.Add(jobid, System.DateTime.Now);
-            }
-            LogManager.Log("Added  job in list " + jobid);
-            LogManager.Log("removing old Running job list");
-            //remove old jobs from list
-            TimeSpan span = new TimeSpan(48, 0, 0);
-            try
-            {
-                // Iterates over a copy so entries can be removed from the dictionaries during the
-                // loop.
-                foreach (var item in new List<KeyValuePair<string, DateTime>>(m_jobsTimeList))
+                if (m_runningjobsList.ContainsKey(jobid))
                 {
-                    if (System.DateTime.Now > (item.Value + span))
+                    m_runningjobsList[jobid] = job;
+                }
+                else
+                {
+                    m_runningjobsList.Add(jobid, job);
+                }
+
+               //remove jobs after 48 hours
+                if (m_jobsTimeList.ContainsKey(jobid))
+                {
+                    m_jobsTimeList[jobid] = System.DateTime.Now;
+                }
+                else
+                {
+
+                    m_jobsTimeList.Add(jobid, System.DateTime.Now);
+                }
+                LogManager.Log("Added  job in list " + jobid);
+                LogManager.Log("removing old Running job list");
+                //remove old jobs from list
+                TimeSpan span = new TimeSpan(48, 0, 0);
+                try
+                {
+                    // Iterates over a copy so entries can be removed from the dictionaries during the
+                    // loop.
+                    foreach (var item in new List<KeyValuePair<string, DateTime>>(m_jobsTimeList))
                     {
-                        LogManager.Log("removing old Running job. Removed:  " + item.Key);
-                        m_runningjobsList.Remove(item.Key);
-                        m_jobsTimeList.Remove(item.Key);
+                        if (System.DateTime.Now > (item.Value + span))
+                        {
+                            LogManager.Log("removing old Running job. Removed:  " + item.Key);
+                            m_runningjobsList.Remove(item.Key);
+                            m_jobsTimeList.Remove(item.Key);
+                        }
                     }
                 }
-            }
-            catch (Exception )
-            {
-                //concurrent update of jobs list - continue
+                catch (Exception )
+                {
+                    // an old job not removed now is removed by a later call - continue
+                }
             }
         }
 
         public void UpdateJobStatus(string jobid, SmStatus stat)
         {
-            if (m_runningjobsList.ContainsKey(jobid))
+            lock (m_runningjobsList)
             {
-                LogManager.Log("changed job status " + jobid + "  stat  " + stat.ToString("G"));
-                m_runningjobsList[jobid].Status = stat;
+                if (m_runningjobsList.ContainsKey(jobid))
+                {
+                    LogManager.Log("changed job status " + jobid + "  stat  " + stat.ToString("G"));
+                    m_runningjobsList[jobid].Status = stat;
+                }
             }
             
         }
@@ -111,15 +119,18 @@ namespace GaldaLor.SnapManager
         public List<SmJobInfo> GetRunningJobsList()
         {
             List<SmJobInfo>  RunningJobList = new List<SmJobInfo>();
-            foreach (var item in m_runningjobsList)
+            lock (m_runningjobsList)
             {
-                if (item.Value.Status == SmStatus.eExecutionOn)
+                foreach (var item in m_runningjobsList)
                 {
-                    LogManager.Log("GetRunningJobsList adding Running job : " + item.Key );
-                    RunningJobList.Add(item.Value);
+                    if (item.Value.Status == SmStatus.eExecutionOn)
+                    {
+                        LogManager.Log("GetRunningJobsList adding Running job : " + item.Key );
+                        RunningJobList.Add(item.Value);
+                    }
                 }
+                LogManager.Log("# Total  Jobs "+m_runningjobsList.Count+"   # Running Jobs found  : " + RunningJobList.Count );
             }
-            LogManager.Log("# Total  Jobs "+m_runningjobsList.Count+"   # Running Jobs found  : " + RunningJobList.Count );
             return RunningJobList;
         }
     }

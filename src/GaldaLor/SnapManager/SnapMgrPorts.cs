@@ -293,7 +293,15 @@ namespace GaldaLor.SnapManager
 
             LogUtility.WriteLog(eLogLevel.Verbose, "Refreshing port list because item  " + host + " not found");
             UpdateLocalPort();
-            UpdateHostPorts();
+            try
+            {
+                UpdateHostPorts();
+            }
+            catch (SmException ex)
+            {
+                // No host registration file yet: only the local entries are known.
+                LogUtility.WriteLog("Failed to read the registered hosts' ports. " + ex.Message);
+            }
             LogUtility.WriteLog(eLogLevel.Verbose, "Port list updated ");
 
             // Search again and return if found
