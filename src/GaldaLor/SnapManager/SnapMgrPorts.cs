@@ -269,7 +269,8 @@ namespace GaldaLor.SnapManager
         /// <summary>
         /// Returns "" for a null or empty host. A known host returns its port at once. On a miss,
         /// the whole map is cleared and rebuilt from the registry, the cluster and the registration
-        /// file before a second lookup. If that also misses, the result is DEFAULTPORT.
+        /// file (passed over while it does not exist yet) before a second lookup. If that also
+        /// misses, the result is DEFAULTPORT.
         /// </summary>
         public string GetPort(string host)
         {
